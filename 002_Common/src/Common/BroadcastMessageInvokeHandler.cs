@@ -1,0 +1,6 @@
+using System;
+
+namespace Common
+{
+	public delegate void BroadcastMessageInvokeHandler(BroadcastMessage message, EventArgs e);
+}

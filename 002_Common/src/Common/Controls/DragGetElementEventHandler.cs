@@ -1,0 +1,4 @@
+namespace Common.Controls
+{
+    public delegate Element DragGetElementEventHandler(Element element);
+}

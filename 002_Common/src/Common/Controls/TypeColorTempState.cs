@@ -1,0 +1,11 @@
+namespace Common.Controls
+{
+    public enum TypeColorTempState
+	{
+        Clear,
+        Invalid,
+        MultiPort,
+        SetHigh,
+        Value
+    }
+}

@@ -1,0 +1,4 @@
+namespace Common.Controls
+{
+    public delegate void WertByteChangeEventHandler(object sender, byte wert);
+}

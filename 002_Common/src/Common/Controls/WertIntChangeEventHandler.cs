@@ -1,0 +1,4 @@
+namespace Common.Controls
+{
+    public delegate void WertIntChangeEventHandler(object sender, int wert);
+}

@@ -1,0 +1,4 @@
+namespace Common.FindUnits
+{
+    public delegate bool ReadData(ref FoundUnit unit, DaliCommunication.DaliUnit_BaseExtended connectedUnit);
+}

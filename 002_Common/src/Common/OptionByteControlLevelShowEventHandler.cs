@@ -1,0 +1,4 @@
+namespace Common
+{
+    public delegate void OptionByteControlLevelShowEventHandler(byte byteControlLevelShow);
+}

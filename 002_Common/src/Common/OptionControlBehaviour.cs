@@ -1,0 +1,9 @@
+namespace Common
+{
+    public enum OptionControlBehaviour
+    {
+        Visible,
+        Enabled,
+        ByteControlReadOnly
+    }
+}

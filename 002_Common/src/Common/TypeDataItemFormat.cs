@@ -1,0 +1,11 @@
+namespace Common
+{
+    public enum TypeDataItemFormat
+    {
+        Nothing,
+        Hex,
+        DaliProcent,
+        DaliFadeTime,
+        DaliFadeRate
+    }
+}

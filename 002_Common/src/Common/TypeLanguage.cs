@@ -1,0 +1,8 @@
+namespace Common
+{
+    public enum TypeLanguage
+	{
+		eng,
+		de
+	}
+}

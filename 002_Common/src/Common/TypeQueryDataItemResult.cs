@@ -1,0 +1,10 @@
+namespace Common
+{
+    public enum TypeQueryDataItemResult
+    {
+        NotPossible,
+        InUse,
+        Ok,
+        Run
+    }
+}

@@ -1,0 +1,10 @@
+namespace Common
+{
+    public enum TypeSortBy
+    {
+        Number,
+        Text,
+        NumberInText,
+		Time
+    }
+}

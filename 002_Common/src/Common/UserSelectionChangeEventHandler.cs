@@ -1,0 +1,4 @@
+namespace Common
+{
+    public delegate void UserSelectionChangeEventHandler(string type, object data1, object data2);
+}

@@ -1,0 +1,4 @@
+namespace Common
+{
+	public delegate void XmlFileItemWriteDelegate(XmlWriter parWriter, XmlFileItemWrite parInfo);
+}

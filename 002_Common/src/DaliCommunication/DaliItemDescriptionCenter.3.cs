@@ -1,0 +1,20 @@
+using Common;
+
+namespace DaliCommunication
+{
+  /// <summary>
+  /// Holds one shared, static Element container; instances of this class carry no state of their
+  /// own.
+  /// </summary>
+  public class DaliItemDescriptionCenter
+  {
+    public DaliItemDescriptionCenter()
+		{
+		}
+
+		public static Element daliItemDescriptionContainer = new Element();
+
+
+
+  }
+}

@@ -1,0 +1,4 @@
+namespace DaliCommunication
+{
+	public delegate void DaliSequenceResultEventHandler(byte port, TypeSequenceResult result, DaliSequence sequence);
+}

@@ -1,0 +1,4 @@
+namespace DaliCommunication
+{
+	public delegate void DlgCodeStateResult(bool ok, TypeCodeState codeState, TypeConfigurationError error);
+}

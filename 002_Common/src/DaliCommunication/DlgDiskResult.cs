@@ -1,0 +1,4 @@
+namespace DaliCommunication
+{
+	public delegate void DlgDiskResult(bool ok, TypeDiskError error);
+}

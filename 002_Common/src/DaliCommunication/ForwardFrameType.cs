@@ -1,0 +1,9 @@
+namespace DaliCommunication
+{
+    public enum ForwardFrameType
+    {
+        DaliTwoByte,
+        DaliThreeByte,
+        Syrovio
+    }
+}

@@ -1,0 +1,4 @@
+namespace DaliCommunication
+{
+	public delegate string GenerateGearTitleHandler(byte port, byte shortAddress, int index);
+}

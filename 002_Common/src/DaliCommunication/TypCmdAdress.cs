@@ -1,0 +1,11 @@
+namespace DaliCommunication
+{
+	public enum TypCmdAdress
+	{
+		Nothing,
+		Broadcast,
+		Address,
+		Group,
+		All
+	}
+}

@@ -1,0 +1,6 @@
+namespace DaliProfessional_Common
+{
+    public partial class DaliProfessional_Generated
+    {
+    }
+}

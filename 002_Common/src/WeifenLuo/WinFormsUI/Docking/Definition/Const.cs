@@ -1,0 +1,8 @@
+namespace WeifenLuo.WinFormsUI.Docking.Definition
+{
+    public class Const
+    {
+        // ResourceManger
+        public const string ResDocking = "ResDocking";
+    }
+}
