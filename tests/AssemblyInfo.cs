@@ -1,0 +1,2 @@
+// WinForms on Mono (libgdiplus/pango) is not thread-safe: run test classes one after another.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
