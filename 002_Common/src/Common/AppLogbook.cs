@@ -6,7 +6,7 @@ using System.Text;
 using System.Collections.Generic;
 using System.Globalization;
 using Common.Interfaces;
-using Common.Interfaces.LogbookTypes;
+using static Common.Interfaces.LogbookTypes;
 
 namespace Common
 {

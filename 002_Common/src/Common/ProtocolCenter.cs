@@ -3,7 +3,7 @@ using Common;
 using System.IO;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using Common.Interfaces.LogbookTypes;
+using static Common.Interfaces.LogbookTypes;
 using DaliCommunication;
 
 namespace Common

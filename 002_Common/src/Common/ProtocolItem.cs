@@ -4,7 +4,7 @@ using System.Text;
 using System.Xml;
 using System.Data;
 using System.Security.Cryptography.X509Certificates;
-using Common.Interfaces.LogbookTypes;
+using static Common.Interfaces.LogbookTypes;
 
 namespace Common
 {

@@ -606,7 +606,7 @@ namespace DaliCommunication
 							case "Adapter_LAN" :
 								// Tests the global unit's adapter, not this unit's adapter, before
 								// the cast.
-								if(Global.data.DaliUnit.adapter is Adapter_LAN)
+								if(Common.Global.data.DaliUnit.adapter is Adapter_LAN)
 								{
 									diagnostic.WriteLine("Connection         : LAN {0}",((Adapter_LAN)this.adapter).IpAddress);
 								}

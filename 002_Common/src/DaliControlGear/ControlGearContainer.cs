@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Timers;
 using Common;
-using Common.Interfaces.LogbookTypes;
+using static Common.Interfaces.LogbookTypes;
 using DaliCommunication;
 
 namespace DaliControlGear

@@ -137,7 +137,7 @@ namespace Professional {
         /// not None, so code reading items[0] never meets an empty list.
         /// </summary>
         public action(CouplerEvent parCouplerEvent) {
-            Professional.Global.data.CreateUniqueId(ref id, Common.Const.CLASS_ID_action);
+            Common.Global.data.CreateUniqueId(ref id, Common.Const.CLASS_ID_action);
             ActionItem aI = new ActionItem(0, parCouplerEvent);
             items.Add(aI);
             if (parCouplerEvent != CouplerEvent.None) {
@@ -694,7 +694,7 @@ namespace Professional {
                             curError.TxtAdditional += "  ";
                         }
                         if (parEvent != CouplerEvent.None) {
-                            curError.TxtAdditional += Common.Resource.GetString(Professional.Global.data.Descr.GetTxtIdFromCouplerEvent(parEvent));
+                            curError.TxtAdditional += Common.Resource.GetString(Common.Global.data.Descr.GetTxtIdFromCouplerEvent(parEvent));
                         }
                         if (unitNames.Length != 0) {
                             curError.TxtAdditional += "  (";

@@ -329,7 +329,7 @@ namespace Professional
 		}
 		public ActionItem()
 		{
-			Global.data.CreateUniqueId(ref this.id, Const.CLASS_ID_actionItem);
+			Common.Global.data.CreateUniqueId(ref this.id, Const.CLASS_ID_actionItem);
 			this.ResetDaliScene();
 		}
 		/// <summary>
@@ -339,7 +339,7 @@ namespace Professional
 		public ActionItem(int parItemIndex, CouplerEvent parCouplerEvent)
 		{
 			this.SetDefaultData(parItemIndex, parCouplerEvent);
-			Global.data.CreateUniqueId(ref this.id, Const.CLASS_ID_actionItem);
+			Common.Global.data.CreateUniqueId(ref this.id, Const.CLASS_ID_actionItem);
 			this.ResetDaliScene();
 		}
 		public void ResetDaliScene()

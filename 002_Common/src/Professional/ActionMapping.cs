@@ -348,7 +348,7 @@ namespace Professional
         /// </summary>
         public ActionMapping()
         {
-            Global.data.CreateUniqueId(ref this.id, Const.CLASS_ID_actionMapping);
+            Common.Global.data.CreateUniqueId(ref this.id, Const.CLASS_ID_actionMapping);
         }
 
         /// <summary>
@@ -462,10 +462,10 @@ namespace Professional
                 if (couplerItem.coupler != null
                     && (couplerItem.coupler.state == Unit.unitState.Enabled || couplerItem.coupler.state == Unit.unitState.Failure))
                 {
-                    couplerEvents = Global.data.Descr.GetPossibleEvents(couplerItem.coupler.type, couplerItem.coupler.featureId, couplerItem.coupler.GTIN, false);
+                    couplerEvents = Common.Global.data.Descr.GetPossibleEvents(couplerItem.coupler.type, couplerItem.coupler.featureId, couplerItem.coupler.GTIN, false);
                     foreach (int eventTypeItem in couplerEvents)
                     {
-                        tempEvent = Global.data.Descr.Events[eventTypeItem];
+                        tempEvent = Common.Global.data.Descr.Events[eventTypeItem];
                         addEvent = true;
                         // A featureId of 0 means no feature filtering, so every possible event is
                         // kept.
@@ -502,7 +502,7 @@ namespace Professional
                         }
                         if (addEvent)
                         {
-                            Global.data.Descr.AddSorted(events, tempEvent.coupEvent);
+                            Common.Global.data.Descr.AddSorted(events, tempEvent.coupEvent);
                         }
                     }
                 }
@@ -1006,7 +1006,7 @@ namespace Professional
                     actionTxt = string.Empty;
                     if (item.usedAction != null)
                     {
-                        tempText = Professional.Global.data.Descr.GetTxtIdFromCouplerEvent(item.coupEvent);
+                        tempText = Common.Global.data.Descr.GetTxtIdFromCouplerEvent(item.coupEvent);
                         actionTxt = Resource.GetString(tempText);
                         actionTxt += ": ";
                         errorList.Clear();

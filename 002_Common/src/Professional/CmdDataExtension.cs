@@ -112,7 +112,7 @@ namespace Professional {
                 }
             }
 
-            Global.data.SendDaliCmdLst(lst, this.port, true, daliUnit);
+            Common.Global.data.SendDaliCmdLst(lst, this.port, true, daliUnit);
         }
     }
 

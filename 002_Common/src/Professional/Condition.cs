@@ -19,7 +19,7 @@ namespace Professional
         #region Constructors
         public Condition()
         {
-            Professional.Global.data.CreateUniqueId(ref id, Common.Const.CLASS_ID_condition);
+            Common.Global.data.CreateUniqueId(ref id, Common.Const.CLASS_ID_condition);
         }
         /// <summary>
         /// The copy gets a fresh unique id and deep-copied items. varId, fctId and the value and
@@ -27,7 +27,7 @@ namespace Professional
         /// </summary>
         public Condition(Condition parCondtion)
         {
-            Professional.Global.data.CreateUniqueId(ref id, Common.Const.CLASS_ID_condition);
+            Common.Global.data.CreateUniqueId(ref id, Common.Const.CLASS_ID_condition);
             this.enabled = parCondtion.Enabled;
             this.conditionActive = parCondtion.conditionActive;
 

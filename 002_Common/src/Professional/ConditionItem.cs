@@ -44,10 +44,10 @@ namespace Professional {
         private CouplerEvent couplerState = CouplerEvent.None;
         private int conditionValueMask = 0;
         public ConditionItem() {
-            Professional.Global.data.CreateUniqueId(ref id, Common.Const.CLASS_ID_conditionItem);
+            Common.Global.data.CreateUniqueId(ref id, Common.Const.CLASS_ID_conditionItem);
         }
         public ConditionItem(ConditionItem parConditionItem) {
-            Professional.Global.data.CreateUniqueId(ref id, Common.Const.CLASS_ID_conditionItem);
+            Common.Global.data.CreateUniqueId(ref id, Common.Const.CLASS_ID_conditionItem);
             this.Set(parConditionItem);
         }
         public void Set(ConditionItem parConditionItem) {

@@ -12,7 +12,7 @@ namespace Professional
         {
             // The id is created once, on construction, and has no setter, so it stays fixed for
             // the item's lifetime.
-            Global.data.CreateUniqueId(ref id, Common.Const.CLASS_ID_conditionItemValue);
+            Common.Global.data.CreateUniqueId(ref id, Common.Const.CLASS_ID_conditionItemValue);
         }
 
         public ConditionItem Ci { get => ci; set => ci = value; }
@@ -32,7 +32,7 @@ namespace Professional
 
         public ConditionValue()
         {
-            Global.data.CreateUniqueId(ref id, Common.Const.CLASS_ID_conditionValue);
+            Common.Global.data.CreateUniqueId(ref id, Common.Const.CLASS_ID_conditionValue);
         }
 
         public Condition Cond { get => cond; }

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using Common;
 using Common.Interfaces;
-using Common.Interfaces.LogbookTypes;
+using static Common.Interfaces.LogbookTypes;
 
 using RenteLor;
 using System.Linq;
@@ -882,7 +882,7 @@ namespace Professional
                                 if (roomAction.usedAction.isValid(lstError, roomAction.coupEvent, ref isTimerUsed, null, ref isInterValUsed,ref hasSamePir, ref hasPirProducts, this, am, lstEventBallastList, lstEventBallastListDisabledButNotEnabled, null) == action.ActionState.Valid)
                                 {
                                     // add current action to the list to show it later in the "couplers used" dialog
-                                    descEvent = Professional.Global.data.Descr.GetEvent(roomAction.coupEvent);
+                                    descEvent = Common.Global.data.Descr.GetEvent(roomAction.coupEvent);
                                     if (descEvent != null)
                                     {
                                         am.ValidEvents.Add(descEvent);

@@ -1457,10 +1457,10 @@ namespace Professional
 
                         if (!parUnit.IsLightSensor())
                         {
-                            eventTypes = Global.data.Descr.GetPossibleEvents(parUnit.type, parUnit.featureId, parUnit.GTIN, false);
+                            eventTypes = Common.Global.data.Descr.GetPossibleEvents(parUnit.type, parUnit.featureId, parUnit.GTIN, false);
                             foreach (int curType in eventTypes)
                             {
-                                descriptionEvent curDescrEvent = Global.data.Descr.Events[curType];
+                                descriptionEvent curDescrEvent = Common.Global.data.Descr.Events[curType];
                                 
                                 // Only one action is created per event, so calling this again does
                                 // not add duplicates.

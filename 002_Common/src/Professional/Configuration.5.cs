@@ -657,7 +657,7 @@ namespace Professional
         cmds.Add(new daliCmdEntry((byte)u.Address, (byte)parLevel, SendMode.DirectArcPowerCmd | SendMode.Send2Address, (byte)u.Port));
         // The last argument of SendDaliCmdLst is the connected device the command list is sent
         // through.
-        Global.data.SendDaliCmdLst(cmds, u.Port, true, connectedUnit);
+        Common.Global.data.SendDaliCmdLst(cmds, u.Port, true, connectedUnit);
       }
     }
 
@@ -677,8 +677,8 @@ namespace Professional
       {
         // The answer is written into value through DlgValueSet. Reading value.Valid right after
         // the send only works if SendDaliCmdLst waits for the answer.
-        cmds.Add(new daliCmdEntry((byte)u.Address, (byte)160, SendMode.Send2Address, (byte)u.Port, new DaliSequenceReplyEventHandler(Global.data.DlgValueSet), value));
-        Global.data.SendDaliCmdLst(cmds, (byte)u.Port, true, connectedUnit);
+        cmds.Add(new daliCmdEntry((byte)u.Address, (byte)160, SendMode.Send2Address, (byte)u.Port, new DaliSequenceReplyEventHandler(Common.Global.data.DlgValueSet), value));
+        Common.Global.data.SendDaliCmdLst(cmds, (byte)u.Port, true, connectedUnit);
         //If we received a valid level, we return it. If not we return level "0".
         if (value.Valid)
         {
@@ -735,7 +735,7 @@ namespace Professional
         // unit's own address. The order must stay as it is.
         cmds.Add(new daliCmdEntry((byte)163, 0xFF, parEnable ? (byte)0x01 : (byte)0x00, SendMode.None, (byte)u.Port));
         cmds.Add(new daliCmdEntry((byte)u.Address, (byte)195, 0x00, SendMode.Send2Address, (byte)u.Port));
-        Global.data.SendDaliCmdLst(cmds, u.Port, true, connectedUnit);
+        Common.Global.data.SendDaliCmdLst(cmds, u.Port, true, connectedUnit);
       }
     }
 
@@ -753,8 +753,8 @@ namespace Professional
 
       if (u != null)
       { 
-        cmds.Add(new daliCmdEntry((byte)u.Address, (byte)196, 0x00, SendMode.Send2Address, (byte)u.Port, new DaliSequenceReplyEventHandler(Global.data.DlgValueSet), value));
-        Global.data.SendDaliCmdLst(cmds, (byte)u.Port, true, connectedUnit);
+        cmds.Add(new daliCmdEntry((byte)u.Address, (byte)196, 0x00, SendMode.Send2Address, (byte)u.Port, new DaliSequenceReplyEventHandler(Common.Global.data.DlgValueSet), value));
+        Common.Global.data.SendDaliCmdLst(cmds, (byte)u.Port, true, connectedUnit);
         if (value.Valid)
         {
           // Any value other than zero counts as on. A missing answer counts as off.
@@ -785,26 +785,26 @@ namespace Professional
           // do not get the channel byte.
           if (parUnit.daliVersion <= 1)
           {
-            cmds.Add(new daliCmdEntry((byte)parUnit.Address, (byte)192, (byte)147, SendMode.Send2Address, (byte)parUnit.Port, new DaliSequenceReplyEventHandler(Global.data.DlgValueSet), parUnit.tmpSignalEnable));
+            cmds.Add(new daliCmdEntry((byte)parUnit.Address, (byte)192, (byte)147, SendMode.Send2Address, (byte)parUnit.Port, new DaliSequenceReplyEventHandler(Common.Global.data.DlgValueSet), parUnit.tmpSignalEnable));
 
             if (parUnit.IsButton())
             {
-              cmds.Add(new daliCmdEntry((byte)parUnit.Address, (byte)198, 0x00, SendMode.Send2Address | SendMode.ValueAdd, (byte)parUnit.Port, new DaliSequenceReplyEventHandler(Global.data.DlgValueSet), parUnit.tmpConfigurationId));
-              cmds.Add(new daliCmdEntry((byte)parUnit.Address, (byte)192, (byte)152, SendMode.Send2Address | SendMode.ValueAdd, (byte)parUnit.Port, new DaliSequenceReplyEventHandler(Global.data.DlgValueSet), parUnit.tmpConfigurationId));
+              cmds.Add(new daliCmdEntry((byte)parUnit.Address, (byte)198, 0x00, SendMode.Send2Address | SendMode.ValueAdd, (byte)parUnit.Port, new DaliSequenceReplyEventHandler(Common.Global.data.DlgValueSet), parUnit.tmpConfigurationId));
+              cmds.Add(new daliCmdEntry((byte)parUnit.Address, (byte)192, (byte)152, SendMode.Send2Address | SendMode.ValueAdd, (byte)parUnit.Port, new DaliSequenceReplyEventHandler(Common.Global.data.DlgValueSet), parUnit.tmpConfigurationId));
             }
           }
           else
           {
-            cmds.Add(new daliCmdEntry((byte)parUnit.Address, (byte)204, (byte)parUnit.channel, SendMode.Send2Address, (byte)parUnit.Port, new DaliSequenceReplyEventHandler(Global.data.DlgValueSet), parUnit.tmpSignalEnable));
+            cmds.Add(new daliCmdEntry((byte)parUnit.Address, (byte)204, (byte)parUnit.channel, SendMode.Send2Address, (byte)parUnit.Port, new DaliSequenceReplyEventHandler(Common.Global.data.DlgValueSet), parUnit.tmpSignalEnable));
             if (parUnit.IsButton())
             {
-              cmds.Add(new daliCmdEntry((byte)parUnit.Address, (byte)198, (byte)parUnit.channel, SendMode.Send2Address | SendMode.ValueAdd, (byte)parUnit.Port, new DaliSequenceReplyEventHandler(Global.data.DlgValueSet), parUnit.tmpConfigurationId));
-              cmds.Add(new daliCmdEntry((byte)parUnit.Address, (byte)192, (byte)152, SendMode.Send2Address | SendMode.ValueAdd, (byte)parUnit.Port, new DaliSequenceReplyEventHandler(Global.data.DlgValueSet), parUnit.tmpConfigurationId));
+              cmds.Add(new daliCmdEntry((byte)parUnit.Address, (byte)198, (byte)parUnit.channel, SendMode.Send2Address | SendMode.ValueAdd, (byte)parUnit.Port, new DaliSequenceReplyEventHandler(Common.Global.data.DlgValueSet), parUnit.tmpConfigurationId));
+              cmds.Add(new daliCmdEntry((byte)parUnit.Address, (byte)192, (byte)152, SendMode.Send2Address | SendMode.ValueAdd, (byte)parUnit.Port, new DaliSequenceReplyEventHandler(Common.Global.data.DlgValueSet), parUnit.tmpConfigurationId));
             }
           }
           // The first list has to be sent and answered before the second one is built, because the
           // second list depends on the values that were just read.
-          Global.data.SendDaliCmdLst(cmds, (byte)parUnit.Port, true, connectedUnit);
+          Common.Global.data.SendDaliCmdLst(cmds, (byte)parUnit.Port, true, connectedUnit);
           cmds.Clear();
 
           // 5229 - reg should generally not overwrite enable OFF or ON
@@ -847,7 +847,7 @@ namespace Professional
               }
             }
           }
-          Global.data.SendDaliCmdLst(cmds, (byte)parUnit.Port, true, connectedUnit);
+          Common.Global.data.SendDaliCmdLst(cmds, (byte)parUnit.Port, true, connectedUnit);
         }
       }
     }
@@ -905,7 +905,7 @@ namespace Professional
               }
             }
           }
-          Global.data.SendDaliCmdLst(cmds, (byte)parUnit.Port, true, connectedUnit);
+          Common.Global.data.SendDaliCmdLst(cmds, (byte)parUnit.Port, true, connectedUnit);
         }
       }
     }

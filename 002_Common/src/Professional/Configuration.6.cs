@@ -151,7 +151,7 @@ namespace Professional
         #endregion
         public Group()
         {            
-            Global.data.CreateUniqueId(ref id, Const.CLASS_ID_group);
+            Common.Global.data.CreateUniqueId(ref id, Const.CLASS_ID_group);
         }//Group
   
         public int BallastIndexGet(Unit parUnit)

@@ -8,7 +8,7 @@ namespace Professional
     using System.Linq;
 
     using Common;
-    using Common.Interfaces.LogbookTypes;
+    using static Common.Interfaces.LogbookTypes;
     using Oel;
 
     public partial class Configuration

@@ -37,7 +37,7 @@ namespace Professional
     /// </summary>
     public Room()
     {
-      Global.data.CreateUniqueId(ref id, Const.CLASS_ID_room);
+      Common.Global.data.CreateUniqueId(ref id, Const.CLASS_ID_room);
     }
 
     /// <summary>
@@ -97,7 +97,7 @@ namespace Professional
 
       reader.ReadAttrString("Id", ref id, id);
       // Passes the read id through the unique-id check, which may replace an empty or clashing id.
-      Global.data.CreateUniqueId(ref id, Const.CLASS_ID_room);
+      Common.Global.data.CreateUniqueId(ref id, Const.CLASS_ID_room);
 
       reader.ReadAttrString("Picture", ref picture, picture);
 

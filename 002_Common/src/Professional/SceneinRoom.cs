@@ -30,7 +30,7 @@ namespace Professional
 
     public SceneInRoom()
     {
-      Global.data.CreateUniqueId(ref id, Const.CLASS_ID_scene);
+      Common.Global.data.CreateUniqueId(ref id, Const.CLASS_ID_scene);
     }
 
     /// <summary>

@@ -55,6 +55,7 @@ namespace Professional
             TestNotStarted = 0x0100,
             NotConnected = 0x0200,
             InvalidFirmwareVersion = 0x0400,
+            UsesDefaultName = 0x0800,
         }
 
         [FlagsAttribute]
@@ -1571,7 +1572,7 @@ namespace Professional
             // The unique id is built on a local copy, so idHW itself is not changed by writing. A
             // later read through ReadXmlCouplerHeader_Flexcon stores the possibly altered id in
             // idHW.
-            Professional.Global.data.CreateUniqueId(ref lId, Const.CLASS_ID_coupler);
+            Common.Global.data.CreateUniqueId(ref lId, Const.CLASS_ID_coupler);
             writer.WriteAttributeString("Id", lId);
             writer.WriteAttributeString("SerialNumber", serial != null ? serial.ToString() : ""); 
             writer.WriteAttributeString("GTIN", GTIN != null ? GTIN : ""); 

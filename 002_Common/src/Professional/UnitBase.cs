@@ -21,7 +21,7 @@ namespace Professional
         public UnitBase()
         {
             // A unit gets an id at construction; ReadXmlUnitBase replaces it with the stored id.
-            Global.data.CreateUniqueId(ref this.id, Common.Const.CLASS_ID_unit);
+            Common.Global.data.CreateUniqueId(ref this.id, Common.Const.CLASS_ID_unit);
         }
 
         /// <summary>
@@ -84,7 +84,7 @@ namespace Professional
             this.id = strId;
             // The id from the file is kept if present; an empty one is replaced by a new unique
             // id.
-            Global.data.CreateUniqueId(ref this.id, Common.Const.CLASS_ID_unit);    //create new Id, if it doesn't exists
+            Common.Global.data.CreateUniqueId(ref this.id, Common.Const.CLASS_ID_unit);    //create new Id, if it doesn't exists
 
             reader.ReadAttrString("Name", ref this.name, this.name);
 

@@ -412,7 +412,7 @@ namespace Professional
           {
             if (de.Value[lCpt].idHW.Length == 0)
             {
-              Global.data.CreateUniqueId(ref de.Value[lCpt].idHW, Const.CLASS_ID_coupler);
+              Common.Global.data.CreateUniqueId(ref de.Value[lCpt].idHW, Const.CLASS_ID_coupler);
             }
           }
           else

@@ -22,7 +22,7 @@ namespace Professional
         {
             // Every instance gets a fresh id at construction; ReadXml_Flexcon later overwrites it
             // with the id stored in the file.
-            Global.data.CreateUniqueId(ref this.id, Common.Const.CLASS_ID_action);
+            Common.Global.data.CreateUniqueId(ref this.id, Common.Const.CLASS_ID_action);
         }
 
         public CouplerEvent coupEvent = CouplerEvent.None; //trigger
@@ -292,7 +292,7 @@ namespace Professional
                     break;
             }
 
-            str = Resource.GetString(Global.data.Descr.GetTxtIdFromCouplerEvent(this.coupEvent));
+            str = Resource.GetString(Common.Global.data.Descr.GetTxtIdFromCouplerEvent(this.coupEvent));
 
             repSecRow = new ReportSectionRow();
             repSecRow.AddText(str, true); //CouplerDescripton

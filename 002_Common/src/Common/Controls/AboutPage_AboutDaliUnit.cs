@@ -9,7 +9,7 @@ using System.Text;
 using DaliCommunication;
 using DaliCommunication.Adapter;
 
-using Common.Interfaces.LogbookTypes;
+using static Common.Interfaces.LogbookTypes;
 
 namespace Common.Controls
 {

@@ -8,7 +8,7 @@ using System.Threading;
 
 using Common;
 using Common.Types;
-using Common.Interfaces.LogbookTypes;
+using static Common.Interfaces.LogbookTypes;
 using Common.Helpers;
 
 namespace Common.Controls

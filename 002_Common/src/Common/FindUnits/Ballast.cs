@@ -226,7 +226,7 @@ namespace Common.FindUnits
 			}
 
 			// Any send failure is ignored; the result is not checked.
-			if (null == Professional.Global.data.SendDaliCmdLst(daliCmdLst, (byte)unit.port, true, connectedUnit))
+			if (null == Common.Global.data.SendDaliCmdLst(daliCmdLst, (byte)unit.port, true, connectedUnit))
 			{
 			}
 
@@ -272,7 +272,7 @@ namespace Common.FindUnits
 				daliCmdLst.Add(new daliCmdEntry((byte)unit.address, (byte)(0x60 + groupNotAssigned), SendMode.Send2Address, (byte)unit.port));
 			}
 
-			if (null == Professional.Global.data.SendDaliCmdLst(daliCmdLst, (byte)unit.port, true, connectedUnit))
+			if (null == Common.Global.data.SendDaliCmdLst(daliCmdLst, (byte)unit.port, true, connectedUnit))
 			{
 			}
 			return true;

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Common.Interfaces.LogbookTypes;
+using static Common.Interfaces.LogbookTypes;
 using DaliCommunication;
 using DaliControlGear;
 using DaliInputDevice;

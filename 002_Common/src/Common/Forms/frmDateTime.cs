@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using DaliCommunication;
 
 using Common.Clock;
-using Common.Interfaces.LogbookTypes;
+using static Common.Interfaces.LogbookTypes;
 
 
 namespace Common.Forms

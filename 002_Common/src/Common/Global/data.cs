@@ -13,7 +13,7 @@ using System.Management;
 using Common.Global;
 using Common.Controls;
 using Common.Interfaces;
-using Common.Interfaces.LogbookTypes;
+using static Common.Interfaces.LogbookTypes;
 
 using Common.DataPresenter;
 
@@ -1292,10 +1292,10 @@ namespace Common.Global
                 {
                     if (parUnit.IsLightSensor() == false) // no sensor action mapping
                     {
-                        tmpEvent = Professional.Global.data.Descr.GetPossibleEvents(parUnit.type, parUnit.featureId, parUnit.GTIN, false);
+                        tmpEvent = Common.Global.data.Descr.GetPossibleEvents(parUnit.type, parUnit.featureId, parUnit.GTIN, false);
                         foreach (int e1 in tmpEvent)
                         {
-                            descriptionEvent e2 = Professional.Global.data.Descr.Events[e1];
+                            descriptionEvent e2 = Common.Global.data.Descr.Events[e1];
                             if (am.ActionEventIndexGet(e2.coupEvent) == -1)
                             {
                                 UnitInRoomAction a = new UnitInRoomAction();
@@ -1320,9 +1320,9 @@ namespace Common.Global
         {
             int ret = -1;
 
-            for (int i = 0; i < Professional.Global.data.Descr.Units.Count; i++)
+            for (int i = 0; i < Common.Global.data.Descr.Units.Count; i++)
             {
-                if (Professional.Global.data.Descr.Units[i].unitType == parUnitType)
+                if (Common.Global.data.Descr.Units[i].unitType == parUnitType)
                 {
                     ret = i; break;
                 }
@@ -2256,7 +2256,7 @@ namespace Common.Global
             try
             {
                 XmlFileSyrovioRead file = new XmlFileSyrovioRead();
-                file.AddItem(new XmlFileItemRead(Professional.Global.data.Descr.ReadXml, null, "DescriptionProfessionalUnits", 1));
+                file.AddItem(new XmlFileItemRead(Common.Global.data.Descr.ReadXml, null, "DescriptionProfessionalUnits", 1));
                 file.ReadFile(fileName);
             }
             catch (Exception e1)
@@ -2270,7 +2270,7 @@ namespace Common.Global
             try
             {
                 XmlFileSyrovioWrite file = new XmlFileSyrovioWrite();
-                file.AddItem(new XmlFileItemWrite(Professional.Global.data.Descr.WriteXml, null, "DescriptionProfessionalUnits", 1));
+                file.AddItem(new XmlFileItemWrite(Common.Global.data.Descr.WriteXml, null, "DescriptionProfessionalUnits", 1));
                 file.WriteFile(fileName);
             }
             catch (Exception e1)
@@ -2437,7 +2437,7 @@ namespace Common.Global
                     }
                     firmwareUpdateInvalid = false;
                 }
-                Professional.Global.data.pdi.Init();
+                Common.Global.data.pdi.Init();
                 AddEventMsg(DataInfo.Events.DocumentChanged, Changed);
             }
             catch { }
@@ -2581,7 +2581,7 @@ namespace Common.Global
 
                                     // the current used unit is the last
                                     lastUnitType = DaliUnit.adapter.XmlName;
-                                    Professional.Global.data.pdi.Init();
+                                    Common.Global.data.pdi.Init();
                                 }
                             }
                         }
@@ -2657,11 +2657,11 @@ namespace Common.Global
                 byte[] data = null;
                 DiskData tmpDiskData = new DiskData();
 
-                Professional.Global.data.pdi.Init();
+                Common.Global.data.pdi.Init();
                 data = tmpDiskData.ReadData(DaliUnit, DiskData.DiskDataType.ProfessionalCfgInfo);
                 if (data != null)
                 {
-                    Professional.Global.data.pdi.ReadFromXml(data);
+                    Common.Global.data.pdi.ReadFromXml(data);
                 }
             }
             catch (SolrodorExceptions oe)
@@ -2677,7 +2677,7 @@ namespace Common.Global
                 byte[] data = null;
                 DiskData tmpDiskData = new DiskData();
 
-                if (Professional.Global.data.pdi.isValid())
+                if (Common.Global.data.pdi.isValid())
                 {
                     tmpDiskData.DelegateStep += DelegateStepFunctionReceive;
                     data = tmpDiskData.ReadData(DaliUnit, DiskData.DiskDataType.ProfessionalCfg);
@@ -2687,7 +2687,7 @@ namespace Common.Global
                         // saved. The current file name is taken from the stored info.
                         if (LoadConfiguration_Professional_v1(null, data, true, false))
                         {
-                            CurrentfileNameConfig = Professional.Global.data.pdi.FullFileName;
+                            CurrentfileNameConfig = Common.Global.data.pdi.FullFileName;
                             ProtocolCenter.Add(RaiseCategory.INFO, Logging.ALL, Resource.GetString("IDS_LoadFromControllerDone"), "");
                         }
                     }
@@ -2729,8 +2729,8 @@ namespace Common.Global
 
 
                 List<DiskData2Send> data = new List<DiskData2Send>();
-                Professional.Global.data.pdi.SetData(Path.GetFileNameWithoutExtension(CurrentfileNameConfig), CurrentfileNameConfig, Application.ProductName + " v" + Version.GetProgVersion(true, true));
-                tmpByte = Professional.Global.data.pdi.Write2Xml();
+                Common.Global.data.pdi.SetData(Path.GetFileNameWithoutExtension(CurrentfileNameConfig), CurrentfileNameConfig, Application.ProductName + " v" + Version.GetProgVersion(true, true));
+                tmpByte = Common.Global.data.pdi.Write2Xml();
                 // A null file name makes the project be written into tmpByteCfg.
                 SaveConfiguration_Professional_v1(null, ref tmpByteCfg, true, false);
                 data.Add(new DiskData2Send(tmpByte, (byte)DiskData.DiskDataType.ProfessionalCfgInfo));
@@ -3027,7 +3027,7 @@ namespace Common.Global
                 if (parDi.Unit != null)
                 {
                     tmpValue = parDi.DataDouble;
-                    tmpValue = Professional.Global.data.Percent2Value(tmpValue, parDi.Unit);
+                    tmpValue = Common.Global.data.Percent2Value(tmpValue, parDi.Unit);
                     tmpInt = parDi.Unit.Address;
                     // The level arrives in percent and is converted per unit by Percent2Value
                     // before it is cut down to a byte. Address and port are cut to bytes as well.
@@ -3153,7 +3153,7 @@ namespace Common.Global
                 {
                     tmpEntry2 = new List<daliCmdEntry>();
                     tmpEntry2.Add(tmpEntry);
-                    Professional.Global.data.SendDaliCmdLst(tmpEntry2, tmpEntry.port, false, daliUnit);
+                    Common.Global.data.SendDaliCmdLst(tmpEntry2, tmpEntry.port, false, daliUnit);
                 }
             }
             catch { }
@@ -3302,7 +3302,7 @@ namespace Common.Global
                         tmpListDC.Add(new daliCmdEntry(de.highByte, de.lowByte, de.thirdByte, de.sendMode, de.port));
                     }
                 }
-                Professional.Global.data.SendDaliCmdLst(tmpListDC, de.port, true, daliUnit);
+                Common.Global.data.SendDaliCmdLst(tmpListDC, de.port, true, daliUnit);
             }
             if (parData2Execute.GetType() == typeof(TypeDaliEventType))
             {
@@ -3379,8 +3379,8 @@ namespace Common.Global
                             // does not answer counts as 0, meaning no failure.
                             validWert.Wert = 0;
                             listDc.Clear();
-                            listDc.Add(new daliCmdEntry(254, 146, SendMode.Send2Address, (byte)i, Professional.Global.data.DlgValueSet, validWert));
-                            Professional.Global.data.SendDaliCmdLst(listDc, i, true, daliUnit);
+                            listDc.Add(new daliCmdEntry(254, 146, SendMode.Send2Address, (byte)i, Common.Global.data.DlgValueSet, validWert));
+                            Common.Global.data.SendDaliCmdLst(listDc, i, true, daliUnit);
                             if (validWert.Wert != 0)
                             {
                                 addressList.Add(i);
@@ -3403,8 +3403,8 @@ namespace Common.Global
                                 // is cleared.
                                 if (addressList.Contains(port))
                                 {
-                                    listDc.Add(new daliCmdEntry((byte)i, 146, SendMode.Send2Address, (byte)port, Professional.Global.data.DlgValueSet, validWert));
-                                    Professional.Global.data.SendDaliCmdLst(listDc, port, true, daliUnit);
+                                    listDc.Add(new daliCmdEntry((byte)i, 146, SendMode.Send2Address, (byte)port, Common.Global.data.DlgValueSet, validWert));
+                                    Common.Global.data.SendDaliCmdLst(listDc, port, true, daliUnit);
                                 }
                                 if (u != null)
                                 {

@@ -12,7 +12,7 @@ namespace Common.Interfaces
         /// An enumeration of the different types of activity that can
         /// be logged in future releases.
         /// </summary>
-        public enum Logging {NONE = 0, DISPLAY = 1, FILE = 2, COMMIT = 4, ALL = 3}
+        public enum Logging {NONE = 0, DISPLAY = 1, FILE = 2, COMMIT = 4, ALL = 3, LOCALIZE = 8, OUTPUTWINDOW = 16}
 
         #endregion
 

@@ -11,7 +11,7 @@ namespace DaliApplication.Forms
 	using Common;
 	using Common.Configuration;
 	using Common.Controls;
-	using Common.Interfaces.LogbookTypes;
+	using static Common.Interfaces.LogbookTypes;
 	using DaliCommunication;
 	using DaliControlGear;
 	using DaliInputDevice;

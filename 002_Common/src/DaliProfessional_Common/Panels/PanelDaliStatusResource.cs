@@ -51,7 +51,7 @@ namespace DaliProfessional_Common.Panels
             dataGridView1.RowHeadersVisible = false;
             // The event may be raised off the UI thread; ProcessEvent marshals it before touching
             // the grid.
-            Global.data.EventMsg += new EventHandler(ProcessEvent);
+            Common.Global.data.EventMsg += new EventHandler(ProcessEvent);
         }
 
         #endregion
@@ -138,7 +138,7 @@ namespace DaliProfessional_Common.Panels
                 {
                     // Entry ixCol of lstRes goes to grid column ixCol + 1, so the last entry lands
                     // in the total column only when lstRes holds one entry per port plus one.
-                    for (int ixCol = 0; ixCol < Global.data.Cfg.DaliRes.lstRes.Count; ixCol++)
+                    for (int ixCol = 0; ixCol < Common.Global.data.Cfg.DaliRes.lstRes.Count; ixCol++)
                     {
                         try
                         {
@@ -149,9 +149,9 @@ namespace DaliProfessional_Common.Panels
                                 try
                                 {
                                     dataGridView1.Rows[ixRow].Cells[ixCol + 1].Value =
-                                        Global.data.Cfg.DaliRes.lstRes[ixCol].GetValueString((DaliResourceState.ValueType)ixRow, vm);
+                                        Common.Global.data.Cfg.DaliRes.lstRes[ixCol].GetValueString((DaliResourceState.ValueType)ixRow, vm);
                                     dataGridView1.Rows[ixRow].Cells[ixCol+1].Style.ForeColor = 
-                                        Global.data.Cfg.DaliRes.lstRes[ixCol].GetTextColor((DaliResourceState.ValueType)ixRow, vm);
+                                        Common.Global.data.Cfg.DaliRes.lstRes[ixCol].GetTextColor((DaliResourceState.ValueType)ixRow, vm);
                                 }
                                 catch { }
                             }
@@ -178,7 +178,7 @@ namespace DaliProfessional_Common.Panels
                 vm = (DaliResourceStateValue.ValueMode)data.Data;
                 // The grid is filled now from the current values and filled again when a
                 // DaliResourceChanged event arrives.
-                Global.data.AddEventMsg(Global.DataInfo.Events.DaliResourceCalc);
+                Common.Global.data.AddEventMsg(Common.Global.DataInfo.Events.DaliResourceCalc);
                 SetDataGridView();
             }
         }
@@ -195,9 +195,9 @@ namespace DaliProfessional_Common.Panels
                 if (sender != null)
                 {
                     // Exact type match, so events from subclasses of DataInfo are ignored.
-                    if (sender.GetType() == typeof(Global.DataInfo))
+                    if (sender.GetType() == typeof(Common.Global.DataInfo))
                     {
-                        Global.DataInfo diSender = sender as Global.DataInfo;
+                        Common.Global.DataInfo diSender = sender as Common.Global.DataInfo;
 
                         switch (diSender.EventType)
                         {

@@ -110,7 +110,7 @@ namespace DaliProfessional_Common.Panels
                 this.InitializeComponent();
                 // This window subscribes to the global data event for its whole life, and every
                 // model change reaches it through ProcessEvent.
-                Global.data.EventMsg += new EventHandler(this.ProcessEvent);
+                Common.Global.data.EventMsg += new EventHandler(this.ProcessEvent);
                 this.SetTitle();
                 boxControlPanel1.ControlMenu.UseToolBar(toolStrip_Graph);
                 // The first assignment is overwritten at once by the next line, so Grid is the
@@ -173,7 +173,7 @@ namespace DaliProfessional_Common.Panels
                 /// get the positions
                 boxControlPanel1.GetPos(parBox, ref posx, ref posy);
 
-                Global.DataInfo di = parBox.Data.UserData as Global.DataInfo;
+                Common.Global.DataInfo di = parBox.Data.UserData as Common.Global.DataInfo;
                 if (di != null)
                 {
                     // The mask selects bit 0, the only bit that SavePosition derives from the box
@@ -222,7 +222,7 @@ namespace DaliProfessional_Common.Panels
                 }
                 /// last step save
                 if (save)
-                    Global.data.AddEventMsg(Global.DataInfo.Events.DocumentChanged, true);
+                    Common.Global.data.AddEventMsg(Common.Global.DataInfo.Events.DocumentChanged, true);
             }
             catch { }
         }
@@ -241,7 +241,7 @@ namespace DaliProfessional_Common.Panels
         /// Turns the dragged data into the list of units it carries. An empty list is returned for
         /// null input, for unsupported kinds, and when an exception occurs.
         /// </summary>
-        private System.Collections.Generic.List<Professional.Unit> GetDragDropUnits(Global.DataInfo parDiDragDrop)
+        private System.Collections.Generic.List<Professional.Unit> GetDragDropUnits(Common.Global.DataInfo parDiDragDrop)
         {
             System.Collections.Generic.List<Professional.Unit> unitList = new System.Collections.Generic.List<Professional.Unit>();
             try
@@ -303,8 +303,8 @@ namespace DaliProfessional_Common.Panels
                 // drop.
                 e.Effect = DragDropEffects.None;
                 System.Collections.Generic.List<Professional.Unit> unitList = new System.Collections.Generic.List<Professional.Unit>();
-                Global.DataInfo di = (Global.DataInfo)(e.Data.GetData(typeof(Global.DataInfo)));
-                Global.DataInfo diTo = null;
+                Common.Global.DataInfo di = (Common.Global.DataInfo)(e.Data.GetData(typeof(Common.Global.DataInfo)));
+                Common.Global.DataInfo diTo = null;
                 if (di != null)
                 {
                     unitList = GetDragDropUnits(di);
@@ -324,7 +324,7 @@ namespace DaliProfessional_Common.Panels
                     }
                     else
                     {
-                        diTo = sender.Data.UserData as Global.DataInfo;
+                        diTo = sender.Data.UserData as Common.Global.DataInfo;
                         if (diTo != null)
                         {
                             /// move units into group
@@ -387,30 +387,30 @@ namespace DaliProfessional_Common.Panels
                 bool doRefresh = false;
                 Professional.Room room = null;
                 System.Collections.Generic.List<Professional.Unit> unitList = new System.Collections.Generic.List<Professional.Unit>();
-                Global.DataInfo diFrom = (Global.DataInfo)(e.Data.GetData(typeof(Global.DataInfo)));
-                Global.DataInfo diTo = null;
+                Common.Global.DataInfo diFrom = (Common.Global.DataInfo)(e.Data.GetData(typeof(Common.Global.DataInfo)));
+                Common.Global.DataInfo diTo = null;
                 if (diFrom != null)
                 {
                     unitList = GetDragDropUnits(diFrom);
                     if (sender == null)
                     {
                         /// move units into empty area -- if group is active)
-                        if (Global.data.Cfg.RoomList.Count == 0)
+                        if (Common.Global.data.Cfg.RoomList.Count == 0)
                         {
                             // create default room
-                            room = Global.data.RoomAdd("", null, false);
+                            room = Common.Global.data.RoomAdd("", null, false);
                             viewType = Professional.DataType.Room;
                             if (room != null)
                             {
-                                Global.DataInfo diadd = new Global.DataInfo();
+                                Common.Global.DataInfo diadd = new Common.Global.DataInfo();
                                 diadd.Room = room; diadd.TypeInfo = Professional.DataType.Room;
-                                Global.data.AddEventMsg(diadd, Global.DataInfo.Events.Added);
+                                Common.Global.data.AddEventMsg(diadd, Common.Global.DataInfo.Events.Added);
 
                                 this.currentRoom = room;
                                 this.currentActionMapping = null;
 
                                 diadd.Room = room; diadd.TypeInfo = Professional.DataType.Room;
-                                Global.data.AddEventMsg(diadd, Global.DataInfo.Events.Selected);
+                                Common.Global.data.AddEventMsg(diadd, Common.Global.DataInfo.Events.Selected);
                             }
                         }
                         else
@@ -435,13 +435,13 @@ namespace DaliProfessional_Common.Panels
                                     if (group == null)
                                     {
                                         /// add ballast in new group
-                                        group = Global.data.GroupAdd2Room("", room, Professional.Modes.None, unit, false);
+                                        group = Common.Global.data.GroupAdd2Room("", room, Professional.Modes.None, unit, false);
                                         doRefresh = true;
                                     }
                                     else
                                     {
                                         /// add ballast into current added group
-                                        Global.data.BallastAdd2Group(unit, group, false);
+                                        Common.Global.data.BallastAdd2Group(unit, group, false);
                                         doRefresh = true;
                                     }
                                 }
@@ -456,7 +456,7 @@ namespace DaliProfessional_Common.Panels
                     }
                     else
                     {
-                        diTo = sender.Data.UserData as Global.DataInfo;
+                        diTo = sender.Data.UserData as Common.Global.DataInfo;
                         if (diTo != null)
                         {
                             foreach (Professional.Unit u in unitList)
@@ -469,7 +469,7 @@ namespace DaliProfessional_Common.Panels
                                     {
                                         if (!diTo.Group.BallastInGroup(unit))
                                         {
-                                            Global.data.BallastAdd2Group(unit, diTo.Group, false);
+                                            Common.Global.data.BallastAdd2Group(unit, diTo.Group, false);
                                             doRefresh = true;
                                         }
                                     }
@@ -499,8 +499,8 @@ namespace DaliProfessional_Common.Panels
                         // One AssigmentChanging event is raised after all units have been
                         // processed, rather than one per unit. Each model call above passes false
                         // as its last argument, and this batch event follows them.
-                        Global.DataInfo dinfo = new Global.DataInfo(); dinfo.Room = this.currentRoom; dinfo.Group = diFrom.Group; dinfo.TypeInfo = Professional.DataType.Group;
-                        Global.data.AddEventMsg(dinfo, Global.DataInfo.Events.AssigmentChanging);
+                        Common.Global.DataInfo dinfo = new Common.Global.DataInfo(); dinfo.Room = this.currentRoom; dinfo.Group = diFrom.Group; dinfo.TypeInfo = Professional.DataType.Group;
+                        Common.Global.data.AddEventMsg(dinfo, Common.Global.DataInfo.Events.AssigmentChanging);
                     }
                 }
             }
@@ -513,15 +513,15 @@ namespace DaliProfessional_Common.Panels
                 Professional.Room room = null;
                 Professional.Group group = null;
                 Professional.ActionMapping am = null;
-                Global.DataInfo di = (Global.DataInfo)(e.Data.GetData(typeof(Global.DataInfo)));
+                Common.Global.DataInfo di = (Common.Global.DataInfo)(e.Data.GetData(typeof(Common.Global.DataInfo)));
                 if (di != null)
                 {
                     // Here the room is created with true as the last argument, unlike the false
                     // passed in DragAndDroppedDestination, which announces its events by hand.
-                    if (Global.data.Cfg.RoomList.Count == 0)
+                    if (Common.Global.data.Cfg.RoomList.Count == 0)
                     {
                         // create default room
-                        room = Global.data.RoomAdd("", null, true);
+                        room = Common.Global.data.RoomAdd("", null, true);
                     }
                     else
                     {
@@ -533,7 +533,7 @@ namespace DaliProfessional_Common.Panels
                         {
                             case Professional.DataType.Ballast:
                                 /// from products panel also from part list
-                                Global.data.GroupAdd2Room("", room, Professional.Modes.None, di.Unit, true);
+                                Common.Global.data.GroupAdd2Room("", room, Professional.Modes.None, di.Unit, true);
                                 break;
                             case Professional.DataType.Units:
                                 System.Collections.Generic.List<Professional.Unit> unitList = null;
@@ -552,11 +552,11 @@ namespace DaliProfessional_Common.Panels
                                             {
                                                 if (group == null)
                                                 {
-                                                    group = Global.data.GroupAdd2Room("", room, Professional.Modes.None, unit, false);
+                                                    group = Common.Global.data.GroupAdd2Room("", room, Professional.Modes.None, unit, false);
                                                 }
                                                 else
                                                 {
-                                                    Global.data.BallastAdd2Group(unit, group, false);
+                                                    Common.Global.data.BallastAdd2Group(unit, group, false);
                                                 }
                                             }
                                             if (unit.IsCoupler() || unit.IsKnxDevice() || unit.IsLanInput() || unit.IsTimer())
@@ -566,8 +566,8 @@ namespace DaliProfessional_Common.Panels
                                         }
                                     }
                                     /// last step
-                                    Global.DataInfo dinfo = new Global.DataInfo(); dinfo.Room = room; dinfo.Group = group; dinfo.TypeInfo = Professional.DataType.Group;
-                                    Global.data.AddEventMsg(dinfo, Global.DataInfo.Events.AssigmentChanging);
+                                    Common.Global.DataInfo dinfo = new Common.Global.DataInfo(); dinfo.Room = room; dinfo.Group = group; dinfo.TypeInfo = Professional.DataType.Group;
+                                    Common.Global.data.AddEventMsg(dinfo, Common.Global.DataInfo.Events.AssigmentChanging);
                                 }
                                 break;
                             default:
@@ -602,10 +602,10 @@ namespace DaliProfessional_Common.Panels
         {
             try
             {
-                if (e.Data.GetDataPresent(typeof(Global.DataInfo)))
+                if (e.Data.GetDataPresent(typeof(Common.Global.DataInfo)))
                 {
-                    Global.DataInfo di = (Global.DataInfo)
-                        (e.Data.GetData(typeof(Global.DataInfo)));
+                    Common.Global.DataInfo di = (Common.Global.DataInfo)
+                        (e.Data.GetData(typeof(Common.Global.DataInfo)));
 
                     switch (di.TypeInfo)
                     {
@@ -624,7 +624,7 @@ namespace DaliProfessional_Common.Panels
                             {
                                 /// check couplers is assigned
                                 if ((this.currentRoom != null) || // this is needed because the unit are show in room and function overview
-                                    (Global.data.Cfg.roomUnitGet(di.Unit, this.currentRoom) == null))
+                                    (Common.Global.data.Cfg.roomUnitGet(di.Unit, this.currentRoom) == null))
                                 {
                                     e.Effect = System.Windows.Forms.DragDropEffects.Move;
                                 }
@@ -650,10 +650,10 @@ namespace DaliProfessional_Common.Panels
                     this.SelectBox(sender);
 
                     /// Box information provided
-                    Global.DataInfo datainfo = parSelectionInfo.boxData.UserData as Global.DataInfo;
+                    Common.Global.DataInfo datainfo = parSelectionInfo.boxData.UserData as Common.Global.DataInfo;
                     if (datainfo != null)
                     {
-                        Global.data.AddEventMsg(datainfo, Global.DataInfo.Events.Selected);
+                        Common.Global.data.AddEventMsg(datainfo, Common.Global.DataInfo.Events.Selected);
                     }
                 }
             }
@@ -669,7 +669,7 @@ namespace DaliProfessional_Common.Panels
         {
             try
             {
-                Global.DataInfo datainfo = null;
+                Common.Global.DataInfo datainfo = null;
 
                 if (parBox == null)
                 {
@@ -681,7 +681,7 @@ namespace DaliProfessional_Common.Panels
                 }
 
                 /// get the data information
-                datainfo = parBox.Data.UserData as Global.DataInfo;
+                datainfo = parBox.Data.UserData as Common.Global.DataInfo;
                 if (datainfo != null)
                 {
                     selectedBox = parBox;
@@ -699,29 +699,29 @@ namespace DaliProfessional_Common.Panels
         {
             try
             {
-                Global.DataInfo.DataInfoInvokeHandler d = null;
+                Common.Global.DataInfo.DataInfoInvokeHandler d = null;
                 // The exact type is compared, so a subclass of DataInfo does not trigger a redraw.
-                if ((sender != null) && (sender.GetType() == typeof(Global.DataInfo)))
+                if ((sender != null) && (sender.GetType() == typeof(Common.Global.DataInfo)))
                 {
-                    Global.DataInfo di = sender as Global.DataInfo;
+                    Common.Global.DataInfo di = sender as Common.Global.DataInfo;
                     switch (di.EventType)
                     {
-                        case Global.DataInfo.Events.TreeSelected:
-                            d = new Global.DataInfo.DataInfoInvokeHandler(this.ProcessEvent_TreeSelected);
+                        case Common.Global.DataInfo.Events.TreeSelected:
+                            d = new Common.Global.DataInfo.DataInfoInvokeHandler(this.ProcessEvent_TreeSelected);
                             break;
-                        case Global.DataInfo.Events.Added:
-                        case Global.DataInfo.Events.AssigmentChanged:
-                        case Global.DataInfo.Events.Removed:
-                            d = new Global.DataInfo.DataInfoInvokeHandler(this.ProcessEvent_Refresh);
+                        case Common.Global.DataInfo.Events.Added:
+                        case Common.Global.DataInfo.Events.AssigmentChanged:
+                        case Common.Global.DataInfo.Events.Removed:
+                            d = new Common.Global.DataInfo.DataInfoInvokeHandler(this.ProcessEvent_Refresh);
                             break;
-                        case Global.DataInfo.Events.NameChanged:
+                        case Common.Global.DataInfo.Events.NameChanged:
                             switch (di.TypeInfo)
                             {
                                 case Professional.DataType.Room:
-                                    d = new Global.DataInfo.DataInfoInvokeHandler(this.ProcessEvent_RoomNameChanged);
+                                    d = new Common.Global.DataInfo.DataInfoInvokeHandler(this.ProcessEvent_RoomNameChanged);
                                     break;
                                 default:
-                                    d = new Global.DataInfo.DataInfoInvokeHandler(this.ProcessEvent_Refresh);
+                                    d = new Common.Global.DataInfo.DataInfoInvokeHandler(this.ProcessEvent_Refresh);
                                     break;
                             }
                             break;
@@ -735,7 +735,7 @@ namespace DaliProfessional_Common.Panels
                         // needed.
                         if (this.InvokeRequired)
                         {
-                            Global.DataInfo.DataInfoInvokeHandler s = new Global.DataInfo.DataInfoInvokeHandler(d);
+                            Common.Global.DataInfo.DataInfoInvokeHandler s = new Common.Global.DataInfo.DataInfoInvokeHandler(d);
                             this.Invoke(s, new object[] { di, e });
                         }
                         else
@@ -747,7 +747,7 @@ namespace DaliProfessional_Common.Panels
             }
             catch { }
         }
-        private void ProcessEvent_RoomNameChanged(Global.DataInfo diPar, EventArgs e)
+        private void ProcessEvent_RoomNameChanged(Common.Global.DataInfo diPar, EventArgs e)
         {
             try
             {
@@ -767,7 +767,7 @@ namespace DaliProfessional_Common.Panels
                 switch (viewType)
                 {
                     case Professional.DataType.Room:
-                        if (Global.data.Cfg.RoomList.Count != 0)
+                        if (Common.Global.data.Cfg.RoomList.Count != 0)
                         {
                             // The room name is read without a null check. When the list is not
                             // empty but no room is current, the exception is swallowed and the
@@ -776,13 +776,13 @@ namespace DaliProfessional_Common.Panels
                         }
                         break;
                     case Professional.DataType.ActionMapping:
-                        if (Global.data.Cfg.AmList.Count != 0)
+                        if (Common.Global.data.Cfg.AmList.Count != 0)
                         {
                             tmp = Resource.GetString("IDS_Function") + " (" + currentActionMapping.Name + ")";
                         }
                         break;
                     case Professional.DataType.Group:
-                        if (Global.data.Cfg.GroupList.Count != 0)
+                        if (Common.Global.data.Cfg.GroupList.Count != 0)
                         {
                             tmp = Resource.GetString("IDS_Group") + " (" + currentGroup.Name + ")";
                         }
@@ -796,7 +796,7 @@ namespace DaliProfessional_Common.Panels
         /// <summary>
         /// ProcessEvent(): e.g. must redraw when room selected will changed
         /// </summary>
-        private void ProcessEvent_TreeSelected(Global.DataInfo diPar, EventArgs e)
+        private void ProcessEvent_TreeSelected(Common.Global.DataInfo diPar, EventArgs e)
         {
             try
             {
@@ -830,7 +830,7 @@ namespace DaliProfessional_Common.Panels
             catch { }
         }
 
-        private void ProcessEvent_Refresh(Global.DataInfo diPar, EventArgs e)
+        private void ProcessEvent_Refresh(Common.Global.DataInfo diPar, EventArgs e)
         {
             try
             {
@@ -848,7 +848,7 @@ namespace DaliProfessional_Common.Panels
 
                     case Professional.DataType.Rooms:
                         /// the first Room is created select the room panel
-                        if (Global.data.Cfg.RoomList.Count == 0)
+                        if (Common.Global.data.Cfg.RoomList.Count == 0)
                         {
                             this.currentActionMapping = null;
                             this.currentGroup = null;
@@ -869,7 +869,7 @@ namespace DaliProfessional_Common.Panels
             catch { }
         }
 
-        private void ProcessEvent_RoomRedraw(Global.DataInfo diPar, EventArgs e)
+        private void ProcessEvent_RoomRedraw(Common.Global.DataInfo diPar, EventArgs e)
         {
             try
             {
@@ -884,7 +884,7 @@ namespace DaliProfessional_Common.Panels
                 this.ClearLayout();
 
                 /// functions has to be displayed in first column
-                foreach (Professional.ActionMapping am in Global.data.Cfg.AmList)
+                foreach (Professional.ActionMapping am in Common.Global.data.Cfg.AmList)
                 {
                     if ((am.room == diPar.Room) || (am.room == currentRoom))
                     {
@@ -910,7 +910,7 @@ namespace DaliProfessional_Common.Panels
                 // start at row 0, in the same rows as the functions.
                 col = 1;
                 row = maxRow;
-                foreach (Professional.Group gr in Global.data.Cfg.GroupList)
+                foreach (Professional.Group gr in Common.Global.data.Cfg.GroupList)
                 {
                     if ((gr.room == diPar.Room) || (gr.room == currentRoom))
                     {
@@ -1009,19 +1009,19 @@ namespace DaliProfessional_Common.Panels
             BoxControlPanel.ConnectionResult ret = BoxControlPanel.ConnectionResult.None;
             Professional.ActionMapping am = null;
             Professional.Group grp = null;
-            Global.DataInfo diStart = null;
-            Global.DataInfo diConnectTo = null;
+            Common.Global.DataInfo diStart = null;
+            Common.Global.DataInfo diConnectTo = null;
 
             /// connect to themself is senseless
             if (boxStart != boxConnectTo)
             {
                 if (boxStart != null)
                 {
-                    diStart = boxStart.Data.UserData as Global.DataInfo;
+                    diStart = boxStart.Data.UserData as Common.Global.DataInfo;
                 }
                 if (boxConnectTo != null)
                 {
-                    diConnectTo = boxConnectTo.Data.UserData as Global.DataInfo;
+                    diConnectTo = boxConnectTo.Data.UserData as Common.Global.DataInfo;
                 }
 
                 if (diStart != null && diConnectTo != null)
@@ -1082,16 +1082,16 @@ namespace DaliProfessional_Common.Panels
             bool ret = true;
             Professional.ActionMapping am = null;
             Professional.Group grp = null;
-            Global.DataInfo diStart = null;
-            Global.DataInfo diConnectTo = null;
+            Common.Global.DataInfo diStart = null;
+            Common.Global.DataInfo diConnectTo = null;
 
             if (boxStart != null)
             {
-                diStart = boxStart.Data.UserData as Global.DataInfo;
+                diStart = boxStart.Data.UserData as Common.Global.DataInfo;
             }
             if (boxConnectTo != null)
             {
-                diConnectTo = boxConnectTo.Data.UserData as Global.DataInfo;
+                diConnectTo = boxConnectTo.Data.UserData as Common.Global.DataInfo;
             }
 
             /// if some DB is missing do nothing
@@ -1122,8 +1122,8 @@ namespace DaliProfessional_Common.Panels
 
                         /// update and changed have to be signed again (databasepanel currently refreshed panel not the group positions are overwritten)
                         /// datapanels
-                        Global.DataInfo dinfo = new Global.DataInfo(); dinfo.Room = this.currentRoom; dinfo.TypeInfo = Professional.DataType.Room;
-                        Global.data.AddEventMsg(dinfo, Global.DataInfo.Events.AssigmentChanging);
+                        Common.Global.DataInfo dinfo = new Common.Global.DataInfo(); dinfo.Room = this.currentRoom; dinfo.TypeInfo = Professional.DataType.Room;
+                        Common.Global.data.AddEventMsg(dinfo, Common.Global.DataInfo.Events.AssigmentChanging);
                     }
                 }
             }
@@ -1147,7 +1147,7 @@ namespace DaliProfessional_Common.Panels
 
                 if (parBoxData != null)
                 {
-                    Global.DataInfo di = parBoxData.UserData as Global.DataInfo;
+                    Common.Global.DataInfo di = parBoxData.UserData as Common.Global.DataInfo;
                     if (di != null)
                     {
                         /// only on function Mappings
@@ -1157,7 +1157,7 @@ namespace DaliProfessional_Common.Panels
                             if (am != null)
                             {
                                 parTitle = am.Name;
-                                parText = am.Format(Global.data.Cfg);
+                                parText = am.Format(Common.Global.data.Cfg);
                             }
                         }
                     }
@@ -1180,7 +1180,7 @@ namespace DaliProfessional_Common.Panels
             {
                 foreach (BoxControl bc in boxControlPanel1.boxControlList)
                 {
-                    Global.DataInfo datainfo = bc.Data.UserData as Global.DataInfo;
+                    Common.Global.DataInfo datainfo = bc.Data.UserData as Common.Global.DataInfo;
                     if (datainfo != null)
                     {
                         // A function box is found by its mapping alone. A group box also has to
@@ -1221,7 +1221,7 @@ namespace DaliProfessional_Common.Panels
             {
                 BoxControl boxFunction = null;
                 BoxControl boxGroup = null;
-                foreach (Professional.ActionMapping am in Global.data.Cfg.AmList)
+                foreach (Professional.ActionMapping am in Common.Global.data.Cfg.AmList)
                 {
                     if (am.room != null)
                     {
@@ -1272,7 +1272,7 @@ namespace DaliProfessional_Common.Panels
                         boxGr.ShowExtension = false;
                         boxGr.MoveConnectorPos = BoxControl.BoxConnectionPosition.Left;
                         boxGr.Data.DlgBuildContentMenue = new BoxControlDataBase.BuildContentMenue(BuildMenueList_Group);
-                        Global.DataInfo diGr = new Global.DataInfo();
+                        Common.Global.DataInfo diGr = new Common.Global.DataInfo();
                         diGr.Group = parGroup;
                         diGr.Room = parGroup.room;
                         diGr.ActionMapping = parActionMapping;
@@ -1336,7 +1336,7 @@ namespace DaliProfessional_Common.Panels
                     boxFunc.ShowExtension = false;
                     boxFunc.MoveConnectorPos = BoxControl.BoxConnectionPosition.Right;
                     boxFunc.Data.DlgBuildContentMenue = new BoxControlDataBase.BuildContentMenue(this.BuildMenueList_Function);
-                    Global.DataInfo diFunc = new Global.DataInfo();
+                    Common.Global.DataInfo diFunc = new Common.Global.DataInfo();
                     diFunc.ActionMapping = parActionMapping;
                     diFunc.Room = parActionMapping.room;
                     diFunc.TypeInfo = Professional.DataType.ActionMapping;
@@ -1439,16 +1439,16 @@ namespace DaliProfessional_Common.Panels
             try
             {
                 int CatID = -1;
-                Global.DataInfo di = null;
+                Common.Global.DataInfo di = null;
                 if (parLst != null && parLst.Count != 0)
                 {
-                    di = new Global.DataInfo();
+                    di = new Common.Global.DataInfo();
                     // Both the category and each of its items get a new, empty DataInfo, so these
                     // rows carry no model object for selection or dragging.
                     CatID = parBox.AddCategory(parTitle, di);
                     foreach (KeyValuePair<string, Professional.UnitInRoomCoupler> sr in parLst)
                     {
-                        di = new Global.DataInfo();
+                        di = new Common.Global.DataInfo();
                         parBox.AddCategoryItem(CatID, sr.Value.coupler.Name, string.Empty, di, null);
                     }
                 }
@@ -1466,15 +1466,15 @@ namespace DaliProfessional_Common.Panels
             try
             {
                 int CatID = -1;
-                Global.DataInfo di = null;
+                Common.Global.DataInfo di = null;
                 if (parLst != null && parLst.Count != 0)
                 {
-                    di = new Global.DataInfo();
+                    di = new Common.Global.DataInfo();
                     CatID = parBox.AddCategory(parTitle, di);
                     Image img;
                     foreach (KeyValuePair<string, Professional.Unit> sr in parLst)
                     {
-                        di = new Global.DataInfo();
+                        di = new Common.Global.DataInfo();
                         img = null;
                         // Units used more than once are marked with an icon next to their name.
                         if (sr.Value.usedMultiple)
@@ -1492,7 +1492,7 @@ namespace DaliProfessional_Common.Panels
                 string str = string.Empty;
                 if (parCoupler != null)
                 {
-                    str = Global.data.CouplerAdd2Room(ref parActionMapping, parCoupler, parRoom, parMessage);
+                    str = Common.Global.data.CouplerAdd2Room(ref parActionMapping, parCoupler, parRoom, parMessage);
                     // A non-empty return string means that the add failed. It is logged only when
                     // parShowError is true; otherwise the failure passes silently.
                     if (str.Length != 0) if (parShowError) ProtocolCenter.Add(Common.Interfaces.LogbookTypes.RaiseCategory.ERROR, Common.Interfaces.LogbookTypes.Logging.ALL, str, parCoupler.Name);
@@ -1555,7 +1555,7 @@ namespace DaliProfessional_Common.Panels
                 ControlMenuEntry CME_Add = null;
                 ControlMenuEntry CME_Sub = null;
 
-                Global.DataInfo datainfo = null;
+                Common.Global.DataInfo datainfo = null;
 
                 BuildMenueList_BoxControlMinMax(parControlMenu, parDataBase);
                 BuildMenueList_BoxControlUpDown(parControlMenu, parDataBase, false, false);
@@ -1565,15 +1565,15 @@ namespace DaliProfessional_Common.Panels
                 CME_Add = parControlMenu.AddMenuEntry(@"Button_ItemAdd", tmp, tmp, null, null);
                 tmp = Resource.GetString("IDS_Coupler");
                 CME_Sub = parControlMenu.AddMenuEntry(CME_Add, null, tmp, tmp, null, null);
-                foreach (Professional.Unit cp in Global.data.Cfg.UnitList.Units)
+                foreach (Professional.Unit cp in Common.Global.data.Cfg.UnitList.Units)
                 {
                     if (cp.IsCoupler())
                     {
                         // Only couplers that no function of the current room uses yet are offered
                         // in the Add submenu.
-                        if (Global.data.Cfg.ActionMappingCouplerGet(currentRoom, cp) == null)
+                        if (Common.Global.data.Cfg.ActionMappingCouplerGet(currentRoom, cp) == null)
                         {
-                            datainfo = new Global.DataInfo();
+                            datainfo = new Common.Global.DataInfo();
                             datainfo.Unit = cp; datainfo.Room = this.currentRoom;
                             tmp = cp.Name;
                             parControlMenu.AddMenuEntry(CME_Sub, null, tmp, tmp, this.Handler_Room_Coupler_Add, datainfo);
@@ -1589,13 +1589,13 @@ namespace DaliProfessional_Common.Panels
 
                 tmp = Resource.GetString("IDS_Function");
                 CME_Sub = parControlMenu.AddMenuEntry(CME_Add, null, tmp, tmp, null, null);
-                foreach (Professional.ActionMapping am in Global.data.Cfg.AmList)
+                foreach (Professional.ActionMapping am in Common.Global.data.Cfg.AmList)
                 {
                     if (am.room != null)
                     {
                         if (am.room == currentRoom)
                         {
-                            datainfo = new Global.DataInfo();
+                            datainfo = new Common.Global.DataInfo();
                             datainfo.ActionMapping = am; datainfo.Room = this.currentRoom;
                             tmp = am.Name;
                             str = string.Format(Resource.GetString("IDS_DeleteFromRoom"), am.Name, this.currentRoom.Name);
@@ -1606,13 +1606,13 @@ namespace DaliProfessional_Common.Panels
 
                 tmp = Resource.GetString("IDS_Group");
                 CME_Sub = parControlMenu.AddMenuEntry(CME_Add, null, tmp, tmp, null, null);
-                foreach (Professional.Group gr in Global.data.Cfg.GroupList)
+                foreach (Professional.Group gr in Common.Global.data.Cfg.GroupList)
                 {
                     if (gr.room != null)
                     {
                         if (gr.room == currentRoom)
                         {
-                            datainfo = new Global.DataInfo();
+                            datainfo = new Common.Global.DataInfo();
                             datainfo.Group = gr; datainfo.Room = this.currentRoom;
                             tmp = gr.Name;
                             str = string.Format(Resource.GetString("IDS_DeleteFromRoom"), gr.Name, this.currentRoom.Name);
@@ -1630,8 +1630,8 @@ namespace DaliProfessional_Common.Panels
             {
                 string tmp = string.Empty;
                 string str = string.Empty;
-                Global.DataInfo datainfo = null;
-                Global.DataInfo di = null;
+                Common.Global.DataInfo datainfo = null;
+                Common.Global.DataInfo di = null;
                 ControlMenuEntry CME_Add = null;
                 ControlMenuEntry CME_Sub = null;
                 BoxControl bcl = null;
@@ -1642,7 +1642,7 @@ namespace DaliProfessional_Common.Panels
                 if (parDataBase != null)
                 {
                     bcl = parDataBase.RootControl;
-                    di = parDataBase.UserData as Global.DataInfo;
+                    di = parDataBase.UserData as Common.Global.DataInfo;
                     if (di != null)
                     {
                         if (bcl != null && !this.boxControlPanel1.isFirstInGrid(bcl))
@@ -1662,11 +1662,11 @@ namespace DaliProfessional_Common.Panels
 
                         /// Menuentry Remove
                         tmp = Resource.GetString("IDS_Remove");
-                        datainfo = new Global.DataInfo();
+                        datainfo = new Common.Global.DataInfo();
                         datainfo.ActionMapping = di.ActionMapping;
                         CME_Add = parControlMenu.AddMenuEntry(@"Button_ItemDelete", tmp, tmp, null, null);
 
-                        datainfo = new Global.DataInfo();
+                        datainfo = new Common.Global.DataInfo();
                         datainfo.ActionMapping = di.ActionMapping; datainfo.Room = this.currentRoom;
                         tmp = Resource.GetString("IDS_RemoveFromRoom");
                         // The room object itself is passed into the message format, not its name.
@@ -1679,7 +1679,7 @@ namespace DaliProfessional_Common.Panels
                         {
                             if (cc.coupler != null)
                             {
-                                datainfo = new Global.DataInfo();
+                                datainfo = new Common.Global.DataInfo();
                                 datainfo.ActionMapping = di.ActionMapping;
                                 datainfo.Unit = cc.coupler;
                                 datainfo.Room = this.currentRoom;
@@ -1695,7 +1695,7 @@ namespace DaliProfessional_Common.Panels
                         {
                             if (ggr.grp != null)
                             {
-                                datainfo = new Global.DataInfo();
+                                datainfo = new Common.Global.DataInfo();
                                 datainfo.ActionMapping = di.ActionMapping;
                                 datainfo.Group = ggr.grp;
                                 datainfo.Room = this.currentRoom;
@@ -1716,8 +1716,8 @@ namespace DaliProfessional_Common.Panels
             {
                 string tmp = string.Empty;
                 string str = string.Empty;
-                Global.DataInfo datainfo = null;
-                Global.DataInfo di = null;
+                Common.Global.DataInfo datainfo = null;
+                Common.Global.DataInfo di = null;
                 ControlMenuEntry CME_Add = null;
                 ControlMenuEntry CME_Sub = null;
                 ControlMenuEntry CME_Sub2 = null;
@@ -1727,7 +1727,7 @@ namespace DaliProfessional_Common.Panels
 
                 if (parDataBase != null)
                 {
-                    di = parDataBase.UserData as Global.DataInfo;
+                    di = parDataBase.UserData as Common.Global.DataInfo;
                     if (di != null)
                     {
                         /// Menuentry Add
@@ -1740,7 +1740,7 @@ namespace DaliProfessional_Common.Panels
                         /// Menuentry Remove
                         tmp = Resource.GetString("IDS_Remove");
                         CME_Add = parControlMenu.AddMenuEntry(@"Button_ItemDelete", tmp, tmp, null, null);
-                        datainfo = new Global.DataInfo();
+                        datainfo = new Common.Global.DataInfo();
                         datainfo.Group = di.Group; datainfo.Room = this.currentRoom;
                         tmp = Resource.GetString("IDS_RemoveFromRoom");
                         str = string.Format(Resource.GetString("IDS_DeleteFromRoom"), datainfo.Group, datainfo.Room);
@@ -1748,14 +1748,14 @@ namespace DaliProfessional_Common.Panels
                         tmp = Resource.GetString("IDS_RemoveBallast");
                         CME_Sub2 = parControlMenu.AddMenuEntry(CME_Add, null, tmp, tmp, string.Empty, ControlMenuEntry.Destination.All, ControlMenuEntry.displayType.enabled, null, null);
 
-                        foreach (Professional.Unit bal in Global.data.Cfg.UnitList.Units)
+                        foreach (Professional.Unit bal in Common.Global.data.Cfg.UnitList.Units)
                         {
                             /// all Ballasts
                             if (bal != null)
                             {
                                 if (bal.IsBallast())
                                 {
-                                    datainfo = new Global.DataInfo();
+                                    datainfo = new Common.Global.DataInfo();
                                     datainfo.Unit = bal;
                                     datainfo.Group = di.Group;
                                     datainfo.Room = this.currentRoom;
@@ -1813,11 +1813,11 @@ namespace DaliProfessional_Common.Panels
         {
             try
             {
-                Global.DataInfo di = parData as Global.DataInfo;
+                Common.Global.DataInfo di = parData as Common.Global.DataInfo;
                 if (di != null)
                 {
                     Professional.ActionMapping am = null;
-                    Global.data.CouplerAdd2Room(ref am, di.Unit, di.Room, true);
+                    Common.Global.data.CouplerAdd2Room(ref am, di.Unit, di.Room, true);
                 }
             }
             catch { }
@@ -1829,11 +1829,11 @@ namespace DaliProfessional_Common.Panels
         {
             try
             {
-                Global.DataInfo datainfo = parData as Global.DataInfo;
+                Common.Global.DataInfo datainfo = parData as Common.Global.DataInfo;
                 if (datainfo != null && datainfo.ActionMapping != null && datainfo.Room != null)
                 {
                     /// last step datainfo.Room is currentroom
-                    Global.data.ActionMappingRemove(datainfo.ActionMapping, true);
+                    Common.Global.data.ActionMappingRemove(datainfo.ActionMapping, true);
                 }
             }
             catch { }
@@ -1867,10 +1867,10 @@ namespace DaliProfessional_Common.Panels
         {
             try
             {
-                Global.DataInfo datainfo = parData as Global.DataInfo;
+                Common.Global.DataInfo datainfo = parData as Common.Global.DataInfo;
                 if (datainfo != null && datainfo.Unit != null && datainfo.ActionMapping != null)
                 {
-                    Global.data.UnitRemoveFromActionMapping(datainfo.Unit, datainfo.ActionMapping, true);
+                    Common.Global.data.UnitRemoveFromActionMapping(datainfo.Unit, datainfo.ActionMapping, true);
                 }
             }
             catch { }
@@ -1879,10 +1879,10 @@ namespace DaliProfessional_Common.Panels
         {
             try
             {
-                Global.DataInfo datainfo = parData as Global.DataInfo;
+                Common.Global.DataInfo datainfo = parData as Common.Global.DataInfo;
                 if (datainfo != null && datainfo.Group != null && datainfo.ActionMapping != null)
                 {
-                    Global.data.GroupRemoveFromActionMapping(datainfo.Group, datainfo.ActionMapping, true);
+                    Common.Global.data.GroupRemoveFromActionMapping(datainfo.Group, datainfo.ActionMapping, true);
                 }
             }
             catch { }
@@ -1891,10 +1891,10 @@ namespace DaliProfessional_Common.Panels
         {
             try
             {
-                Global.DataInfo datainfo = parData as Global.DataInfo;
+                Common.Global.DataInfo datainfo = parData as Common.Global.DataInfo;
                 if (datainfo != null && datainfo.Group != null && datainfo.Room != null)
                 {
-                    Global.data.GroupRemove(datainfo.Group, true);
+                    Common.Global.data.GroupRemove(datainfo.Group, true);
                 }
             }
             catch { }
@@ -1903,10 +1903,10 @@ namespace DaliProfessional_Common.Panels
         {
             try
             {
-                Global.DataInfo datainfo = parData as Global.DataInfo;
+                Common.Global.DataInfo datainfo = parData as Common.Global.DataInfo;
                 if (datainfo != null && datainfo.Group != null && datainfo.Unit != null)
                 {
-                    Global.data.BallastAdd2Group(datainfo.Unit, datainfo.Group, true);
+                    Common.Global.data.BallastAdd2Group(datainfo.Unit, datainfo.Group, true);
                 }
             }
             catch { }
@@ -1915,10 +1915,10 @@ namespace DaliProfessional_Common.Panels
         {
             try
             {
-                Global.DataInfo datainfo = parData as Global.DataInfo;
+                Common.Global.DataInfo datainfo = parData as Common.Global.DataInfo;
                 if (datainfo != null && datainfo.Group != null && datainfo.Unit != null)
                 {
-                    Global.data.UnitRemoveFromGroup(datainfo.Group, datainfo.Unit, true);
+                    Common.Global.data.UnitRemoveFromGroup(datainfo.Group, datainfo.Unit, true);
                 }
             }
             catch { }

@@ -116,7 +116,7 @@ namespace DaliProfessional_Common.Panels
 
                 if (fu != null)
                 {
-                    txt = fu.Format(DataType.Couplers, Professional.Global.data.controlGearList);
+                    txt = fu.Format(DataType.Couplers, Common.Global.data.controlGearList);
                     // Puts the multi-line description on one log line: "a\r\nb" becomes "a  -  b".
                     txt = txt.Replace(Environment.NewLine, "  -  ");
                     OutputWindow(txt);

@@ -30,7 +30,7 @@ namespace DaliProfessional_Common.Panels
 
 				// Subscribed for the lifetime of the panel; Dispose does not unsubscribe, so the
 				// global data keeps this panel reachable.
-				Global.data.EventMsg += new EventHandler(ProcessEvent);
+				Common.Global.data.EventMsg += new EventHandler(ProcessEvent);
 				boxControlPanel1.ControlMenu.UseToolBar(toolStrip_Picture);
 
 
@@ -95,7 +95,7 @@ namespace DaliProfessional_Common.Panels
 					// Only units already listed in the current room get a stored position; a
 					// marker whose unit is not found there is left unsaved and no DocumentChanged
 					// event is raised.
-					RoomUnit entry = Global.data.Cfg.roomUnitGet(di.Unit, this.currentRoom);
+					RoomUnit entry = Common.Global.data.Cfg.roomUnitGet(di.Unit, this.currentRoom);
 					if (entry != null)
 					{
 						// Stores the relative values from GetPosRel, matching the
@@ -111,7 +111,7 @@ namespace DaliProfessional_Common.Panels
 
 				if (bModified)
 				{
-					Global.data.AddEventMsg(DataInfo.Events.DocumentChanged, true);
+					Common.Global.data.AddEventMsg(DataInfo.Events.DocumentChanged, true);
 				}
 			}
 			catch { }
@@ -130,7 +130,7 @@ namespace DaliProfessional_Common.Panels
 					if (di.Unit != null)
 					{
 						di.TypeInfo = di.Unit.type;
-						Global.data.AddEventMsg(di, DataInfo.Events.Selected);
+						Common.Global.data.AddEventMsg(di, DataInfo.Events.Selected);
 					}
 				}
 			}
@@ -219,7 +219,7 @@ namespace DaliProfessional_Common.Panels
 					case DataType.Rooms:
 						// Choosing the room list only clears the view when no rooms exist; with
 						// rooms present the last shown room stays on screen.
-						if (Global.data.Cfg.RoomList.Count == 0)
+						if (Common.Global.data.Cfg.RoomList.Count == 0)
 						{
 							boxControlPanel1.BackImageFile = null;
 							ProcessEvent_RoomRefresh(diPar, e);
@@ -228,7 +228,7 @@ namespace DaliProfessional_Common.Panels
 					case DataType.Room:
 						// The picture comes from Global.data.currentRoom, while the markers come
 						// from diPar.Room, so both must refer to the same room.
-						boxControlPanel1.BackImageFile = Global.data.currentRoom.picture;
+						boxControlPanel1.BackImageFile = Common.Global.data.currentRoom.picture;
 						ProcessEvent_RoomRefresh(diPar, e);
 						break;
 					default:
@@ -348,13 +348,13 @@ namespace DaliProfessional_Common.Panels
 				SortedList<string, Unit> ballasts = null;
 				List<Unit> others = null;
 
-				foreach (ActionMapping am in Global.data.Cfg.AmList)
+				foreach (ActionMapping am in Common.Global.data.Cfg.AmList)
 				{
 					// Ziel-ActionMapping muss für den gerade angezeigten Raum sein...
 					if ((am.room != null) && (am.room == this.currentRoom))
 					{
-						ballasts = am.GetBallasts(Global.data.Cfg);
-						others = am.GetCouplers(Global.data.Cfg);
+						ballasts = am.GetBallasts(Common.Global.data.Cfg);
+						others = am.GetCouplers(Common.Global.data.Cfg);
 
 						if ((ballasts.Count != 0) && (others.Count != 0))
 						{

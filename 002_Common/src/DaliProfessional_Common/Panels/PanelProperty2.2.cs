@@ -46,7 +46,7 @@ namespace DaliProfessional_Common.Panels
 				pgd.Editor = PropertyGridData.EditorType.YesNo;
 				pgd.EditorParam = null;
 				pgd.Text = Resource.GetString("IDS_LoadLastProjectAtStartup");
-				pgd.Val = Global.data.loadLastProjectAtStartup;
+				pgd.Val = Common.Global.data.loadLastProjectAtStartup;
 				pgd.ReadOnly = false;
 				parGridDataList.Add(pgd);
 
@@ -96,10 +96,10 @@ namespace DaliProfessional_Common.Panels
 				pgd.Editor = PropertyGridData.EditorType.Value;
 				pgd.EditorParam = null;
 				pgd.Text = Resource.GetString("IDS_Language");
-				pgd.Val = Global.data.languageSelection.CurrentLanguage;
+				pgd.Val = Common.Global.data.languageSelection.CurrentLanguage;
 				// The language list shows display names but stores the culture as the value, so
 				// the value passed to the set method is a culture string.
-				foreach (KeyValuePair<string, LanguageEntry> le in Global.data.languageSelection.LanguageList)
+				foreach (KeyValuePair<string, LanguageEntry> le in Common.Global.data.languageSelection.LanguageList)
 				{
 					pgd.AddEntry(le.Value.Name, le.Value.Culture);
 				}
@@ -145,7 +145,7 @@ namespace DaliProfessional_Common.Panels
 				pgd.Editor = PropertyGridData.EditorType.FolderBrowser;
 				pgd.EditorParam = null;
 				pgd.Text = Resource.GetString("IDS_DirectoryFirmware");
-				pgd.Val = Global.data.DirectoryOfw;
+				pgd.Val = Common.Global.data.DirectoryOfw;
 				pgd.ReadOnly = false;
 				parGridDataList.Add(pgd);
 
@@ -158,7 +158,7 @@ namespace DaliProfessional_Common.Panels
 				pgd.Editor = PropertyGridData.EditorType.FolderBrowser;
 				pgd.EditorParam = null;
 				pgd.Text = Resource.GetString("IDS_DirectoryConfig");
-				pgd.Val = Global.data.DirectoryDcf;
+				pgd.Val = Common.Global.data.DirectoryDcf;
 				pgd.ReadOnly = false;
 				parGridDataList.Add(pgd);
 			}
@@ -248,7 +248,7 @@ namespace DaliProfessional_Common.Panels
 					case "LoadLastProjectAtStartup":
 						// bool.Parse throws on anything but "True" or "False" in any case; the
 						// catch then leaves the setting unchanged and returns false.
-						Global.data.loadLastProjectAtStartup = bool.Parse(valueString);
+						Common.Global.data.loadLastProjectAtStartup = bool.Parse(valueString);
 						retVal = true;
 						break;
 					case "Name":
@@ -281,14 +281,14 @@ namespace DaliProfessional_Common.Panels
 					case "Language":
 						// A restart notice is logged only for a real change; the new language is
 						// stored either way.
-						if (Global.data.languageSelection.CurrentLanguage != valueString)
+						if (Common.Global.data.languageSelection.CurrentLanguage != valueString)
 						{
 							ProtocolCenter.Add(Interfaces.LogbookTypes.RaiseCategory.INFO,
 													Interfaces.LogbookTypes.Logging.ALL,
 													Resource.GetString("IDS_RestartSoftwareLanguage"),
 													"");
 						}
-						Global.data.languageSelection.CurrentLanguage = valueString;
+						Common.Global.data.languageSelection.CurrentLanguage = valueString;
 						retVal = true;
 						break;
 					default:
@@ -313,18 +313,18 @@ namespace DaliProfessional_Common.Panels
 						{
 							// Returns true only when the folder really changed; setting the same
 							// folder reports false.
-							if (Global.data.DirectoryOfw != valueString)
+							if (Common.Global.data.DirectoryOfw != valueString)
 							{
-								Global.data.DirectoryOfw = valueString;
+								Common.Global.data.DirectoryOfw = valueString;
 								retVal = true;
 							}
 						}
 						break;
 					case "Dcf":
 						{
-							if (Global.data.DirectoryDcf != valueString)
+							if (Common.Global.data.DirectoryDcf != valueString)
 							{
-								Global.data.DirectoryDcf = valueString;
+								Common.Global.data.DirectoryDcf = valueString;
 								retVal = true;
 							}
 						}
@@ -365,9 +365,9 @@ namespace DaliProfessional_Common.Panels
                     {
                         // The LAN entry needs the LAN feature bit set; LAN data is read here,
                         // before the grid asks for it.
-                        if ((Global.data.devFeatures & Global.data.Features.LAN) == Global.data.Features.LAN)
+                        if ((Common.Global.data.devFeatures & Common.Global.data.Features.LAN) == Common.Global.data.Features.LAN)
                         {
-                            Global.data.ReadLanData();
+                            Common.Global.data.ReadLanData();
 							parExpanderData.AddEntry(ExpanderType.Controller_LAN.ToString(), Resource.GetString("IDS_LAN"), null);
                         }
                     }
@@ -418,8 +418,8 @@ namespace DaliProfessional_Common.Panels
 		{
 			try
 			{
-				Global.data.ControllerState controllerState = Global.data.ControllerState.Unknown;
-				Dictionary<int, Global.data.ControllerState> portsState = new Dictionary<int, Global.data.ControllerState>();
+				Common.Global.data.ControllerState controllerState = Common.Global.data.ControllerState.Unknown;
+				Dictionary<int, Common.Global.data.ControllerState> portsState = new Dictionary<int, Common.Global.data.ControllerState>();
 
 				// Define image, if not available for state
 				parImageName = "LedBlack16";
@@ -430,14 +430,14 @@ namespace DaliProfessional_Common.Panels
                     {
                         // The black LED set above stays when there is no unit, so a missing unit
                         // looks the same as NotConnected.
-                        Global.data.GetControllerState(ref controllerState, ref portsState);
+                        Common.Global.data.GetControllerState(ref controllerState, ref portsState);
 						
 						switch (controllerState)
 						{
-							case Global.data.ControllerState.OK:
+							case Common.Global.data.ControllerState.OK:
 								parImageName = "Ledgreen16";
 								break;
-							case Global.data.ControllerState.NotConnected:
+							case Common.Global.data.ControllerState.NotConnected:
 								parImageName = "LedBlack16";
 								break;
 							// Every state other than OK and NotConnected, including Unknown, is
@@ -447,7 +447,7 @@ namespace DaliProfessional_Common.Panels
 								break;
 						}
 
-						parState = Global.data.FormatControllerState(controllerState);
+						parState = Common.Global.data.FormatControllerState(controllerState);
                     }
 				}
 			}
@@ -565,12 +565,12 @@ namespace DaliProfessional_Common.Panels
 				// If the uploaded-configuration info is missing or has no file name it is reloaded
 				// from the controller, and the same condition is tested again below, so the rows
 				// appear only when that reload succeeded.
-				if ((!Professional.Global.data.pdi.isValid()) || (Professional.Global.data.pdi.FullFileName.Length == 0))
+				if ((!Common.Global.data.pdi.isValid()) || (Common.Global.data.pdi.FullFileName.Length == 0))
 				{
-					Global.data.LoadConfigurationInfoFromController();
+					Common.Global.data.LoadConfigurationInfoFromController();
 				}
 
-				if (Professional.Global.data.pdi.isValid() && (Professional.Global.data.pdi.FullFileName.Length != 0))
+				if (Common.Global.data.pdi.isValid() && (Common.Global.data.pdi.FullFileName.Length != 0))
 				{
 					pgd = new PropertyGridData();
 					pgd.Id = "Configuration";
@@ -583,7 +583,7 @@ namespace DaliProfessional_Common.Panels
 					pgd.Text = Resource.GetString("IDS_ConfigurationOnController");
 					// Only the file name without folder or extension is shown, e.g.
 					// "C:\cfg\Hall.dcf" is shown as "Hall".
-					pgd.Val = System.IO.Path.GetFileNameWithoutExtension(Professional.Global.data.pdi.FullFileName);
+					pgd.Val = System.IO.Path.GetFileNameWithoutExtension(Common.Global.data.pdi.FullFileName);
 					pgd.ReadOnly = true;
 					parGridDataList.Add(pgd);
 
@@ -596,7 +596,7 @@ namespace DaliProfessional_Common.Panels
 					pgd.Editor = PropertyGridData.EditorType.Value;
 					pgd.EditorParam = null;
 					pgd.Text = Resource.GetString("IDS_CreatedBy");
-					pgd.Val = Professional.Global.data.pdi.Creator;
+					pgd.Val = Common.Global.data.pdi.Creator;
 					pgd.ReadOnly = true;
 					parGridDataList.Add(pgd);
 
@@ -609,7 +609,7 @@ namespace DaliProfessional_Common.Panels
 					pgd.Editor = PropertyGridData.EditorType.Value;
 					pgd.EditorParam = null;
 					pgd.Text = Resource.GetString("IDS_Date");
-					pgd.Val = Professional.Global.data.pdi.TimeUpload;
+					pgd.Val = Common.Global.data.pdi.TimeUpload;
 					pgd.ReadOnly = true;
 					parGridDataList.Add(pgd);
 
@@ -622,7 +622,7 @@ namespace DaliProfessional_Common.Panels
 					pgd.Editor = PropertyGridData.EditorType.Value;
 					pgd.EditorParam = null;
 					pgd.Text = Resource.GetString("IDS_UserName");
-					pgd.Val = Professional.Global.data.pdi.User;
+					pgd.Val = Common.Global.data.pdi.User;
 					pgd.ReadOnly = true;
 					parGridDataList.Add(pgd);
 
@@ -635,7 +635,7 @@ namespace DaliProfessional_Common.Panels
 					pgd.Editor = PropertyGridData.EditorType.Value;
 					pgd.EditorParam = null;
 					pgd.Text = Resource.GetString("IDS_ComputerName");
-					pgd.Val = Professional.Global.data.pdi.Computer;
+					pgd.Val = Common.Global.data.pdi.Computer;
 					pgd.ReadOnly = true;
 					parGridDataList.Add(pgd);
 
@@ -648,7 +648,7 @@ namespace DaliProfessional_Common.Panels
 					pgd.Editor = PropertyGridData.EditorType.Value;
 					pgd.EditorParam = null;
 					pgd.Text = Resource.GetString("IDS_Domain");
-					pgd.Val = Professional.Global.data.pdi.Domain;
+					pgd.Val = Common.Global.data.pdi.Domain;
 					pgd.ReadOnly = true;
 					parGridDataList.Add(pgd);
 				}
@@ -664,7 +664,7 @@ namespace DaliProfessional_Common.Panels
 			{
                 // Returning here yields an empty grid for any other unit type, even though the LAN
                 // expander may still have been listed.
-                if (Global.data.lastUnitType != "Adapter_USB")
+                if (Common.Global.data.lastUnitType != "Adapter_USB")
                 {
                     // only adapter USB supports embedded LAN
                     return;
@@ -683,14 +683,14 @@ namespace DaliProfessional_Common.Panels
 				pgd.Editor = PropertyGridData.EditorType.YesNo;
 				pgd.EditorParam = null;
 				pgd.Text = "DHCP";
-				pgd.Val = Global.data.useDHCP;
+				pgd.Val = Common.Global.data.useDHCP;
 				pgd.ReadOnly = false;
 				parGridDataList.Add(pgd);
 
                 // With DHCP on, only the read-only current address is shown; the static address,
                 // mask and gateway are listed only when DHCP is off, so their ReadOnly flag is
                 // always false.
-                if (Global.data.useDHCP)
+                if (Common.Global.data.useDHCP)
                 {
                     pgd = new PropertyGridData();
                     pgd.Id = "IpAddressCurrent";
@@ -701,7 +701,7 @@ namespace DaliProfessional_Common.Panels
                     pgd.Editor = PropertyGridData.EditorType.IpAddress;
                     pgd.EditorParam = null;
                     pgd.Text = "IP Adresse";
-                    pgd.Val = Global.data.lanIPCurrent;
+                    pgd.Val = Common.Global.data.lanIPCurrent;
                     pgd.ReadOnly = true;
                     parGridDataList.Add(pgd);
                 }
@@ -716,8 +716,8 @@ namespace DaliProfessional_Common.Panels
                     pgd.Editor = PropertyGridData.EditorType.IpAddress;
                     pgd.EditorParam = null;
                     pgd.Text = "IP Adresse";
-                    pgd.Val = Global.data.lanIP;
-                    pgd.ReadOnly = Global.data.useDHCP;
+                    pgd.Val = Common.Global.data.lanIP;
+                    pgd.ReadOnly = Common.Global.data.useDHCP;
                     parGridDataList.Add(pgd);
 
                     pgd = new PropertyGridData();
@@ -729,8 +729,8 @@ namespace DaliProfessional_Common.Panels
                     pgd.Editor = PropertyGridData.EditorType.IpAddress;
                     pgd.EditorParam = null;
                     pgd.Text = "Subnet mask";
-                    pgd.Val = Global.data.lanSubnetMask;
-                    pgd.ReadOnly = Global.data.useDHCP;
+                    pgd.Val = Common.Global.data.lanSubnetMask;
+                    pgd.ReadOnly = Common.Global.data.useDHCP;
                     parGridDataList.Add(pgd);
 
                     pgd = new PropertyGridData();
@@ -742,8 +742,8 @@ namespace DaliProfessional_Common.Panels
                     pgd.Editor = PropertyGridData.EditorType.IpAddress;
                     pgd.EditorParam = null;
                     pgd.Text = "Gateway";
-                    pgd.Val = Global.data.lanGateway;
-                    pgd.ReadOnly = Global.data.useDHCP;
+                    pgd.Val = Common.Global.data.lanGateway;
+                    pgd.ReadOnly = Common.Global.data.useDHCP;
                     parGridDataList.Add(pgd);
                 }
 
@@ -756,7 +756,7 @@ namespace DaliProfessional_Common.Panels
 				pgd.Editor = PropertyGridData.EditorType.Value;
 				pgd.EditorParam = null;
 				pgd.Text = "IP Port";
-				pgd.Val = Global.data.lanIpPort;
+				pgd.Val = Common.Global.data.lanIpPort;
 				pgd.ReadOnly = false;
 				parGridDataList.Add(pgd);
 			}
@@ -772,17 +772,17 @@ namespace DaliProfessional_Common.Panels
 				PropertyGridData pgd = null;
 				string strCategory = " " + Resource.GetString("IDS_Data");
 				ExpanderType et = getExpanderType(parCurrentExpander.Type);
-				Global.data.ControllerState controllerState = Global.data.ControllerState.Unknown;
-				Global.data.ControllerState controllerPlayState = Global.data.ControllerState.Unknown;
-				Dictionary<int, Global.data.ControllerState> portsState = new Dictionary<int, Global.data.ControllerState>();
+				Common.Global.data.ControllerState controllerState = Common.Global.data.ControllerState.Unknown;
+				Common.Global.data.ControllerState controllerPlayState = Common.Global.data.ControllerState.Unknown;
+				Dictionary<int, Common.Global.data.ControllerState> portsState = new Dictionary<int, Common.Global.data.ControllerState>();
 
-                Global.data.GetControllerState(ref controllerState, ref portsState);
+                Common.Global.data.GetControllerState(ref controllerState, ref portsState);
                 // The play state replaces the base state only when the controller is OK and the
                 // play state is conclusive; Unknown and Timeout keep the base state.
-                if (controllerState == Global.data.ControllerState.OK)
+                if (controllerState == Common.Global.data.ControllerState.OK)
                 {
-                    Global.data.GetControllerPlayState(ref controllerPlayState);
-                    if ((controllerPlayState != Global.data.ControllerState.Unknown) && (controllerPlayState != Global.data.ControllerState.Timeout))
+                    Common.Global.data.GetControllerPlayState(ref controllerPlayState);
+                    if ((controllerPlayState != Common.Global.data.ControllerState.Unknown) && (controllerPlayState != Common.Global.data.ControllerState.Timeout))
                     {
                         controllerState = controllerPlayState;
                     }
@@ -799,7 +799,7 @@ namespace DaliProfessional_Common.Panels
 				pgd.Text = Resource.GetString("IDS_Controller");
 				// PortError is shown as a plain Error on the controller row; the per-port rows
 				// below carry the detail.
-				pgd.Val = Global.data.FormatControllerState((controllerState == Global.data.ControllerState.PortError) ? Global.data.ControllerState.Error : controllerState);
+				pgd.Val = Common.Global.data.FormatControllerState((controllerState == Common.Global.data.ControllerState.PortError) ? Common.Global.data.ControllerState.Error : controllerState);
 				pgd.ReadOnly = true;
 				parGridDataList.Add(pgd);
 
@@ -810,7 +810,7 @@ namespace DaliProfessional_Common.Panels
 					{
 						// Port rows are listed only when the state is OK or PortError; for any
 						// other state the port dictionary is not read.
-						if ((controllerState == Global.data.ControllerState.OK) || (controllerState == Global.data.ControllerState.PortError))
+						if ((controllerState == Common.Global.data.ControllerState.OK) || (controllerState == Common.Global.data.ControllerState.PortError))
 						{
 							for (byte port = 0; port < Const.Port_Amount; port++)
 							{
@@ -832,7 +832,7 @@ namespace DaliProfessional_Common.Panels
 								// The dictionary indexer throws if GetControllerState did not fill
 								// an entry for this port; the outer catch then ends the list
 								// early, leaving the rows already added.
-								pgd.Val = Global.data.FormatControllerState(portsState[port]);
+								pgd.Val = Common.Global.data.FormatControllerState(portsState[port]);
 								pgd.ReadOnly = true;
 								parGridDataList.Add(pgd);
 							}
@@ -974,10 +974,10 @@ namespace DaliProfessional_Common.Panels
                             // IPAddress has no overloaded != operator, so this compares
                             // references; a freshly parsed address is always a new object, so the
                             // controller is written even when the address is unchanged.
-                            if (Global.data.lanIP != newIp)
+                            if (Common.Global.data.lanIP != newIp)
                             {
-                                Global.data.lanIP = newIp;
-                                Global.data.lanData.SetIP(daliUnit, newIp);
+                                Common.Global.data.lanIP = newIp;
+                                Common.Global.data.lanData.SetIP(daliUnit, newIp);
                             }
                         }
                         break;
@@ -986,20 +986,20 @@ namespace DaliProfessional_Common.Panels
                     case "Gateway":
                         {
                             System.Net.IPAddress newIp = System.Net.IPAddress.Parse(valueString);
-                            if (Global.data.lanGateway != newIp)
+                            if (Common.Global.data.lanGateway != newIp)
                             {
-                                Global.data.lanGateway = newIp;
-								Global.data.lanData.SetGateway(daliUnit, newIp);
+                                Common.Global.data.lanGateway = newIp;
+								Common.Global.data.lanData.SetGateway(daliUnit, newIp);
                             }
                         }
                         break;
                     case "SubnetMask":
                         {
                             System.Net.IPAddress newIp = System.Net.IPAddress.Parse(valueString);
-                            if (Global.data.lanSubnetMask != newIp)
+                            if (Common.Global.data.lanSubnetMask != newIp)
                             {
-                                Global.data.lanSubnetMask = newIp;
-								Global.data.lanData.SetSubNetMask(daliUnit, newIp);
+                                Common.Global.data.lanSubnetMask = newIp;
+								Common.Global.data.lanData.SetSubNetMask(daliUnit, newIp);
                             }
                         }
                         break;
@@ -1008,14 +1008,14 @@ namespace DaliProfessional_Common.Panels
 							bool flag = bool.Parse(valueString);
 							// Only a real change is sent to the controller; re-selecting the same
 							// value costs no device write.
-							if (flag != Global.data.useDHCP)
+							if (flag != Common.Global.data.useDHCP)
 							{
-								Global.data.useDHCP = flag;
+								Common.Global.data.useDHCP = flag;
 								// After switching DHCP the LAN values are read back, so the grid
 								// shows the addresses the controller now reports instead of the
 								// stale ones.
-								Global.data.lanData.SetDHPC(daliUnit, flag);
-								Global.data.ReadLanData();
+								Common.Global.data.lanData.SetDHPC(daliUnit, flag);
+								Common.Global.data.ReadLanData();
 							}
 						}
 						break;
@@ -1024,8 +1024,8 @@ namespace DaliProfessional_Common.Panels
                             // Relies on the check step having already clamped the text to
                             // 1..65535; a value that was never checked is parsed and sent as is.
                             int newVal = int.Parse(valueString);
-                            Global.data.lanIpPort = newVal;
-							Global.data.lanData.SetIpPort(daliUnit, Global.data.lanIpPort);
+                            Common.Global.data.lanIpPort = newVal;
+							Common.Global.data.lanData.SetIpPort(daliUnit, Common.Global.data.lanIpPort);
                         }
                         break;
                 }

@@ -48,7 +48,7 @@ namespace DaliProfessional_Common.Panels
             {
               if (unitInRoomAction.coupEvent == usedCouplerEvent)
               {
-                txt = Resource.GetString(Professional.Global.data.Descr.GetTxtIdFromCouplerEvent(unitInRoomAction.coupEvent));
+                txt = Resource.GetString(Common.Global.data.Descr.GetTxtIdFromCouplerEvent(unitInRoomAction.coupEvent));
                 txtElementId = AddIdIndex(ExpanderType.Function_Event.ToString(), index);
                 parExpanderData.AddEntry(txtElementId, txt, unitInRoomAction);
                 index++;

@@ -10,7 +10,7 @@ using Common;
 using Common.Controls;
 using Common.Global;
 using Common.Interfaces;
-using Common.Interfaces.LogbookTypes;
+using static Common.Interfaces.LogbookTypes;
 using Common.Properties;
 using DaliControlGear;
 using DaliInputDevice;

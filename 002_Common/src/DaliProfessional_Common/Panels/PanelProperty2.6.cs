@@ -115,7 +115,7 @@ namespace DaliProfessional_Common.Panels
                             pgd.ReadOnly = true;
                             parGridDataList.Add(pgd);
 
-                            product = Professional.Global.data.GetProductName(currentData.Unit.GTIN);
+                            product = Common.Global.data.GetProductName(currentData.Unit.GTIN);
 
                             if (product.Length > 0)
                             {

@@ -50,7 +50,7 @@ namespace DaliProfessional_Common.Panels
 
                 // Global events may arrive on any thread; ProcessEvent moves the work to the UI
                 // thread before it touches the control.
-                Global.data.EventMsg += new EventHandler(this.ProcessEvent);
+                Common.Global.data.EventMsg += new EventHandler(this.ProcessEvent);
 
                 // The callbacks can only be assigned after InitializeComponent, because
                 // sceneControl1 is created there.
@@ -104,14 +104,14 @@ namespace DaliProfessional_Common.Panels
                 if ((parData != null) && (parData.tag != null) && parData.tag is Room)
                 {
                     scene = new SceneInRoom();
-                    scene.Name = Global.data.Cfg.NameCreate(DataType.Scene, "");
+                    scene.Name = Common.Global.data.Cfg.NameCreate(DataType.Scene, "");
                     scene.room = parData.tag as Room;
 
                     if (scene.room != null)
                     {
                         // The room is matched by reference inside Cfg.RoomList. If it is not found
                         // there, the scene is still added but has no levels.
-                        foreach (Room room in Global.data.Cfg.RoomList)
+                        foreach (Room room in Common.Global.data.Cfg.RoomList)
                         {
                             if (room == scene.room)
                             {
@@ -129,13 +129,13 @@ namespace DaliProfessional_Common.Panels
 
                     // The scene is added to SirList before the events are raised, so listeners
                     // that reload scenes already find it.
-                    Global.data.Cfg.SirList.Add(scene);
+                    Common.Global.data.Cfg.SirList.Add(scene);
 
 
-                    Global.DataInfo di = new Global.DataInfo();
+                    Common.Global.DataInfo di = new Common.Global.DataInfo();
                     di.TypeInfo = DataType.Scene;
-                    Global.data.AddEventMsg(di, Global.DataInfo.Events.Added);
-                    Global.data.AddEventMsg(Global.DataInfo.Events.DocumentChanged, true);
+                    Common.Global.data.AddEventMsg(di, Common.Global.DataInfo.Events.Added);
+                    Common.Global.data.AddEventMsg(Common.Global.DataInfo.Events.DocumentChanged, true);
                 }
             }
             catch { }
@@ -168,12 +168,12 @@ namespace DaliProfessional_Common.Panels
                 {
                     scene = parScene2Delete as SceneInRoom;
 
-                    ret = Global.data.Cfg.SceneRemoveById(scene.id);
+                    ret = Common.Global.data.Cfg.SceneRemoveById(scene.id);
 
-                    Global.DataInfo di = new Global.DataInfo();
+                    Common.Global.DataInfo di = new Common.Global.DataInfo();
                     di.TypeInfo = DataType.Scene;
-                    Global.data.AddEventMsg(di, Global.DataInfo.Events.Removed);
-                    Global.data.AddEventMsg(Global.DataInfo.Events.DocumentChanged, true);
+                    Common.Global.data.AddEventMsg(di, Common.Global.DataInfo.Events.Removed);
+                    Common.Global.data.AddEventMsg(Common.Global.DataInfo.Events.DocumentChanged, true);
                 }
             }
             catch { }
@@ -222,14 +222,14 @@ namespace DaliProfessional_Common.Panels
                 {
                     sceneOld = parScene2Copy as SceneInRoom;
 
-                    sceneNewId = Global.data.Cfg.SceneCopyById(sceneOld.id);
+                    sceneNewId = Common.Global.data.Cfg.SceneCopyById(sceneOld.id);
 
-                    sceneNew = Global.data.Cfg.SceneGetById(sceneNewId);
+                    sceneNew = Common.Global.data.Cfg.SceneGetById(sceneNewId);
 
-                    Global.DataInfo di = new Global.DataInfo();
+                    Common.Global.DataInfo di = new Common.Global.DataInfo();
                     di.TypeInfo = DataType.Scene;
-                    Global.data.AddEventMsg(di, Global.DataInfo.Events.Added);
-                    Global.data.AddEventMsg(Global.DataInfo.Events.DocumentChanged, true);
+                    Common.Global.data.AddEventMsg(di, Common.Global.DataInfo.Events.Added);
+                    Common.Global.data.AddEventMsg(Common.Global.DataInfo.Events.DocumentChanged, true);
                 }
             }
             catch { }
@@ -250,7 +250,7 @@ namespace DaliProfessional_Common.Panels
 
                 if ((parData != null) && (parData.tag != null) && parData.tag is Room)
                 {
-                    foreach (ActionMapping fm in Global.data.Cfg.AmList)
+                    foreach (ActionMapping fm in Common.Global.data.Cfg.AmList)
                     {
                         if (fm.room != null && fm.room == (parData.tag as Room))
                         {
@@ -280,7 +280,7 @@ namespace DaliProfessional_Common.Panels
 
                     if (actionMapping != null)
                     {
-                        ballastInActionMapping = actionMapping.GetBallasts(Global.data.Cfg);
+                        ballastInActionMapping = actionMapping.GetBallasts(Common.Global.data.Cfg);
 
                         foreach (KeyValuePair<string, Unit> bs in ballastInActionMapping)
                         {
@@ -289,7 +289,7 @@ namespace DaliProfessional_Common.Panels
                             // them.
                             BallastEntry.valueType valueTypes = BallastEntry.valueType.level;
 
-                            if ((Global.data.devFeatures & Global.data.Features.Color) == Global.data.Features.Color)
+                            if ((Common.Global.data.devFeatures & Common.Global.data.Features.Color) == Common.Global.data.Features.Color)
                             {
                                 if ((bs.Value.supportedValue & Unit.supportedValueType.colorTemperature) == Unit.supportedValueType.colorTemperature)
                                 {
@@ -311,7 +311,7 @@ namespace DaliProfessional_Common.Panels
                         // Only scenes of the tagged room are shown. Values are added only for
                         // ballasts already present in parData.ballasts that also have an entry in
                         // the scene. The order follows parData.ballasts.
-                        foreach (SceneInRoom sir in Global.data.Cfg.SirList)
+                        foreach (SceneInRoom sir in Common.Global.data.Cfg.SirList)
                         {
                             if ((sir.room != null) && (sir.room == (parData.tag as Room)))
                             {
@@ -349,13 +349,13 @@ namespace DaliProfessional_Common.Panels
             {
                 SceneInRoom scene = null;
                 string debug = string.Empty;
-                Global.DataInfo di = new Global.DataInfo();
+                Common.Global.DataInfo di = new Common.Global.DataInfo();
 
                 // Rename Scene in scene tree.
                 if ((parData != null) && (parNameNew != parNameOld) && (parScene2Rename is SceneInRoom))
                 {
                     scene = parScene2Rename as SceneInRoom;
-                    debug = Global.data.Cfg.NameCheck(ref parNameNew, DataType.Scene);
+                    debug = Common.Global.data.Cfg.NameCheck(ref parNameNew, DataType.Scene);
 
                     if (debug.Length == 0)
                     {
@@ -364,9 +364,9 @@ namespace DaliProfessional_Common.Panels
 
                         di.TypeInfo = DataType.Scene;
                         di.ValueString = parNameNew;
-                        Global.data.AddEventMsg(di, Global.DataInfo.Events.NameChanged);
+                        Common.Global.data.AddEventMsg(di, Common.Global.DataInfo.Events.NameChanged);
 
-                        Global.data.AddEventMsg(Global.DataInfo.Events.DocumentChanged, true);
+                        Common.Global.data.AddEventMsg(Common.Global.DataInfo.Events.DocumentChanged, true);
                     }
                     else
                     {
@@ -401,7 +401,7 @@ namespace DaliProfessional_Common.Panels
 
                     // All commands are queued while the lock is held, so a consumer of
                     // daliSndQueue never sees half of a scene.
-                    lock (Global.data.daliSndQueueLocker)
+                    lock (Common.Global.data.daliSndQueueLocker)
                     {
                         foreach (KeyValuePair<object, BallastEntry> be in parData.ballasts)
                         {
@@ -417,15 +417,15 @@ namespace DaliProfessional_Common.Panels
                                     if (scene.levels.ContainsKey(ballast))
                                     {
                                         newLevel = scene.levels[ballast].level;
-                                        newLevel = Professional.Global.data.Percent2Value(newLevel, ballast);
+                                        newLevel = Common.Global.data.Percent2Value(newLevel, ballast);
                                         dce = new daliCmdEntry((byte)ballast.Address, (byte)newLevel, SendMode.DirectArcPowerCmd | SendMode.Send2Address, (byte)ballast.Port);
                                         dce.port = (byte)ballast.Port;
-                                        Global.data.daliSndQueue.Enqueue(dce);
+                                        Common.Global.data.daliSndQueue.Enqueue(dce);
 
                                         // Records when the last command was sent and clears the
                                         // pending not-sent entry.
-                                        Global.data.lastSendDaliCmd = DateTime.Now;
-                                        Global.data.lastNotSendEntry = null;
+                                        Common.Global.data.lastSendDaliCmd = DateTime.Now;
+                                        Common.Global.data.lastNotSendEntry = null;
                                     }
                                 }
                                 catch { }
@@ -434,7 +434,7 @@ namespace DaliProfessional_Common.Panels
 
                         // PulseAll must happen while the lock is still held. It wakes any thread
                         // waiting on daliSndQueueLocker so that it picks up the new commands.
-                        Monitor.PulseAll(Global.data.daliSndQueueLocker);
+                        Monitor.PulseAll(Common.Global.data.daliSndQueueLocker);
                     }
                 }
             }
@@ -536,7 +536,7 @@ namespace DaliProfessional_Common.Panels
 
                     if (documentChanged)
                     {
-                        Global.data.AddEventMsg(Global.DataInfo.Events.DocumentChanged, true);
+                        Common.Global.data.AddEventMsg(Common.Global.DataInfo.Events.DocumentChanged, true);
                     }
                 }
             }
@@ -554,19 +554,19 @@ namespace DaliProfessional_Common.Panels
         {
             try
             {
-                Global.DataInfo.DataInfoInvokeHandler handlerMethod = null;
+                Common.Global.DataInfo.DataInfoInvokeHandler handlerMethod = null;
 
-                if (sender != null && sender.GetType() == typeof(Global.DataInfo))
+                if (sender != null && sender.GetType() == typeof(Common.Global.DataInfo))
                 {
-                    Global.DataInfo di = sender as Global.DataInfo;
+                    Common.Global.DataInfo di = sender as Common.Global.DataInfo;
 
                     switch (di.EventType)
                     {
-                        case Global.DataInfo.Events.Selected:
-                        case Global.DataInfo.Events.TreeSelected:                            
+                        case Common.Global.DataInfo.Events.Selected:
+                        case Common.Global.DataInfo.Events.TreeSelected:                            
                             handlerMethod = Selected;
                             break;
-                        case Global.DataInfo.Events.NameChanged:
+                        case Common.Global.DataInfo.Events.NameChanged:
 
                             if ((di.TypeInfo == DataType.ActionMapping) || (di.TypeInfo == DataType.Ballast))
                             {
@@ -581,7 +581,7 @@ namespace DaliProfessional_Common.Panels
                         // the control accessed from one thread only.
                         if (this.InvokeRequired)
                         {
-                            this.Invoke(new Global.DataInfo.DataInfoInvokeHandler(handlerMethod), new Object[] { di, e });
+                            this.Invoke(new Common.Global.DataInfo.DataInfoInvokeHandler(handlerMethod), new Object[] { di, e });
                         }
                         else
                         {
@@ -593,7 +593,7 @@ namespace DaliProfessional_Common.Panels
             catch { }
         }
 
-        public void Selected(Global.DataInfo diPar, EventArgs e)
+        public void Selected(Common.Global.DataInfo diPar, EventArgs e)
         {
             try
             {
@@ -614,7 +614,7 @@ namespace DaliProfessional_Common.Panels
             catch { }
         }
 
-        public void ActionMappingSelected(Global.DataInfo diPar, EventArgs e)
+        public void ActionMappingSelected(Common.Global.DataInfo diPar, EventArgs e)
         {
             try
             {
@@ -627,7 +627,7 @@ namespace DaliProfessional_Common.Panels
             catch { }
         }
 
-        public void RoomIsSelected(Global.DataInfo diPar, EventArgs e)
+        public void RoomIsSelected(Common.Global.DataInfo diPar, EventArgs e)
         {
             try
             {

@@ -16,7 +16,7 @@ using SYROVIO.LMS.Localization;
 using Professional;
 
 using Common;
-using Common.Interfaces.LogbookTypes;
+using static Common.Interfaces.LogbookTypes;
 
 
 using Professional.LogFile;

@@ -56,7 +56,7 @@ namespace NewLib.Controls {
 			// 
 			// imglTreeview
 			// 
-			this.imglTreeview.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("imglTreeview.ImageStream")));
+			for (int i = 0; i < 26; i++) this.imglTreeview.Images.Add(new System.Drawing.Bitmap(16, 16)); // blank images: the resources hold no image stream
 			this.imglTreeview.TransparentColor = System.Drawing.Color.Transparent;
 			this.imglTreeview.Images.SetKeyName(0, "TreeLeaf.png");
 			this.imglTreeview.Images.SetKeyName(1, "TreeCode.png");

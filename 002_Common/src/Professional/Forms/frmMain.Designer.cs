@@ -7,7 +7,7 @@ using System.Windows.Forms;
 using System.Collections.Generic;
 using Common;
 using Common.Controls;
-using Common.Interfaces.LogbookTypes;
+using static Common.Interfaces.LogbookTypes;
 using Microsoft.Win32;
 using RenteLor;
 using DaliProfessional_Common.Panels;
@@ -1043,8 +1043,8 @@ namespace Professional.Forms
             fileName = string.Empty;
             try
             {
-                report = Global.data.Cfg.GenerateReport(Global.data.DaliUnit, Global.data.CurrentfileNameConfig, Global.data.Access.Check(AccessRight.Developer), Global.data.Access.Val, Global.data.controlGearList);
-                string filenameConfig = System.IO.Path.GetFileNameWithoutExtension(Global.data.CurrentfileNameConfig);
+                report = Common.Global.data.Cfg.GenerateReport(Common.Global.data.DaliUnit, Common.Global.data.CurrentfileNameConfig, Common.Global.data.Access.Check(AccessRight.Developer), Common.Global.data.Access.Val, Common.Global.data.controlGearList);
+                string filenameConfig = System.IO.Path.GetFileNameWithoutExtension(Common.Global.data.CurrentfileNameConfig);
                 fileName = string.Format("Report_{0}_{1}.Html", filenameConfig, System.DateTime.Now.ToString("yyyy_MM_dd-HH_mm_ss"));
             }
             catch { }
@@ -1072,11 +1072,11 @@ namespace Professional.Forms
                         MessageBoxIcon.Warning,
                         MessageBoxDefaultButton.Button2) == DialogResult.Yes)
                 {
-                    Global.data.Cfg.ClearAssignment(Global.data.DaliUnit);
+                    Common.Global.data.Cfg.ClearAssignment(Common.Global.data.DaliUnit);
 
                     // änderung gemacht
-                    Global.data.AddEventMsg(Global.DataInfo.Events.DocumentChanged, true);
-                    Global.data.AddEventMsg(Global.DataInfo.Events.NewConfiguration);
+                    Common.Global.data.AddEventMsg(Common.Global.DataInfo.Events.DocumentChanged, true);
+                    Common.Global.data.AddEventMsg(Common.Global.DataInfo.Events.NewConfiguration);
                 }
             }
             catch { }
@@ -1153,7 +1153,7 @@ namespace Professional.Forms
             try
             {
                 // default access
-                Global.data.Access.Val = AccessRight.None;
+                Common.Global.data.Access.Val = AccessRight.None;
 
                 string user = Environment.UserName.ToLower();
                 string domain = Environment.UserDomainName.ToLower();
@@ -1237,97 +1237,97 @@ namespace Professional.Forms
         private void SetAccessLevel(string parPw)
         {
             // default access
-            Global.data.Access.Val = AccessRight.None;
+            Common.Global.data.Access.Val = AccessRight.None;
 
             // init access-level
             switch (parPw)
             {
                 case "<code-expert>":
-                    Global.data.Access.Val |= AccessRight.Expert;
+                    Common.Global.data.Access.Val |= AccessRight.Expert;
                     break;
                 case "<code-service>":
-                    Global.data.Access.Val |= AccessRight.Service;
+                    Common.Global.data.Access.Val |= AccessRight.Service;
                     break;
                 case "<code-project>":
-                    Global.data.Access.Val |= AccessRight.Project;
+                    Common.Global.data.Access.Val |= AccessRight.Project;
                     break;
                 case "<code-project-admin>":
-                    Global.data.Access.Val |= AccessRight.ProjectAdmin;
+                    Common.Global.data.Access.Val |= AccessRight.ProjectAdmin;
                     break;
                 case "<code-evaluation>":
-                    Global.data.Access.Val |= AccessRight.Evaluation;
+                    Common.Global.data.Access.Val |= AccessRight.Evaluation;
                     break;
                 case "<code-experimental>":
-                    Global.data.Access.Val |= AccessRight.Experimental;
+                    Common.Global.data.Access.Val |= AccessRight.Experimental;
                     break;
                 case "<code-developer>":
-                    Global.data.Access.Val |= AccessRight.Developer;
+                    Common.Global.data.Access.Val |= AccessRight.Developer;
                     break;
                 case "<code-master>":
-                    Global.data.Access.Val |= AccessRight.Master;
+                    Common.Global.data.Access.Val |= AccessRight.Master;
                     break;
             }
 
             // chained access level
-            switch (Global.data.Access.Val)
+            switch (Common.Global.data.Access.Val)
             {
                 case AccessRight.Expert:
                     break;
 
                 case AccessRight.Service:
-                    Global.data.Access.Val |= AccessRight.Expert;
+                    Common.Global.data.Access.Val |= AccessRight.Expert;
                     break;
 
                 case AccessRight.Project:
-                    Global.data.Access.Val |= AccessRight.Service;
-                    Global.data.Access.Val |= AccessRight.Expert;
+                    Common.Global.data.Access.Val |= AccessRight.Service;
+                    Common.Global.data.Access.Val |= AccessRight.Expert;
                     break;
 
                 case AccessRight.ProjectAdmin:
-                    Global.data.Access.Val |= AccessRight.Service;
-                    Global.data.Access.Val |= AccessRight.Expert;
+                    Common.Global.data.Access.Val |= AccessRight.Service;
+                    Common.Global.data.Access.Val |= AccessRight.Expert;
                     break;
 
                 case AccessRight.Evaluation:
-                    Global.data.Access.Val |= AccessRight.Service;
-                    Global.data.Access.Val |= AccessRight.Expert;
-                    Global.data.Access.Val |= AccessRight.Project;
-                    Global.data.Access.Val |= AccessRight.ProjectAdmin;
+                    Common.Global.data.Access.Val |= AccessRight.Service;
+                    Common.Global.data.Access.Val |= AccessRight.Expert;
+                    Common.Global.data.Access.Val |= AccessRight.Project;
+                    Common.Global.data.Access.Val |= AccessRight.ProjectAdmin;
                     break;
 
                 case AccessRight.Experimental:
-                    Global.data.Access.Val |= AccessRight.Service;
-                    Global.data.Access.Val |= AccessRight.Expert;
-                    Global.data.Access.Val |= AccessRight.Experimental;
-                    Global.data.Access.Val |= AccessRight.Project;
-                    Global.data.Access.Val |= AccessRight.ProjectAdmin;
+                    Common.Global.data.Access.Val |= AccessRight.Service;
+                    Common.Global.data.Access.Val |= AccessRight.Expert;
+                    Common.Global.data.Access.Val |= AccessRight.Experimental;
+                    Common.Global.data.Access.Val |= AccessRight.Project;
+                    Common.Global.data.Access.Val |= AccessRight.ProjectAdmin;
                     break;
 
                 case AccessRight.Developer:
-                    Global.data.Access.Val |= AccessRight.Service;
-                    Global.data.Access.Val |= AccessRight.Expert;
-                    Global.data.Access.Val |= AccessRight.Project;
-                    Global.data.Access.Val |= AccessRight.ProjectAdmin;
+                    Common.Global.data.Access.Val |= AccessRight.Service;
+                    Common.Global.data.Access.Val |= AccessRight.Expert;
+                    Common.Global.data.Access.Val |= AccessRight.Project;
+                    Common.Global.data.Access.Val |= AccessRight.ProjectAdmin;
                     break;
 
                 case AccessRight.Master:
-                    Global.data.Access.Val |= AccessRight.Service;
-                    Global.data.Access.Val |= AccessRight.Expert;
-                    Global.data.Access.Val |= AccessRight.Developer;
-                    Global.data.Access.Val |= AccessRight.Project;
-                    Global.data.Access.Val |= AccessRight.ProjectAdmin;
-                    Global.data.Access.Val |= AccessRight.Evaluation;
-                    Global.data.Access.Val |= AccessRight.Experimental;
+                    Common.Global.data.Access.Val |= AccessRight.Service;
+                    Common.Global.data.Access.Val |= AccessRight.Expert;
+                    Common.Global.data.Access.Val |= AccessRight.Developer;
+                    Common.Global.data.Access.Val |= AccessRight.Project;
+                    Common.Global.data.Access.Val |= AccessRight.ProjectAdmin;
+                    Common.Global.data.Access.Val |= AccessRight.Evaluation;
+                    Common.Global.data.Access.Val |= AccessRight.Experimental;
                     break;
             }
         }
 
         private void ActivateAccesslevel()
         {
-            twManager.ShowPanels(Global.data.Access.Val);
-            twManager.AddMenu(button_PanelsSet, Global.data.Access.Val);
+            twManager.ShowPanels(Common.Global.data.Access.Val);
+            twManager.AddMenu(button_PanelsSet, Common.Global.data.Access.Val);
 
-            twManager.SetCurrentAccessLevel(Global.data.Access.Val);
+            twManager.SetCurrentAccessLevel(Common.Global.data.Access.Val);
 
             twManager.ActivatePanelById("IDS_Panel_DaliResourceStatus");
             twManager.ActivatePanelById("IDS_Panel_Properties"); 
@@ -1337,7 +1337,7 @@ namespace Professional.Forms
             // log level
             try
             {
-                string msg = string.Format("User({0}) Level({1})", Environment.UserName, Global.data.Access.Val.ToString());
+                string msg = string.Format("User({0}) Level({1})", Environment.UserName, Common.Global.data.Access.Val.ToString());
                 ProtocolCenter.Add(RaiseCategory.INFO, Logging.FILE, msg, "");
             }
             catch { }
@@ -1357,7 +1357,7 @@ namespace Professional.Forms
 
                 #region "About"
                 Common.Controls.AboutPage_AboutDaliUnit pageAbout = new Common.Controls.AboutPage_AboutDaliUnit();
-                pageAbout.DaliUnitAboutDaliUnit = Global.data.DaliUnit;
+                pageAbout.DaliUnitAboutDaliUnit = Common.Global.data.DaliUnit;
                 pageAbout.UseShortFirmwareVersion = true;
                 frm.AddPage(pageAbout);
                 #endregion
@@ -1365,14 +1365,14 @@ namespace Professional.Forms
                 #region "Flash Firmware"
 
                 Common.Controls.AboutPage_FirmwareUpdate pageFirmware = new Common.Controls.AboutPage_FirmwareUpdate();
-                pageFirmware.DirectoryBinUpdate = Global.data.DirectoryBin;
-                pageFirmware.DirectoryOfwUpdate = Global.data.DirectoryOfw;
-                pageFirmware.DirectoryOfwu = Global.data.appDataFolder;
+                pageFirmware.DirectoryBinUpdate = Common.Global.data.DirectoryBin;
+                pageFirmware.DirectoryOfwUpdate = Common.Global.data.DirectoryOfw;
+                pageFirmware.DirectoryOfwu = Common.Global.data.appDataFolder;
 
                 pageFirmware.WriteUpdateInfo = true;
 
                 pageFirmware.AddFirmwareUpdateDevice("DaliUnitProfessional_4P_4R");
-                pageFirmware.DaliUnitFirmwareUpdate = Global.data.DaliUnit;
+                pageFirmware.DaliUnitFirmwareUpdate = Common.Global.data.DaliUnit;
                 frm.AddPage(pageFirmware);
 
 
@@ -1380,11 +1380,11 @@ namespace Professional.Forms
 
                 #region "Create firmware image data"
 
-                if ((Global.data.devFeatures & Global.data.Features.FirmwareCreateFile) == Global.data.Features.FirmwareCreateFile)               
+                if ((Common.Global.data.devFeatures & Common.Global.data.Features.FirmwareCreateFile) == Common.Global.data.Features.FirmwareCreateFile)               
                 {
                     Common.Controls.AboutPage_FirmwareCreate pageFirmwareCreate = new Common.Controls.AboutPage_FirmwareCreate();
-                    pageFirmwareCreate.DirectoryBinCreate = Global.data.DirectoryBin;
-                    pageFirmwareCreate.DirectoryOfwCreate = Global.data.DirectoryOfw;
+                    pageFirmwareCreate.DirectoryBinCreate = Common.Global.data.DirectoryBin;
+                    pageFirmwareCreate.DirectoryOfwCreate = Common.Global.data.DirectoryOfw;
                     frm.AddPage(pageFirmwareCreate);
                 }
                 #endregion
@@ -1397,9 +1397,9 @@ namespace Professional.Forms
                     pageDiagnose.ZipDiagnose.ConvertFileName = true;
                     // configuration will be stored
                     pageDiagnose.ZipDiagnose.FileTypesToAdd = ZipFileEntry.EntryType.Normal | ZipFileEntry.EntryType.ProjectFile | ZipFileEntry.EntryType.SystemInfo;
-                    pageDiagnose.ZipDiagnose.AddFile(Path.Combine(Global.data.logDataFolder, "*.csv"), "log", false, true);
-                    pageDiagnose.ZipDiagnose.AddFile(Path.Combine(Global.data.spyDataFolder, "*.spy"), "spy", false, true);
-                    pageDiagnose.ZipDiagnose.AddFile(Path.Combine(Global.data.errorDataFolder, "*.xml"), "error", false, true);
+                    pageDiagnose.ZipDiagnose.AddFile(Path.Combine(Common.Global.data.logDataFolder, "*.csv"), "log", false, true);
+                    pageDiagnose.ZipDiagnose.AddFile(Path.Combine(Common.Global.data.spyDataFolder, "*.spy"), "spy", false, true);
+                    pageDiagnose.ZipDiagnose.AddFile(Path.Combine(Common.Global.data.errorDataFolder, "*.xml"), "error", false, true);
                     pageDiagnose.ZipDiagnose.AddFile(Path.Combine(crashRecovery.RecoveryFolder, "*.*"), "restore", false, true);
 
                     #region "set decrypted Settings-File for customer use"
@@ -1407,7 +1407,7 @@ namespace Professional.Forms
                     try
                     {
                         testFolder = "settings";
-                        pageDiagnose.ZipDiagnose.AddFile(Global.data.fileNameSettings, testFolder, false, false); // encrypted
+                        pageDiagnose.ZipDiagnose.AddFile(Common.Global.data.fileNameSettings, testFolder, false, false); // encrypted
                         testFtpFolder = Path.Combine(Path.GetTempPath(), "Settings.activ.xml");
                         SaveSettings(testFtpFolder, XmlMode.Crypt);
                         pageDiagnose.ZipDiagnose.AddFile(testFtpFolder, testFolder, true, false);
@@ -1420,10 +1420,10 @@ namespace Professional.Forms
                     // OBJ Datei
                     try
                     {
-                        if (Global.data.DaliUnit != null)
+                        if (Common.Global.data.DaliUnit != null)
                         {
                             testFtpFolder = Path.Combine(Path.GetTempPath(), "DaliUnitInfo.txt");
-                            Global.data.DaliUnit.WriteDiagnosticFile(testFtpFolder);
+                            Common.Global.data.DaliUnit.WriteDiagnosticFile(testFtpFolder);
                             testFolder = "info";
                             pageDiagnose.ZipDiagnose.AddFile(testFtpFolder, testFolder, true, false);
                         }
@@ -1438,7 +1438,7 @@ namespace Professional.Forms
                         testFolder = "professional";
                         testFtpFolder = Path.Combine(Path.GetTempPath(), "Professional.activ.osrdpc");
                         xmlData = null;
-                        Global.data.SaveConfiguration_Professional_v1(testFtpFolder, ref xmlData, true, false);
+                        Common.Global.data.SaveConfiguration_Professional_v1(testFtpFolder, ref xmlData, true, false);
                         pageDiagnose.ZipDiagnose.AddFile(testFtpFolder, testFolder, true, false, ZipFileEntry.EntryType.ProjectFile);
                     }
                     catch { }
@@ -1467,11 +1467,11 @@ namespace Professional.Forms
                     {
                         testFolder = @"professional\lastUsed";
                         // position of first samesion files (relative to the end of "fixes" entires)
-                        int index = Global.data.mruMenu.IndexStart;
+                        int index = Common.Global.data.mruMenu.IndexStart;
 
-                        while (index < Global.data.mruMenu.IndexEnd)
+                        while (index < Common.Global.data.mruMenu.IndexEnd)
                         {                            
-                            string test = Global.data.mruMenu.MenuItems[index].Tag as string;
+                            string test = Common.Global.data.mruMenu.MenuItems[index].Tag as string;
                             if (test != null)
                             {
                                 string dateiname = string.Format("{0} - {1}", (index + 1).ToString("00"), Path.GetFileName(test));                                
@@ -1488,15 +1488,15 @@ namespace Professional.Forms
                     // controller current configuration
                     try
                     {
-                        if (!Global.data.pdi.isValid() || Global.data.pdi.FullFileName.Length == 0)
+                        if (!Common.Global.data.pdi.isValid() || Common.Global.data.pdi.FullFileName.Length == 0)
                         {
-                            Global.data.LoadConfigurationInfoFromController();
+                            Common.Global.data.LoadConfigurationInfoFromController();
                         }
 
-                        if (Global.data.pdi.isValid())
+                        if (Common.Global.data.pdi.isValid())
                         {
                             testFtpFolder = Path.Combine(Path.GetTempPath(), "ConfigurationOnController.txt");
-                            Global.data.pdi.WriteDiagnosticFile(testFtpFolder);
+                            Common.Global.data.pdi.WriteDiagnosticFile(testFtpFolder);
                             testFolder = "info";
                             pageDiagnose.ZipDiagnose.AddFile(testFtpFolder, testFolder, true, false);
                         }
@@ -1526,10 +1526,10 @@ namespace Professional.Forms
                 Common.Controls.AboutPage_ProfessionalPassword pagePassword;
 
                 #region "Professional Passwort"                
-                if (Global.data.DaliUnit != null && Global.data.DaliUnit.IsOnline())
+                if (Common.Global.data.DaliUnit != null && Common.Global.data.DaliUnit.IsOnline())
                 {
-                    isMaster = Global.data.Access.Check(AccessRight.ProjectAdmin);
-                    isOnline = Global.data.Access.Check(AccessRight.Project);
+                    isMaster = Common.Global.data.Access.Check(AccessRight.ProjectAdmin);
+                    isOnline = Common.Global.data.Access.Check(AccessRight.Project);
                     isOnline |= isMaster;
 
                     if (isOnline)
@@ -1538,10 +1538,10 @@ namespace Professional.Forms
                         pagePassword.ShowControllerPasswordAdmin = isMaster;
                         pagePassword.ShowControllerPasswordRequest = isOnline;
                                                    
-                        pagePassword.OelData = Global.data.Cfg.OelData;
-                        pagePassword.AppDataFolder = Global.data.appDataFolder;
-                        pagePassword.CurrentAccessLevelProfessionalPassword = Global.data.Access.Val;
-                        pagePassword.ProfessionalPasswordDaliUnit = Global.data.DaliUnit;
+                        pagePassword.OelData = Common.Global.data.Cfg.OelData;
+                        pagePassword.AppDataFolder = Common.Global.data.appDataFolder;
+                        pagePassword.CurrentAccessLevelProfessionalPassword = Common.Global.data.Access.Val;
+                        pagePassword.ProfessionalPasswordDaliUnit = Common.Global.data.DaliUnit;
 
                         frm.AddPage(pagePassword);
                     }
@@ -1549,14 +1549,14 @@ namespace Professional.Forms
                 #endregion
 
                 Common.Controls.AboutPage_ServiceMode pageService = new Common.Controls.AboutPage_ServiceMode();
-                pageService.CurrentAccessLevelServiceMode = Global.data.Access.Val;
+                pageService.CurrentAccessLevelServiceMode = Common.Global.data.Access.Val;
                 frm.AddPage(pageService);
 
 
                 // data
                 frm.ShowDialog(this);
-                Global.data.DirectoryBin = pageFirmware.DirectoryBinUpdate;
-                Global.data.DirectoryOfw = pageFirmware.DirectoryOfwUpdate;
+                Common.Global.data.DirectoryBin = pageFirmware.DirectoryBinUpdate;
+                Common.Global.data.DirectoryOfw = pageFirmware.DirectoryOfwUpdate;
 
                 GetPasswordState();
 
@@ -1610,7 +1610,7 @@ namespace Professional.Forms
                 
                 // 1. write only if changed
                 // 2. clear only if not changed
-                if (Global.data.Changed)
+                if (Common.Global.data.Changed)
                 {                    
                     crashRecovery.CrashRecoverySaveFile(fileName);
                     crashRecovery.DeleteOlderFiles(filter, Const.RecoveryFilesAmount);
@@ -1624,7 +1624,7 @@ namespace Professional.Forms
             catch { }
         }
 
-        public void CrashRestoreStart(Global.DataInfo diPar, EventArgs e)
+        public void CrashRestoreStart(Common.Global.DataInfo diPar, EventArgs e)
         {
             try
             {
@@ -1632,7 +1632,7 @@ namespace Professional.Forms
             }
             catch { }
         }
-        public void CrashRestoreStop(Global.DataInfo diPar, EventArgs e)
+        public void CrashRestoreStop(Common.Global.DataInfo diPar, EventArgs e)
         {
             try
             {
@@ -1647,8 +1647,8 @@ namespace Professional.Forms
             {
                 parFileNameOrg = string.Empty;
                 byte[] xmlData = null;
-                Global.data.SaveConfiguration_Professional_v1(parFileName, ref xmlData, true, false);
-                parFileNameOrg = Global.data.CurrentfileNameConfig;
+                Common.Global.data.SaveConfiguration_Professional_v1(parFileName, ref xmlData, true, false);
+                parFileNameOrg = Common.Global.data.CurrentfileNameConfig;
             }
             catch { }
             return true;

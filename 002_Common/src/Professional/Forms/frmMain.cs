@@ -23,7 +23,7 @@ using DaliProfessional_Common;
 using System.Diagnostics;
 using Microsoft.Win32;
 using Common.Forms;
-using Common.Interfaces.LogbookTypes;
+using static Common.Interfaces.LogbookTypes;
 using System.Reflection;
 using System.Net;
 using Utility;
@@ -70,17 +70,17 @@ namespace Professional.Forms
                     switch (user)
                     {
                         case "user.col1":
-                            Global.data.devFeatures |= Global.data.Features.LAN;
+                            Common.Global.data.devFeatures |= Common.Global.data.Features.LAN;
                             break;
                         case "user.adv1":
                         case "user.adv2":
-                            Global.data.devFeatures |= Global.data.Features.LAN;
-                            Global.data.devFeatures |= Global.data.Features.KNX;
+                            Common.Global.data.devFeatures |= Common.Global.data.Features.LAN;
+                            Common.Global.data.devFeatures |= Common.Global.data.Features.KNX;
                             break;
                         case "user.plan4":
                         case "user.plan3":
                         case "user.plan2":
-                            Global.data.devFeatures |= Global.data.Features.LAN;
+                            Common.Global.data.devFeatures |= Common.Global.data.Features.LAN;
                             break;
                     }
 
@@ -105,24 +105,24 @@ namespace Professional.Forms
                     SetAccessLevelByUser();
 
                     // einmalig initialisieren, sonst wird man bei der reference innerhalb der panel liste an dem fehlenden daliunit gehindert
-                    Global.data.InitDaliUnit(twManager);
+                    Common.Global.data.InitDaliUnit(twManager);
 
                     // get last selected language, or last used languag
                     try
                     {
-                        if (!LoadSettingsNew(Global.data.fileNameSettings, true, true))
+                        if (!LoadSettingsNew(Common.Global.data.fileNameSettings, true, true))
                         {
-                            if (Global.data.languageSelection.Contains(Thread.CurrentThread.CurrentUICulture.TwoLetterISOLanguageName))
+                            if (Common.Global.data.languageSelection.Contains(Thread.CurrentThread.CurrentUICulture.TwoLetterISOLanguageName))
                             {
-                                Global.data.languageSelection.CurrentLanguage = ResourceManager.Language;
+                                Common.Global.data.languageSelection.CurrentLanguage = ResourceManager.Language;
                             }
                         }
-                        ResourceManager.Language = Global.data.languageSelection.CurrentLanguage;
+                        ResourceManager.Language = Common.Global.data.languageSelection.CurrentLanguage;
                     }
                     catch { }
 
 
-                    bool importAllFormats = (Global.data.devFeatures & Global.data.Features.ImportAllFormats) == Global.data.Features.ImportAllFormats;
+                    bool importAllFormats = (Common.Global.data.devFeatures & Common.Global.data.Features.ImportAllFormats) == Common.Global.data.Features.ImportAllFormats;
                     Mnu_Import.Visible = importAllFormats;
                     Mnu_ImportFlexcon.Visible = importAllFormats;
                     Mnu_ProfessionalDebug.Visible = importAllFormats;
@@ -142,7 +142,7 @@ namespace Professional.Forms
                     // initialize the recovery on crash,  file handling
                     try
                     {
-                        crashRecovery.RecoveryFolder = Path.Combine(Global.data.appDataFolder, "Restore");
+                        crashRecovery.RecoveryFolder = Path.Combine(Common.Global.data.appDataFolder, "Restore");
                         crashRecovery.RecoveryInfo = Path.Combine(crashRecovery.RecoveryFolder, "restore.xml");
                         crashRecovery.DelegateCrashRecovery = new CrashRecovery.CrashRecoverySaveDelegate(CrashRestoreSaveConfig);
                         if (!Directory.Exists(crashRecovery.RecoveryFolder))
@@ -155,7 +155,7 @@ namespace Professional.Forms
                     #region "protocol init"
 
                     // file anlegen
-                    string fileName = Path.Combine(Global.data.logDataFolder, string.Format("{0}_{1}_Log.csv", DateTime.Now.ToString("yyyy_MM_dd-HH_mm_ss"), Application.ProductName));
+                    string fileName = Path.Combine(Common.Global.data.logDataFolder, string.Format("{0}_{1}_Log.csv", DateTime.Now.ToString("yyyy_MM_dd-HH_mm_ss"), Application.ProductName));
                     ProtocolCenter.LogFile = fileName;
                     string info = "Starting ";
                     info += Application.ProductName + " v" + Common.Version.GetProgVersion(true, true);
@@ -166,35 +166,35 @@ namespace Professional.Forms
                     #endregion
 
                     // notwendige worker starten
-                    Global.data.StartWorkerAll();
+                    Common.Global.data.StartWorkerAll();
 
                     // event anmelden
-                    Global.data.EventMsg += ProcessEvent;
+                    Common.Global.data.EventMsg += ProcessEvent;
 
                     // mru menu
-                    Global.data.mruMenu.OnClickHandler = OnMruFile;
-                    Global.data.mruMenu.SetModeSubMenu(recentFilesToolStripMenuItem);
-                    Global.data.mruMenu.ItemsMax = 16;
+                    Common.Global.data.mruMenu.OnClickHandler = OnMruFile;
+                    Common.Global.data.mruMenu.SetModeSubMenu(recentFilesToolStripMenuItem);
+                    Common.Global.data.mruMenu.ItemsMax = 16;
 
                     // config laden
                     try
                     {
                         // main form lokation
-                        Global.data.formUtil.SetByForm(this);
+                        Common.Global.data.formUtil.SetByForm(this);
 
                         // load settings new and before crypted
-                        if (!LoadSettings(Global.data.fileNameSettings, true))
+                        if (!LoadSettings(Common.Global.data.fileNameSettings, true))
                         {
-                            LoadSettings(Global.data.fileNameSettings, false);
+                            LoadSettings(Common.Global.data.fileNameSettings, false);
                         }
-                        ResourceManager.Language = Global.data.languageSelection.CurrentLanguage;
+                        ResourceManager.Language = Common.Global.data.languageSelection.CurrentLanguage;
                     }
                     catch { }
 
                     // eCG Gear Liste laden
                     try
                     {
-                        Global.data.controlGearList.ReadXml(Global.data.fileNameEcgList);
+                        Common.Global.data.controlGearList.ReadXml(Common.Global.data.fileNameEcgList);
                     }
                     catch { }                    
                 }
@@ -300,7 +300,7 @@ namespace Professional.Forms
                   
                 }
 
-                fileDialog.InitialDirectory = Global.data.DirectoryDcfRunTime;
+                fileDialog.InitialDirectory = Common.Global.data.DirectoryDcfRunTime;
                 fileDialog.FileName = string.Empty;
 
                 if (fileDialog.ShowDialog(this) == DialogResult.OK)
@@ -326,20 +326,20 @@ namespace Professional.Forms
             switch (parConfigType)
             {
                 case Configuration.ConfigType.Professional_v1:
-                    if (ok = Global.data.LoadConfiguration_Professional_v1(parFilename, null, true, true))
+                    if (ok = Common.Global.data.LoadConfiguration_Professional_v1(parFilename, null, true, true))
                     {
                         lastOpened = true;
                     }
                     break;
 
                 case Configuration.ConfigType.Professional_v1_Debug:
-                    ok = Global.data.LoadConfiguration_Professional_v1(parFilename, null, false, true);
+                    ok = Common.Global.data.LoadConfiguration_Professional_v1(parFilename, null, false, true);
                     break;
 
                 case Configuration.ConfigType.Flexcon:
                     try
                     {
-                        if (ok = Global.data.Cfg.LoadConfiguration_Flexcon(parFilename, parConfigType))
+                        if (ok = Common.Global.data.Cfg.LoadConfiguration_Flexcon(parFilename, parConfigType))
                         {
                             parFilename = parFilename.ToLower();
                         }
@@ -354,14 +354,14 @@ namespace Professional.Forms
                 if (lastOpened)
                 {
                     // add to menü mru
-                    Global.data.mruMenu.AddItem(parFilename, parFilename);
-                    Global.data.CurrentfileNameConfig = parFilename;
+                    Common.Global.data.mruMenu.AddItem(parFilename, parFilename);
+                    Common.Global.data.CurrentfileNameConfig = parFilename;
                 }
-                Global.data.DirectoryDcfRunTime = Path.GetDirectoryName(parFilename);
+                Common.Global.data.DirectoryDcfRunTime = Path.GetDirectoryName(parFilename);
             }
             else
             {
-                Global.data.CurrentfileNameConfig = string.Empty;
+                Common.Global.data.CurrentfileNameConfig = string.Empty;
             }
         }
 
@@ -371,12 +371,12 @@ namespace Professional.Forms
             string fileName = string.Empty;
             try
             {
-                if (showDialog || Global.data.Changed)
+                if (showDialog || Common.Global.data.Changed)
                 {
                     ok = false;
-                    if (Global.data.CurrentfileNameConfig.Length != 0 && !showDialog)
+                    if (Common.Global.data.CurrentfileNameConfig.Length != 0 && !showDialog)
                     {
-                        fileName = Global.data.CurrentfileNameConfig;
+                        fileName = Common.Global.data.CurrentfileNameConfig;
                     }
 
                     if (fileName.Length == 0)
@@ -386,14 +386,14 @@ namespace Professional.Forms
 
                         saveFile.Filter = string.Format(Resource.GetString("IDS_FileConfigv1Filter"), Application.ProductName, "osrdpc");
 
-                        if (Global.data.CurrentfileNameConfig.Length != 0)
+                        if (Common.Global.data.CurrentfileNameConfig.Length != 0)
                         {
-                            saveFile.InitialDirectory = Path.GetDirectoryName(Global.data.CurrentfileNameConfig);
-                            saveFile.FileName = Path.GetFileName(Global.data.CurrentfileNameConfig);
+                            saveFile.InitialDirectory = Path.GetDirectoryName(Common.Global.data.CurrentfileNameConfig);
+                            saveFile.FileName = Path.GetFileName(Common.Global.data.CurrentfileNameConfig);
                         }
                         else
                         {
-                            saveFile.InitialDirectory = Global.data.DirectoryDcfRunTime;
+                            saveFile.InitialDirectory = Common.Global.data.DirectoryDcfRunTime;
                             saveFile.FileName = string.Empty;
                         }
 
@@ -412,30 +412,30 @@ namespace Professional.Forms
                     {
                         byte[] xmlData = null;
 
-                        Global.data.CurrentfileNameConfig = fileName;
-                        Global.data.SaveConfiguration_Professional_v1(fileName, ref xmlData, true, true);
+                        Common.Global.data.CurrentfileNameConfig = fileName;
+                        Common.Global.data.SaveConfiguration_Professional_v1(fileName, ref xmlData, true, true);
 
                         // add to menü mru
-                        Global.data.mruMenu.AddItem(fileName, fileName);
+                        Common.Global.data.mruMenu.AddItem(fileName, fileName);
 
                         // store active folder
-                        Global.data.DirectoryDcfRunTime = Path.GetDirectoryName(fileName);
+                        Common.Global.data.DirectoryDcfRunTime = Path.GetDirectoryName(fileName);
 
-                        if ((Global.data.devFeatures & Global.data.Features.ConfigNonCrypted) == Global.data.Features.ConfigNonCrypted)
+                        if ((Common.Global.data.devFeatures & Common.Global.data.Features.ConfigNonCrypted) == Common.Global.data.Features.ConfigNonCrypted)
                         {
                             string fn = fileName;
                             fn += ".Debug.Xml";
-                            Global.data.SaveConfiguration_Professional_v1(fn, ref xmlData, false, false);
+                            Common.Global.data.SaveConfiguration_Professional_v1(fn, ref xmlData, false, false);
 
                             fn = fileName;
                             fn += ".SolrodorConfig.xml";
-                            Global.data.Cfg.SaveConfiguration_Flexcon(fn, Configuration.ConfigType.Flexcon, Global.data.DaliUnit);
+                            Common.Global.data.Cfg.SaveConfiguration_Flexcon(fn, Configuration.ConfigType.Flexcon, Common.Global.data.DaliUnit);
                         }
 
                         ok = true;
 
-                        Global.data.formUtil.SetByForm(this);
-                        SaveSettings(Global.data.fileNameSettings, Global.data.fileModeSettings);
+                        Common.Global.data.formUtil.SetByForm(this);
+                        SaveSettings(Common.Global.data.fileNameSettings, Common.Global.data.fileModeSettings);
                     }
                 }
             }
@@ -497,7 +497,7 @@ namespace Professional.Forms
                 {
                     timer_Messages.Enabled = true;
 
-                    Global.data.languageSelection.ButtonSetMenu(toolStripDropDownButton_Language, Global.data.languageSelection.CurrentLanguage, LanguageSelected);
+                    Common.Global.data.languageSelection.ButtonSetMenu(toolStripDropDownButton_Language, Common.Global.data.languageSelection.CurrentLanguage, LanguageSelected);
 
                     mnuFile.Text = Resource.GetString("IDS_File");
                     mnuConnect.Text = Resource.GetString("IDS_Connect");
@@ -561,10 +561,10 @@ namespace Professional.Forms
                         // 1.alte layout file löschen
                         try
                         {
-                            if (File.Exists(Global.data.fileNameLayout))
+                            if (File.Exists(Common.Global.data.fileNameLayout))
                             {
-                                File.SetAttributes(Global.data.fileNameLayout, FileAttributes.Normal);
-                                File.Delete(Global.data.fileNameLayout);
+                                File.SetAttributes(Common.Global.data.fileNameLayout, FileAttributes.Normal);
+                                File.Delete(Common.Global.data.fileNameLayout);
                             }
                         }catch{}
                     }
@@ -576,16 +576,16 @@ namespace Professional.Forms
                     try
                     {
                         // nur für debug tests --> für neue files immer neu speichern
-                        if ((Global.data.devFeatures & Global.data.Features.ConfigNonCrypted) == Global.data.Features.ConfigNonCrypted)
+                        if ((Common.Global.data.devFeatures & Common.Global.data.Features.ConfigNonCrypted) == Common.Global.data.Features.ConfigNonCrypted)
                         {
-                            File.Delete(Global.data.fileNameDescription);
-                            Global.data.SaveDescription(Global.data.fileNameDescription);
+                            File.Delete(Common.Global.data.fileNameDescription);
+                            Common.Global.data.SaveDescription(Common.Global.data.fileNameDescription);
                         }
 
                         // only if not exists, nur einmal anlegen, da dateiname genug merkmal fpr unterschidlichkeit ist
-                        if (!File.Exists(Global.data.fileNameDescription))
+                        if (!File.Exists(Common.Global.data.fileNameDescription))
                         {
-                            Global.data.SaveDescription(Global.data.fileNameDescription);
+                            Common.Global.data.SaveDescription(Common.Global.data.fileNameDescription);
                         }
                         else
                         {
@@ -601,7 +601,7 @@ namespace Professional.Forms
                     catch { }
 
                     // layout anzeigen
-                    Global.data.formUtil.SetToForm(this);
+                    Common.Global.data.formUtil.SetToForm(this);
 
                     // crash get last config or from command line
                     bool crashError = crashRecovery.CheckForCrash();
@@ -616,11 +616,11 @@ namespace Professional.Forms
 
                         if (MessageBoxOnTop.Show(msg, caption, MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.Yes)
                         {
-                            if (Global.data.LoadConfiguration_Professional_v1(crashRecovery.RecoveryLastSaved, null, true, false))
+                            if (Common.Global.data.LoadConfiguration_Professional_v1(crashRecovery.RecoveryLastSaved, null, true, false))
                             {
-                                Global.data.CurrentfileNameConfig = crashRecovery.RecoveryLastSavedNameOrg;
-                                Global.data.Changed = true;
-                                Global.data.AddEventMsg(Global.DataInfo.Events.DocumentChanged, true);
+                                Common.Global.data.CurrentfileNameConfig = crashRecovery.RecoveryLastSavedNameOrg;
+                                Common.Global.data.Changed = true;
+                                Common.Global.data.AddEventMsg(Common.Global.DataInfo.Events.DocumentChanged, true);
                                 continueCheck = true;
                             }
                         }
@@ -630,8 +630,8 @@ namespace Professional.Forms
                     {
                         // file as comand line argument
                         string[] commandLineArgs = Environment.GetCommandLineArgs();
-                        string fn = Global.data.lastfileNameConfig;
-                        bool loadFile = Global.data.loadLastProjectAtStartup;
+                        string fn = Common.Global.data.lastfileNameConfig;
+                        bool loadFile = Common.Global.data.loadLastProjectAtStartup;
 
                         for (int i = 0; i < commandLineArgs.GetLength(0); i++)
                         {
@@ -658,15 +658,15 @@ namespace Professional.Forms
                         // last file or command line file will open
                         if (loadFile && fn.Length != 0)
                         {
-                            if (Global.data.LoadConfiguration_Professional_v1(fn, null, true, true))
+                            if (Common.Global.data.LoadConfiguration_Professional_v1(fn, null, true, true))
                             {
-                                Global.data.CurrentfileNameConfig = fn;
+                                Common.Global.data.CurrentfileNameConfig = fn;
                             }
                             else
                             {
-                                if (Global.data.LoadConfiguration_Professional_v1(fn, null, false, true))
+                                if (Common.Global.data.LoadConfiguration_Professional_v1(fn, null, false, true))
                                 {
-                                    Global.data.CurrentfileNameConfig = fn;
+                                    Common.Global.data.CurrentfileNameConfig = fn;
                                 }
                             }
                         }
@@ -680,9 +680,9 @@ namespace Professional.Forms
             {
                 Set();
                 StartCrashRestoreTimer();
-                Global.data.Connect2SyrovioProfessional(twManager, Global.data.lastUnitType == "Adapter_LAN", Global.data.IpAddressLast);
+                Common.Global.data.Connect2SyrovioProfessional(twManager, Common.Global.data.lastUnitType == "Adapter_LAN", Common.Global.data.IpAddressLast);
                 timer_CheckLampFailure.Start();
-                Global.data.AddEventMsg(Global.DataInfo.Events.NewConfiguration);
+                Common.Global.data.AddEventMsg(Common.Global.DataInfo.Events.NewConfiguration);
             }
         }
 
@@ -697,7 +697,7 @@ namespace Professional.Forms
         private DialogResult SaveData()
         {
             DialogResult diSave = DialogResult.Yes;
-            if (Global.data.Changed)
+            if (Common.Global.data.Changed)
             {
                 diSave = MessageBoxOnTop.Show(
                         Resource.GetString("IDS_SaveData"),
@@ -741,23 +741,23 @@ namespace Professional.Forms
                 {
                     // save-settings, if enabled
                     twManager.ApplicationIsClosing();
-                    Global.data.formUtil.SetByForm(this);
-                    SaveSettings(Global.data.fileNameSettings, Global.data.fileModeSettings);
+                    Common.Global.data.formUtil.SetByForm(this);
+                    SaveSettings(Common.Global.data.fileNameSettings, Common.Global.data.fileModeSettings);
 
                     // nur für debug-versions
                     // debug file
-                    if ((Global.data.devFeatures & Global.data.Features.ConfigNonCrypted) == Global.data.Features.ConfigNonCrypted)
+                    if ((Common.Global.data.devFeatures & Common.Global.data.Features.ConfigNonCrypted) == Common.Global.data.Features.ConfigNonCrypted)
                     {
-                        string fn = Global.data.fileNameSettings;
+                        string fn = Common.Global.data.fileNameSettings;
                         fn += ".Debug.Xml";
                         SaveSettings(fn, XmlMode.None);
                     }
 
-                    Global.data.Changed = false;
+                    Common.Global.data.Changed = false;
                     StopCrashRestoreTimer();
 
                     // worker stop
-                    Global.data.StopWorkerAll();
+                    Common.Global.data.StopWorkerAll();
                     statusControl1.Terminate();
                     DaliSystemFunction.Terminate();
                     ProtocolCenter.Terminate();
@@ -793,7 +793,7 @@ namespace Professional.Forms
                 xmlFile.Password = Const.PublicTopSecretAccessPassword;
 
                 // Settings
-                xmlFile.AddItem(new XmlFileItemWrite(Global.data.WriteSettingFileNew, null, "ProfessionalSettings", 1));
+                xmlFile.AddItem(new XmlFileItemWrite(Common.Global.data.WriteSettingFileNew, null, "ProfessionalSettings", 1));
 
                 // panels
                 xmlFile.AddItem(new XmlFileItemWrite(this.SavePanelData, null, "ProfessionalPanelData", 1));
@@ -802,7 +802,7 @@ namespace Professional.Forms
                 xmlFile.AddItem(new XmlFileItemWrite(this.SaveSettingsDockPanel, null, "ProfessionalDockPanel", 1));
 
                 // write file
-                Global.data.DirectoryDcf = Global.data.DirectoryDcfRunTime;
+                Common.Global.data.DirectoryDcf = Common.Global.data.DirectoryDcfRunTime;
 
                 xmlFile.WriteFile(fileName);
             }
@@ -846,8 +846,8 @@ namespace Professional.Forms
                 // Write the description element
                 xmlWriter.Xml.WriteStartElement("Setting");
 
-                Global.data.DirectoryDcf = Global.data.DirectoryDcfRunTime;
-                Global.data.WriteSettingFile(xmlWriter.Xml);
+                Common.Global.data.DirectoryDcf = Common.Global.data.DirectoryDcfRunTime;
+                Common.Global.data.WriteSettingFile(xmlWriter.Xml);
 
                 xmlWriter.Xml.WriteEndElement();
 
@@ -913,7 +913,7 @@ namespace Professional.Forms
                 XmlFileSyrovioRead xmlFile = new XmlFileSyrovioRead();
 
                 // adapter infos must be first
-                xmlFile.AddItem(new XmlFileItemRead(Global.data.ReadSettingFile, null, "ProfessionalSettings", 1));
+                xmlFile.AddItem(new XmlFileItemRead(Common.Global.data.ReadSettingFile, null, "ProfessionalSettings", 1));
                 if (!parOnlySettings)
                 {
                     xmlFile.AddItem(new XmlFileItemRead(LoadPanelData, null, "ProfessionalPanelData", 1));
@@ -1030,7 +1030,7 @@ namespace Professional.Forms
                                         if (reader.Xml.Name == "Professional") { }
                                         else if (reader.Xml.Name == "Setting")
                                         {
-                                            Global.data.ReadSettingFile(reader);
+                                            Common.Global.data.ReadSettingFile(reader);
                                             test = true;
                                         }
                                         else if (reader.Xml.Name == "DockPanel")
@@ -1099,7 +1099,7 @@ namespace Professional.Forms
         /// <param name="e"></param>
         private void mnuConnect_Click(object sender, System.EventArgs e)
         {
-            Global.data.Connect2SyrovioProfessional(twManager, false, null);
+            Common.Global.data.Connect2SyrovioProfessional(twManager, false, null);
         }
 
         /// <summary>
@@ -1111,89 +1111,89 @@ namespace Professional.Forms
         {
             try
             {
-                Global.DataInfo.DataInfoInvokeHandler cmd = null;
-                if (sender != null && sender.GetType() == typeof(Global.DataInfo))
+                Common.Global.DataInfo.DataInfoInvokeHandler cmd = null;
+                if (sender != null && sender.GetType() == typeof(Common.Global.DataInfo))
                 {
-                    Global.DataInfo di = sender as Global.DataInfo;
+                    Common.Global.DataInfo di = sender as Common.Global.DataInfo;
                     switch (di.EventType)
                     {
-                        case Global.DataInfo.Events.FirmwareCheck:
+                        case Common.Global.DataInfo.Events.FirmwareCheck:
                             // nicht mehr benutzt
                             break;
 
-                        case Global.DataInfo.Events.DaliResourceCalc:
-                            cmd = new Global.DataInfo.DataInfoInvokeHandler(CalcDaliResourceStatus);
+                        case Common.Global.DataInfo.Events.DaliResourceCalc:
+                            cmd = new Common.Global.DataInfo.DataInfoInvokeHandler(CalcDaliResourceStatus);
                             break;
 
-                        case Global.DataInfo.Events.ReportClear:
-                            cmd = new Global.DataInfo.DataInfoInvokeHandler(ReportClear);
+                        case Common.Global.DataInfo.Events.ReportClear:
+                            cmd = new Common.Global.DataInfo.DataInfoInvokeHandler(ReportClear);
                             break;
 
-                        case Global.DataInfo.Events.ValueChanged:
+                        case Common.Global.DataInfo.Events.ValueChanged:
                             switch (di.Element)
                             {
                                 case "Level":
                                     break;
 
                                 default:
-                                    cmd = new Global.DataInfo.DataInfoInvokeHandler(CalcDaliResourceStatus);
+                                    cmd = new Common.Global.DataInfo.DataInfoInvokeHandler(CalcDaliResourceStatus);
                                     break;
                             }
                             break;
 
-                        case Global.DataInfo.Events.DocumentChanged:
-                            cmd = new Global.DataInfo.DataInfoInvokeHandler(DocumentChanged);
+                        case Common.Global.DataInfo.Events.DocumentChanged:
+                            cmd = new Common.Global.DataInfo.DataInfoInvokeHandler(DocumentChanged);
                             break;
                       
 
-                        case Global.DataInfo.Events.FirmwareVersionInvalid:
-                            cmd = new Global.DataInfo.DataInfoInvokeHandler(FirmwareVersionInvalid);
+                        case Common.Global.DataInfo.Events.FirmwareVersionInvalid:
+                            cmd = new Common.Global.DataInfo.DataInfoInvokeHandler(FirmwareVersionInvalid);
                             break;
 
-                        case Global.DataInfo.Events.ClearLayout:
-                            cmd = new Global.DataInfo.DataInfoInvokeHandler(ClearLayout);
+                        case Common.Global.DataInfo.Events.ClearLayout:
+                            cmd = new Common.Global.DataInfo.DataInfoInvokeHandler(ClearLayout);
                             break;
 
-                        case Global.DataInfo.Events.NewConfiguration:
-                            cmd = new Global.DataInfo.DataInfoInvokeHandler(NewConfiguration);
+                        case Common.Global.DataInfo.Events.NewConfiguration:
+                            cmd = new Common.Global.DataInfo.DataInfoInvokeHandler(NewConfiguration);
                             break;
 
-                        case Global.DataInfo.Events.AssigmentChanging:
+                        case Common.Global.DataInfo.Events.AssigmentChanging:
                             // AssigmentChanging ist nur wichtig, wenn sich sachen ändern
                             // also muß markiert werden --> DocumentChanged
                             // da alles andere davon  abhängt wird das CalcDaliResource angestoßen
                             // -->direkter aufruf verkürzt verarbeitung
                             // das AssigmentChanged wird von CalcDaliResource abgesetzt,
                             // wird zur Zeit jedoch NICHT von diesem Menü ausgewertet
-                            Global.data.AddEventMsg(Global.DataInfo.Events.DocumentChanged, true);
-                            Global.data.CalcDaliResource();
-                            Global.data.AddEventMsg(Global.DataInfo.Events.AssigmentChanged);
+                            Common.Global.data.AddEventMsg(Common.Global.DataInfo.Events.DocumentChanged, true);
+                            Common.Global.data.CalcDaliResource();
+                            Common.Global.data.AddEventMsg(Common.Global.DataInfo.Events.AssigmentChanged);
                             break;
 
-                        case Global.DataInfo.Events.Added:
-                        case Global.DataInfo.Events.Removed:                            
-                            Global.data.AddEventMsg(Global.DataInfo.Events.DocumentChanged, true);
-                            Global.data.AddEventMsg(Global.DataInfo.Events.DaliResourceCalc);                              
+                        case Common.Global.DataInfo.Events.Added:
+                        case Common.Global.DataInfo.Events.Removed:                            
+                            Common.Global.data.AddEventMsg(Common.Global.DataInfo.Events.DocumentChanged, true);
+                            Common.Global.data.AddEventMsg(Common.Global.DataInfo.Events.DaliResourceCalc);                              
                             break;
 
-                        case Global.DataInfo.Events.Progress:
-                            cmd = new Global.DataInfo.DataInfoInvokeHandler(Progress);
+                        case Common.Global.DataInfo.Events.Progress:
+                            cmd = new Common.Global.DataInfo.DataInfoInvokeHandler(Progress);
                             break;
 
-                        case Global.DataInfo.Events.DeviceDisconnected:
-                            cmd = new Global.DataInfo.DataInfoInvokeHandler(DeviceDisconnected);
+                        case Common.Global.DataInfo.Events.DeviceDisconnected:
+                            cmd = new Common.Global.DataInfo.DataInfoInvokeHandler(DeviceDisconnected);
                             break;
 
-                        case Global.DataInfo.Events.DeviceConnected:
-                            cmd = new Global.DataInfo.DataInfoInvokeHandler(DeviceConnected);
+                        case Common.Global.DataInfo.Events.DeviceConnected:
+                            cmd = new Common.Global.DataInfo.DataInfoInvokeHandler(DeviceConnected);
                             break;
 
-                        case Global.DataInfo.Events.CrashRestoreStop:
-                            cmd = new Global.DataInfo.DataInfoInvokeHandler(CrashRestoreStop);
+                        case Common.Global.DataInfo.Events.CrashRestoreStop:
+                            cmd = new Common.Global.DataInfo.DataInfoInvokeHandler(CrashRestoreStop);
                             break;
 
-                        case Global.DataInfo.Events.CrashRestoreStart:
-                            cmd = new Global.DataInfo.DataInfoInvokeHandler(CrashRestoreStart);
+                        case Common.Global.DataInfo.Events.CrashRestoreStart:
+                            cmd = new Common.Global.DataInfo.DataInfoInvokeHandler(CrashRestoreStart);
                             break;
 
                         default:
@@ -1208,7 +1208,7 @@ namespace Professional.Forms
                         // method to marshal back to its own GUI thread. 
                         if (InvokeRequired)
                         {
-                            Global.DataInfo.DataInfoInvokeHandler dlg = cmd.Invoke;
+                            Common.Global.DataInfo.DataInfoInvokeHandler dlg = cmd.Invoke;
                             this.Invoke(dlg, new object[] { di, e });
                         }
                         else
@@ -1237,24 +1237,24 @@ namespace Professional.Forms
             twManager.SetPanel(dockPanel);
 
             // class must inherit from System.Windows.Forms.Form and have an empty constructor
-            twManager.AddPanel(new PanelGraph(), "IDS_Panel_Graph", Resource.GetString("IDS_Panel_Graph"), WeifenLuo.WinFormsUI.Docking.DockState.Document, true, AccessRight.None, Global.data.Access.Val, index1);
-            twManager.AddPanel(new PanelPicture(), "IDS_Panel_Picture", Resource.GetString("IDS_Panel_Picture"), WeifenLuo.WinFormsUI.Docking.DockState.Document, true, AccessRight.None, Global.data.Access.Val, index1);
-            twManager.AddPanel(new Panel_ReportHtml(GenerateReport), "IDS_Panel_Report", Resource.GetString("IDS_Panel_Report"), WeifenLuo.WinFormsUI.Docking.DockState.Document, true, AccessRight.None, Global.data.Access.Val, index1);
+            twManager.AddPanel(new PanelGraph(), "IDS_Panel_Graph", Resource.GetString("IDS_Panel_Graph"), WeifenLuo.WinFormsUI.Docking.DockState.Document, true, AccessRight.None, Common.Global.data.Access.Val, index1);
+            twManager.AddPanel(new PanelPicture(), "IDS_Panel_Picture", Resource.GetString("IDS_Panel_Picture"), WeifenLuo.WinFormsUI.Docking.DockState.Document, true, AccessRight.None, Common.Global.data.Access.Val, index1);
+            twManager.AddPanel(new Panel_ReportHtml(GenerateReport), "IDS_Panel_Report", Resource.GetString("IDS_Panel_Report"), WeifenLuo.WinFormsUI.Docking.DockState.Document, true, AccessRight.None, Common.Global.data.Access.Val, index1);
 
             //DockBottom
-            twManager.AddPanel(new PanelDaliStatusResource(), "IDS_Panel_DaliResourceStatus", Resource.GetString("IDS_Panel_DaliResourceStatus"), WeifenLuo.WinFormsUI.Docking.DockState.DockBottom, true, AccessRight.None, Global.data.Access.Val, index2);
-            twManager.AddPanel(new PanelScene(), "IDS_Panel_Scene", Resource.GetString("IDS_Panel_Scene"), WeifenLuo.WinFormsUI.Docking.DockState.DockBottom, true, AccessRight.None, Global.data.Access.Val, index2);
-            twManager.AddPanel(new Panel_DaliSpy(true, Global.data.Access.Val, Global.data.spyDataFolder), "IDS_Panel_Spy", Resource.GetString("IDS_Panel_Spy"), WeifenLuo.WinFormsUI.Docking.DockState.DockBottom, true, AccessRight.Service, Global.data.Access.Val, index2);
+            twManager.AddPanel(new PanelDaliStatusResource(), "IDS_Panel_DaliResourceStatus", Resource.GetString("IDS_Panel_DaliResourceStatus"), WeifenLuo.WinFormsUI.Docking.DockState.DockBottom, true, AccessRight.None, Common.Global.data.Access.Val, index2);
+            twManager.AddPanel(new PanelScene(), "IDS_Panel_Scene", Resource.GetString("IDS_Panel_Scene"), WeifenLuo.WinFormsUI.Docking.DockState.DockBottom, true, AccessRight.None, Common.Global.data.Access.Val, index2);
+            twManager.AddPanel(new Panel_DaliSpy(true, Common.Global.data.Access.Val, Common.Global.data.spyDataFolder), "IDS_Panel_Spy", Resource.GetString("IDS_Panel_Spy"), WeifenLuo.WinFormsUI.Docking.DockState.DockBottom, true, AccessRight.Service, Common.Global.data.Access.Val, index2);
 
             //DockLeft
-            twManager.AddPanel(new PanelTree(), "IDS_Panel_Tree", Resource.GetString("IDS_Panel_Tree"), WeifenLuo.WinFormsUI.Docking.DockState.DockLeft, true, AccessRight.None, Global.data.Access.Val, index1);
+            twManager.AddPanel(new PanelTree(), "IDS_Panel_Tree", Resource.GetString("IDS_Panel_Tree"), WeifenLuo.WinFormsUI.Docking.DockState.DockLeft, true, AccessRight.None, Common.Global.data.Access.Val, index1);
 
             //DockRight
-            twManager.AddPanel(new PanelProperty2(Global.data.Cfg), "IDS_Panel_Properties", Resource.GetString("IDS_Panel_Properties"), WeifenLuo.WinFormsUI.Docking.DockState.DockRight, true, AccessRight.None, Global.data.Access.Val, index1);
-            twManager.AddPanel(new PanelTest(), "IDS_Panel_TestDevice", Resource.GetString("IDS_Panel_TestDevice"), WeifenLuo.WinFormsUI.Docking.DockState.DockRight, true, AccessRight.None, Global.data.Access.Val, index1);
+            twManager.AddPanel(new PanelProperty2(Common.Global.data.Cfg), "IDS_Panel_Properties", Resource.GetString("IDS_Panel_Properties"), WeifenLuo.WinFormsUI.Docking.DockState.DockRight, true, AccessRight.None, Common.Global.data.Access.Val, index1);
+            twManager.AddPanel(new PanelTest(), "IDS_Panel_TestDevice", Resource.GetString("IDS_Panel_TestDevice"), WeifenLuo.WinFormsUI.Docking.DockState.DockRight, true, AccessRight.None, Common.Global.data.Access.Val, index1);
 
 			// testwise	
-            twManager.AddPanel(new Panel_PhilipsColourTerminal(), "IDS_Panel_PhilipsLexel", Resource.GetString("IDS_Panel_PhilipsLexel"), WeifenLuo.WinFormsUI.Docking.DockState.Document, true, AccessRight.Experimental, Global.data.Access.Val, index1);
+            twManager.AddPanel(new Panel_PhilipsColourTerminal(), "IDS_Panel_PhilipsLexel", Resource.GetString("IDS_Panel_PhilipsLexel"), WeifenLuo.WinFormsUI.Docking.DockState.Document, true, AccessRight.Experimental, Common.Global.data.Access.Val, index1);
 
             // set as defaults to restore
             twManager.StoreAsDefaultLayout();
@@ -1267,7 +1267,7 @@ namespace Professional.Forms
         /// </summary>
         /// <param name="diPar"></param>
         /// <param name="e"></param>
-        public void ClearLayout(Global.DataInfo diPar, EventArgs e)
+        public void ClearLayout(Common.Global.DataInfo diPar, EventArgs e)
         {
             ClearLayout();
         }
@@ -1277,7 +1277,7 @@ namespace Professional.Forms
         /// </summary>
         /// <param name="diPar"></param>
         /// <param name="e"></param>
-        public void FirmwareVersionInvalid(Global.DataInfo diPar, EventArgs e)
+        public void FirmwareVersionInvalid(Common.Global.DataInfo diPar, EventArgs e)
         {
             try
             {
@@ -1312,7 +1312,7 @@ namespace Professional.Forms
             catch { }
         }
 
-        public void DocumentChanged(Global.DataInfo parDi, EventArgs e)
+        public void DocumentChanged(Common.Global.DataInfo parDi, EventArgs e)
         {
             try
             {
@@ -1326,14 +1326,14 @@ namespace Professional.Forms
 
                     title += Application.ProductName + " v" + Common.Version.GetProgVersion(false, false);
 
-                    if (Global.data.DaliUnit != null && Global.data.DaliUnit.IsOnline())
+                    if (Common.Global.data.DaliUnit != null && Common.Global.data.DaliUnit.IsOnline())
                     {
-                        switch (Global.data.DaliUnit.adapter.XmlName)
+                        switch (Common.Global.data.DaliUnit.adapter.XmlName)
                         {
                             case "Adapter_LAN":
-                                if (Global.data.DaliUnit.adapter is Adapter_LAN)
+                                if (Common.Global.data.DaliUnit.adapter is Adapter_LAN)
                                 {
-                                    title += string.Format(" ({0} {1})", Resource.GetString("IDS_LAN"), ((Adapter_LAN)Global.data.DaliUnit.adapter).IpAddress);
+                                    title += string.Format(" ({0} {1})", Resource.GetString("IDS_LAN"), ((Adapter_LAN)Common.Global.data.DaliUnit.adapter).IpAddress);
                                 }
                                 break;
 
@@ -1343,10 +1343,10 @@ namespace Professional.Forms
                         }
                     }
 
-                    if (Global.data.CurrentfileNameConfig.Length != 0)
+                    if (Common.Global.data.CurrentfileNameConfig.Length != 0)
                     {
                         title += " - ";
-                        title += Global.data.CurrentfileNameConfig;
+                        title += Common.Global.data.CurrentfileNameConfig;
                     }
 
                     if (this.Text != title)
@@ -1364,16 +1364,16 @@ namespace Professional.Forms
         }
 
 
-        public void Progress(Global.DataInfo diPar, EventArgs e)
+        public void Progress(Common.Global.DataInfo diPar, EventArgs e)
         {
             try
             {
                 bool show;
-                Global.DataInfo.ProgressMode mode = (Global.DataInfo.ProgressMode)diPar.Data1;
+                Common.Global.DataInfo.ProgressMode mode = (Common.Global.DataInfo.ProgressMode)diPar.Data1;
 
                 switch (mode)
                 {
-                    case Global.DataInfo.ProgressMode.Create:
+                    case Common.Global.DataInfo.ProgressMode.Create:
                         show = false;
                         if (diPar.Data2.GetType() == typeof(int))
                         {
@@ -1416,7 +1416,7 @@ namespace Professional.Forms
             catch { }
         }
 
-        public void DeviceDisconnected(Global.DataInfo diPar, EventArgs e)
+        public void DeviceDisconnected(Common.Global.DataInfo diPar, EventArgs e)
         {
             try
             {
@@ -1426,7 +1426,7 @@ namespace Professional.Forms
             catch { }
         }
 
-        public void DeviceConnected(Global.DataInfo diPar, EventArgs e)
+        public void DeviceConnected(Common.Global.DataInfo diPar, EventArgs e)
         {
             try
             {
@@ -1435,14 +1435,14 @@ namespace Professional.Forms
                 Set();
                 string ids = string.Format(Resource.GetString("IDS_ConnectedTo"), Application.ProductName);
                 string interf = string.Empty;
-                if (Global.data.DaliUnit != null && Global.data.DaliUnit.IsOnline())
+                if (Common.Global.data.DaliUnit != null && Common.Global.data.DaliUnit.IsOnline())
                 {
-                    switch (Global.data.DaliUnit.adapter.XmlName)
+                    switch (Common.Global.data.DaliUnit.adapter.XmlName)
                     {
                         case "Adapter_LAN":
-                            if (Global.data.DaliUnit.adapter is Adapter_LAN)
+                            if (Common.Global.data.DaliUnit.adapter is Adapter_LAN)
                             {
-                                interf += string.Format("{0} {1}", Resource.GetString("IDS_LAN"), ((Adapter_LAN)Global.data.DaliUnit.adapter).IpAddress);
+                                interf += string.Format("{0} {1}", Resource.GetString("IDS_LAN"), ((Adapter_LAN)Common.Global.data.DaliUnit.adapter).IpAddress);
                             }
                             break;
 
@@ -1490,18 +1490,18 @@ namespace Professional.Forms
 
             try
             {
-                devExtended = (Global.data.devFeatures & Global.data.Features.ProfDevelop) == Global.data.Features.ProfDevelop;
-                lan = (Global.data.devFeatures & Global.data.Features.LAN) == Global.data.Features.LAN;
-                dev = (Global.data.devFeatures & Global.data.Features.CreateECGList) == Global.data.Features.CreateECGList;
+                devExtended = (Common.Global.data.devFeatures & Common.Global.data.Features.ProfDevelop) == Common.Global.data.Features.ProfDevelop;
+                lan = (Common.Global.data.devFeatures & Common.Global.data.Features.LAN) == Common.Global.data.Features.LAN;
+                dev = (Common.Global.data.devFeatures & Common.Global.data.Features.CreateECGList) == Common.Global.data.Features.CreateECGList;
 
-                isMaster = Global.data.Access.Check(AccessRight.Master);
-                service = Global.data.Access.Check(AccessRight.Service);
-                goldenProject = (Global.data.devFeatures & Global.data.Features.AddressRemoveConfig) == Global.data.Features.AddressRemoveConfig;
-                master = Global.data.Access.Check(AccessRight.Master);
+                isMaster = Common.Global.data.Access.Check(AccessRight.Master);
+                service = Common.Global.data.Access.Check(AccessRight.Service);
+                goldenProject = (Common.Global.data.devFeatures & Common.Global.data.Features.AddressRemoveConfig) == Common.Global.data.Features.AddressRemoveConfig;
+                master = Common.Global.data.Access.Check(AccessRight.Master);
 
-                passwordAllowed = Global.data.CheckPasswordAllowed();
+                passwordAllowed = Common.Global.data.CheckPasswordAllowed();
 
-                if (Global.data.DaliUnit != null && Global.data.DaliUnit.IsOnline())
+                if (Common.Global.data.DaliUnit != null && Common.Global.data.DaliUnit.IsOnline())
                 {
                     prim485online = true;
                 }
@@ -1524,7 +1524,7 @@ namespace Professional.Forms
                 bool tiOnce = false;
                 bool tiCount = false;
                 toolStripButton_Clock.Visible = true;
-                toolStripButton_Clock.Enabled = prim485online && Global.data.CheckTimerSupported(false, false, ref tiOnce, ref tiCount);
+                toolStripButton_Clock.Enabled = prim485online && Common.Global.data.CheckTimerSupported(false, false, ref tiOnce, ref tiCount);
 
 
                 // temp for eCG Gear List
@@ -1546,8 +1546,8 @@ namespace Professional.Forms
                 toolStripButton_PasswordSet.Visible = passwordAllowed;
                 toolStripButton_PasswordChange.Visible = passwordAllowed;
 
-                toolStripButton_PasswordSet.Enabled = !Global.data.unitIsPasswordProtected && prim485online && Global.data.CheckPasswordSupported();
-                toolStripButton_PasswordChange.Enabled = Global.data.unitIsPasswordProtected && prim485online && Global.data.CheckPasswordSupported();
+                toolStripButton_PasswordSet.Enabled = !Common.Global.data.unitIsPasswordProtected && prim485online && Common.Global.data.CheckPasswordSupported();
+                toolStripButton_PasswordChange.Enabled = Common.Global.data.unitIsPasswordProtected && prim485online && Common.Global.data.CheckPasswordSupported();
 
                 toolStripSeparator_Master.Visible = master && devExtended;
 
@@ -1557,44 +1557,44 @@ namespace Professional.Forms
             catch { }
         }
 
-        public void NewConfiguration(Global.DataInfo diPar, EventArgs e)
+        public void NewConfiguration(Common.Global.DataInfo diPar, EventArgs e)
         {
             try
             {
-                Global.DataInfo di = new Global.DataInfo();
+                Common.Global.DataInfo di = new Common.Global.DataInfo();
 
-                if (Global.data.Cfg.RoomList.Count != 0)
+                if (Common.Global.data.Cfg.RoomList.Count != 0)
                 {
-                    Global.data.currentRoom = Global.data.Cfg.RoomList[0];
-                    di.Room = Global.data.Cfg.RoomList[0];
+                    Common.Global.data.currentRoom = Common.Global.data.Cfg.RoomList[0];
+                    di.Room = Common.Global.data.Cfg.RoomList[0];
                     di.TypeInfo = DataType.Room;
                 }
                 else
                 {
-                    Global.data.currentRoom = null;
+                    Common.Global.data.currentRoom = null;
                     di.TypeInfo = DataType.Rooms;
                 }
 
-                Global.data.AddEventMsg(di, Global.DataInfo.Events.Refresh);
-                Global.data.AddEventMsg(Global.DataInfo.Events.ReportClear);
-                Global.data.AddEventMsg(Global.DataInfo.Events.DaliResourceCalc);
+                Common.Global.data.AddEventMsg(di, Common.Global.DataInfo.Events.Refresh);
+                Common.Global.data.AddEventMsg(Common.Global.DataInfo.Events.ReportClear);
+                Common.Global.data.AddEventMsg(Common.Global.DataInfo.Events.DaliResourceCalc);
 
-                Global.data.AddEventMsg(di, Global.DataInfo.Events.TreeSelected);
-                Global.data.AddEventMsg(di, Global.DataInfo.Events.Selected);
+                Common.Global.data.AddEventMsg(di, Common.Global.DataInfo.Events.TreeSelected);
+                Common.Global.data.AddEventMsg(di, Common.Global.DataInfo.Events.Selected);
             }
             catch { }
         }
 
-        public void CalcDaliResourceStatus(Global.DataInfo diPar, EventArgs e)
+        public void CalcDaliResourceStatus(Common.Global.DataInfo diPar, EventArgs e)
         {
             try
             {
-                Global.data.CalcDaliResource();
+                Common.Global.data.CalcDaliResource();
             }
             catch { }
         }
 
-        public void ReportClear(Global.DataInfo diPar, EventArgs e)
+        public void ReportClear(Common.Global.DataInfo diPar, EventArgs e)
         {
             try
             {                
@@ -1614,13 +1614,13 @@ namespace Professional.Forms
             catch { }
         }
 
-        public void FirmwareCheck(Global.DataInfo diPar, EventArgs e)
+        public void FirmwareCheck(Common.Global.DataInfo diPar, EventArgs e)
         {
             try
             {
-              if (Global.data.DaliUnit.daliUnitProperties.serialNumber.Valid)
+              if (Common.Global.data.DaliUnit.daliUnitProperties.serialNumber.Valid)
               {
-                  Global.data.FirmwareUpdateInvalid = ! Global.data.DaliUnit.adapter.FirmwareControllerCheck(Global.data.appDataFolder); 
+                  Common.Global.data.FirmwareUpdateInvalid = ! Common.Global.data.DaliUnit.adapter.FirmwareControllerCheck(Common.Global.data.appDataFolder); 
               }
             }
             catch { }
@@ -1671,35 +1671,35 @@ namespace Professional.Forms
             {
                 try
                 {
-                    string data = string.Format("Serial({0})", Global.data.DaliUnit.daliUnitProperties.serialNumber.Text);
+                    string data = string.Format("Serial({0})", Common.Global.data.DaliUnit.daliUnitProperties.serialNumber.Text);
                     ProtocolCenter.Add(RaiseCategory.INFO, Logging.FILE, "Upload configuration", data);
                 }
                 catch { }
 
-                if (Global.data.Check(true, true))
+                if (Common.Global.data.Check(true, true))
                 {
                     bool supported = false;
                     bool onece = false;
                     ok = true;
 
-                    if (Global.data.CheckTimerSupported(false, false, ref supported, ref onece))
+                    if (Common.Global.data.CheckTimerSupported(false, false, ref supported, ref onece))
                     {
                         if (onece)
                         {
-                            if (!Global.data.CheckTimerSet(false))
+                            if (!Common.Global.data.CheckTimerSet(false))
                             {
                                 frmDateTime frm = new frmDateTime();
-                                frm.SetData(Global.data.DaliUnit);
+                                frm.SetData(Common.Global.data.DaliUnit);
                                 frm.ShowDialog(this);
                                 // noch einmal prüfen
-                                ok = Global.data.CheckTimerSet(true);
+                                ok = Common.Global.data.CheckTimerSet(true);
                             }
                         }
                     }
 
                     if (ok)
                     {
-                        if (Global.data.Changed)
+                        if (Common.Global.data.Changed)
                         {
                             MessageBoxOnTop.Show(
                                         Resource.GetString("IDS_SaveProject"),
@@ -1716,25 +1716,25 @@ namespace Professional.Forms
                                             MessageBoxIcon.Question,
                                             MessageBoxDefaultButton.Button2) == DialogResult.Yes)
                             {
-                                Global.data.CfgGenerator.AccessLevel = Global.data.Access.Val;
-                                ok = !Global.data.unitIsPasswordProtected || (Global.data.unitIsPasswordProtected && Global.data.unitPassword.Length != 0);
+                                Common.Global.data.CfgGenerator.AccessLevel = Common.Global.data.Access.Val;
+                                ok = !Common.Global.data.unitIsPasswordProtected || (Common.Global.data.unitIsPasswordProtected && Common.Global.data.unitPassword.Length != 0);
                                 if (!ok)
                                 {
                                     PasswordForm frm = new PasswordForm();
                                     frm.PwdMode = PasswordForm.pwMode.Enter;
                                     if (frm.ShowDialog(this) == DialogResult.OK)
                                     {
-                                        Global.data.unitPassword = frm.Password;
+                                        Common.Global.data.unitPassword = frm.Password;
                                         ok = true;
                                     }
                                 }
 
                                 if (ok)
                                 {
-                                    lock (Global.data.sendConfQueueLocker)
+                                    lock (Common.Global.data.sendConfQueueLocker)
                                     {
-                                        Global.data.sendConfQueue.Enqueue(string.Empty);
-                                        Monitor.PulseAll(Global.data.sendConfQueueLocker);
+                                        Common.Global.data.sendConfQueue.Enqueue(string.Empty);
+                                        Monitor.PulseAll(Common.Global.data.sendConfQueueLocker);
                                     }
                                 }
                             }
@@ -1763,14 +1763,14 @@ namespace Professional.Forms
             bool connected = false;
             DialogResult diSave = DialogResult.No;
 
-            if (Global.data.Check(true, true))
+            if (Common.Global.data.Check(true, true))
             {
                 StopCrashRestoreTimer();
                 timer_CheckLampFailure.Stop();
 
                 try
                 {
-                    if (Global.data.Changed)
+                    if (Common.Global.data.Changed)
                     {
                         MessageBoxOnTop.Show(
                                            Resource.GetString("IDS_SaveProject"),
@@ -1788,7 +1788,7 @@ namespace Professional.Forms
 
                         if (parMerge)
                         {
-                            if (Global.data.CurrentfileNameConfig.Length != 0)
+                            if (Common.Global.data.CurrentfileNameConfig.Length != 0)
                             {
                                 msg = Resource.GetString("IDS_WarningMergeProject");
                                 msg += Environment.NewLine;
@@ -1802,7 +1802,7 @@ namespace Professional.Forms
                         }
                         else
                         {
-                            if (Global.data.CurrentfileNameConfig.Length != 0)
+                            if (Common.Global.data.CurrentfileNameConfig.Length != 0)
                             {
                                 msg = Resource.GetString("IDS_WarningNewProject");
                                 msg += Environment.NewLine;
@@ -1827,24 +1827,24 @@ namespace Professional.Forms
                 {
                     try
                     {
-                        connected = Global.data.Connect2SyrovioProfessional(twManager, false, null);
+                        connected = Common.Global.data.Connect2SyrovioProfessional(twManager, false, null);
 
                         if (connected)
                         {
                             if (!parMerge)
                             {
-                                Global.data.Clear(true, Configuration.ConfigType.Professional_v1);
+                                Common.Global.data.Clear(true, Configuration.ConfigType.Professional_v1);
                             }
 
                             frmFindUnits frm = new frmFindUnits(parMerge);
-                            frm.AccessLevel = Global.data.Access.Val;
-                            frm.DaliUnit = Global.data.DaliUnit;
-                            frm.Cfg = Global.data.Cfg;
+                            frm.AccessLevel = Common.Global.data.Access.Val;
+                            frm.DaliUnit = Common.Global.data.DaliUnit;
+                            frm.Cfg = Common.Global.data.Cfg;
 
                             if (frm.ShowDialog(this) == DialogResult.OK)
                             {
-                                Global.data.AddEventMsg(Global.DataInfo.Events.DocumentChanged, true);
-                                Global.data.AddEventMsg(Global.DataInfo.Events.NewConfiguration);
+                                Common.Global.data.AddEventMsg(Common.Global.DataInfo.Events.DocumentChanged, true);
+                                Common.Global.data.AddEventMsg(Common.Global.DataInfo.Events.NewConfiguration);
                             }
                         }
                     }
@@ -1875,7 +1875,7 @@ namespace Professional.Forms
             DialogResult diSave = SaveData();
             if (diSave == DialogResult.Yes || diSave == DialogResult.No)
             {
-                Global.data.Clear(true, Configuration.ConfigType.Professional_v1);
+                Common.Global.data.Clear(true, Configuration.ConfigType.Professional_v1);
             }
         }
 
@@ -1889,7 +1889,7 @@ namespace Professional.Forms
             DialogResult diSave = SaveData();
             if (diSave == DialogResult.Yes || diSave == DialogResult.No)
             {
-                Global.data.Clear(true, Configuration.ConfigType.Professional_v1);
+                Common.Global.data.Clear(true, Configuration.ConfigType.Professional_v1);
             }
         }
 
@@ -1900,7 +1900,7 @@ namespace Professional.Forms
         /// <param name="e"></param>
         private void btn_Connect_Click(object sender, EventArgs e)
         {
-            Global.data.Connect2SyrovioProfessional(twManager, false, null);
+            Common.Global.data.Connect2SyrovioProfessional(twManager, false, null);
         }
 
         /// <summary>
@@ -1910,7 +1910,7 @@ namespace Professional.Forms
         /// <param name="e"></param>
         private void toolStripButton_Disconnect_Click(object sender, EventArgs e)
         {
-            Global.data.DisconnectFromSyrovioProfessional();
+            Common.Global.data.DisconnectFromSyrovioProfessional();
         }
        
 
@@ -1928,14 +1928,14 @@ namespace Professional.Forms
         {
             try
             {
-                if (Global.data.Cfg.CheckLampFailure || parForce)
+                if (Common.Global.data.Cfg.CheckLampFailure || parForce)
                 {
-                    if (Global.data.DaliUnit != null && Global.data.DaliUnit.IsOnline())
+                    if (Common.Global.data.DaliUnit != null && Common.Global.data.DaliUnit.IsOnline())
                     {
-                        lock (Global.data.checkConfigurationQueueLocker)
+                        lock (Common.Global.data.checkConfigurationQueueLocker)
                         {
-                            Global.data.checkConfigurationQueue.Enqueue(string.Empty);
-                            Monitor.PulseAll(Global.data.checkConfigurationQueueLocker);
+                            Common.Global.data.checkConfigurationQueue.Enqueue(string.Empty);
+                            Monitor.PulseAll(Common.Global.data.checkConfigurationQueueLocker);
                         }
                     }
                 }
@@ -1945,7 +1945,7 @@ namespace Professional.Forms
 
         private void mnuDisconnect_Click(object sender, EventArgs e)
         {
-            Global.data.DisconnectFromSyrovioProfessional();
+            Common.Global.data.DisconnectFromSyrovioProfessional();
         }
 
         private void btn_ConnectLan_Click(object sender, EventArgs e)
@@ -1954,17 +1954,17 @@ namespace Professional.Forms
             int port;
 
             frmConnectLan frm = new frmConnectLan();
-            frm.IpAdr = Global.data.IpAddressLast;
-            frm.IpPort = Global.data.ipPort;
+            frm.IpAdr = Common.Global.data.IpAddressLast;
+            frm.IpPort = Common.Global.data.ipPort;
 
             if (frm.ShowDialog() == DialogResult.OK)
             {
                 ip = frm.IpAdr;
                 port = frm.IpPort;
-                if (Global.data.Connect2SyrovioProfessional(twManager, true, ip, port))
+                if (Common.Global.data.Connect2SyrovioProfessional(twManager, true, ip, port))
                 {
-                    Global.data.IpAddressLast = ip;
-                    Global.data.ipPort = port;
+                    Common.Global.data.IpAddressLast = ip;
+                    Common.Global.data.ipPort = port;
                 }
             }
         }
@@ -1973,15 +1973,15 @@ namespace Professional.Forms
         {
             List<SyrovioProjectError> list = new List<SyrovioProjectError>();
 
-            Global.data.Cfg.OelData.Clear();
-            Global.data.CfgGenerator.AccessLevel = Global.data.Access.Val;
-            Global.data.CfgGenerator.Generate(list, Global.data.Cfg, Global.data.DaliUnit);
+            Common.Global.data.Cfg.OelData.Clear();
+            Common.Global.data.CfgGenerator.AccessLevel = Common.Global.data.Access.Val;
+            Common.Global.data.CfgGenerator.Generate(list, Common.Global.data.Cfg, Common.Global.data.DaliUnit);
 
-            string s = Global.data.CfgGenerator.oelPrg;
+            string s = Common.Global.data.CfgGenerator.oelPrg;
             string[] seps = { Environment.NewLine };
             string[] tempOelCode = s.Split(seps, StringSplitOptions.None);
 
-            Global.data.Cfg.OelData.SetOelSourcen(tempOelCode);
+            Common.Global.data.Cfg.OelData.SetOelSourcen(tempOelCode);
         }
 
 
@@ -2023,9 +2023,9 @@ namespace Professional.Forms
             bool connected = false;
             try
             {
-                if (Global.data.Check(false, false))
+                if (Common.Global.data.Check(false, false))
                 {
-                    if (Global.data.Changed)
+                    if (Common.Global.data.Changed)
                     {
                         MessageBoxOnTop.Show(
                                             Resource.GetString("IDS_SaveProject"),
@@ -2034,20 +2034,20 @@ namespace Professional.Forms
                     }
                     else
                     {
-                        connected = Global.data.Connect2SyrovioProfessional(twManager, false, null);
+                        connected = Common.Global.data.Connect2SyrovioProfessional(twManager, false, null);
 
                         if (connected)
                         {
-                            Global.data.LoadConfigurationInfoFromController();
+                            Common.Global.data.LoadConfigurationInfoFromController();
 
-                            if (!Global.data.pdi.isValid())
+                            if (!Common.Global.data.pdi.isValid())
                             {
                                 ProtocolCenter.Add(RaiseCategory.INFO, Logging.ALL, Resource.GetString("IDS_NoConfigurationOnController"));
                             }
                             else
                             {
                                 // wurde keine config gefunden?
-                                if (Global.data.pdi.FullFileName.Length == 0)
+                                if (Common.Global.data.pdi.FullFileName.Length == 0)
                                 {
                                     ProtocolCenter.Add(RaiseCategory.INFO, Logging.ALL, Resource.GetString("IDS_NoConfigurationOnController"));
                                 }
@@ -2055,10 +2055,10 @@ namespace Professional.Forms
                                 frmLoadConfiguration frm = new frmLoadConfiguration();
                                 if (frm.ShowDialog() == DialogResult.OK)
                                 {
-                                    lock (Global.data.flashDataQueueLocker)
+                                    lock (Common.Global.data.flashDataQueueLocker)
                                     {
-                                        Global.data.flashDataQueue.Enqueue((int)2);
-                                        Monitor.PulseAll(Global.data.flashDataQueueLocker);
+                                        Common.Global.data.flashDataQueue.Enqueue((int)2);
+                                        Monitor.PulseAll(Common.Global.data.flashDataQueueLocker);
                                     }
                                 }
                             }
@@ -2213,7 +2213,7 @@ namespace Professional.Forms
                                             if (dataBin != null)
                                             {
                                                 // only for debug, will not be written, only configuration which will be compiled not the configuration for saving project
-                                                Global.data.LoadConfiguration_Professional_v1(null, dataBin, false, false);
+                                                Common.Global.data.LoadConfiguration_Professional_v1(null, dataBin, false, false);
                                             }
                                         }
                                         break;
@@ -2312,20 +2312,20 @@ namespace Professional.Forms
                 try
                 {
                     string msg = string.Empty;
-                    if (Global.data.DaliUnit != null)
+                    if (Common.Global.data.DaliUnit != null)
                     {
-                        Global.data.Cfg.DataCheck(Configuration.ConfigType.Professional_v1);
+                        Common.Global.data.Cfg.DataCheck(Configuration.ConfigType.Professional_v1);
 
                         // kommt nach dem mergen, prüfung der Tree-View!
-                        if (Global.data.Check(true, true))
+                        if (Common.Global.data.Check(true, true))
                         {
-                            if (Global.data.DaliUnit.IsOnline())
+                            if (Common.Global.data.DaliUnit.IsOnline())
                             {
-                                if (Global.data.StopEventListPlayer())
+                                if (Common.Global.data.StopEventListPlayer())
                                 {
                                     CheckDeviceForm check = new CheckDeviceForm();
 
-                                    check.SetData(Global.data.DaliUnit, Global.data.Cfg, false);
+                                    check.SetData(Common.Global.data.DaliUnit, Common.Global.data.Cfg, false);
                                     check.ShowDialog();
                                     
                                     switch (check.sr)
@@ -2367,7 +2367,7 @@ namespace Professional.Forms
             }
             finally
             {
-                Global.data.StartEventListPlayer();
+                Common.Global.data.StartEventListPlayer();
             }
         }
 
@@ -2376,7 +2376,7 @@ namespace Professional.Forms
         {
             try
             {
-                if (Global.data.Check(true, true))
+                if (Common.Global.data.Check(true, true))
                 {
                     PasswordForm frm = new PasswordForm();
                     frm.PwdMode = PasswordForm.pwMode.New;
@@ -2384,11 +2384,11 @@ namespace Professional.Forms
                     if (frm.ShowDialog(this) == DialogResult.OK)
                     {
                         // verschlüsseln und in klasse speichern
-                        Global.data.unitPassword = frm.PasswordNew;
+                        Common.Global.data.unitPassword = frm.PasswordNew;
 
-                        if (Global.data.Cfg.OelData != null)
+                        if (Common.Global.data.Cfg.OelData != null)
                         {
-                            Global.data.Cfg.OelData.ConfigurationBinary.SetCode(Global.data.DaliUnit.adapter, "", Global.data.unitPassword, DlgSetPassword);
+                            Common.Global.data.Cfg.OelData.ConfigurationBinary.SetCode(Common.Global.data.DaliUnit.adapter, "", Common.Global.data.unitPassword, DlgSetPassword);
                         }
                     }
                 }
@@ -2400,11 +2400,11 @@ namespace Professional.Forms
         {
             try
             {
-                if (Global.data.DaliUnit != null && Global.data.DaliUnit.IsOnline())
+                if (Common.Global.data.DaliUnit != null && Common.Global.data.DaliUnit.IsOnline())
                 {
-                    if (Global.data.Cfg.OelData != null)
+                    if (Common.Global.data.Cfg.OelData != null)
                     {
-                        Global.data.Cfg.OelData.ConfigurationBinary.QueryCodeState(Global.data.DaliUnit.adapter, DlgCodeStateResult);
+                        Common.Global.data.Cfg.OelData.ConfigurationBinary.QueryCodeState(Common.Global.data.DaliUnit.adapter, DlgCodeStateResult);
                     }
                 }
             }
@@ -2420,10 +2420,10 @@ namespace Professional.Forms
             {
                 if (ok)
                 {
-                    Global.data.unitIsPasswordProtected = (codeState == TypeCodeState.Code);
-                    if (!Global.data.unitIsPasswordProtected)
+                    Common.Global.data.unitIsPasswordProtected = (codeState == TypeCodeState.Code);
+                    if (!Common.Global.data.unitIsPasswordProtected)
                     {
-                        Global.data.unitPassword = string.Empty;
+                        Common.Global.data.unitPassword = string.Empty;
                     }
 
                     Set();
@@ -2439,21 +2439,21 @@ namespace Professional.Forms
                 string msg = string.Empty;
                 if (ok)
                 {
-                    if (Global.data.unitPassword.Length != 0)
+                    if (Common.Global.data.unitPassword.Length != 0)
                     {
                         msg = Resource.GetString("IDS_PasswordControllerSet");
-                        Global.data.unitIsPasswordProtected = true;
+                        Common.Global.data.unitIsPasswordProtected = true;
                     }
                     else
                     {
                         msg = Resource.GetString("IDS_PasswordControllerDeleted");
-                        Global.data.unitIsPasswordProtected = false;
+                        Common.Global.data.unitIsPasswordProtected = false;
                     }
                     ProtocolCenter.Add(RaiseCategory.INFO, Logging.ALL, msg, "");
                 }
                 else
                 {
-                    Global.data.unitPassword = string.Empty;
+                    Common.Global.data.unitPassword = string.Empty;
                     msg = Resource.GetString("IDS_E_PasswordSet");
                     ProtocolCenter.Add(RaiseCategory.ERROR, Logging.ALL, msg, "");
                 }
@@ -2467,7 +2467,7 @@ namespace Professional.Forms
         {
             try
             {
-                if (Global.data.Check(true, true))
+                if (Common.Global.data.Check(true, true))
                 {
                     PasswordForm frm = new PasswordForm();
                     frm.PwdMode = PasswordForm.pwMode.Change;
@@ -2475,11 +2475,11 @@ namespace Professional.Forms
                     if (frm.ShowDialog(this) == DialogResult.OK)
                     {
                         // verschlüsseln und in klasse speichern
-                        Global.data.unitPassword = frm.PasswordNew;
+                        Common.Global.data.unitPassword = frm.PasswordNew;
 
-                        if (Global.data.Cfg.OelData != null)
+                        if (Common.Global.data.Cfg.OelData != null)
                         {
-                            Global.data.Cfg.OelData.ConfigurationBinary.SetCode(Global.data.DaliUnit.adapter, frm.Password, Global.data.unitPassword, DlgChangePassword);
+                            Common.Global.data.Cfg.OelData.ConfigurationBinary.SetCode(Common.Global.data.DaliUnit.adapter, frm.Password, Common.Global.data.unitPassword, DlgChangePassword);
                         }
                     }
                 }
@@ -2497,34 +2497,34 @@ namespace Professional.Forms
                     switch (codeState)
                     {
                         case TypeCodeState.Code:
-                            Global.data.unitIsPasswordProtected = true;
+                            Common.Global.data.unitIsPasswordProtected = true;
                             break;
                         case TypeCodeState.CodeChanged:
 
-                            if (Global.data.unitPassword.Length != 0)
+                            if (Common.Global.data.unitPassword.Length != 0)
                             {
                                 msg = Resource.GetString("IDS_PasswordControllerChanged");
-                                Global.data.unitIsPasswordProtected = true;
+                                Common.Global.data.unitIsPasswordProtected = true;
                             }
                             else
                             {
                                 msg = Resource.GetString("IDS_PasswordControllerDeleted");
-                                Global.data.unitIsPasswordProtected = false;
+                                Common.Global.data.unitIsPasswordProtected = false;
                             }
                             ProtocolCenter.Add(RaiseCategory.INFO, Logging.ALL, msg, "");
                             break;
 
                         case TypeCodeState.NoCode:
-                            Global.data.unitIsPasswordProtected = false;
+                            Common.Global.data.unitIsPasswordProtected = false;
                             break;
                         case TypeCodeState.WrongCode:
-                            Global.data.unitPassword = string.Empty;
+                            Common.Global.data.unitPassword = string.Empty;
 
                             msg = Resource.GetString("IDS_E_PasswordChange");
                             ProtocolCenter.Add(RaiseCategory.ERROR, Logging.ALL, msg, "");
                             break;
                         case TypeCodeState.Unknow:
-                            Global.data.unitPassword = string.Empty;
+                            Common.Global.data.unitPassword = string.Empty;
                             msg = Resource.GetString("IDS_E_Timeout");
                             ProtocolCenter.Add(RaiseCategory.ERROR, Logging.ALL, msg, "");
                             break;
@@ -2532,7 +2532,7 @@ namespace Professional.Forms
                 }
                 else
                 {
-                    Global.data.unitPassword = string.Empty;
+                    Common.Global.data.unitPassword = string.Empty;
 
                     msg = Resource.GetString("IDS_E_PasswordChange");
                     ProtocolCenter.Add(RaiseCategory.ERROR, Logging.ALL, msg, "");
@@ -2548,7 +2548,7 @@ namespace Professional.Forms
             try
             {
                 frmDateTime frm = new frmDateTime();
-                frm.SetData(Global.data.DaliUnit);
+                frm.SetData(Common.Global.data.DaliUnit);
                 if (frm.ShowDialog(this) == DialogResult.OK)
                 {
                     // nichts tun
@@ -2562,9 +2562,9 @@ namespace Professional.Forms
             try
             {
                 bool ok = false;
-                if (Global.data.DaliUnit != null && Global.data.DaliUnit.IsOnline() && Global.data.DaliUnit.adapter != null)
+                if (Common.Global.data.DaliUnit != null && Common.Global.data.DaliUnit.IsOnline() && Common.Global.data.DaliUnit.adapter != null)
                 {
-                    ok = Global.data.DaliUnit.adapter.FirmwareControllerCheck(Global.data.appDataFolder);
+                    ok = Common.Global.data.DaliUnit.adapter.FirmwareControllerCheck(Common.Global.data.appDataFolder);
                 }
             }
             catch { }

@@ -175,7 +175,7 @@ namespace Professional.Forms
                     // A coupler's unit count is fixed by its description, so the spinner is hidden
                     // and the count is set once a device is selected.
                     currentDeviceCnt = 0;
-                    foreach(descriptionDevice deviceDesc in Professional.Global.data.Descr.Devices)
+                    foreach(descriptionDevice deviceDesc in Common.Global.data.Descr.Devices)
                     {
                         if (deviceDesc.display)
                         {
@@ -359,7 +359,7 @@ namespace Professional.Forms
                                 }
                                 break;
                             case DataType.Couplers:
-                                foreach (descriptionDevice deviceDesc in Professional.Global.data.Descr.Devices)
+                                foreach (descriptionDevice deviceDesc in Common.Global.data.Descr.Devices)
                                 {
                                     if (deviceDesc.GTIN == (string)diInfo.Data1)
                                     {
@@ -369,7 +369,7 @@ namespace Professional.Forms
                                         descriptionUnit desc;
                                         for (int i = 0; i < deviceDesc.Units.Count; i++)
                                         {
-                                            desc = Professional.Global.data.Descr.GetUnitDesc(deviceDesc.Units[i].unitType);
+                                            desc = Common.Global.data.Descr.GetUnitDesc(deviceDesc.Units[i].unitType);
                                             if (desc != null)
                                             {
                                                 diUnit[i].TypeInfo = desc.unitType;

@@ -46,7 +46,7 @@ namespace DaliProfessional.DaliProfessional.Controls
             try
             {
                 // Subscribed on Load, not in the constructor; no matching unsubscribe is shown.
-                Global.data.EventMsg += new EventHandler(ProcessEvent);
+                Common.Global.data.EventMsg += new EventHandler(ProcessEvent);
 
                 toolStripButton_Color.ToolTipText = Resource.GetString("IDS_SyntaxHightlighting");
                 toolStripButton_Make.ToolTipText = Resource.GetString("IDS_Compile");
@@ -276,8 +276,8 @@ namespace DaliProfessional.DaliProfessional.Controls
 
                     switch (receivedDataInfo.EventType)
                     {
-                        case Global.DataInfo.Events.DeviceConnected:
-                        case Global.DataInfo.Events.DeviceDisconnected:
+                        case Common.Global.DataInfo.Events.DeviceConnected:
+                        case Common.Global.DataInfo.Events.DeviceDisconnected:
                             {
                                 handler = new Common.Global.DataInfo.DataInfoInvokeHandlerEx(DeviceConnectionChanged);
                                 break;
@@ -302,7 +302,7 @@ namespace DaliProfessional.DaliProfessional.Controls
             }
         }
 
-        public void DeviceConnectionChanged(Global.DataInfo diPar)
+        public void DeviceConnectionChanged(Common.Global.DataInfo diPar)
         {
             try
             {

@@ -307,7 +307,7 @@ namespace DaliProfessional.DaliProfessional.Controls
                     if (value != 0)
                     {
                         list.Add(new daliCmdEntry((byte)SelectedUnit.Address, (byte)SelectedUnit.channel, (byte)value, SendMode.Send2Address | SendMode.CouplerEvent, (byte)SelectedUnit.Port));
-                        Professional.Global.data.SendDaliCmdLst(list,(byte)SelectedUnit.Port, true, currentDaliUnit);
+                        Common.Global.data.SendDaliCmdLst(list,(byte)SelectedUnit.Port, true, currentDaliUnit);
                     }
                 }
             }
@@ -342,7 +342,7 @@ namespace DaliProfessional.DaliProfessional.Controls
                     if (value != 0)
                     {
                         list.Add(new daliCmdEntry((byte)SelectedUnit.Address, (byte)SelectedUnit.channel, (byte)value, SendMode.Send2Address | SendMode.CouplerEvent, (byte)SelectedUnit.Port));
-                        Professional.Global.data.SendDaliCmdLst(list, (byte)SelectedUnit.Port, true, currentDaliUnit);
+                        Common.Global.data.SendDaliCmdLst(list, (byte)SelectedUnit.Port, true, currentDaliUnit);
                     }
                 }
             }
@@ -394,7 +394,7 @@ namespace DaliProfessional.DaliProfessional.Controls
                                 if (SelectedUnit.IsButton())
                                 {
                                     lastEventTime = DateTime.Now;
-                                    lastEvent = Professional.Global.data.CouplerEventGet(SelectedUnit, daliItem.thirdByte);
+                                    lastEvent = Common.Global.data.CouplerEventGet(SelectedUnit, daliItem.thirdByte);
                                     if (lastEvent != CouplerEvent.None)
                                     {
                                         PushbuttonStartInvoke();
@@ -603,7 +603,7 @@ namespace DaliProfessional.DaliProfessional.Controls
                         default:
                             break;
                     }
-                    Professional.Global.data.SendDaliCmdLst(list, (byte)parCoupler.Port, true, currentDaliUnit);
+                    Common.Global.data.SendDaliCmdLst(list, (byte)parCoupler.Port, true, currentDaliUnit);
                 }
             }
             catch { }
@@ -632,7 +632,7 @@ namespace DaliProfessional.DaliProfessional.Controls
                         list.Add(new daliCmdEntry((byte)parCoupler.Address, 0xc3 /*DisplayValue*/, 0x00, SendMode.Send2Address, (byte)parCoupler.Port));
                     }
                     
-                    Professional.Global.data.SendDaliCmdLst(list, (byte)parCoupler.Port, true, currentDaliUnit);
+                    Common.Global.data.SendDaliCmdLst(list, (byte)parCoupler.Port, true, currentDaliUnit);
                 }
             }
             catch { }
@@ -717,7 +717,7 @@ namespace DaliProfessional.DaliProfessional.Controls
                         list.Add(new daliCmdEntry((byte)SelectedUnit.Address, 0xc5 /*Set Commited*/, 0x00, SendMode.Send2Address, (byte)SelectedUnit.Port));
                         list.Add(new daliCmdEntry((byte)SelectedUnit.Address, 0xc5 /*Set Commited*/, 0x00, SendMode.Send2Address, (byte)SelectedUnit.Port));
                     }
-                    Professional.Global.data.SendDaliCmdLst(list, (byte)SelectedUnit.Port, true, currentDaliUnit);
+                    Common.Global.data.SendDaliCmdLst(list, (byte)SelectedUnit.Port, true, currentDaliUnit);
                     SwitchLedOff();
                 }
             }
@@ -741,7 +741,7 @@ namespace DaliProfessional.DaliProfessional.Controls
                     list.Add(new daliCmdEntry(0xc3, 0xff, (byte)((selectedUnitLockTime.Wert & 0xff00)>>8), SendMode.None, (byte)SelectedUnit.Port));
                     list.Add(new daliCmdEntry((byte)SelectedUnit.Address, 0xc5 /*Set Commited*/, 0x00, SendMode.Send2Address, (byte)SelectedUnit.Port));
                     list.Add(new daliCmdEntry((byte)SelectedUnit.Address, 0xc5 /*Set Commited*/, 0x00, SendMode.Send2Address, (byte)SelectedUnit.Port));
-                    Professional.Global.data.SendDaliCmdLst(list, (byte)SelectedUnit.Port, true, currentDaliUnit);
+                    Common.Global.data.SendDaliCmdLst(list, (byte)SelectedUnit.Port, true, currentDaliUnit);
                 }
             }
             catch { }
@@ -817,21 +817,21 @@ namespace DaliProfessional.DaliProfessional.Controls
                     selectedUnitSignalEnable.ValidWert = 0;
                     if (SelectedUnit.daliVersion < 2)
                     {
-                        list.Add(new daliCmdEntry((byte)SelectedUnit.Address, 0xc0 /*Signal Status lesen*/, 0x93, SendMode.Send2Address, (byte)SelectedUnit.Port, new DaliSequenceReplyEventHandler(Professional.Global.data.DlgValueSet), selectedUnitSignalEnable));
+                        list.Add(new daliCmdEntry((byte)SelectedUnit.Address, 0xc0 /*Signal Status lesen*/, 0x93, SendMode.Send2Address, (byte)SelectedUnit.Port, new DaliSequenceReplyEventHandler(Common.Global.data.DlgValueSet), selectedUnitSignalEnable));
                     }
                     else
                     {
-                        list.Add(new daliCmdEntry((byte)SelectedUnit.Address, 0xcc, (byte)SelectedUnit.channel, SendMode.Send2Address, (byte)SelectedUnit.Port, new DaliSequenceReplyEventHandler(Professional.Global.data.DlgValueSet), selectedUnitSignalEnable));
+                        list.Add(new daliCmdEntry((byte)SelectedUnit.Address, 0xcc, (byte)SelectedUnit.channel, SendMode.Send2Address, (byte)SelectedUnit.Port, new DaliSequenceReplyEventHandler(Common.Global.data.DlgValueSet), selectedUnitSignalEnable));
                     }
                     if (Unit.IsButton(SelectedUnit.type) && SelectedUnit.IsChannel)
                     {
                         selectedUnitConfigurationId.ValidWert = 0;
                         // Reads the configuration id in two parts; with ValueAdd, both replies are
                         // added into one value.
-                        list.Add(new daliCmdEntry((byte)SelectedUnit.Address, 0xc6 /*Configuration Id*/, (byte)SelectedUnit.channel, SendMode.Send2Address | SendMode.ValueAdd, (byte)SelectedUnit.Port, new DaliSequenceReplyEventHandler(Professional.Global.data.DlgValueSet), selectedUnitConfigurationId));
-                        list.Add(new daliCmdEntry((byte)SelectedUnit.Address, 0xc0, 0x98, SendMode.Send2Address| SendMode.ValueAdd, (byte)SelectedUnit.Port, new DaliSequenceReplyEventHandler(Professional.Global.data.DlgValueSet), selectedUnitConfigurationId));
+                        list.Add(new daliCmdEntry((byte)SelectedUnit.Address, 0xc6 /*Configuration Id*/, (byte)SelectedUnit.channel, SendMode.Send2Address | SendMode.ValueAdd, (byte)SelectedUnit.Port, new DaliSequenceReplyEventHandler(Common.Global.data.DlgValueSet), selectedUnitConfigurationId));
+                        list.Add(new daliCmdEntry((byte)SelectedUnit.Address, 0xc0, 0x98, SendMode.Send2Address| SendMode.ValueAdd, (byte)SelectedUnit.Port, new DaliSequenceReplyEventHandler(Common.Global.data.DlgValueSet), selectedUnitConfigurationId));
                     }
-                    Professional.Global.data.SendDaliCmdLst(list, (byte)SelectedUnit.Port, true, currentDaliUnit);
+                    Common.Global.data.SendDaliCmdLst(list, (byte)SelectedUnit.Port, true, currentDaliUnit);
                     // Uses the value read by the list sent above; SendDaliCmdLst is called with
                     // true, so this code relies on it having waited for the reply.
                     if (selectedUnitSignalEnable.Wert == 0)
@@ -847,7 +847,7 @@ namespace DaliProfessional.DaliProfessional.Controls
                             list.Add(new daliCmdEntry((byte)SelectedUnit.Address, 0xd0 /*Link enable*/, (byte)SelectedUnit.channel, SendMode.Send2Address, (byte)SelectedUnit.Port));
                             list.Add(new daliCmdEntry((byte)SelectedUnit.Address, 0xd0 /*Link enable*/, (byte)SelectedUnit.channel, SendMode.Send2Address, (byte)SelectedUnit.Port));
                         }
-                        Professional.Global.data.SendDaliCmdLst(list, (byte)SelectedUnit.Port, true, currentDaliUnit);
+                        Common.Global.data.SendDaliCmdLst(list, (byte)SelectedUnit.Port, true, currentDaliUnit);
                     }
                     // A button channel with configuration id 0 gets id 0x49 for the test, written
                     // low byte then high byte. RestoreCoupler puts 0 back.
@@ -859,7 +859,7 @@ namespace DaliProfessional.DaliProfessional.Controls
                         list.Add(new daliCmdEntry(0xc3, 0xff, (byte)((id & 0x0000ff00) >> 8), SendMode.None, (byte)SelectedUnit.Port));
                         list.Add(new daliCmdEntry((byte)SelectedUnit.Address, 0xc5 /*Set Commited*/, (byte)SelectedUnit.channel, SendMode.Send2Address, (byte)SelectedUnit.Port, true));
                         list.Add(new daliCmdEntry((byte)SelectedUnit.Address, 0xc5 /*Set Commited*/, (byte)SelectedUnit.channel, SendMode.Send2Address, (byte)SelectedUnit.Port, true));
-                        Professional.Global.data.SendDaliCmdLst(list, (byte)SelectedUnit.Port, true, currentDaliUnit);
+                        Common.Global.data.SendDaliCmdLst(list, (byte)SelectedUnit.Port, true, currentDaliUnit);
                     }
                 }
             }
@@ -882,9 +882,9 @@ namespace DaliProfessional.DaliProfessional.Controls
                     selectedUnitLockTime.ValidWert = 0;
                     // Two reads added together by ValueAdd give the saved lock time;
                     // SendDaliCmdLst with true comes back before the new value is written.
-                    list.Add(new daliCmdEntry((byte)SelectedUnit.Address, 0xc6 /*Locktime*/, 0x00, SendMode.Send2Address | SendMode.ValueAdd, (byte)SelectedUnit.Port, new DaliSequenceReplyEventHandler(Professional.Global.data.DlgValueSet), selectedUnitLockTime));
-                    list.Add(new daliCmdEntry((byte)SelectedUnit.Address, 0xc0, 0x98, SendMode.Send2Address| SendMode.ValueAdd, (byte)SelectedUnit.Port, new DaliSequenceReplyEventHandler(Professional.Global.data.DlgValueSet), selectedUnitLockTime));
-                    Professional.Global.data.SendDaliCmdLst(list, (byte)SelectedUnit.Port, true, currentDaliUnit);
+                    list.Add(new daliCmdEntry((byte)SelectedUnit.Address, 0xc6 /*Locktime*/, 0x00, SendMode.Send2Address | SendMode.ValueAdd, (byte)SelectedUnit.Port, new DaliSequenceReplyEventHandler(Common.Global.data.DlgValueSet), selectedUnitLockTime));
+                    list.Add(new daliCmdEntry((byte)SelectedUnit.Address, 0xc0, 0x98, SendMode.Send2Address| SendMode.ValueAdd, (byte)SelectedUnit.Port, new DaliSequenceReplyEventHandler(Common.Global.data.DlgValueSet), selectedUnitLockTime));
+                    Common.Global.data.SendDaliCmdLst(list, (byte)SelectedUnit.Port, true, currentDaliUnit);
 
                     //blockLightTime = 1 s
                     list.Clear();
@@ -892,7 +892,7 @@ namespace DaliProfessional.DaliProfessional.Controls
                     list.Add(new daliCmdEntry(0xc3, 0xff, (byte)((blockLightTime & 0xff00)>>8), SendMode.None, (byte)SelectedUnit.Port));
                     list.Add(new daliCmdEntry((byte)SelectedUnit.Address, 0xc5 /*Set Commited*/, 0x00, SendMode.Send2Address, (byte)SelectedUnit.Port));
                     list.Add(new daliCmdEntry((byte)SelectedUnit.Address, 0xc5 /*Set Commited*/, 0x00, SendMode.Send2Address, (byte)SelectedUnit.Port));
-                    Professional.Global.data.SendDaliCmdLst(list, (byte)SelectedUnit.Port, true, currentDaliUnit);
+                    Common.Global.data.SendDaliCmdLst(list, (byte)SelectedUnit.Port, true, currentDaliUnit);
                 }
             }
             catch { }
@@ -2326,8 +2326,8 @@ namespace DaliProfessional.DaliProfessional.Controls
                                     stateValue.Valid = false;
                                     // A coupler that answers the state query counts as found; the
                                     // value itself is not used.
-                                    list.Add(new daliCmdEntry((byte)unit.Address, 0xc6, (byte)unit.channel, SendMode.Send2Address, (byte)unit.Port, new DaliSequenceReplyEventHandler(Professional.Global.data.DlgValueSet), stateValue));
-                                    Professional.Global.data.SendDaliCmdLst(list, unit.Port, true, currentDaliUnit);
+                                    list.Add(new daliCmdEntry((byte)unit.Address, 0xc6, (byte)unit.channel, SendMode.Send2Address, (byte)unit.Port, new DaliSequenceReplyEventHandler(Common.Global.data.DlgValueSet), stateValue));
+                                    Common.Global.data.SendDaliCmdLst(list, unit.Port, true, currentDaliUnit);
                                     CouplerTestInvoke(unit, stateValue);
                                 }
                                 else
@@ -2343,8 +2343,8 @@ namespace DaliProfessional.DaliProfessional.Controls
                                         // (0xc2) and scales the 16 bit value down to the sensor's
                                         // resolution. Example with resolution 10: 0x8000 >> 6
                                         // gives 512.
-                                        list.Add(new daliCmdEntry((byte)unit.Address, 0xc1, (byte)unit.channel, SendMode.Send2Address, (byte)unit.Port, new DaliSequenceReplyEventHandler(Professional.Global.data.DlgValueSet), stateValue));
-                                        Professional.Global.data.SendDaliCmdLst(list, unit.Port, true, currentDaliUnit);
+                                        list.Add(new daliCmdEntry((byte)unit.Address, 0xc1, (byte)unit.channel, SendMode.Send2Address, (byte)unit.Port, new DaliSequenceReplyEventHandler(Common.Global.data.DlgValueSet), stateValue));
+                                        Common.Global.data.SendDaliCmdLst(list, unit.Port, true, currentDaliUnit);
                                         if (stateValue.Valid)
                                         {
                                             // sensorLevel.Wert is 0 here, so the high byte becomes
@@ -2355,8 +2355,8 @@ namespace DaliProfessional.DaliProfessional.Controls
                                             // The list is not cleared, so the 0xc1 query is sent
                                             // again before 0xc2; its reply also goes to
                                             // stateValue, ahead of the 0xc2 reply.
-                                            list.Add(new daliCmdEntry((byte)unit.Address, 0xc2, (byte)unit.channel, SendMode.Send2Address, (byte)unit.Port, new DaliSequenceReplyEventHandler(Professional.Global.data.DlgValueSet), stateValue));
-                                            Professional.Global.data.SendDaliCmdLst(list, unit.Port, true, currentDaliUnit);
+                                            list.Add(new daliCmdEntry((byte)unit.Address, 0xc2, (byte)unit.channel, SendMode.Send2Address, (byte)unit.Port, new DaliSequenceReplyEventHandler(Common.Global.data.DlgValueSet), stateValue));
+                                            Common.Global.data.SendDaliCmdLst(list, unit.Port, true, currentDaliUnit);
                                             if (stateValue.Valid)
                                             {
                                                 sensorLevel.ValidWert = (ushort)(sensorLevel.Wert + stateValue.Wert); 
@@ -2740,7 +2740,7 @@ namespace DaliProfessional.DaliProfessional.Controls
                 timer_PushbuttonPressed.Enabled = false;
                 led_Pushbutton.ForeColor = Color.Green;
                 label_ButtonTime.Text = lastEventTime.ToString();
-                label_ButtonType.Text = Resource.GetString(Professional.Global.data.Descr.GetTxtIdFromCouplerEvent(lastEvent));
+                label_ButtonType.Text = Resource.GetString(Common.Global.data.Descr.GetTxtIdFromCouplerEvent(lastEvent));
                 label_PushButtonName.Text = SelectedUnit.Name;
                 timer_PushbuttonPressed.Interval = 600;
                 timer_PushbuttonPressed.Enabled = true;
@@ -2827,7 +2827,7 @@ namespace DaliProfessional.DaliProfessional.Controls
                 List<daliCmdEntry> list = new List<daliCmdEntry>();
                     list.Add(new daliCmdEntry(0xfe, 0x09, SendMode.Send2Address, (byte)port2Text));
                     list.Add(new daliCmdEntry(0xfe, 0xfe /*DirectArcPowerCmd*/, SendMode.DirectArcPowerCmd | SendMode.Send2Address, (byte)port2Text));
-                    Professional.Global.data.SendDaliCmdLst(list, (byte)port2Text, false, currentDaliUnit);
+                    Common.Global.data.SendDaliCmdLst(list, (byte)port2Text, false, currentDaliUnit);
                 }
             }
             catch { }
@@ -2844,7 +2844,7 @@ namespace DaliProfessional.DaliProfessional.Controls
                 {
                     List<daliCmdEntry> list = new List<daliCmdEntry>();
                     list.Add(new daliCmdEntry(0xfe, 0x00 /*Off*/, SendMode.Send2Address, (byte)port2Text));
-                    Professional.Global.data.SendDaliCmdLst(list, (byte)port2Text, false, currentDaliUnit);
+                    Common.Global.data.SendDaliCmdLst(list, (byte)port2Text, false, currentDaliUnit);
                 }
            }
            catch { }
@@ -2891,7 +2891,7 @@ namespace DaliProfessional.DaliProfessional.Controls
                             // Each port sends its own number in the frame. ReceiveDaliItem flags
                             // every port on which such a frame is seen with another number.
                             list.Add(new daliCmdEntry(data, (byte)port2Text, SendMode.Raw, (byte)port2Text));
-                            Professional.Global.data.SendDaliCmdLst(list, port2Text, false, currentDaliUnit);
+                            Common.Global.data.SendDaliCmdLst(list, port2Text, false, currentDaliUnit);
                         }
 
                         while (noTerminate == 0)
@@ -2902,7 +2902,7 @@ namespace DaliProfessional.DaliProfessional.Controls
                                 stateValue.Valid = false;
                                 // Status query; the bits of the reply are read by BallastTest.
                                 list.Add(new daliCmdEntry((byte)unit.Address, 0x90, SendMode.Send2Address, (byte)unit.Port, DlgBallastState, stateValue));
-                                Professional.Global.data.SendDaliCmdLst(list, unit.Port, true, currentDaliUnit);
+                                Common.Global.data.SendDaliCmdLst(list, unit.Port, true, currentDaliUnit);
                                 BallstTestInvoke(unit, stateValue);
                                 Thread.Sleep(40);
                             }
