@@ -97,6 +97,16 @@ namespace Common
         {
         }
 
+        public DataItemDiscriptor(string name, TypeDataItem type)
+            : this(name)
+        {
+        }
+
+        public DataItemDiscriptor(string name, TypeShowProperty show)
+            : this(name)
+        {
+        }
+
         public DataItemDiscriptor(string name, string text, int width)
             : this(name, text, TypeSortBy.Number, width, defaultFormat, false, false, false)
         {

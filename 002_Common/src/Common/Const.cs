@@ -152,6 +152,10 @@ namespace Common
         public const string pw_Expertimental = "<EXPERIMENTAL_PASSWORD>";
         public const string pw_Developer = "<DEVELOPER_PASSWORD>";
         public const string pw_Master = "<MASTER_PASSWORD>";
+        /// <summary>
+        /// Key of the XmlMode.Crypt files of settings, dock layout and error info (a file-format key).
+        /// </summary>
+        public const string PublicTopSecretAccessPassword = "Professional Settings #131226";
 
         #endregion
 

@@ -9,7 +9,7 @@ namespace Common
         public UInt32 time = 0;
         public Element element = null;
         public DataItemDiscriptor dataItemDiscriptor = null;
-        public TypeDataChange change = TypeDataChange.Error;
+        public TypeDataChange change = TypeDataChange.Nothing;
         public Element triggerElement = null;
         public double wert = 0;
 

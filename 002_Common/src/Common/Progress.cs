@@ -7,8 +7,6 @@ using SYROVIO.LMS.Localization;
 
 namespace Common
 {
-    //delegate for user cancel action
-    public delegate void CancelProgressEventHandler(bool cancelAll);
     public class Progress : ElementDataItems
     {
 

@@ -193,7 +193,7 @@ namespace Common
 		/// <summary>
 		/// Place holder for writing this item as XML.
 		/// </summary>
-		public virtual bool WriteXml(System.Xml.XmlWriter writer)
+		public virtual bool WriteXml(XmlWriter writer)
 		{
 			return false;
 		}
@@ -201,7 +201,7 @@ namespace Common
 		/// <summary>
 		/// As above.
 		/// </summary>
-		public virtual bool ReadXml(System.Xml.XmlReader reader)
+		public virtual bool ReadXml(XmlReader reader)
 		{
 			return false;
 		}

@@ -3,7 +3,6 @@ using System.Xml;
 
 namespace Common
 {
-	using Application;
 
 	/// <summary>
 	/// Daten, die vorhanden sein können oder nicht.

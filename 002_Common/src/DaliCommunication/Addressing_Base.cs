@@ -291,7 +291,7 @@ namespace DaliCommunication
             if (resultEventHandler != null)
                 resultEventHandler(daliPort.port, TypeAddressingResult.SetAddress, false, shortAddress, searchAddress);
 
-            if ((protocol & TypeAddressingProtocol.SeeBallasts) != 0)
+            if ((protocol & TypeAddressingProtocol.BitInfo) != 0)
             {
                 byte printAddress = shortAddress;
                 // Only the printed text is shifted to count from one. The address sent to the bus
@@ -340,7 +340,7 @@ namespace DaliCommunication
                     result_DeviceCount += result_UnAddressedDeviceCount;
                     result_UsedAddressCount = container.Count;
 
-                    if ((protocol & TypeAddressingProtocol.Protokol) != 0)
+                    if ((protocol & TypeAddressingProtocol.BitResult) != 0)
                     {
                         string addresses;
 
@@ -419,7 +419,7 @@ namespace DaliCommunication
                         {
                             ClearDevice(0xFFFF);
 
-                            if ((protocol & TypeAddressingProtocol.SeeBallasts) != 0)
+                            if ((protocol & TypeAddressingProtocol.BitInfo) != 0)
                                 ProtocolCenter.Add(daliUnit, Common.Interfaces.LogbookTypes.RaiseCategory.INFO, Common.Interfaces.LogbookTypes.Logging.FILE, "Text!! Addressing EVG", "Text!! Keine EVG vorhanden");
 
                             Finish(false);
@@ -465,7 +465,7 @@ namespace DaliCommunication
                                             if (resultEventHandler != null)
                                                 resultEventHandler(daliPort.port, TypeAddressingResult.FoundAddress, false, (byte)(scanAddress - 1), deviceTitel.RandomAddress);
 
-                                            if ((protocol & TypeAddressingProtocol.SeeBallasts) != 0)
+                                            if ((protocol & TypeAddressingProtocol.BitInfo) != 0)
                                             {
                                                 byte printAddress = (byte)(scanAddress - 1);
                                                 if (optionStartWithOne) printAddress++;
@@ -491,7 +491,7 @@ namespace DaliCommunication
                                     if (resultEventHandler != null)
                                         resultEventHandler(daliPort.port, TypeAddressingResult.SeeMulti, false, (byte)(scanAddress - 1), searchAddress);
 
-                                    if ((protocol & TypeAddressingProtocol.SeeBallastsMulty) != 0)
+                                    if ((protocol & TypeAddressingProtocol.BitWarning) != 0)
                                     {
                                         string text = string.Format("Text!! Mehrere Geräte an Adresse {0}", (byte)(scanAddress - 1));
 
@@ -531,7 +531,7 @@ namespace DaliCommunication
                                     if (resultEventHandler != null)
                                         resultEventHandler(daliPort.port, TypeAddressingResult.SeeMulti, false, scanAddress, searchAddress);
                                 
-                                    if ((protocol & TypeAddressingProtocol.SeeBallastsMulty) != 0)
+                                    if ((protocol & TypeAddressingProtocol.BitWarning) != 0)
                                     {
                                         string text = string.Format("Text!! Mehrere Geräte an Adresse {0}", scanAddress);
 

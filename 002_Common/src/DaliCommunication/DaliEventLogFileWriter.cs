@@ -12,11 +12,6 @@ namespace DaliCommunication
         public const string T_Ext_Spy = "spy";
     }
 
-        /// <summary>
-        /// Raised after the file name, folder or open state of the writer changes.
-        /// </summary>
-        public delegate void ChangeEventHandler();
-
         public class DaliEventLogFileWriter
         {
             private StreamWriter logFile = null;

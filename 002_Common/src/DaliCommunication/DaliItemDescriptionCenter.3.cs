@@ -6,7 +6,7 @@ namespace DaliCommunication
   /// Holds one shared, static Element container; instances of this class carry no state of their
   /// own.
   /// </summary>
-  public class DaliItemDescriptionCenter
+  public partial class DaliItemDescriptionCenter
   {
     public DaliItemDescriptionCenter()
 		{

@@ -714,7 +714,7 @@ namespace DaliCommunication
       {
         int step = (adapter.PackageSize - 6) / 4;
 
-        DaliSequenceStep daliSequenceDataBlock = new DaliSequenceStep(this.port, TypeDaliSequenceStepType.DataBlockList, 0);
+        DaliSequenceStep daliSequenceDataBlock = new DaliSequenceStep(this.port, TypeDaliSequenceStepType.StartDataBlock, 0);
 
         byte count = 0;
         if (flagStart)

@@ -131,7 +131,7 @@ namespace DaliCommunication
 				switch (this.stateScan)
 				{
 					case TypeStateScan.Power:
-						daliEvent = new DaliEvent(TypeDaliEventType.SetPower);
+						daliEvent = new DaliEvent(TypeDaliEventType.QueryPower);
 						daliEvent.FlagPort = this.stateScanPort;
 						this.stateScan = TypeStateScan.Supply;
 						break;
@@ -139,7 +139,7 @@ namespace DaliCommunication
 					// LineVoltage, Spy. Every later port only gets Power and Supply. So with 3
 					// ports the order is P0 full, then P1 Power+Supply, then P2 Power+Supply.
 					case TypeStateScan.Supply:
-						daliEvent = new DaliEvent(TypeDaliEventType.GetSupplyState);
+						daliEvent = new DaliEvent(TypeDaliEventType.QuerySupply);
 						daliEvent.FlagPort = this.stateScanPort;
 						if (this.stateScanPort > 0)
 						{
@@ -157,27 +157,27 @@ namespace DaliCommunication
 					// and are sent to whichever port the event's default FlagPort selects. The
 					// step only runs while stateScanPort is 0.
 					case TypeStateScan.Serial:
-						daliEvent = new DaliEvent(TypeDaliEventType.GetSerial);
+						daliEvent = new DaliEvent(TypeDaliEventType.QuerySerial);
 						this.stateScan = TypeStateScan.Gtin;
 						break;
 					case TypeStateScan.Gtin:
-						daliEvent = new DaliEvent(TypeDaliEventType.GetGTIN);
+						daliEvent = new DaliEvent(TypeDaliEventType.QueryGtin);
 						this.stateScan = TypeStateScan.Version;
 						break;
 					case TypeStateScan.Version:
-						daliEvent = new DaliEvent(TypeDaliEventType.GetVersion);
+						daliEvent = new DaliEvent(TypeDaliEventType.QueryVersion);
 						this.stateScan = TypeStateScan.Feature;
 						break;
 					case TypeStateScan.Feature:
-						daliEvent = new DaliEvent(TypeDaliEventType.GetFeature);
+						daliEvent = new DaliEvent(TypeDaliEventType.QueryFeature);
 						this.stateScan = TypeStateScan.LineVoltage;
 						break;
 					case TypeStateScan.LineVoltage:
-						daliEvent = new DaliEvent(TypeDaliEventType.GetLicenseVoltage);
+						daliEvent = new DaliEvent(TypeDaliEventType.QueryLineVoltage);
 						this.stateScan = TypeStateScan.Spy;
 						break;
 					case TypeStateScan.Spy:
-						daliEvent = new DaliEvent(TypeDaliEventType.SetSpy);
+						daliEvent = new DaliEvent(TypeDaliEventType.QuerySpy);
 						this.stateScan = TypeStateScan.Power;
 						this.stateScanPort++;
 						break;

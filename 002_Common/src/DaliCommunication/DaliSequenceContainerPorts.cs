@@ -84,6 +84,14 @@ namespace DaliCommunication
         /// if null than the senddata list of element and/or its subordinated elements is taken</param>
         /// <param name="flagReset">true= send a reset-command before sending</param>
         /// <returns></returns>
+        /// <summary>
+        /// The element's own send lists, with no reset; a reset sequence is added separately.
+        /// </summary>
+        public bool CaptureSequences(Element element)
+        {
+            return CaptureSequences(element, null, false);
+        }
+
         public bool CaptureSequences(Element element, DataItemDiscriptorList sendList, bool flagReset)
         {
             // Every port container gets the whole element tree. Each element decides which

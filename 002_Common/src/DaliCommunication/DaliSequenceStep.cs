@@ -315,7 +315,7 @@ namespace DaliCommunication
             }
             catch
             {
-                this.type = TypeDaliSequenceStepType.Come;
+                this.type = TypeDaliSequenceStepType.Cancel;
             }
             this.port = data[1 + offset];
             this.param_0 = data[2 + offset];

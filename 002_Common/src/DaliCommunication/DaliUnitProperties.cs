@@ -359,7 +359,7 @@ namespace DaliCommunication
                         data[0] = 1;
 
                     byte[] buffer = Adapter_Base.HelperSetParameterOption(
-                        (int)TypeDaliUnitOption.DaylightSavingTimeDisableEnable, data);
+                        (int)OptionId.DaylightSavingTime, data);
 
                     daliUnit.adapter.OptionSend(buffer,
                         new DlgSetOptionData(DlgDaylightSavingTimeResult), null);
@@ -370,7 +370,7 @@ namespace DaliCommunication
 
         private void DlgDaylightSavingTimeResult(byte[] data, object tag)
         {
-            byte[] rcvData = Adapter.Adapter_Base.HelperGetParameterOption((int)TypeDaliUnitOption.DaylightSavingTimeDisableEnable, data);
+            byte[] rcvData = Adapter.Adapter_Base.HelperGetParameterOption((int)OptionId.DaylightSavingTime, data);
             // A reply that cannot be parsed marks the setting unknown instead of keeping the
             // previous value.
             if (rcvData != null)
@@ -391,7 +391,7 @@ namespace DaliCommunication
                     // Only queries the current daylight saving option; the reply goes through the
                     // same handler as a set.
                     buffer = Adapter.Adapter_Base.HelperQueryParameterOption(
-                        (int)TypeDaliUnitOption.DaylightSavingTimeDisableEnable);
+                        (int)OptionId.DaylightSavingTime);
 
                     daliUnit.adapter.OptionSend(buffer,
                         new DlgSetOptionData(DlgDaylightSavingTimeResult), null);

@@ -73,7 +73,7 @@ namespace DaliCommunication
             // match in container order. An unknown class, a null or empty text, or too few matches
             // gives null.
             int n = 0;
-            if (deviceTitelClass != TypeDeviceTitelClass.UnknownDevice)
+            if (deviceTitelClass != TypeDeviceTitelClass.Nothing)
             {
                 if (titel != null && titel.Length > 0)
                 {
@@ -369,7 +369,7 @@ namespace DaliCommunication
             TypeDeviceTitelClass deviceTitelClass,
             string titel)
         {
-            if (deviceTitelClass != TypeDeviceTitelClass.UnknownDevice)
+            if (deviceTitelClass != TypeDeviceTitelClass.Nothing)
             {
                 if (titel != null && titel.Length > 0)
                 {

@@ -720,11 +720,11 @@ namespace DaliCommunication
                 DaliSequence ds = null;
                 ds = new DaliSequence(TypePriority.MIDDLE);
 
-                ds.AddSyrovioCommand(0xfe, 0x4f);
-                ds.AddSyrovioCommand(0xfe, 0x53);
-                ds.AddSyrovioCommand(0xfe, 0x52);
-                ds.AddSyrovioCommand(0xfe, 0x41);
-                ds.AddSyrovioCommand(0xfe, 0x4d);  //casual use mode
+                ds.AddSyrovioCommand(0xfe, 0x4f, false);
+                ds.AddSyrovioCommand(0xfe, 0x53, false);
+                ds.AddSyrovioCommand(0xfe, 0x52, false);
+                ds.AddSyrovioCommand(0xfe, 0x41, false);
+                ds.AddSyrovioCommand(0xfe, 0x4d, false);  //casual use mode
 
 
                 SendSequence(ds);
@@ -1086,6 +1086,11 @@ namespace DaliCommunication
         ScanResultEventHandler dlgResult = null;
         bool resultOk = false;
         byte scanCount = 0;
+
+        public ScanManagerPorts(DataItemDiscriptorList list, Element element, DaliPortContainer daliPortContainer, uint portMask, ScanResultEventHandler dlgResult)
+            : this(list, element, daliPortContainer, portMask, dlgResult, null, 0)
+        {
+        }
 
         public ScanManagerPorts(DataItemDiscriptorList list, Element element, DaliPortContainer daliPortContainer, uint portMask, ScanResultEventHandler dlgResult, Common.Progress progress, byte progressChannelOffset)
         {

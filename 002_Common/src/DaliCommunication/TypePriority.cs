@@ -14,6 +14,14 @@ namespace DaliCommunication
         Light, 
         Signal, 
         Command,
-        AutoLight
+        AutoLight,
+        /// <summary>
+        /// Names the callers use for the values above: Light for Priority2, Command (query and
+        /// first configuration, cf. Const.Priority_QueryAndFirstConfiguration) for all others.
+        /// </summary>
+        Priority2 = Light,
+        ScanStep = Command, Scan = Command, Query = Command, Queued = Command, Sub = Command, C = Command,
+        Medium = Command, Middle = Command, Middel = Command, MIDDLE = Command,
+        high4 = Command, TypePriority4 = Command, ApplicationLow = Command, DALI_NORMAL = Command
     }
 }

@@ -2165,7 +2165,7 @@ namespace DaliControlGear
       public Boolean SendCommand(Byte command)
       {
 
-         DaliSequence sequence = new DaliSequence(TypePriority.Manuell, HighByteEins, command);
+         DaliSequence sequence = new DaliSequence(TypePriority.Command, HighByteEins, command);
          return SendSequence(sequence);
       }
 
@@ -2894,7 +2894,7 @@ namespace DaliControlGear
 
          blockChangeMessage = false;
          CheckGroup();
-         SendChangeMessage();
+         SendChangeMessageUpdate();
       }
 
       #endregion

@@ -160,7 +160,7 @@ namespace DaliControlGear
             }
             else
             {
-              sequence = new DaliCommunication.DaliSequence(DaliCommunication.TypePriority.p4);
+              sequence = new DaliCommunication.DaliSequence(DaliCommunication.TypePriority.Command);
               // The first command of the pair selects the extension. 0xC1 with 0x00 targets the
               // fluorescent-lamp type, so the next addressed command is read as an extended query.
               sequence.AddTwoByteCommand(0xC1, 0x00);
@@ -179,7 +179,7 @@ namespace DaliControlGear
         switch (scanManager.GetItemName())
         {
           case "p201_ExtendedVersionNumber":
-            sequence = new DaliCommunication.DaliSequence(DaliCommunication.TypePriority.p4);
+            sequence = new DaliCommunication.DaliSequence(DaliCommunication.TypePriority.Command);
             sequence.AddTwoByteCommand(0xC1, 0x00);
             sequence.AddTwoByteCommand(HighByteEins, 0xFF);
             break;

@@ -94,16 +94,16 @@ namespace DaliControlGear
 			{
 				dataItemList=new DataItemDiscriptorList();
 
-				dataItemList.list.Add(new DataItemDiscriptor("p203_Detected",TypDataItem.ControlGear203));
-				dataItemList.list.Add(new DataItemDiscriptor("p203_HidStatus",TypDataItem.ControlGear203));
-				dataItemList.list.Add(new DataItemDiscriptor("p203_ActualHidFailure",TypDataItem.ControlGear203));
-				dataItemList.list.Add(new DataItemDiscriptor("p203_StoredHidFailure",TypDataItem.ControlGear203));
-				dataItemList.list.Add(new DataItemDiscriptor("p203_ResetStoredHidFailure",TypDataItem.ControlGear203));
-				dataItemList.list.Add(new DataItemDiscriptor("p203_HidFeatures",TypDataItem.ControlGear203));
-				dataItemList.list.Add(new DataItemDiscriptor("p203_ThermalOverloadTime",TypDataItem.ControlGear203));
-				dataItemList.list.Add(new DataItemDiscriptor("p203_ThermalLoad",TypDataItem.ControlGear203));
-				dataItemList.list.Add(new DataItemDiscriptor("p203_StartIdentification",TypDataItem.ControlGear203));
-				dataItemList.list.Add(new DataItemDiscriptor("p203_ExtendedVersionNumber",TypDataItem.ControlGear203));
+				dataItemList.list.Add(new DataItemDiscriptor("p203_Detected",TypeDataItem.ControlGear203));
+				dataItemList.list.Add(new DataItemDiscriptor("p203_HidStatus",TypeDataItem.ControlGear203));
+				dataItemList.list.Add(new DataItemDiscriptor("p203_ActualHidFailure",TypeDataItem.ControlGear203));
+				dataItemList.list.Add(new DataItemDiscriptor("p203_StoredHidFailure",TypeDataItem.ControlGear203));
+				dataItemList.list.Add(new DataItemDiscriptor("p203_ResetStoredHidFailure",TypeDataItem.ControlGear203));
+				dataItemList.list.Add(new DataItemDiscriptor("p203_HidFeatures",TypeDataItem.ControlGear203));
+				dataItemList.list.Add(new DataItemDiscriptor("p203_ThermalOverloadTime",TypeDataItem.ControlGear203));
+				dataItemList.list.Add(new DataItemDiscriptor("p203_ThermalLoad",TypeDataItem.ControlGear203));
+				dataItemList.list.Add(new DataItemDiscriptor("p203_StartIdentification",TypeDataItem.ControlGear203));
+				dataItemList.list.Add(new DataItemDiscriptor("p203_ExtendedVersionNumber",TypeDataItem.ControlGear203));
 			}
 		}
 

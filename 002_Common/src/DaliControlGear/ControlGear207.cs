@@ -1,6 +1,5 @@
 using System.Text;
 using Common;
-using Common.GUI;
 using DaliCommunication;
 
 
@@ -430,111 +429,111 @@ namespace DaliControlGear
                     case "p207_GearType":
                         daliSequence = new DaliSequence(TypePriority.Medium);
                         daliSequence.AddTwoByteCommand(0xC1, 6);    //enable device type 6
-                        daliSequence.AddTwoByteCommand(HighByteEins, ControlGear207Memory.A237_GEAR_TYPE, null);
+                        daliSequence.AddTwoByteCommand(HighByteEins, (byte)TypeCmdNr.DALI_C_DeviceType_6_QueyGearType, null);
                         break;
 
                     case "p207_DimmingCurve":
                         daliSequence = new DaliSequence(TypePriority.Medium);
                         daliSequence.AddTwoByteCommand(0xC1, 6);    //enable device type 6
-                        daliSequence.AddTwoByteCommand(HighByteEins, ControlGear207Memory.A238_DIMMING_CURVE, null);
+                        daliSequence.AddTwoByteCommand(HighByteEins, (byte)TypeCmdNr.DALI_C_DeviceType_6_QueryDimmingCurve, null);
                         break;
 
                     case "p207_PossibleOperatingModes":
                         daliSequence = new DaliSequence(TypePriority.Medium);
                         daliSequence.AddTwoByteCommand(0xC1, 6);    //enable device type 6
-                        daliSequence.AddTwoByteCommand(HighByteEins, ControlGear207Memory.A239_POSS_OPERATING_MODES, null);
+                        daliSequence.AddTwoByteCommand(HighByteEins, (byte)TypeCmdNr.DALI_C_DeviceType_6_QueryPossibleOpertingModes, null);
                         break;
 
 
                     case "p207_Features":
                         daliSequence = new DaliSequence(TypePriority.Medium);
                         daliSequence.AddTwoByteCommand(0xC1, 6);    //enable device type 6
-                        daliSequence.AddTwoByteCommand(HighByteEins, ControlGear207Memory.A240_FEATURES, null);
+                        daliSequence.AddTwoByteCommand(HighByteEins, (byte)TypeCmdNr.DALI_C_DeviceType_6_QueryFeatures, null);
                         break;
 
                     case "p207_FailureStatus":
                         daliSequence = new DaliSequence(TypePriority.Medium);
                         daliSequence.AddTwoByteCommand(0xC1, 6);    //enable device type 6
-                        daliSequence.AddTwoByteCommand(HighByteEins, ControlGear207Memory.A241_FAILURE_STATUS, null);
+                        daliSequence.AddTwoByteCommand(HighByteEins, (byte)TypeCmdNr.DALI_C_DeviceType_6_QueryFailureStatus, null);
                         break;
 
                     case "p207_ShortCircuit":
                         daliSequence = new DaliSequence(TypePriority.Medium);
                         daliSequence.AddTwoByteCommand(0xC1, 6);    //enable device type 6
-                        daliSequence.AddTwoByteCommand(HighByteEins, ControlGear207Memory.A242_SHORT_CIRCUIT, null);
+                        daliSequence.AddTwoByteCommand(HighByteEins, (byte)TypeCmdNr.DALI_C_DeviceType_6_QueryShortCircuit, null);
                         break;
                     case "p207_OpenCircuit":
                         daliSequence = new DaliSequence(TypePriority.Medium);
                         daliSequence.AddTwoByteCommand(0xC1, 6);    //enable device type 6
-                        daliSequence.AddTwoByteCommand(HighByteEins, ControlGear207Memory.A243_OPEN_CIRCUIT, null);
+                        daliSequence.AddTwoByteCommand(HighByteEins, (byte)TypeCmdNr.DALI_C_DeviceType_6_QueryOpenCircuit, null);
                         break;
 
                     case "p207_LoadDecrease":
                         daliSequence = new DaliSequence(TypePriority.Medium);
                         daliSequence.AddTwoByteCommand(0xC1, 6);    //enable device type 6
-                        daliSequence.AddTwoByteCommand(HighByteEins, ControlGear207Memory.A244_LOAD_DECREASE, null);
+                        daliSequence.AddTwoByteCommand(HighByteEins, (byte)TypeCmdNr.DALI_C_DeviceType_6_QueryLoadDecrease, null);
                         break;
 
                     case "p207_LoadIncrease":
                         daliSequence = new DaliSequence(TypePriority.Medium);
                         daliSequence.AddTwoByteCommand(0xC1, 6);    //enable device type 6
-                        daliSequence.AddTwoByteCommand(HighByteEins, ControlGear207Memory.A245_LOAD_INCREASE, null);
+                        daliSequence.AddTwoByteCommand(HighByteEins, (byte)TypeCmdNr.DALI_C_DeviceType_6_QueryLoadIncrease, null);
                         break;
 
                     case "p207_CurrentProtectorActive":
                         daliSequence = new DaliSequence(TypePriority.Medium);
                         daliSequence.AddTwoByteCommand(0xC1, 6);    //enable device type 6
-                        daliSequence.AddTwoByteCommand(HighByteEins, ControlGear207Memory.A246_CURRENT_PROTECTOR_ACTIVE, null);
+                        daliSequence.AddTwoByteCommand(HighByteEins, (byte)TypeCmdNr.DALI_C_DeviceType_6_QueryCurrentProtectorActive, null);
                         break;
 
                     case "p207_ThermalShutDown":
                         daliSequence = new DaliSequence(TypePriority.Medium);
                         daliSequence.AddTwoByteCommand(0xC1, 6);    //enable device type 6
-                        daliSequence.AddTwoByteCommand(HighByteEins, ControlGear207Memory.A247_THERMAL_SHUT_DOWN, null);
+                        daliSequence.AddTwoByteCommand(HighByteEins, (byte)TypeCmdNr.DALI_C_DeviceType_6_QueryThermalShutDown, null);
                         break;
                     case "p207_ThermalOverload":
                         daliSequence = new DaliSequence(TypePriority.Medium);
                         daliSequence.AddTwoByteCommand(0xC1, 6);    //enable device type 6
-                        daliSequence.AddTwoByteCommand(HighByteEins, ControlGear207Memory.A248_THERMAL_OVERLOAD, null);
+                        daliSequence.AddTwoByteCommand(HighByteEins, (byte)TypeCmdNr.DALI_C_DeviceType_6_QueryThermalOverload, null);
                         break;
 
                     case "p207_ReferenceRunning":
                         daliSequence = new DaliSequence(TypePriority.Medium);
                         daliSequence.AddTwoByteCommand(0xC1, 6);    //enable device type 6
-                        daliSequence.AddTwoByteCommand(HighByteEins, ControlGear207Memory.A249_REFERENCE_RUNNING, null);
+                        daliSequence.AddTwoByteCommand(HighByteEins, (byte)TypeCmdNr.DALI_C_DeviceType_6_QueryReferenceRunning, null);
                         break;
 
                     case "p207_ReferenceMeasurementFailed":
                         daliSequence = new DaliSequence(TypePriority.Medium);
                         daliSequence.AddTwoByteCommand(0xC1, 6);    //enable device type 6
-                        daliSequence.AddTwoByteCommand(HighByteEins, ControlGear207Memory.A250_REFERENCE_MEASUREMENT_FAILED, null);
+                        daliSequence.AddTwoByteCommand(HighByteEins, (byte)TypeCmdNr.DALI_C_DeviceType_6_QueryReferenceMeasurmentFailed, null);
                         break;
 
                     case "p207_CurrentProtectorEnabled":
                         daliSequence = new DaliSequence(TypePriority.Medium);
                         daliSequence.AddTwoByteCommand(0xC1, 6);    //enable device type 6
-                        daliSequence.AddTwoByteCommand(HighByteEins, ControlGear207Memory.A251_CURRENT_PROTECTOR_ENABLED, null);
+                        daliSequence.AddTwoByteCommand(HighByteEins, (byte)TypeCmdNr.DALI_C_DeviceType_6_QueryCurrentProtectorEnabled, null);
                         break;
                     case "p207_OperatingMode":
                         daliSequence = new DaliSequence(TypePriority.Medium);
                         daliSequence.AddTwoByteCommand(0xC1, 6);    //enable device type 6
-                        daliSequence.AddTwoByteCommand(HighByteEins, ControlGear207Memory.A252_OPERATING_MODE, null);
+                        daliSequence.AddTwoByteCommand(HighByteEins, (byte)TypeCmdNr.DALI_C_DeviceType_6_QueryOperationMode, null);
                         break;
 
                     case "p207_FastFadeTime":
                         daliSequence = new DaliSequence(TypePriority.Medium);
                         daliSequence.AddTwoByteCommand(0xC1, 6);    //enable device type 6
-                        daliSequence.AddTwoByteCommand(HighByteEins, ControlGear207Memory.A253_FAST_FADE_TIME, null);
+                        daliSequence.AddTwoByteCommand(HighByteEins, (byte)TypeCmdNr.DALI_C_DeviceType_6_QueryFastFadeTime, null);
                         break;
                     case "p207_MinFastFadeTime":
                         daliSequence = new DaliSequence(TypePriority.Medium);
                         daliSequence.AddTwoByteCommand(0xC1, 6);    //enable device type 6
-                        daliSequence.AddTwoByteCommand(HighByteEins, ControlGear207Memory.A254_MIN_FAST_FADE_TIME, null);
+                        daliSequence.AddTwoByteCommand(HighByteEins, (byte)TypeCmdNr.DALI_C_DeviceType_6_QueryMinFastFadeTime, null);
                         break;
                     case "p207_ExtendedVersionNumber":
                         daliSequence = new DaliSequence(TypePriority.Medium);
                         daliSequence.AddTwoByteCommand(0xC1, 6);    //enable device type 6
-                        daliSequence.AddTwoByteCommand(HighByteEins, ControlGear207Memory.A255_EXTENDED_VERSION_NUMBER, null);
+                        daliSequence.AddTwoByteCommand(HighByteEins, (byte)TypeCmdNr.DALI_C_QueryExtendedVersionNumber, null);
                         break;
                 }
             }

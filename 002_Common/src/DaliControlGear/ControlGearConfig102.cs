@@ -8,7 +8,6 @@ namespace DaliControlGear
 	using System.Collections.Generic;
 	using System.Text;
 
-	using UITypeEditorDistribution;
     
     /// <summary>
     /// Configuration of one ballast (control gear). Every field is a ValidByte, ValidBool or

@@ -209,39 +209,39 @@ namespace DaliControlGear
 			// Each field is sent as its own sequence: the value is sent with SelectIs, followed by
 			// the device type selection and the extended command twice. The command is sent twice
 			// on purpose, so keep both lines.
-			DaliSequence sequence = new DaliSequence(TypePriority.PriorityMaintain);
+			DaliSequence sequence = new DaliSequence(TypePriority.Command);
 
 			// The item name set on the container selects which single field this call writes; an
 			// unknown name queues nothing and returns false.
 			switch (daliSequenceContainer.GetItemName())
 			{
 				case "p208_UpSwitchOnThreshold":
-					sequence.AddTwoByteCommand(SendCommand.SelectIs, p208_UpSwitchOnThreshold.Wert); // direkt senden
-					sequence.AddTwoByteCommand(SendCommand.DeviceType, DeviceType.DaliDevice208);
+					sequence.AddTwoByteCommand(Const.DALI_Dtr, p208_UpSwitchOnThreshold.Wert); // direkt senden
+					sequence.AddTwoByteCommand(Const.DALI_EnableDeviceType, (byte)GearDeviceType.Switching);
 					sequence.AddTwoByteCommand(address, DaliCommunication.Constant.extendedCommand_Up_SwitchOnThreshold);
 					sequence.AddTwoByteCommand(address, DaliCommunication.Constant.extendedCommand_Up_SwitchOnThreshold);
 					break;
 				case "p208_UpSwitchOffThreshold":
-					sequence.AddTwoByteCommand(SendCommand.SelectIs, p208_UpSwitchOffThreshold.Wert); // direkt senden
-					sequence.AddTwoByteCommand(SendCommand.DeviceType, DeviceType.DaliDevice208);
+					sequence.AddTwoByteCommand(Const.DALI_Dtr, p208_UpSwitchOffThreshold.Wert); // direkt senden
+					sequence.AddTwoByteCommand(Const.DALI_EnableDeviceType, (byte)GearDeviceType.Switching);
 					sequence.AddTwoByteCommand(address, DaliCommunication.Constant.extendedCommand_Up_SwitchOffThreshold);
 					sequence.AddTwoByteCommand(address, DaliCommunication.Constant.extendedCommand_Up_SwitchOffThreshold);
 					break;
 				case "p208_DownSwitchOnThreshold":
-					sequence.AddTwoByteCommand(SendCommand.SelectIs, p208_DownSwitchOnThreshold.Wert); // direkt senden
-					sequence.AddTwoByteCommand(SendCommand.DeviceType, DeviceType.DaliDevice208);
+					sequence.AddTwoByteCommand(Const.DALI_Dtr, p208_DownSwitchOnThreshold.Wert); // direkt senden
+					sequence.AddTwoByteCommand(Const.DALI_EnableDeviceType, (byte)GearDeviceType.Switching);
 					sequence.AddTwoByteCommand(address, DaliCommunication.Constant.extendedCommand_Down_SwitchOnThreshold);
 					sequence.AddTwoByteCommand(address, DaliCommunication.Constant.extendedCommand_Down_SwitchOnThreshold);
 					break;
 				case "p208_DownSwitchOffThreshold":
-					sequence.AddTwoByteCommand(SendCommand.SelectIs, p208_DownSwitchOffThreshold.Wert); // direkt senden
-					sequence.AddTwoByteCommand(SendCommand.DeviceType, DeviceType.DaliDevice208);
+					sequence.AddTwoByteCommand(Const.DALI_Dtr, p208_DownSwitchOffThreshold.Wert); // direkt senden
+					sequence.AddTwoByteCommand(Const.DALI_EnableDeviceType, (byte)GearDeviceType.Switching);
 					sequence.AddTwoByteCommand(address, DaliCommunication.Constant.extendedCommand_Down_SwitchOffThreshold);
 					sequence.AddTwoByteCommand(address, DaliCommunication.Constant.extendedCommand_Down_SwitchOffThreshold);
 					break;
 				case "p208_ErrorHoldOffTime":
-					sequence.AddTwoByteCommand(SendCommand.SelectIs, p208_ErrorHoldOffTime.Wert); // direkt senden
-					sequence.AddTwoByteCommand(SendCommand.DeviceType, DeviceType.DaliDevice208);
+					sequence.AddTwoByteCommand(Const.DALI_Dtr, p208_ErrorHoldOffTime.Wert); // direkt senden
+					sequence.AddTwoByteCommand(Const.DALI_EnableDeviceType, (byte)GearDeviceType.Switching);
 					sequence.AddTwoByteCommand(address, DaliCommunication.Constant.extendedCommand_ErrorHoldOffTime);
 					sequence.AddTwoByteCommand(address, DaliCommunication.Constant.extendedCommand_ErrorHoldOffTime);
 					break;
@@ -262,22 +262,22 @@ namespace DaliControlGear
 			{
 				if ((portMask & (1 << portIndex)) != 0)
 				{
-					DaliSequence sequence = new DaliSequence(TypePriority.PriorityMaintain);
+					DaliSequence sequence = new DaliSequence(TypePriority.Command);
 
-					sequence.AddTwoByteCommand(SendCommand.SelectIs, 1); // direkt senden
-					sequence.AddTwoByteCommand(SendCommand.DeviceType, DeviceType.DaliDevice208);
+					sequence.AddTwoByteCommand(Const.DALI_Dtr, 1); // direkt senden
+					sequence.AddTwoByteCommand(Const.DALI_EnableDeviceType, (byte)GearDeviceType.Switching);
 					sequence.AddTwoByteCommand(Constant.addressBroadcast, DaliCommunication.Constant.extendedCommand_Up_SwitchOnThreshold);
 					sequence.AddTwoByteCommand(Constant.addressBroadcast, DaliCommunication.Constant.extendedCommand_Up_SwitchOnThreshold);
 
-					sequence.AddTwoByteCommand(SendCommand.SelectIs, 255); // direkt senden
-					sequence.AddTwoByteCommand(SendCommand.DeviceType, DeviceType.DaliDevice208);
+					sequence.AddTwoByteCommand(Const.DALI_Dtr, 255); // direkt senden
+					sequence.AddTwoByteCommand(Const.DALI_EnableDeviceType, (byte)GearDeviceType.Switching);
 					sequence.AddTwoByteCommand(Constant.addressBroadcast, DaliCommunication.Constant.extendedCommand_Up_SwitchOffThreshold);
 					sequence.AddTwoByteCommand(Constant.addressBroadcast, DaliCommunication.Constant.extendedCommand_Up_SwitchOffThreshold);
 
 					// No new SelectIs here, so the down switch-on threshold reuses the 255 sent
 					// just before. This only works if it stays in the same sequence right after
 					// the up switch-off command.
-					sequence.AddTwoByteCommand(SendCommand.DeviceType, DeviceType.DaliDevice208);
+					sequence.AddTwoByteCommand(Const.DALI_EnableDeviceType, (byte)GearDeviceType.Switching);
 					sequence.AddTwoByteCommand(Constant.addressBroadcast, DaliCommunication.Constant.extendedCommand_Down_SwitchOnThreshold);
 					sequence.AddTwoByteCommand(Constant.addressBroadcast, DaliCommunication.Constant.extendedCommand_Down_SwitchOnThreshold);
 
@@ -285,14 +285,14 @@ namespace DaliControlGear
 
 					// The second sequence starts with 0 and reuses it for the hold-off time,
 					// matching the reset defaults of down switch-off and hold-off.
-					sequence = new DaliSequence(TypePriority.PriorityMaintain);
+					sequence = new DaliSequence(TypePriority.Command);
 
-					sequence.AddTwoByteCommand(SendCommand.SelectIs, 0); // direkt senden
-					sequence.AddTwoByteCommand(SendCommand.DeviceType, DeviceType.DaliDevice208);
+					sequence.AddTwoByteCommand(Const.DALI_Dtr, 0); // direkt senden
+					sequence.AddTwoByteCommand(Const.DALI_EnableDeviceType, (byte)GearDeviceType.Switching);
 					sequence.AddTwoByteCommand(Constant.addressBroadcast, DaliCommunication.Constant.extendedCommand_Down_SwitchOffThreshold);
 					sequence.AddTwoByteCommand(Constant.addressBroadcast, DaliCommunication.Constant.extendedCommand_Down_SwitchOffThreshold);
 
-					sequence.AddTwoByteCommand(SendCommand.DeviceType, DeviceType.DaliDevice208);
+					sequence.AddTwoByteCommand(Const.DALI_EnableDeviceType, (byte)GearDeviceType.Switching);
 					sequence.AddTwoByteCommand(Constant.addressBroadcast, DaliCommunication.Constant.extendedCommand_ErrorHoldOffTime);
 					sequence.AddTwoByteCommand(Constant.addressBroadcast, DaliCommunication.Constant.extendedCommand_ErrorHoldOffTime);
 

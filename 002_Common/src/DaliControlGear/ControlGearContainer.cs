@@ -162,7 +162,7 @@ else
         { DaliSequence backSequence = new DaliSequence(TypePriority.Priority2);
             for (index = 0; index < levelOld.Count; index++)
             { if (levelOld[index].Valid == true)
-                { backSequence.AddTwoByteCommand(System.Convert.ToByte(2 * index + 1), (byte)TypeCommand.DirectArcPowerControl, null);
+                { backSequence.AddTwoByteCommand(System.Convert.ToByte(2 * index + 1), (byte)TypeCmdNr.DALI_C_EnableDapcSequence, null);
                     backSequence.AddTwoByteCommand(System.Convert.ToByte(2 * index), backLevel, null);
                     // Each gear's pair is sent as its own sequence, and a fresh sequence is
                     // started so that the Count check below sends nothing twice.
@@ -458,13 +458,13 @@ else
             for (int index = 0; index < ControlGearContainer.levelOld.Count; index++)
             { if (ControlGearContainer.levelOld[index].Valid == true)
                 { if (backActive == true)
-                    { sequence.AddTwoByteCommand(System.Convert.ToByte(2 * index + 1), (byte)TypeCommand.DirectArcPowerControl, null);
+                    { sequence.AddTwoByteCommand(System.Convert.ToByte(2 * index + 1), (byte)TypeCmdNr.DALI_C_EnableDapcSequence, null);
                         sequence.AddTwoByteCommand(System.Convert.ToByte(2 * index), backLevel, null);
                         port.SendSequence(sequence);
                         sequence = new DaliSequence(TypePriority.Priority2);
                     }
                     else
-                    { sequence.AddTwoByteCommand(System.Convert.ToByte(2 * index + 1), (byte)TypeCommand.DirectArcPowerControl, null);
+                    { sequence.AddTwoByteCommand(System.Convert.ToByte(2 * index + 1), (byte)TypeCmdNr.DALI_C_EnableDapcSequence, null);
                         sequence.AddTwoByteCommand(System.Convert.ToByte(2 * index), ControlGearContainer.levelOld[index].Wert, null);
                         port.SendSequence(sequence);
                         sequence = new DaliSequence(TypePriority.Priority2);
@@ -553,7 +553,7 @@ else
             }
             for (int index = 0; index < ControlGearContainer.levelOld.Count; index++)
             { if (ControlGearContainer.levelOld[index].Valid == true)
-                { sequence.AddTwoByteCommand(System.Convert.ToByte(2 * index + 1), (byte)TypeCommand.DirectArcPowerControl, null);
+                { sequence.AddTwoByteCommand(System.Convert.ToByte(2 * index + 1), (byte)TypeCmdNr.DALI_C_EnableDapcSequence, null);
                     sequence.AddTwoByteCommand(System.Convert.ToByte(2 * index), ControlGearContainer.levelOld[index].Wert, null);
                     port.SendSequence(sequence);
                     sequence = new DaliSequence(TypePriority.Priority2);
@@ -587,10 +587,10 @@ else
             { foreach (ControlGearGroup controlGearInGroup in oldControlGearContainer.controlGearGroupContainer)
                 { if (controlGearInGroup.Count > 0)
                     { if (sendMinMax == true)
-                        { sequence.AddTwoByteCommand(System.Convert.ToByte(2 * controlGearInGroup.group.Wert + 129), (byte)TypeCommand.GoToLastActiveLevel, null);
+                        { sequence.AddTwoByteCommand(System.Convert.ToByte(2 * controlGearInGroup.group.Wert + 129), (byte)TypeCmdNr.Cmd_10, null);
                         }
                         else
-                        { sequence.AddTwoByteCommand(System.Convert.ToByte(2 * controlGearInGroup.group.Wert + 129), (byte)TypeCommand.DirectArcPowerControl, null);
+                        { sequence.AddTwoByteCommand(System.Convert.ToByte(2 * controlGearInGroup.group.Wert + 129), (byte)TypeCmdNr.DALI_C_EnableDapcSequence, null);
                             sequence.AddTwoByteCommand(System.Convert.ToByte(2 * controlGearInGroup.group.Wert + 128), maxBlink, null);
                         }
                     }
@@ -598,10 +598,10 @@ else
             }
             else
             { if (sendMinMax == true)
-                { sequence.AddTwoByteCommand(System.Convert.ToByte(blink_ShortAddress + 1), (byte)TypeCommand.GoToLastActiveLevel, null);
+                { sequence.AddTwoByteCommand(System.Convert.ToByte(blink_ShortAddress + 1), (byte)TypeCmdNr.Cmd_10, null);
                 }
                 else
-                { sequence.AddTwoByteCommand(System.Convert.ToByte(blink_ShortAddress + 1), (byte)TypeCommand.DirectArcPowerControl, null);
+                { sequence.AddTwoByteCommand(System.Convert.ToByte(blink_ShortAddress + 1), (byte)TypeCmdNr.DALI_C_EnableDapcSequence, null);
                     sequence.AddTwoByteCommand(blink_ShortAddress, maxBlink, null);
                 }
             }
@@ -614,10 +614,10 @@ else
             { foreach (ControlGearGroup controlGearInGroup in oldControlGearContainer.controlGearGroupContainer)
                 { if (controlGearInGroup.Count > 0)
                     { if (sendMinMax == true)
-                        { sequence.AddTwoByteCommand(System.Convert.ToByte(2 * controlGearInGroup.group.Wert + 129), (byte)TypeCommand.OffAndResetActualLevel, null);
+                        { sequence.AddTwoByteCommand(System.Convert.ToByte(2 * controlGearInGroup.group.Wert + 129), (byte)TypeCmdNr.DALI_C_Off, null);
                         }
                         else
-                        { sequence.AddTwoByteCommand(System.Convert.ToByte(2 * controlGearInGroup.group.Wert + 129), (byte)TypeCommand.DirectArcPowerControl, null);
+                        { sequence.AddTwoByteCommand(System.Convert.ToByte(2 * controlGearInGroup.group.Wert + 129), (byte)TypeCmdNr.DALI_C_EnableDapcSequence, null);
                             sequence.AddTwoByteCommand(System.Convert.ToByte(2 * controlGearInGroup.group.Wert + 128), minBlink, null);
                         }
                     }
@@ -625,10 +625,10 @@ else
             }
             else
             { if (sendMinMax == true)
-                { sequence.AddTwoByteCommand(System.Convert.ToByte(blink_ShortAddress + 1), (byte)TypeCommand.OffAndResetActualLevel, null);
+                { sequence.AddTwoByteCommand(System.Convert.ToByte(blink_ShortAddress + 1), (byte)TypeCmdNr.DALI_C_Off, null);
                 }
                 else
-                { sequence.AddTwoByteCommand(System.Convert.ToByte(blink_ShortAddress + 1), (byte)TypeCommand.DirectArcPowerControl, null);
+                { sequence.AddTwoByteCommand(System.Convert.ToByte(blink_ShortAddress + 1), (byte)TypeCmdNr.DALI_C_EnableDapcSequence, null);
                     sequence.AddTwoByteCommand(blink_ShortAddress, minBlink, null);
                 }
                 // The off event is raised only in single-address mode, while on is raised in both
@@ -946,7 +946,7 @@ else
         // The first sequence queries short addresses 0..3 (command bytes 1, 3, 5, 7), with tag 0
         // marking step 0.
         for (byte port = 0; port < 4; port++)
-        { sequence.AddTwoByteCommand((byte)(port << 1 | 0x01), (byte)TypeCommand.Query_Control_Gear_Status, null);
+        { sequence.AddTwoByteCommand((byte)(port << 1 | 0x01), (byte)TypeCmdNr.DALI_C_QueryActualLevel, null);
         }
         // SendDaliSequence returns the number of ports it sent on; if none, progress is ended at
         // once.
@@ -978,8 +978,8 @@ else
                     { if (sequence == null)
                         { sequence = new DaliSequence(new DaliSequenceResultEventHandler(DlgSearchDevicesSequenceResult));
                         }
-                        sequence.AddTwoByteCommand(System.Convert.ToByte((lastShortAddress + index) << 1 | 0x01), (byte)TypeCommand.Query_Groups_1_7, null);
-                        sequence.AddTwoByteCommand(System.Convert.ToByte((lastShortAddress + index) << 1 | 0x01), (byte)TypeCommand.Query_Groups_8_15, null);
+                        sequence.AddTwoByteCommand(System.Convert.ToByte((lastShortAddress + index) << 1 | 0x01), (byte)TypeCmdNr.DALI_C_QueryGroups_0_7, null);
+                        sequence.AddTwoByteCommand(System.Convert.ToByte((lastShortAddress + index) << 1 | 0x01), (byte)TypeCmdNr.DALI_C_QueryGroups_8_15, null);
                     }
                 }
             }
@@ -988,13 +988,13 @@ else
                 { sequence = new DaliSequence(new DaliSequenceResultEventHandler(DlgSearchDevicesSequenceResult));
                 }
                 for (byte index = 0; index < 4; index++)
-                { sequence.AddTwoByteCommand(System.Convert.ToByte((shortAddress + index) << 1 | 0x01), (byte)TypeCommand.Query_Control_Gear_Status, null);
+                { sequence.AddTwoByteCommand(System.Convert.ToByte((shortAddress + index) << 1 | 0x01), (byte)TypeCmdNr.DALI_C_QueryActualLevel, null);
                 }
                 // With the last block (60..63) the broadcast address 255 is also queried when the
                 // broadcastDevice option is set.
                 if (shortAddress + 4 >= 64)
                 { if (OptionData.GetOptionBool("broadcastDevice"))
-                    { sequence.AddTwoByteCommand((byte)255, (byte)TypeCommand.QueryVersionNumber, null);
+                    { sequence.AddTwoByteCommand((byte)255, (byte)TypeCmdNr.DALI_C_QueryVersionNumber, null);
                     }
                 }
             }
@@ -1016,7 +1016,7 @@ else
     }
 
     public void DlgSearchDevicesSequenceResult(byte port, TypeSequenceResult result, DaliSequence sequence)
-    { if (result != DaliCommunication.TypeSequenceResult.OK || searchCancel)
+    { if (result != DaliCommunication.TypeSequenceResult.Ok || searchCancel)
         { SearchFinished(false);
             return;
         }
@@ -1035,7 +1035,7 @@ else
                 { byte shortAddress = (byte)((address & 0x7E) >> 1);
                     ControlGear controlGear;
                     switch (command)
-                    { case (byte)TypeCommand.Query_Control_Gear_Status:
+                    { case (byte)TypeCmdNr.DALI_C_QueryActualLevel:
                             switch (sequence.GetReplyType(index))
                             { case TypeReply.Value:
                                     controlGear = GetDevice(port, shortAddress);
@@ -1065,7 +1065,7 @@ else
                                     break;
                             }
                             break;
-                        case (byte)TypeCommand.Query_Groups_1_7:
+                        case (byte)TypeCmdNr.DALI_C_QueryGroups_0_7:
                             controlGear = GetDevice(port, shortAddress);
                             if (controlGear != null)
                             { controlGear.blockChangeMessage = true;
@@ -1094,7 +1094,7 @@ else
                                 }
                             }
                             break;
-                        case (byte)TypeCommand.Query_Groups_8_15:
+                        case (byte)TypeCmdNr.DALI_C_QueryGroups_8_15:
                             controlGear = GetDevice(port, shortAddress);
                             if (controlGear != null)
                             { controlGear.blockChangeMessage = true;
@@ -1126,7 +1126,8 @@ else
                     }
                 }
                 else
-                { if ((command == (byte)TypeCommand.QueryVersionNumber))
+                { ControlGear controlGear;
+                    if ((command == (byte)TypeCmdNr.DALI_C_QueryVersionNumber))
                     { if ((sequence.GetReplyType(index) == TypeReply.Timeout))
                         { controlGear = GetDevice(port, 255);
                             if (controlGear != null)
@@ -1252,7 +1253,7 @@ else
     }
 
     public bool AddressingStart(uint portMask, bool synchroniseContainer, ResultEventHandler adressingResultEventHandler)
-    { return AddressingStart(portMask, synchroniseContainer, TypeAddressingProtocol.IEC62386, false, false, adressingResultEventHandler);
+    { return AddressingStart(portMask, synchroniseContainer, TypeAddressingProtocol.Nothing, false, false, adressingResultEventHandler);
     }
 
     public bool AddressingStart(uint portMask, bool synchroniseContainer, TypeAddressingProtocol protocol, bool noRandomise, bool noAddressChange)

@@ -888,7 +888,7 @@ namespace DaliInputDevice
         /// with a valid GUID are also registered with the GUID container passed in reader.tag, if
         /// there is one.
         /// </summary>
-        public override void ReadXmlElement(XmlReader reader)
+        public override void ReadXmlElement(Common.XmlReader reader)
         {
             Element element = null;
             switch (reader.Xml.Name)

@@ -70,8 +70,8 @@ namespace DaliInputDevice
             get
             {
                 ValidString titel;
-                DeviceTitel deviceTitel_Coupler = DeviceTitel.GetDeviceTitelByDeviceClass(TypeDeviceTitelClass.InputCoupler, this);
-                DeviceTitel deviceTitel_Subcoupler = DeviceTitel.GetDeviceTitelByDeviceClass(TypeDeviceTitelClass.InputSubCoupler, this);
+                DeviceTitel deviceTitel_Coupler = DeviceTitel.GetDeviceTitelByDeviceClass(TypeDeviceTitelClass.InputCoupler, this, 0);
+                DeviceTitel deviceTitel_Subcoupler = DeviceTitel.GetDeviceTitelByDeviceClass(TypeDeviceTitelClass.InputSubCoupler, this, 0);
                 // The title is the coupler title, then "." and the subcoupler title when that one
                 // is valid too. Without a valid coupler title, an empty title is returned.
                 if ((deviceTitel_Coupler != null) && (deviceTitel_Coupler.Titel.Valid))
@@ -1134,7 +1134,7 @@ namespace DaliInputDevice
                 {
                     if (element.guid.Valid)
                     {
-                        GuidConnectionContainer guidConnectionContainer = reader.Tag as GuidConnectionContainer;
+                        GuidConnectionContainer guidConnectionContainer = reader.tag as GuidConnectionContainer;
                         if (guidConnectionContainer != null)
                         {
                             guidConnectionContainer.Add(element);

@@ -305,7 +305,7 @@ namespace DaliInputDevice
 
             
 
-            DaliSequence command = new DaliSequence(TypePriority.ProgrammingModes);
+            DaliSequence command = new DaliSequence(TypePriority.Command);
 
 
             switch (daliSequenceContainer.GetItemName())

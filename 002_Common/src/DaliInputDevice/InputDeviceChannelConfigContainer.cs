@@ -192,14 +192,14 @@ namespace DaliInputDevice
                 // example, mask 0x5 selects ports 0 and 2.
                 if ((((portMask) & ((uint)1 << index)) != 0))
                 {
-                    daliSequence = new DaliSequence(TypePriority.high_plus_1);
+                    daliSequence = new DaliSequence(TypePriority.Command);
                     daliSequence.AddThreeByteCommand(0xC3, 0xFF, 0, null);
                     daliSequence.AddThreeByteCommand(0xA3, 0xFF, 0, null);
                     daliSequence.AddThreeByteCommand(0xFF, 0xC5, 0, null);
                     daliSequence.AddThreeByteCommand(0xFF, 0xC5, 0, null);
                     daliSequenceContainerPorts.AddSequence(daliSequence, index);
 
-                    daliSequence = new DaliSequence(TypePriority.high_plus_1);
+                    daliSequence = new DaliSequence(TypePriority.Command);
                     daliSequence.AddThreeByteCommand(0xFF, 0xC0, 40, null);
                     daliSequence.AddThreeByteCommand(0xFF, 0xC0, 40, null);
                     // The returned value is always true, whatever the mask.
@@ -222,7 +222,7 @@ namespace DaliInputDevice
             {
                 if ((((portMask) & ((uint)1 << index)) != 0))
                 {
-                    daliSequence = new DaliSequence(TypePriority.high_plus_1);
+                    daliSequence = new DaliSequence(TypePriority.Command);
                     if (quiescentMode)
                     {
                         daliSequence.AddThreeByteCommand(0xFF, 0xC0, 41, null);

@@ -27,7 +27,7 @@ namespace DaliInputDevice
             // bits are set.
             switch (plugPlayType.Wert)
             {
-                case (Byte)TypePlugPlayType.Button:         //Input Device Typ Button
+                case (Byte)InputPlugPlayType.Button:         //Input Device Typ Button
                     {
                         // Each set bit of the low byte adds one label in bit order, separated by
                         // commas. For example, 0x0009 gives "short press, long press". Bits above
@@ -90,12 +90,12 @@ namespace DaliInputDevice
             {
                 switch (plugPlayType.Wert)
                 {
-                    case (Byte)TypePlugPlayType.Button:         return "Button";      //Input Device Typ Button
-                    case (Byte)TypePlugPlayType.PIR:            return "PIR";         //Input Device Typ PIR
-                    case (Byte)TypePlugPlayType.LightLevel:     return "Light Level"; //Input Device Typ Light-Level
-                    case (Byte)TypePlugPlayType.Slider:         return "Slider";      //Input Device Typ Slider
-                    case (Byte)TypePlugPlayType.Encoder:        return "Encoder";     //Input Device Typ Encoder
-                    case (Byte)TypePlugPlayType.Buzzer:         return "Buzzer";      //Input Device Typ Buzzer
+                    case (Byte)InputPlugPlayType.Button:         return "Button";      //Input Device Typ Button
+                    case (Byte)InputPlugPlayType.PIR:            return "PIR";         //Input Device Typ PIR
+                    case (Byte)InputPlugPlayType.LightLevel:     return "Light Level"; //Input Device Typ Light-Level
+                    case (Byte)InputPlugPlayType.Slider:         return "Slider";      //Input Device Typ Slider
+                    case (Byte)InputPlugPlayType.Encoder:        return "Encoder";     //Input Device Typ Encoder
+                    case (Byte)InputPlugPlayType.Buzzer:         return "Buzzer";      //Input Device Typ Buzzer
                     default:                                    return "Unknown";
                 }
             }

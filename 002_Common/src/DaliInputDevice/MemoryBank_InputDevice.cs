@@ -2,7 +2,7 @@ using System;
 
 using Common;
 using DaliCommunication;
-using Syrovio.LMS.Localization;
+using SYROVIO.LMS.Localization;
 
 namespace DaliInputDevice
 {

@@ -1,9 +1,7 @@
 using System;
 
-using DaliLib;
 
 
-using DaliProfessional.Resources;
 
 namespace DaliProfessional_Common
 {

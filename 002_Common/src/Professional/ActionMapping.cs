@@ -259,7 +259,7 @@ namespace Professional
         /// <summary>
         /// Flags for displaying previews
         /// </summary>
-        public Common.Modes flag = Modes.DisplayOpen;
+        public Modes flag = Modes.DisplayOpen;
 
         private Regulation regulationSettings = new Regulation();
 
@@ -377,7 +377,7 @@ namespace Professional
                         {
                             if (item.Value.GetState() != Unit.unitState.Disabled)
                             {
-                                if (item.Value.deviceType != (int)Unit.DtType.Distali)
+                                if (item.Value.deviceType != (int)DaliCommunication.GearDeviceType.Switching)
                                 {
                                     this.RegulationSettings.ReferenceBallast = item.Value;
                                     break;
@@ -1015,7 +1015,7 @@ namespace Professional
                         tempUsesDali = false;
                         // Requires usedAction.items to hold at least one item. An item of None
                         // skips validation and shows the None text.
-                        if (item.usedAction.items[0].ItemAction != action.ActionItem.None
+                        if (item.usedAction.items[0].ItemAction != action.ActionId.None
                             && item.usedAction.isValid(errorList, item.coupEvent, ref tempUsesDali, null, ref tempUsesDaliPsu, ref twoChannelRGB, ref tempLightOnCnt, parConfig, this, eventEnableAll, eventDisableAll, null) == action.ActionState.NotValid)
                         {
                             // A NotValid result is assumed to leave at least one entry in

@@ -3,12 +3,7 @@ using System.Collections.Generic;
 using Common;
 using RenteLor;
 using Oel;
-using SyrovioUnitMapping;
-using Syrovio.Lms.Dali.DaliVariableFormatCommon.DataClasses;
-using Syrovio.Lms.Dali;
-using Syrovio.Lms.Dali.ExchangeBetweenProject;
-using Syrovio.Lms.Dali.DaliControlGearCommon.DataClasses;
-using Syrovio.Lms.Dali.DaliFormatDataClasses.DataClasses;
+using Const = Common.Const;
 
 namespace Professional
 {

@@ -20,8 +20,8 @@ namespace Professional
         public ConfigGeneratorStateInfo usedTimerList = new ConfigGeneratorStateInfo();
 
 
-        public Dictionary<Int32, List<Common.Units.Unit>> regSensorLst = new Dictionary<Int32, List<Common.Units.Unit>>();
-        public Dictionary<Int32, List<Common.Units.Unit>> pirFunctionLst = new Dictionary<Int32, List<Common.Units.Unit>>();
+        public Dictionary<Int32, List<Unit>> regSensorLst = new Dictionary<Int32, List<Unit>>();
+        public Dictionary<Int32, List<Unit>> pirFunctionLst = new Dictionary<Int32, List<Unit>>();
 
         /// <summary>
         /// Name of the configuration should be always the name of the file
@@ -230,8 +230,8 @@ namespace Professional
                 // CalcDaliResource index them without checking that the key exists.
                 for (Int32 i = 0; i < Common.Const.Port_Amount; i++)
                 {
-                    regSensorLst.Add(i, new List<Common.Units.Unit>());
-                    pirFunctionLst.Add(i, new List<Common.Units.Unit>());
+                    regSensorLst.Add(i, new List<Unit>());
+                    pirFunctionLst.Add(i, new List<Unit>());
                 }
             }
             catch { }
@@ -293,7 +293,7 @@ namespace Professional
                     {
                         if (g.grp != null)
                         {
-                            foreach (Common.Units.Unit bal in g.grp.Ballasts)
+                            foreach (Unit bal in g.grp.Ballasts)
                             {
                                 ret |= UnitAdd2Room(bal, am.room, 0.0f, 0.0f, 0.05f, 0.05f);
                             }
@@ -448,19 +448,19 @@ namespace Professional
             bool retChg = false;
             String TxtError = string.Empty;
             String TxtAdditional = string.Empty;
-            Common.Units.Unit.unitState unitCheck;
+            Unit.unitState unitCheck;
 
-            foreach (Common.Units.Unit u in unitList.Units)
+            foreach (Unit u in unitList.Units)
             {
                 // reset dali address if not valid any more
-                if ((unitCheck = u.CheckUnit()) != Common.Units.Unit.unitState.None)
+                if ((unitCheck = u.CheckUnit()) != Unit.unitState.None)
                 {
                     u.state = unitCheck;
                     retChg = true;
                 }
                 // Every unit is still checked, but only the first unit with an invalid firmware
                 // version is named in the exception.
-                if ((u.state & Common.Units.Unit.unitState.InvalidFirmwareVersion) == Common.Units.Unit.unitState.InvalidFirmwareVersion)
+                if ((u.state & Unit.unitState.InvalidFirmwareVersion) == Unit.unitState.InvalidFirmwareVersion)
                 {
                     if (TxtError.Length == 0)
                     {
@@ -475,7 +475,7 @@ namespace Professional
             return retChg;
         }
 
-        public bool isUnitUsed(Common.Units.Unit parUnit)
+        public bool isUnitUsed(Unit parUnit)
         {
             bool valRet = false;
             if (parUnit != null)
@@ -679,7 +679,7 @@ namespace Professional
 
             int j = 0;                                                      // counter
             List<SyrovioProjectError> lstError = new List<SyrovioProjectError>();     // list of errors
-            List<Common.Units.Unit> couplerList = new List<Common.Units.Unit>();
+            List<Unit> couplerList = new List<Unit>();
             Regulation couplerReg = null;                                                     // var to store the actions used regulation
             Usedballasts ub = null;                                            // temp variable for storing current Ballast settings
             Usedballasts ubAlt = null;
@@ -704,7 +704,7 @@ namespace Professional
 
             // The per-unit derived fields are cleared here because they are rebuilt below from the
             // action mappings. Any value left over from an earlier run would stay in place.
-            foreach (Common.Units.Unit u in UnitList.Units)
+            foreach (Unit u in UnitList.Units)
             {
                 u.group = 0;
                 u.LongTimeRunningBy.Clear();
@@ -732,10 +732,10 @@ namespace Professional
                 {
                     switch (u.GetState())
                     {
-                        case Common.Units.Unit.unitState.Enabled:
-                        case Common.Units.Unit.unitState.Disabled:
-                        case Common.Units.Unit.unitState.Failure:
-                        case Common.Units.Unit.unitState.InvalidFirmwareVersion:
+                        case Unit.unitState.Enabled:
+                        case Unit.unitState.Disabled:
+                        case Unit.unitState.Failure:
+                        case Unit.unitState.InvalidFirmwareVersion:
                             // A channel of a coupler or gateway adds no coupler of its own, so the
                             // device counts only once. Current is still added for every unit that
                             // qualifies.
@@ -802,8 +802,8 @@ namespace Professional
                     {
                         if (item.coupler != null)
                         {
-                            if ((item.coupler.GetState() == Common.Units.Unit.unitState.Enabled)
-                                || (item.coupler.GetState() == Common.Units.Unit.unitState.Failure))
+                            if ((item.coupler.GetState() == Unit.unitState.Enabled)
+                                || (item.coupler.GetState() == Unit.unitState.Failure))
                             {
                                 // we'll need the couplerList for DALI Group generation
                                 couplerList.Add(item.coupler);
@@ -821,7 +821,7 @@ namespace Professional
                         {
                             if (item.grp != null)
                             {
-                                foreach (Common.Units.Unit bal in item.grp.Ballasts)
+                                foreach (Unit bal in item.grp.Ballasts)
                                 {
                                     ubAlt.AddBallast(bal);
                                 }
@@ -838,7 +838,7 @@ namespace Professional
                         am.ub = ub;
                         for (j = 0; j < Common.Const.Port_Amount; j++)
                         {
-                            foreach (Common.Units.Unit currBallast in ub.GetUsedBallastsList(j))
+                            foreach (Unit currBallast in ub.GetUsedBallastsList(j))
                             {
                                 // A ballast takes the mapping into LongTimeRunningBy only when one
                                 // of the mapping's used events has a regulated action. The
@@ -930,8 +930,8 @@ namespace Professional
                     {
                         if (item.coupler != null)
                         {
-                            if ((item.coupler.GetState() == Common.Units.Unit.unitState.Enabled)
-                                || (item.coupler.GetState() == Common.Units.Unit.unitState.Failure))
+                            if ((item.coupler.GetState() == Unit.unitState.Enabled)
+                                || (item.coupler.GetState() == Unit.unitState.Failure))
                             {
                                 // update the state of the coupler to SetEventFilterOnUnit
                                 if (item.coupler.IsButton())
@@ -973,7 +973,7 @@ namespace Professional
                         {
                             if (item.coupler != null)
                             {
-                                if ((item.coupler.state == Common.Units.Unit.unitState.Enabled) || (item.coupler.state == Common.Units.Unit.unitState.Failure))
+                                if ((item.coupler.state == Unit.unitState.Enabled) || (item.coupler.state == Unit.unitState.Failure))
                                 {
                                     if (item.coupler.hasValidAddress())
                                     {
@@ -1313,7 +1313,7 @@ namespace Professional
         /// <param name="parRoom"></param>
         /// <param name="parCoupler"></param>
         /// <returns></returns>
-        public ActionMapping ActionMappingGet(Room parRoom, Common.Units.Unit parCoupler)
+        public ActionMapping ActionMappingGet(Room parRoom, Unit parCoupler)
         {
             ActionMapping retVal = null;
 
@@ -1349,7 +1349,7 @@ namespace Professional
         /// </summary>
         /// <param name="parCoupler">Coupler</param>
         /// <returns>True: Coupler is inside several action mapping</returns>
-        private bool isCouplerInSeveralActionMappings(Common.Units.Unit parCoupler)
+        private bool isCouplerInSeveralActionMappings(Unit parCoupler)
         {
             int cnt = 0;
 
@@ -1383,7 +1383,7 @@ namespace Professional
         /// <param name="parRoom"></param>
         /// <param name="parCoupler"></param>
         /// <returns></returns>
-        public UnitInRoomCoupler ActionMappingCouplerGet(Room parRoom, Common.Units.Unit parCoupler)
+        public UnitInRoomCoupler ActionMappingCouplerGet(Room parRoom, Unit parCoupler)
         {
             // Returns the coupler entry itself, not an index. It is null when no mapping of that
             // room holds the coupler.

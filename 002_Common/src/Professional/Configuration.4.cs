@@ -6,6 +6,7 @@ using System.Text;
 using Common;
 using DaliCommunication;
 using Oel;
+using Const = Common.Const;
 
 namespace Professional
 {

@@ -7,9 +7,6 @@ using System.Timers;
 using System.Xml;
 using Common;
 using DaliCommunication;
-using DaliCommunication.Base;
-using DaliCommunication.Base.Commands;
-using DaliCommunication.Base.Devices;
 using Professional;
 
 namespace Professional

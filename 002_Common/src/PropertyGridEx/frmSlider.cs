@@ -12,7 +12,7 @@ namespace PropertyGridEx
     public class frmSlider : System.Windows.Forms.Form
     {
         public System.Windows.Forms.Design.IWindowsFormsEditorService _wfes = null;
-        private Common.Controls.ColorSlider colorSlider3;
+        private NewLib.Controls.Slider colorSlider3;
         /// <summary>
         /// Until MinValue or MaxValue narrows them, the limits span the whole double range.
         /// </summary>
@@ -62,14 +62,14 @@ namespace PropertyGridEx
 		/// Der Inhalt der Methode darf nicht mit dem Code-Editor geändert werden.
 		/// </summary>
 		private void InitializeComponent() {
-            this.colorSlider3 = new Common.Controls.ColorSlider();
+            this.colorSlider3 = new NewLib.Controls.Slider();
             this.button_OK = new System.Windows.Forms.Button();
             this.SuspendLayout();
             // 
             // colorSlider3
             // 
             this.colorSlider3.BackColor = System.Drawing.Color.Transparent;
-            this.colorSlider3.BarColorMode = Common.Controls.ColorSlider.ColorMode.LinearBar;
+            this.colorSlider3.BarColorMode = NewLib.Controls.Slider.ColorMode.LinearBar;
             this.colorSlider3.BarEndColor = System.Drawing.Color.Black;
             this.colorSlider3.BarStartColor = System.Drawing.Color.Yellow;
             this.colorSlider3.BorderRoundRectSize = new System.Drawing.Size(8, 8);
@@ -82,7 +82,7 @@ namespace PropertyGridEx
             this.colorSlider3.TabIndex = 6;
             this.colorSlider3.Text = "colorSlider3";
             this.colorSlider3.ThumbRoundRectSize = new System.Drawing.Size(8, 8);
-            this.colorSlider3.ThumbSlider = Common.Controls.ColorSlider.Slider.Default;
+            this.colorSlider3.ThumbSlider = NewLib.Controls.Slider.SliderType.Default;
             this.colorSlider3.ThumpSliderOverlap = -1;
             this.colorSlider3.Value = 50;
             this.colorSlider3.ValueNoEvent = 50;

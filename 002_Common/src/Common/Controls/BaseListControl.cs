@@ -7,9 +7,7 @@ using System.IO;
 using System.Threading;
 
 using Common;
-using Common.Types;
 using static Common.Interfaces.LogbookTypes;
-using Common.Helpers;
 
 namespace Common.Controls
 {

@@ -30,7 +30,7 @@ namespace Common.Controls
             this.colorSelected = new System.Windows.Forms.Label();
             this.colorTitle = new Common.Controls.LabelControl();
             this.colorValue = new DecDoubleControl();
-            this.colorSlider = new Common.Controls.ColorSlider();
+            this.colorSlider = new NewLib.Controls.Slider();
             this.SuspendLayout();
             // 
             // colorSelected
@@ -78,7 +78,7 @@ namespace Common.Controls
             // 
             this.colorSlider.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)));
             this.colorSlider.BackColor = System.Drawing.Color.Transparent;
-            this.colorSlider.BarColorMode = Common.Controls.ColorSlider.ColorMode.LinearBar;
+            this.colorSlider.BarColorMode = NewLib.Controls.Slider.ColorMode.LinearBar;
             this.colorSlider.BarEndColor = System.Drawing.Color.Red;
             this.colorSlider.BarStartColor = System.Drawing.Color.Black;
             this.colorSlider.BorderRoundRectSize = new System.Drawing.Size(8, 8);
@@ -94,7 +94,7 @@ namespace Common.Controls
             this.colorSlider.TabIndex = 6;
             this.colorSlider.Text = "colorSlider1";
             this.colorSlider.ThumbRoundRectSize = new System.Drawing.Size(8, 8);
-            this.colorSlider.ThumbSlider = Common.Controls.ColorSlider.Slider.Default;
+            this.colorSlider.ThumbSlider = NewLib.Controls.Slider.SliderType.Default;
             this.colorSlider.ThumpSliderOverlap = ((int)(-1));
             this.colorSlider.Value = 50.1;
             this.colorSlider.ValueNoEvent = 50.1;
@@ -118,7 +118,7 @@ namespace Common.Controls
 
         #endregion
 
-        private ColorSlider colorSlider;
+        private NewLib.Controls.Slider colorSlider;
         private System.Windows.Forms.Label colorSelected;
         private DecDoubleControl colorValue;
         private LabelControl colorTitle;

@@ -324,7 +324,7 @@ namespace Common.Controls
         /// </summary>
         private void colorSlider_ValueChanged(object sender, EventArgs e)
         {
-            ColorSlider slider = sender as ColorSlider;
+            NewLib.Controls.Slider slider = sender as NewLib.Controls.Slider;
             double value = slider.Value;
             value = GetValidValue(value);
 

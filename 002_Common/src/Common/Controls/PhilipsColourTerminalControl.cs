@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 
-using Common.Factory;
 using Common.Interfaces;
 using DaliCommunication;
 using DaliCommunication.Controls;

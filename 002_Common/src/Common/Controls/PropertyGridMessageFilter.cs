@@ -25,7 +25,7 @@ namespace Common.Controls
     /// <summary>
     /// Always returns false, so the message still reaches the control after the handler runs.
     /// </summary>
-    public bool PreFilterMessage(ref Message m)
+    public bool PreFilterMessage(ref System.Windows.Forms.Message m)
     {
       bool res = false;
       if (Control != null)

@@ -19,6 +19,15 @@ namespace Common.Controls
         DecimalPercent = (uint)(TypByteFormatInputMode.Decimal| TypByteFormatInputMode.Percent),
         DecimalHexPercent = (uint)(TypByteFormatInputMode.Decimal | TypByteFormatInputMode.Hex | TypByteFormatInputMode.Percent),
         DecimalFadeRate = (uint)(TypByteFormatInputMode.Decimal | TypByteFormatInputMode.FadeRate),
-        DecimalFadeTime = (uint)(TypByteFormatInputMode.Decimal | TypByteFormatInputMode.FadeTime)
+        DecimalFadeTime = (uint)(TypByteFormatInputMode.Decimal | TypByteFormatInputMode.FadeTime),
+        /// <summary>
+        /// Single mode bits, for testing one mode in a filter.
+        /// </summary>
+        Hex = (uint)TypByteFormatInputMode.Hex,
+        Binary = (uint)TypByteFormatInputMode.Binary,
+        Address = (uint)TypByteFormatInputMode.Address,
+        Percent = (uint)TypByteFormatInputMode.Percent,
+        FadeRate = (uint)TypByteFormatInputMode.FadeRate,
+        FadeTime = (uint)TypByteFormatInputMode.FadeTime
 	}
 }

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using LMS.Localization;
+using SYROVIO.LMS.Localization;
 using Professional;
 using DaliControlGear;
 

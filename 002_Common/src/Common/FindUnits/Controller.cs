@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Professional;
-using LMS.Localization;
+using SYROVIO.LMS.Localization;
 
 namespace Common.FindUnits
 {

@@ -79,7 +79,7 @@ namespace Common.FindUnits
                             // the place of dataRead. Only the first byte of the array is used.
                             if (parElement.GetType().IsSubclassOf(typeof(MemoryBank)))
                             {
-                                byte[] valArray = null;
+                                ValidByte[] valArray = null;
                             
                             valArray = ((MemoryBank)parElement).GetDataArray(fuScanData.nameAssign);
 

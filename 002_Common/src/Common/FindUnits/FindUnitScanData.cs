@@ -1,6 +1,5 @@
 namespace Common.FindUnits
 {
-    using Common.Item;
 
     /// <summary>
     /// Pairs a data item name and an assign name with the value to assign and the value read back.

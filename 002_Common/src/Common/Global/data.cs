@@ -15,7 +15,6 @@ using Common.Controls;
 using Common.Interfaces;
 using static Common.Interfaces.LogbookTypes;
 
-using Common.DataPresenter;
 
 using Oel;
 
@@ -26,23 +25,21 @@ using DaliCommunication.Adapter;
 using DaliCommunication.Adapter.Lan;
 
 using Professional;
-using Professional.Function;
 
 using Common.Forms;
 using Common.Disk;
 using Common.Lan;
 using Common.CheckCompileAndLoad;
-using Common.Forms.ProtocolForm;
 
 using WeifenLuo.WinFormsUI.Docking;
 
 namespace Common.Global
 {
-    public static class data
+    public static partial class data
     {
         public enum ControllerState
         {
-            ExternalDaliVoltage = 0, NoDaliVoltage, NoPowerSupply, NotConnected, OK, OverVoltage, PlugAndPlay, PortError, Running, ShortCircuit, Stopped, Timeout, Unknown
+            ExternalDaliVoltage = 0, NoDaliVoltage, NoPowerSupply, NotConnected, OK, OverVoltage, PlugAndPlay, PortError, Running, ShortCircuit, Stopped, Timeout, Unknown, Error
         }
         [Flags]
         public enum Features
@@ -1041,8 +1038,8 @@ namespace Common.Global
 
             try
             {
-                bool isAdmin = Access.Check(Common.Interfaces.AccessRight.ProjectAdmin);
-                ok = Access.Check(Common.Interfaces.AccessRight.Project) || isAdmin;
+                bool isAdmin = Access.Check(AccessRight.ProjectAdmin);
+                ok = Access.Check(AccessRight.Project) || isAdmin;
             }
             catch { }
             return ok;
@@ -2090,7 +2087,7 @@ namespace Common.Global
                     loadLastProjectAtStartup = reader.Xml.ReadAttrBool("LoadLastProjectAtStartup", loadLastProjectAtStartup);
                     Cfg.SetLastLevelAtStartup = reader.Xml.ReadAttrBool("SetLastLevelAtStartup", Cfg.SetLastLevelAtStartup);
                     // A missing or unreadable level unit falls back to Percent.
-                    Cfg.LevelUnit = (Configuration.LevelUnitType)reader.Xml.ReadAttrEnum("LevelUnit", typeof(Configuration.LevelUnitType), (int)Configuration.LevelUnitType.Percent);
+                    Cfg.LevelUnit = (Configuration.LevelUnitType)reader.Xml.ReadAttrEnum("LevelUnit", typeof(Configuration.LevelUnitType), (int)Configuration.LevelUnitType.PercentAbsolut);
 
                     // The stored project path goes to lastfileNameConfig, not the current file
                     // name, so it is only a candidate to load at startup.
@@ -2152,7 +2149,7 @@ namespace Common.Global
                 formUtil.ReadWindowSizeXML(reader.Xml);
                 loadLastProjectAtStartup = reader.Xml.ReadAttrBool("LoadLastProjectAtStartup", loadLastProjectAtStartup);
                 Cfg.SetLastLevelAtStartup = reader.Xml.ReadAttrBool("SetLastLevelAtStartup", Cfg.SetLastLevelAtStartup);
-                Cfg.LevelUnit = (Configuration.LevelUnitType)reader.Xml.ReadAttrEnum("LevelUnit", typeof(Configuration.LevelUnitType), (int)Configuration.LevelUnitType.Percent);
+                Cfg.LevelUnit = (Configuration.LevelUnitType)reader.Xml.ReadAttrEnum("LevelUnit", typeof(Configuration.LevelUnitType), (int)Configuration.LevelUnitType.PercentAbsolut);
 
                 reader.Xml.ReadAttrString("LastProject", ref lastfileNameConfig, lastfileNameConfig);
                 reader.Xml.ReadAttrString("LastUnitType", ref lastUnitType, lastUnitType);
@@ -3277,7 +3274,7 @@ namespace Common.Global
         /// Dispatches on the exact runtime type. A DALI command, a spy switch, a text command and
         /// an int (a pause in milliseconds) are each handled, and other types are ignored.
         /// </summary>
-        private static void ExecuteSingleCmd(object parData2Execute)
+        internal static void ExecuteSingleCmd(object parData2Execute)
         {
             daliCmdEntry de = null;
             TypeDaliEventType sw;

@@ -285,7 +285,7 @@ namespace Common.Panels
                 if (daliPort != null)
                 {
                     DaliCommunication.DaliEvent daliEvent =
-                        new DaliCommunication.DaliEvent(DaliCommunication.TypeDaliEventType.ResetDaliItemTime);
+                        new DaliCommunication.DaliEvent(DaliCommunication.TypeDaliEventType.ResetTimer);
                     daliPort.SendDaliEvent(daliEvent, null);
                 }
             }

@@ -3,11 +3,8 @@ using System.Windows.Forms;
 
 using DaliCommunication;
 using Common;
-using Common.Factory;
 using Common.Interfaces;
-using Common.Interfaces.ControlTypes;
 using WeifenLuo.WinFormsUI.Docking;
-using Common.Extension;
 using Common.Controls;
 
 using SYROVIO.LMS.Localization;

@@ -61,7 +61,7 @@ namespace Common.Panels
         /// Write XML.
         /// </summary>
         /// <param name="writer">writer</param>
-        public override void WriteXml(XmlWriter writer)
+        public override void WriteXml(Common.XmlWriter writer)
         {
             // A failure inside the control is swallowed, so writing the layout continues without
             // this panel's data.
@@ -78,7 +78,7 @@ namespace Common.Panels
         /// Read XML.
         /// </summary>
         /// <param name="reader">reader</param>
-        public override void ReadXml(XmlReader reader)
+        public override void ReadXml(Common.XmlReader reader)
         {
             // A failure inside the control is swallowed, so reading the layout continues even if
             // this panel's data is unusable.

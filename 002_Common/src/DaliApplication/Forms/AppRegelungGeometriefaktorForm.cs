@@ -6,11 +6,8 @@ namespace DaliApplication.Forms
   using System.Windows.Forms;
   using System.Threading;
 
-  using DALi.Framework;
 
   using Common;
-  using DaliApplication.DaliControls;
-  using DaliApplication.DaliControls.DataRepresentation;
   using DaliCommunication;
 
   public class AppRegelungGeometriefaktorForm : System.Windows.Forms.Form
@@ -210,7 +207,7 @@ namespace DaliApplication.Forms
         buttonDefault.Visible = false;
         // Anweisungen müssen auf Main-Thread laufen !!!
         StatusLabel(Common.Resource.GetString("IDS_AdjRegStateGeometry_GotoMaxAndWait"));
-        DaliSequence ds = new DaliSequence(TypePriority.DaliApp);
+        DaliSequence ds = new DaliSequence(TypePriority.Command);
         ds.AddTwoByteCommand(0x9E, 254, null);
         // Without a regulation gear container no command is sent, but the steps still run and take
         // readings.
@@ -266,7 +263,7 @@ namespace DaliApplication.Forms
         buttonDefault.Visible = false;
         // Anweisungen müssen auf Main-Thread laufen !!!
         StatusLabel(Common.Resource.GetString("IDS_AdjRegStateGeometry_SwitchOffAndWait"));
-        DaliSequence ds = new DaliSequence(TypePriority.DaliApp);
+        DaliSequence ds = new DaliSequence(TypePriority.Command);
         ds.AddTwoByteCommand(0x9F, 0, null);
         if (parentDlg.CollectGearContainerRegulation != null)
         {
@@ -310,7 +307,7 @@ namespace DaliApplication.Forms
         tabControl1.TabPages.Add(tabPage_Start);
         tabPage_Start.Text = Common.Resource.GetString("IDS_MeasurementFinished");
         buttonDefault.Visible = true;
-        DaliSequence ds = new DaliSequence(TypePriority.DaliApp);
+        DaliSequence ds = new DaliSequence(TypePriority.Command);
         // This restores the level captured in the high step. It is sent on both the success and
         // the error path.
         ds.AddTwoByteCommand(0x9E, level_Start, null);                    // Ursprungswert wiederherstellen

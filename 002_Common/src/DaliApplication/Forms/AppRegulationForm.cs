@@ -9,7 +9,6 @@ namespace DaliApplication.Forms
 	using System.Globalization;
 
 	using Common;
-	using Common.Configuration;
 	using Common.Controls;
 	using static Common.Interfaces.LogbookTypes;
 	using DaliCommunication;
@@ -1835,7 +1834,7 @@ namespace DaliApplication.Forms
 			try
 			{
 				if (e.ColumnIndex != (int)ColumsValues.Button) return;
-				if (e.RowIndex == DataGridViewRow.HeaderRowIndex) return;
+				if (e.RowIndex == -1) return;
 
 				int index = e.RowIndex;
 

@@ -2,7 +2,6 @@ namespace DaliCommunication.Adapter
 {
 	using Common;
 
-    using DaliLib;
 	using DaliCommunication;
 
 	/// <summary>

@@ -35,7 +35,7 @@ namespace DaliCommunication.Adapter
             {
                 // The descriptor must be in the list before GetDataItemByName looks it up on the
                 // next line.
-                dataItemList_base.list.Add(new Common.DataItemDiscriptor("fileName", (int)Common.TypeItem.ValidString));
+                dataItemList_base.list.Add(new Common.DataItemDiscriptor("fileName"));
             }
 
             fileName = new Common.ValidString(dataItemList_base.GetDataItemByName("fileName"), this);

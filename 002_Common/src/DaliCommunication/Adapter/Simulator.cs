@@ -5,8 +5,8 @@ using Common;
 namespace DaliCommunication.Adapter
 {
     /// <summary>
-    /// One simulated reply: either a data byte (type Value) or a status such as Invalid or
-    /// Collision with value 0.
+    /// One simulated reply: either a data byte (type Value) or a status such as Invalid with
+    /// value 0.
     /// </summary>
     public class SimulatorAnswer
     {
@@ -245,7 +245,7 @@ namespace DaliCommunication.Adapter
                     break;
 
                 case 0x97:
-                    return new SimulatorAnswer(0x00);
+                    return new SimulatorAnswer((byte)0x00);
 
                 case 0x98:
                     return new SimulatorAnswer(dtr);
@@ -532,11 +532,11 @@ namespace DaliCommunication.Adapter
                 }
                 else
                 {
-                    // More than one answering device gives Collision; no answer at all gives
-                    // Invalid.
+                    // More than one answering device gives Invalid (a collision); no answer at all gives
+                    // Invalid too.
                     if (anwserTemp != null)
                     {                          
-                        anwser = new SimulatorAnswer(TypeReply.Collision);
+                        anwser = new SimulatorAnswer(TypeReply.Invalid);
                     }   
                 }                
             }
@@ -570,7 +570,7 @@ namespace DaliCommunication.Adapter
                 {
                     if (anwserTemp != null)
                     {
-                        anwser = new SimulatorAnswer(TypeReply.Collision);
+                        anwser = new SimulatorAnswer(TypeReply.Invalid);
                     }
                 }
             }
@@ -699,25 +699,25 @@ namespace DaliCommunication.Adapter
 
             DaliEvent ev = null;
 
-            // Collision and other reply kinds produce no event.
+            // Other reply kinds produce no event.
             switch ((TypeReply)step.param_1)
             {
                 case TypeReply.Value:
-                    ev = new DaliEvent(TypeDaliEventType.ValueRec);
+                    ev = new DaliEvent(TypeDaliEventType.Reply);
                     ev.b0 = step.param_2;
                     ev.FlagPort    = port;
                     ev.delta = 15;
                     return ev;
 
                 case TypeReply.Invalid:
-                    ev = new DaliEvent(TypeDaliEventType.NoAnswer);
+                    ev = new DaliEvent(TypeDaliEventType.ReplyTimeOut);
                     ev.FlagPort = port;
                     ev.delta = 15;
                     return ev;
 
                 case TypeReply.Timeout:
 
-                    ev = new DaliEvent(TypeDaliEventType.ValueTimeout);
+                    ev = new DaliEvent(TypeDaliEventType.ReplyTimeOut);
                     ev.FlagPort = port;
                     ev.delta = 20;
                     return ev;

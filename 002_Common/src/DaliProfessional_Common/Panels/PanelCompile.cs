@@ -8,8 +8,6 @@ using WeifenLuo.WinFormsUI.Docking;
 using DaliCommunication;
 
 using Professional;
-using DaliCommunication.DaliBasics;
-using DaliProfessionalDevice.DeviceDriverContextFeedback;
 using Common.Controls;
 using Common;
 using DaliProfessional.DaliProfessional.Controls;

@@ -10,8 +10,6 @@ using WeifenLuo.WinFormsUI.Docking;
 using DaliCommunication;
 
 using Professional;
-using DaliCommunication.DaliBasics;
-using DaliProfessionalDevice.DeviceDriverContextFeedback;
 using Common.Controls;
 using Common;
 

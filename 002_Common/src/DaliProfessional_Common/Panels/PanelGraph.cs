@@ -30,7 +30,7 @@ namespace DaliProfessional_Common.Panels
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(PanelGraph));
             this.panelGraphTitle = new System.Windows.Forms.Panel();
-            this.boxControlPanel1 = new DaliProfessional_Common.Common.Controls.BoxControlPanel();
+            this.boxControlPanel1 = new Common.Controls.BoxControlPanel();
             this.toolStrip_Graph = new System.Windows.Forms.ToolStrip();
             this.panelGraphTitle.SuspendLayout();
             this.SuspendLayout();

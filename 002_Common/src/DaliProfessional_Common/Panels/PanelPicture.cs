@@ -86,7 +86,7 @@ namespace DaliProfessional_Common.Panels
 				Modes modeBox = (parBox.StateCurrent == BoxControl.States.Expanded) ? Modes.Extended : Modes.Standard;
 
 				// Position abfragen...
-				boxControlPanel1.GetPosRel(parBox, out x, out y, out width, out heigth);
+				boxControlPanel1.GetPosRel(parBox, ref x, ref y, ref width, ref heigth);
 
 				// Position in der Liste der Boxen auf dieser Page speichern...
 				DataInfo di = parBox.Data.UserData as DataInfo;
@@ -354,7 +354,7 @@ namespace DaliProfessional_Common.Panels
 					if ((am.room != null) && (am.room == this.currentRoom))
 					{
 						ballasts = am.GetBallasts(Common.Global.data.Cfg);
-						others = am.GetCouplers(Common.Global.data.Cfg);
+						others = am.GetCouplers(Common.Global.data.Cfg, DataType.None);
 
 						if ((ballasts.Count != 0) && (others.Count != 0))
 						{
@@ -369,7 +369,7 @@ namespace DaliProfessional_Common.Panels
 										if (ledOn != null)
 										{
 											// LedOn an Ballast mit urspr gewählter ConnectPosition anhängen 
-											boxControlPanel1.ConnectionSet(ledMaster, ledOn);
+											boxControlPanel1.ConnectionSet(ledMaster, ledOn, null, null);
 										}
 									}
 								}

@@ -283,8 +283,8 @@ namespace DaliProfessional_Common.Panels
 						// stored either way.
 						if (Common.Global.data.languageSelection.CurrentLanguage != valueString)
 						{
-							ProtocolCenter.Add(Interfaces.LogbookTypes.RaiseCategory.INFO,
-													Interfaces.LogbookTypes.Logging.ALL,
+							ProtocolCenter.Add(Common.Interfaces.LogbookTypes.RaiseCategory.INFO,
+													Common.Interfaces.LogbookTypes.Logging.ALL,
 													Resource.GetString("IDS_RestartSoftwareLanguage"),
 													"");
 						}

@@ -8,7 +8,6 @@ using Common;
 using Common.Global;
 using Common.Panels;
 using Common.Controls;
-using DaliProfessional_Common.Formss;
 using Professional;
 using action=Professional.action;
 

@@ -8,8 +8,6 @@ using Professional;
 using System.Drawing.Drawing2D;
 using System.Drawing;
 
-using Dali_Common.data;
-using Dali_Common.tasks;
 
 
 namespace DaliProfessional_Common.Panels

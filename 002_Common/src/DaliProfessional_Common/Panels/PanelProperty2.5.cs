@@ -11,14 +11,12 @@ using Common.Controls;
 using Common.Global;
 using Common.Interfaces;
 using static Common.Interfaces.LogbookTypes;
-using Common.Properties;
 using DaliControlGear;
 using DaliInputDevice;
 using DaliApplication.Forms;
 using DaliCommunication;
 using Professional;
 using WeifenLuo.WinFormsUI.Docking;
-using Logbook;
 
 namespace DaliProfessional_Common.Panels
 {
@@ -1027,10 +1025,10 @@ namespace DaliProfessional_Common.Panels
                                 room.picture = valueString;
                                 ret = true;
 
-                                DataInfo chgDi = new DataInfo();
-                                chgDi.Room = room;
-                                chgDi.TypeInfo = DataType.Room;
-                                Common.Global.data.AddEventMsg(chgDi, DataInfo.Events.Selected);
+                                DataInfo picDi = new DataInfo();
+                                picDi.Room = room;
+                                picDi.TypeInfo = DataType.Room;
+                                Common.Global.data.AddEventMsg(picDi, DataInfo.Events.Selected);
                             }
                             break;
 

@@ -5,10 +5,8 @@ using System.Windows.Forms;
 using WeifenLuo.WinFormsUI.Docking;
 using Common;
 using Common.Controls;
-using Common.DataBase;
 using Common.Global;
 using Common.Win32;
-using DaliProfessional_Common.Panels.VirtualPanel;
 using Professional;
 using unitState = Professional.Unit.unitState;
 

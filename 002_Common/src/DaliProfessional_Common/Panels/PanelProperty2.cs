@@ -7,13 +7,10 @@ using Common;
 using Common.Controls;
 using Common.Global;
 using Common.Interfaces;
-using DaliProfessional_Common.Forms;
-using DaliProfessional_Common.Controls;
 using WeifenLuo.WinFormsUI.Docking;
 using Professional;
 using DaliCommunication;
 using System.ComponentModel;
-using Localization;
 
 namespace DaliProfessional_Common.Panels
 {

@@ -12,11 +12,8 @@ namespace DaliProfessional_Common.Panels
     #region Using Common
     using Common;
     using Common.Controls;
-    using Common.Resources;
     using Common.Interfaces;
-    using Common.AccessRights;
     using Common.Global;
-    using Common.Exceptions;
     #endregion Using Common
 
     #region Using Professional

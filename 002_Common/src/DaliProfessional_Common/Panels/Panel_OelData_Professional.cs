@@ -19,9 +19,7 @@ using Common;
 using static Common.Interfaces.LogbookTypes;
 
 
-using Professional.LogFile;
 using System.Collections;
-using PanelTree;
 
 using DaliCommunication;
 using Common.Controls;

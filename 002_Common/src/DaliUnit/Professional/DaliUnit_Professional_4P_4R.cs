@@ -4,7 +4,7 @@ using System.Text;
 using System.ComponentModel;
 
 using Common;
-using Syrovio.LMS.Localization;
+using SYROVIO.LMS.Localization;
 
 using DaliCommunication;
 

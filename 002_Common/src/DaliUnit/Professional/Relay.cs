@@ -1,7 +1,7 @@
 using System;
 
 using Common;
-using Syrovio.LMS.Localization;
+using SYROVIO.LMS.Localization;
 
 namespace DaliUnit.Professional
 {

@@ -1113,10 +1113,10 @@ namespace NewLib.Controls {
         string const3 = string.Empty;
 
         // Adding needs at least one ballast; copy, delete and live view need a current scene.
-        Common.Controls.ControlMenuEntry.displayType dsBallast = this.controlData.ballasts.Count == 0 ? Common.Controls.ControlMenuEntry.displayType.Disabled : Common.Controls.ControlMenuEntry.displayType.Enabled;
-        Common.Controls.ControlMenuEntry.displayType dsScene = this.controlData.currentScene == null ? Common.Controls.ControlMenuEntry.displayType.Disabled : Common.Controls.ControlMenuEntry.displayType.Enabled;
-        Common.Controls.ControlMenuEntry.displayType dsSceneProp = this.controlData.currentScene == null ? Common.Controls.ControlMenuEntry.displayType.Disabled : Common.Controls.ControlMenuEntry.displayType.Enabled;
-        Common.Controls.ControlMenuEntry.displayType dsInit = this.controlData.currentScene == null ? Common.Controls.ControlMenuEntry.displayType.Disabled : Common.Controls.ControlMenuEntry.displayType.Enabled;
+        Common.Controls.ControlMenuEntry.displayType dsBallast = this.controlData.ballasts.Count == 0 ? Common.Controls.ControlMenuEntry.displayType.disabled : Common.Controls.ControlMenuEntry.displayType.enabled;
+        Common.Controls.ControlMenuEntry.displayType dsScene = this.controlData.currentScene == null ? Common.Controls.ControlMenuEntry.displayType.disabled : Common.Controls.ControlMenuEntry.displayType.enabled;
+        Common.Controls.ControlMenuEntry.displayType dsSceneProp = this.controlData.currentScene == null ? Common.Controls.ControlMenuEntry.displayType.disabled : Common.Controls.ControlMenuEntry.displayType.enabled;
+        Common.Controls.ControlMenuEntry.displayType dsInit = this.controlData.currentScene == null ? Common.Controls.ControlMenuEntry.displayType.disabled : Common.Controls.ControlMenuEntry.displayType.enabled;
         this.controlMenu.Clear();
 
         const2 = Common.Resource.GetString("IDS_LiveView");

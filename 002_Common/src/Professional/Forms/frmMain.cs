@@ -5,7 +5,6 @@ using System.Data;
 using System.Windows.Forms;
 using System.Xml;
 using DaliCommunication;
-using DaliCommunication.DaliTelegrams;
 using DaliCommunication.Adapter;
 using RenteLor;
 using System.IO;
@@ -14,7 +13,6 @@ using System.Text;
 using Common;
 using Common.Controls;
 using Common.Panels;
-using Common.Tapi;
 using DaliProfessional_Common.Panels;
 using Professional.Forms;
 using System.Drawing;
@@ -26,7 +24,6 @@ using Common.Forms;
 using static Common.Interfaces.LogbookTypes;
 using System.Reflection;
 using System.Net;
-using Utility;
 using System.Security.Cryptography;
 using XmlReader = Common.XmlReader;
 using XmlWriter = Common.XmlWriter;
@@ -1255,6 +1252,14 @@ namespace Professional.Forms
 
 			// testwise	
             twManager.AddPanel(new Panel_PhilipsColourTerminal(), "IDS_Panel_PhilipsLexel", Resource.GetString("IDS_Panel_PhilipsLexel"), WeifenLuo.WinFormsUI.Docking.DockState.Document, true, AccessRight.Experimental, Common.Global.data.Access.Val, index1);
+            twManager.AddPanel(new PanelGroup(), "IDS_Panel_Group", Resource.GetString("IDS_Panel_Group"), WeifenLuo.WinFormsUI.Docking.DockState.Document, true, AccessRight.Experimental, Common.Global.data.Access.Val, index1);
+
+            // service and development
+            twManager.AddPanel(new PanelOutputWindow(), "IDS_Panel_Output", Resource.GetString("IDS_Panel_Output"), WeifenLuo.WinFormsUI.Docking.DockState.DockBottom, true, AccessRight.Service, Common.Global.data.Access.Val, index2);
+            twManager.AddPanel(new PanelCompile(Common.Global.data.Cfg.OelData), "IDS_Panel_Compile", Resource.GetString("IDS_Panel_Compile"), WeifenLuo.WinFormsUI.Docking.DockState.Document, true, AccessRight.Developer, Common.Global.data.Access.Val, index1);
+            twManager.AddPanel(new Panel_OelData_Professional(Common.Global.data.Cfg.OelData), "IDS_Panel_Oel", Resource.GetString("IDS_Panel_Oel"), WeifenLuo.WinFormsUI.Docking.DockState.Document, true, AccessRight.Developer, Common.Global.data.Access.Val, index1);
+            twManager.AddPanel(new Panel_XML(), "IDS_Panel_XML", Resource.GetString("IDS_Panel_XML"), WeifenLuo.WinFormsUI.Docking.DockState.Document, true, AccessRight.Developer, Common.Global.data.Access.Val, index1);
+            twManager.AddPanel(new PanelLongTermTest(), "IDS_Panel_LongTermTest", Resource.GetString("IDS_Panel_LongTermTest"), WeifenLuo.WinFormsUI.Docking.DockState.Document, true, AccessRight.Developer, Common.Global.data.Access.Val, index1);
 
             // set as defaults to restore
             twManager.StoreAsDefaultLayout();

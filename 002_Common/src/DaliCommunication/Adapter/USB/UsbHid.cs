@@ -282,15 +282,15 @@ namespace DaliCommunication.Adapter.USB
 								// a string that does not fit makes that query return false and
 								// leaves the field unset.
 								IntPtr ptrStr = Marshal.AllocHGlobal(126);
-								if (true == Hid.HidD_GetProductString(connectHandle, ptrStr, 126))
+								if (true == GenericHid.Hid.HidD_GetProductString(connectHandle, ptrStr, 126))
 								{
 									dd.product = Marshal.PtrToStringAuto(ptrStr);
 								}
-								if (true == Hid.HidD_GetManufacturerString(connectHandle, ptrStr, 126))
+								if (true == GenericHid.Hid.HidD_GetManufacturerString(connectHandle, ptrStr, 126))
 								{
 									dd.manufacturer = Marshal.PtrToStringAuto(ptrStr);
 								}
-								if (true == Hid.HidD_GetSerialNumberString(connectHandle, ptrStr, 126))
+								if (true == GenericHid.Hid.HidD_GetSerialNumberString(connectHandle, ptrStr, 126))
 								{
 									dd.serial = Marshal.PtrToStringAuto(ptrStr);
 								}

@@ -5,7 +5,6 @@ namespace DaliProfessional.DaliProfessional.Controls
     using Common.Controls;
     using Common;
     using DaliCommunication;
-    using DaliProfessional.DaliProfessional.Devices;
     using Professional;
     using System;
     using System.Windows.Forms;

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using Common.Controls;
 using BSE.Windows.Forms;
 using Syrovio.Library.Controls;
-using Syrovio.Library.Management.TypeProject;
 
 using Professional;
 using Common;
@@ -1076,6 +1075,7 @@ namespace DaliProfessional.DaliProfessional.Controls
         private DataGridView dataGridView_Ballasts;
         private TabPage tabPage_LightSensors;
         private DataGridView dataGridView_LightSensors;
+        private TabPage tabPage_Ballasts, tabPage_PirSensors, tabPage_PushButtons;
 
         private System.Windows.Forms.TabControl tabControl_Test;
         private System.Windows.Forms.TabPage tabPage_LightSensor;

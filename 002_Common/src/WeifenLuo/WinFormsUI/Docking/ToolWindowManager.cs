@@ -56,7 +56,7 @@ namespace WeifenLuo.WinFormsUI.Docking
         /// <summary>Set internally the proper DockPanel object</summary>
         /// <param name="parDockPanel">The DockPanel object to be used</param>
         /// <returns>None</returns>
-        public void SetPanel(DockPanel parDockPanel)
+        public void SetPanel(DockPanelEx parDockPanel)
         {
             try
             {
@@ -425,37 +425,6 @@ namespace WeifenLuo.WinFormsUI.Docking
                     // builder.
                     defaultConfig.Length = 0;
                     dockPanel.SaveAsXml(defaultConfig);
-                }
-            }
-            catch
-            {
-            }
-        }
-
-        public void RestoreDefaultLayoutOld()
-        {
-            try
-            {
-                if (dockPanel != null)
-                {
-                    if ((defaultConfig != null) && (defaultConfig.Length != 0))
-                    {
-                        // The current contents and float windows are cleared before loading, so
-                        // that the saved snapshot replaces the layout instead of being merged into
-                        // it.
-                        dockPanel.Contents.Clear();
-                        dockPanel.FloatWindows.Clear();
-
-                        dockPanel.LoadFromXml(defaultConfig, m_deserializeDockContent);
-                        ShowPanels();
-                        foreach (ToolWindowManagerEntry twm in wndLst)
-                        {
-                            // Every registered panel is added back to the dock contents after
-                            // loading, including panels that the snapshot did not place.
-                            dockPanel.Contents.Add(twm.tw);    
-                        }
- 
-                     }
                 }
             }
             catch
@@ -921,7 +890,7 @@ namespace WeifenLuo.WinFormsUI.Docking
 
         private System.Collections.Generic.List<ToolWindowManagerEntry> wndLst = new List<ToolWindowManagerEntry>(); 
 
-        private DockPanel dockPanel = null;
+        private DockPanelEx dockPanel = null;
         private RightManagementBase accessRight = new RightManagementBase();
 
         public List<ToolWindowManagerEntry>.Enumerator GetEnumerator()

@@ -1,0 +1,629 @@
+// Stand-in for the 4-port DALI bus controller, which is a device and not here. A small console
+// program listening on 127.0.0.1 that speaks the frames of Adapter_Base / Adapter_LAN: 100-byte
+// frames [channel byte][payload]. It answers ping, DALI events (power, supply, serial, GTIN,
+// version, feature, line voltage, spy, DALI frames) and DALI sequences on 4 ports, the bus
+// devices being the program's own simulator (SystemSimulator / DeviceTitelSymulator, given
+// ballasts and couplers per port); configuration (memory, stop, start, code state, password),
+// disk, options (title, LAN data, clock) and relay texts are kept in memory. Firmware updates
+// are not answered.
+//
+//   mono ControllerStandIn.exe <port> [ballasts per port] [couplers per port]
+//
+// Point the program at it with the LAN connection to 127.0.0.1 and that port.
+using System;
+using System.Collections.Generic;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+
+using Common;
+using DaliCommunication;
+using DaliCommunication.Adapter;
+
+namespace ControllerStandIn
+{
+	public class Controller
+	{
+		public const int PackageSize = 100;
+		public const int Ports = 4;
+
+		private const string gtin = DaliProfessional_4P_4RProperties.ConGtinProfessionalRtc;
+		private const byte versionMajor = 3;
+		private const byte versionMinor = 11;
+
+		private object locker = new object();
+		private SystemSimulator[] bus = new SystemSimulator[Ports];
+		private List<byte>[] sequenceSteps = new List<byte>[Ports];
+		private byte spy = (byte)TypeDaliEventType.SpyOff;
+
+		private byte[] configuration = new byte[0x10000];
+		private uint configurationSize = 0;
+		private Guid configurationGuid = Guid.Empty;
+		private string code = string.Empty;
+		private bool running = true;
+		private byte[] disk = new byte[0x2000];
+		private Dictionary<byte, byte[]> options = new Dictionary<byte, byte[]>();
+		private TimeSpan clockOffset = TimeSpan.Zero;
+		private bool[] relays = new bool[4];
+		private Dictionary<int, int> variables = new Dictionary<int, int>();
+
+		private TcpListener listener = null;
+		private List<TcpClient> clients = new List<TcpClient>();
+
+		/// <summary>
+		/// Frames received, by channel, for a look from a test.
+		/// </summary>
+		public List<byte[]> received = new List<byte[]>();
+
+		public Controller(byte ballasts, byte couplers)
+		{
+			for (int i = 0; i < Ports; i++)
+			{
+				bus[i] = new SystemSimulator(ballasts, couplers);
+				sequenceSteps[i] = new List<byte>();
+			}
+
+			options[(byte)OptionId.Name] = Encoding.ASCII.GetBytes("Stand-in\0");
+			options[(byte)OptionId.DhcpEnabled] = new byte[] { 0 };
+			options[(byte)OptionId.IpAddress] = new byte[] { 127, 0, 0, 1 };
+			options[(byte)OptionId.IpSubnetMask] = new byte[] { 255, 0, 0, 0 };
+			options[(byte)OptionId.IpGateway] = new byte[] { 127, 0, 0, 1 };
+			options[(byte)OptionId.IpTelnetPort] = new byte[] { 23, 0 };
+			options[(byte)OptionId.DaylightSavingTime] = new byte[] { 0 };
+		}
+
+		#region network
+		/// <summary>
+		/// Listens on 127.0.0.1; port 0 takes a free one. Returns the port.
+		/// </summary>
+		public int Start(int port)
+		{
+			listener = new TcpListener(IPAddress.Loopback, port);
+			listener.Start();
+			Thread thread = new Thread(AcceptLoop);
+			thread.IsBackground = true;
+			thread.Start();
+			return ((IPEndPoint)listener.LocalEndpoint).Port;
+		}
+
+		/// <summary>
+		/// Stops listening and drops every connection, as a controller that is switched off.
+		/// </summary>
+		public void Stop()
+		{
+			listener.Stop();
+			lock (clients)
+			{
+				foreach (TcpClient client in clients)
+				{
+					client.Close();
+				}
+				clients.Clear();
+			}
+		}
+
+		private void AcceptLoop()
+		{
+			try
+			{
+				while (true)
+				{
+					TcpClient client = listener.AcceptTcpClient();
+					lock (clients)
+					{
+						clients.Add(client);
+					}
+					Thread thread = new Thread(Serve);
+					thread.IsBackground = true;
+					thread.Start(client);
+				}
+			}
+			catch
+			{
+			}
+		}
+
+		private void Serve(object state)
+		{
+			TcpClient client = (TcpClient)state;
+			try
+			{
+				NetworkStream stream = client.GetStream();
+				byte[] frame = new byte[PackageSize];
+				while (true)
+				{
+					int count = 0;
+					while (count < PackageSize)
+					{
+						int read = stream.Read(frame, count, PackageSize - count);
+						if (read <= 0)
+						{
+							return;
+						}
+						count += read;
+					}
+					foreach (byte[] reply in Handle(frame))
+					{
+						stream.Write(reply, 0, reply.Length);
+					}
+				}
+			}
+			catch
+			{
+			}
+			finally
+			{
+				client.Close();
+			}
+		}
+		#endregion
+
+		/// <summary>
+		/// The frames that answer one received frame.
+		/// </summary>
+		public List<byte[]> Handle(byte[] frame)
+		{
+			List<byte[]> replies = new List<byte[]>();
+			byte[] package = new byte[PackageSize - 1];
+			Array.Copy(frame, 1, package, 0, package.Length);
+
+			lock (locker)
+			{
+				received.Add((byte[])frame.Clone());
+
+				switch ((AdapterCommunicationType)frame[0])
+				{
+					case AdapterCommunicationType.Ping:
+						replies.Add(Frame(AdapterCommunicationType.Ping, new byte[] { package[0] }));
+						break;
+					case AdapterCommunicationType.DaliEvent:
+						replies.Add(Frame(AdapterCommunicationType.DaliEvent, DaliEventAnswer(new DaliEvent(frame, 1))));
+						break;
+					case AdapterCommunicationType.DaliSequence:
+						DaliSequenceAnswer(new DaliSequenceStep(frame, 1), replies);
+						break;
+					case AdapterCommunicationType.Configuration:
+						replies.Add(Frame(AdapterCommunicationType.Configuration, ConfigurationAnswer(package)));
+						break;
+					case AdapterCommunicationType.Disk:
+						replies.Add(Frame(AdapterCommunicationType.Disk, MemoryAnswer(disk, (uint)disk.Length, package)));
+						break;
+					case AdapterCommunicationType.Option:
+						replies.Add(Frame(AdapterCommunicationType.Option, OptionAnswer(package)));
+						break;
+					case AdapterCommunicationType.Terminal:
+						string text = TerminalAnswer(Binary.BinaryToString(package, 0));
+						byte[] answer = new byte[PackageSize - 1];
+						Binary.StringToBinary(text, answer, 0);
+						replies.Add(Frame(AdapterCommunicationType.Terminal, answer));
+						break;
+				}
+			}
+			return replies;
+		}
+
+		private static byte[] Frame(AdapterCommunicationType type, byte[] package)
+		{
+			byte[] frame = new byte[PackageSize];
+			frame[0] = (byte)type;
+			Array.Copy(package, 0, frame, 1, Math.Min(package.Length, PackageSize - 1));
+			return frame;
+		}
+
+		#region DALI
+		/// <summary>
+		/// The answer keeps nr and port of the request, which is how the program pairs them.
+		/// </summary>
+		private byte[] DaliEventAnswer(DaliEvent request)
+		{
+			DaliEvent answer = request.MakeCopy();
+			int port = request.FlagPort < Ports ? request.FlagPort : 0;
+
+			switch (request.type)
+			{
+				case TypeDaliEventType.QueryPower:
+					answer.type = TypeDaliEventType.PowerOn;
+					break;
+				case TypeDaliEventType.QuerySupply:
+					answer.type = TypeDaliEventType.SupplyOn;
+					break;
+				case TypeDaliEventType.QuerySerial:
+					answer.type = TypeDaliEventType.Serial;
+					answer.time = 0x00000001;
+					answer.bitSize = 0x02;
+					answer.b2 = 0x03;
+					answer.b1 = 0x04;
+					answer.b0 = 0x05;
+					break;
+				case TypeDaliEventType.QueryGtin:
+					ulong g = UInt64.Parse(gtin);
+					answer.type = TypeDaliEventType.Gtin;
+					answer.b0 = (byte)g;
+					answer.b1 = (byte)(g >> 8);
+					answer.b2 = (byte)(g >> 16);
+					answer.bitSize = (byte)(g >> 24);
+					answer.time = (uint)(g >> 32) & 0xffff;
+					break;
+				case TypeDaliEventType.QueryVersion:
+					answer.type = TypeDaliEventType.Version;
+					answer.b0 = versionMinor;
+					answer.b1 = 0;
+					answer.b2 = versionMajor;
+					answer.bitSize = 0;
+					answer.time = (uint)Firmware.Hardware.Professional_4_Ports_512MB_RTC | ((uint)Firmware.Product.Professional << 16);
+					break;
+				case TypeDaliEventType.QueryFeature:
+					answer.type = TypeDaliEventType.Feature;
+					answer.b0 = answer.b1 = answer.b2 = answer.bitSize = 0;
+					answer.time = 0;
+					break;
+				case TypeDaliEventType.QueryLineVoltage:
+					answer.type = TypeDaliEventType.LineVoltageOn;
+					break;
+				case TypeDaliEventType.QuerySpy:
+					answer.type = (TypeDaliEventType)spy;
+					break;
+				case TypeDaliEventType.SpyOn:
+				case TypeDaliEventType.SpyOff:
+				case TypeDaliEventType.SpyOnlySignal:
+					spy = (byte)request.type;
+					break;
+				case TypeDaliEventType.TwoByte:
+					SetReply(answer, Bus(port, 0x30, request.b0, request.b1, 0));
+					break;
+				case TypeDaliEventType.ThreeByte:
+					SetReply(answer, Bus(port, 0x38, request.b0, request.b1, request.b2));
+					break;
+			}
+
+			byte[] package = new byte[12];
+			answer.ToBinary(package, 0);
+			return package;
+		}
+
+		private static void SetReply(DaliEvent answer, byte[] reply)
+		{
+			answer.b0 = reply[1];
+			switch ((TypeReply)reply[0])
+			{
+				case TypeReply.Value:
+					answer.type = TypeDaliEventType.Reply;
+					break;
+				case TypeReply.Timeout:
+					answer.type = TypeDaliEventType.ReplyTimeOut;
+					break;
+				default:
+					answer.type = TypeDaliEventType.ReplyError;
+					break;
+			}
+		}
+
+		/// <summary>
+		/// One frame on the bus of a port: reply kind (TypeReply) and value. No device answering
+		/// is Timeout, one device its value, several devices a garbled answer (Invalid).
+		/// </summary>
+		private byte[] Bus(int port, byte kind, byte b1, byte b2, byte b3)
+		{
+			List<DeviceTitelSymulator> devices = null;
+			switch (kind)
+			{
+				case 0x30:
+					devices = bus[port].ballastContainer;
+					break;
+				case 0x38:
+					devices = bus[port].couplerContainer;
+					break;
+			}
+
+			int count = 0;
+			SimulatorAnswer answer = null;
+			if (devices != null)
+			{
+				foreach (DeviceTitelSymulator device in devices)
+				{
+					SimulatorAnswer deviceAnswer = kind == 0x30 ? device.TwoByteCommand(b1, b2) : device.TreeByteCommand(b1, b2, b3);
+					if (deviceAnswer != null)
+					{
+						count++;
+						answer = deviceAnswer;
+					}
+				}
+			}
+
+			if (count == 0)
+			{
+				return new byte[] { (byte)TypeReply.Timeout, 0 };
+			}
+			if (count == 1 && answer.type == TypeReply.Value)
+			{
+				return new byte[] { (byte)TypeReply.Value, answer.value };
+			}
+			return new byte[] { (byte)TypeReply.Invalid, 0 };
+		}
+
+		/// <summary>
+		/// Collects the data blocks of a sequence and, after the last one, runs its steps on the
+		/// bus and answers with AnswerBlock steps (2 bytes a step).
+		/// </summary>
+		private void DaliSequenceAnswer(DaliSequenceStep step, List<byte[]> replies)
+		{
+			int port = step.port < Ports ? step.port : 0;
+			switch (step.type)
+			{
+				case TypeDaliSequenceStepType.StartDataBlock:
+					if (step.param_3 == 0)
+					{
+						sequenceSteps[port].Clear();
+					}
+					byte[] data = new byte[step.param_2 * 4];
+					Array.Copy(step.param_data, data, Math.Min(data.Length, step.param_data.Length));
+					sequenceSteps[port].AddRange(data);
+					if ((step.param_1 & 0x80) == 0)
+					{
+						replies.Add(SequenceFrame(new DaliSequenceStep((byte)port, TypeDaliSequenceStepType.Data_Ack, 0)));
+						break;
+					}
+
+					List<byte> answers = new List<byte>();
+					for (int i = 0; i + 3 < sequenceSteps[port].Count; i += 4)
+					{
+						answers.AddRange(Bus(port, sequenceSteps[port][i], sequenceSteps[port][i + 1], sequenceSteps[port][i + 2], sequenceSteps[port][i + 3]));
+					}
+					sequenceSteps[port].Clear();
+
+					int first = 0;
+					do
+					{
+						int count = Math.Min(38, answers.Count / 2 - first);
+						DaliSequenceStep answer = new DaliSequenceStep((byte)port, TypeDaliSequenceStepType.AnswerBlock, (byte)count, (byte)first);
+						answer.param_data = new byte[76];
+						answers.CopyTo(first * 2, answer.param_data, 0, count * 2);
+						replies.Add(SequenceFrame(answer));
+						first += count;
+					}
+					while (first < answers.Count / 2);
+					break;
+
+				case TypeDaliSequenceStepType.Cancel:
+				case TypeDaliSequenceStepType.Abort:
+					sequenceSteps[port].Clear();
+					replies.Add(SequenceFrame(new DaliSequenceStep((byte)port, TypeDaliSequenceStepType.AbortOk, 0)));
+					break;
+
+				case TypeDaliSequenceStepType.Start:
+					replies.Add(SequenceFrame(new DaliSequenceStep((byte)port, TypeDaliSequenceStepType.Start_Ok, step.param_0)));
+					break;
+			}
+		}
+
+		private static byte[] SequenceFrame(DaliSequenceStep step)
+		{
+			byte[] package = new byte[PackageSize - 1];
+			step.ToBinary(package, 0);
+			return Frame(AdapterCommunicationType.DaliSequence, package);
+		}
+		#endregion
+
+		#region configuration, disk
+		/// <summary>
+		/// Requests are [command][address u32][length u16][data]; see TypeConfigurationCommand.
+		/// </summary>
+		private byte[] ConfigurationAnswer(byte[] package)
+		{
+			switch (package[0])
+			{
+				case 0:
+				case 1:
+				case 4:
+					if (package[0] == 0 && running)
+					{
+						return new byte[] { 2, 0x01 };
+					}
+					byte[] answer = MemoryAnswer(configuration, configurationSize, package);
+					if (package[0] == 0)
+					{
+						configurationSize = Math.Max(configurationSize, Binary.GetUInt32(package, 1) + Binary.GetUInt16(package, 5));
+					}
+					return answer;
+				case 5:
+					if (code.Length > 0 && Binary.BinaryToString(package, 1) != code)
+					{
+						return new byte[] { 2, 5 };
+					}
+					running = false;
+					return new byte[] { 5 };
+				case 6:
+					if (!running)
+					{
+						configurationGuid = Guid.NewGuid();
+					}
+					running = true;
+					return new byte[] { 6 };
+				case 7:
+					variables[Binary.GetUInt16(package, 1)] = Binary.GetUInt16(package, 3);
+					return package;
+				case 9:
+				case 11:
+					byte[] guid = new byte[PackageSize - 1];
+					guid[0] = 10;
+					Binary.StringToBinary(configurationGuid.ToString(), guid, 1);
+					return guid;
+				case 13:
+					return new byte[] { 12, (byte)(code.Length > 0 ? 1 : 0) };
+				case 14:
+					if (code.Length == 0)
+					{
+						return new byte[] { 12, 0 };
+					}
+					return new byte[] { 12, (byte)(Binary.BinaryToString(package, 1) == code ? 1 : 2) };
+				case 15:
+					if (code.Length > 0 && Binary.BinaryToString(package, 1) != code)
+					{
+						return new byte[] { 12, 2 };
+					}
+					code = Binary.BinaryToString(package, 17);
+					return new byte[] { 12, 3 };
+				case 20:
+				case 21:
+				case 22:
+					return new byte[] { (byte)(package[0] == 20 ? 19 : package[0]), (byte)(running ? 0x12 : 0x02) };
+			}
+			return new byte[] { 2, package[0] };
+		}
+
+		/// <summary>
+		/// Write (0) is echoed, read (1) answered as [0][address][length][data], size query (4)
+		/// as [3][size u32].
+		/// </summary>
+		private static byte[] MemoryAnswer(byte[] memory, uint size, byte[] package)
+		{
+			uint address = Binary.GetUInt32(package, 1);
+			ushort length = Binary.GetUInt16(package, 5);
+			switch (package[0])
+			{
+				case 0:
+					if (address + length > memory.Length || 7 + length > package.Length)
+					{
+						return new byte[] { 2, 0 };
+					}
+					Array.Copy(package, 7, memory, address, length);
+					return package;
+				case 1:
+					if (address + length > memory.Length || 7 + length > PackageSize - 1)
+					{
+						return new byte[] { 2, 1 };
+					}
+					byte[] answer = new byte[7 + length];
+					Array.Copy(package, 1, answer, 1, 6);
+					Array.Copy(memory, address, answer, 7, length);
+					return answer;
+				case 4:
+					byte[] sizeAnswer = new byte[5];
+					sizeAnswer[0] = 3;
+					Binary.SetUInt32(sizeAnswer, 1, size);
+					return sizeAnswer;
+			}
+			return new byte[] { 2, package[0] };
+		}
+		#endregion
+
+		#region options, terminal
+		/// <summary>
+		/// Query and set answer [Set][id][value]; an unknown id [Error][id]; 0x05 the current
+		/// address [0x06][ip].
+		/// </summary>
+		private byte[] OptionAnswer(byte[] package)
+		{
+			byte id = package[1];
+			switch ((OptionCommand)package[0])
+			{
+				case OptionCommand.locConCommandSet:
+					if (id == (byte)OptionId.RealTimeClock)
+					{
+						DateTime set = new DateTime(Binary.GetUInt16(package, 2), package[4], package[5], package[6], package[7], package[8]);
+						clockOffset = set - DateTime.Now;
+						break;
+					}
+					if (!options.ContainsKey(id))
+					{
+						return new byte[] { (byte)OptionCommand.locConCommandError, id };
+					}
+					byte[] value = new byte[id == (byte)OptionId.Name ? Binary.BinaryToString(package, 2).Length + 1 : options[id].Length];
+					Array.Copy(package, 2, value, 0, value.Length);
+					options[id] = value;
+					break;
+				case OptionCommand.locConCommandQuery:
+					break;
+				case OptionCommand.locConCommandUpdateLan:
+				case OptionCommand.locConCommandSetToDefault:
+					return new byte[] { package[0] };
+				default:
+					if (package[0] == 0x05)
+					{
+						return new byte[] { 0x06, 127, 0, 0, 1 };
+					}
+					return new byte[] { (byte)OptionCommand.locConCommandError, id };
+			}
+
+			byte[] current;
+			if (id == (byte)OptionId.RealTimeClock)
+			{
+				DateTime now = DateTime.Now + clockOffset;
+				current = new byte[8];
+				Binary.SetUInt16(current, 0, (ushort)now.Year);
+				current[2] = (byte)now.Month;
+				current[3] = (byte)now.Day;
+				current[4] = (byte)now.Hour;
+				current[5] = (byte)now.Minute;
+				current[6] = (byte)now.Second;
+			}
+			else if (!options.TryGetValue(id, out current))
+			{
+				return new byte[] { (byte)OptionCommand.locConCommandError, id };
+			}
+
+			byte[] answer = new byte[2 + current.Length];
+			answer[0] = (byte)OptionCommand.locConCommandSet;
+			answer[1] = id;
+			Array.Copy(current, 0, answer, 2, current.Length);
+			return answer;
+		}
+
+		/// <summary>
+		/// "R n On|Off|Query State" answers "R n Set State 0|1", "V n Set v" and "V n Query"
+		/// answer "V n Set v"; other texts are echoed.
+		/// </summary>
+		private string TerminalAnswer(string text)
+		{
+			string[] words = text.Split(' ');
+			int index;
+			if (words.Length >= 3 && int.TryParse(words[1], out index))
+			{
+				if (words[0] == "R" && index >= 1 && index <= relays.Length)
+				{
+					if (words[2] == "On" || words[2] == "Off")
+					{
+						relays[index - 1] = words[2] == "On";
+					}
+					return "R " + index + " Set State " + (relays[index - 1] ? "1" : "0");
+				}
+				if (words[0] == "V")
+				{
+					int value;
+					if (words[2] == "Set" && words.Length >= 4 && int.TryParse(words[3], out value))
+					{
+						variables[index] = value;
+					}
+					variables.TryGetValue(index, out value);
+					return "V " + index + " Set " + value;
+				}
+			}
+			return text;
+		}
+		#endregion
+	}
+
+	public static class Program
+	{
+		public static int Main(string[] args)
+		{
+			int port;
+			byte ballasts = 3;
+			byte couplers = 1;
+			if (args.Length < 1 || !int.TryParse(args[0], out port)
+				|| (args.Length > 1 && !byte.TryParse(args[1], out ballasts))
+				|| (args.Length > 2 && !byte.TryParse(args[2], out couplers)))
+			{
+				Console.Error.WriteLine("usage: ControllerStandIn <port> [ballasts per port] [couplers per port]");
+				return 1;
+			}
+
+			Controller controller = new Controller(ballasts, couplers);
+			port = controller.Start(port);
+			Console.WriteLine("Controller stand-in on 127.0.0.1:{0}, {1} ballasts and {2} couplers per port", port, ballasts, couplers);
+			Thread.Sleep(Timeout.Infinite);
+			return 0;
+		}
+	}
+}
