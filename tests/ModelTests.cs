@@ -128,6 +128,11 @@ namespace DaliProfessional.Tests
 			Assert.True(cfg.OelData.controlGearConfigContainer.GetGear(0, 1).groups[0].Wert);
 			Assert.False(cfg.OelData.controlGearConfigContainer.GetGear(1, 5).groups[0].Wert);
 			Assert.Equal(2, cfg.OelData.inputDeviceChannelConfigContainer.Count);
+			// only the PIR's list starts the movement list, only the button's list the press list
+			string movement = "restart( " + ConfigGenerator.GetEventListName(fn.id + "_Movement") + " )";
+			string press = "restart( " + ConfigGenerator.GetEventListName(fn.id + "_ShortPress") + " )";
+			Assert.Equal(gen.oelPrg.IndexOf(movement), gen.oelPrg.LastIndexOf(movement));
+			Assert.Equal(gen.oelPrg.IndexOf(press), gen.oelPrg.LastIndexOf(press));
 		}
 
 		[Fact]
@@ -185,6 +190,37 @@ namespace DaliProfessional.Tests
 			Assert.Contains(rows, r => r.StartsWith("Morning|07:15|"));
 			// resources: ballasts 2 on port A, 1 on port B, 3 of 256 in total
 			Assert.Contains(rows, r => r.EndsWith("|2 / 64|1 / 64|0 / 64|0 / 64|3 / 256"));
+		}
+			[Fact]
+		public void DescriptionFileWrittenAtFirstStartIsReadBack()
+		{
+			string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "model_description_test.xml");
+			description builtIn = Common.Global.data.Descr;
+			try
+			{
+				System.IO.File.Delete(file);
+				Common.Global.data.SaveDescription(file);
+				Common.Global.data.Descr = new description();
+				Common.Global.data.Descr.Devices.Clear();
+				Common.Global.data.Descr.Units.Clear();
+				Common.Global.data.Descr.Events.Clear();
+				Common.Global.data.LoadDescription(file);
+
+				description read = Common.Global.data.Descr;
+				Assert.Equal(builtIn.Devices.Count, read.Devices.Count);
+				for (int i = 0; i < builtIn.Devices.Count; i++)
+				{
+					Assert.Equal(builtIn.Devices[i].GTIN, read.Devices[i].GTIN);
+					Assert.Equal(builtIn.Devices[i].Units.ConvertAll(u => u.unitType), read.Devices[i].Units.ConvertAll(u => u.unitType));
+				}
+				Assert.Equal(builtIn.GetPossibleEvents(DataType.PushButton, 0, "", false).ConvertAll(e => builtIn.Events[e].coupEvent),
+					read.GetPossibleEvents(DataType.PushButton, 0, "", false).ConvertAll(e => read.Events[e].coupEvent));
+			}
+			finally
+			{
+				Common.Global.data.Descr = builtIn;
+				System.IO.File.Delete(file);
+			}
 		}
 	}
 }

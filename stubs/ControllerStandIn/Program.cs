@@ -181,7 +181,7 @@ namespace ControllerStandIn
 						replies.Add(Frame(AdapterCommunicationType.DaliEvent, DaliEventAnswer(new DaliEvent(frame, 1))));
 						break;
 					case AdapterCommunicationType.DaliSequence:
-						DaliSequenceAnswer(new DaliSequenceStep(frame, 1), replies);
+						DaliSequenceAnswer(new DaliSequenceStep(frame, 1), frame, replies);
 						break;
 					case AdapterCommunicationType.Configuration:
 						replies.Add(Frame(AdapterCommunicationType.Configuration, ConfigurationAnswer(package)));
@@ -346,7 +346,7 @@ namespace ControllerStandIn
 		/// Collects the data blocks of a sequence and, after the last one, runs its steps on the
 		/// bus and answers with AnswerBlock steps (2 bytes a step).
 		/// </summary>
-		private void DaliSequenceAnswer(DaliSequenceStep step, List<byte[]> replies)
+		private void DaliSequenceAnswer(DaliSequenceStep step, byte[] frame, List<byte[]> replies)
 		{
 			int port = step.port < Ports ? step.port : 0;
 			switch (step.type)
@@ -356,8 +356,9 @@ namespace ControllerStandIn
 					{
 						sequenceSteps[port].Clear();
 					}
-					byte[] data = new byte[step.param_2 * 4];
-					Array.Copy(step.param_data, data, Math.Min(data.Length, step.param_data.Length));
+					// the steps follow the 6-byte step header, 4 bytes each
+					byte[] data = new byte[Math.Min(step.param_2 * 4, frame.Length - 7)];
+					Array.Copy(frame, 7, data, 0, data.Length);
 					sequenceSteps[port].AddRange(data);
 					if ((step.param_1 & 0x80) == 0)
 					{

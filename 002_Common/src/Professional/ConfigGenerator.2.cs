@@ -161,15 +161,19 @@ namespace Professional
 
                 List<CouplerEvent> usedEvents = am.GetUsedEvents(parCfg);
                 Dictionary<CouplerEvent, string> amLists = new Dictionary<CouplerEvent, string>();
+                List<UnitInRoomAction> amActions = new List<UnitInRoomAction>();
                 foreach (UnitInRoomAction ra in am.Actions)
                 {
                     if (!usedEvents.Contains(ra.coupEvent) || (ra.usedAction == null) || amLists.ContainsKey(ra.coupEvent) || !HasAssignedItem(ra.usedAction))
                     {
                         continue;
                     }
-                    string listName = FunctionListName(am, ra.coupEvent);
-                    amLists.Add(ra.coupEvent, listName);
-                    WriteFunctionList(am, ra, listName);
+                    amLists.Add(ra.coupEvent, FunctionListName(am, ra.coupEvent));
+                    amActions.Add(ra);
+                }
+                foreach (UnitInRoomAction ra in amActions)
+                {
+                    WriteFunctionList(am, ra, amLists[ra.coupEvent], amLists.ContainsKey(CouplerEvent.LongPress) ? amLists[CouplerEvent.LongPress] : null);
                 }
 
                 if (amLists.Count == 0)
@@ -204,9 +208,17 @@ namespace Professional
                         couplerLists.Add(u, new List<KeyValuePair<CouplerEvent, string>>());
                         couplerOrder.Add(u);
                     }
+                    List<int> couplerEvents = Common.Global.data.Descr.GetPossibleEvents(u.type, u.featureId, u.GTIN, false);
                     foreach (KeyValuePair<CouplerEvent, string> l in amLists)
                     {
-                        couplerLists[u].Add(l);
+                        foreach (int i in couplerEvents)
+                        {
+                            if (Common.Global.data.Descr.Events[i].coupEvent == l.Key)
+                            {
+                                couplerLists[u].Add(l);
+                                break;
+                            }
+                        }
                     }
                 }
             }
@@ -294,7 +306,7 @@ namespace Professional
         /// The steps of one action. Every step gets a label so a GotoAction step can jump back to
         /// it.
         /// </summary>
-        private void WriteFunctionList(ActionMapping parAm, UnitInRoomAction parRa, string parListName)
+        private void WriteFunctionList(ActionMapping parAm, UnitInRoomAction parRa, string parListName, string parLongPressList)
         {
             action act = parRa.usedAction;
             int listNr = ++labelCnt;
@@ -304,6 +316,11 @@ namespace Professional
             Line(0, "; " + parAm.Name + " - " + parRa.coupEvent.ToString());
             Line(0, "eventlist " + parListName);
             int indent = 1;
+            if ((parRa.coupEvent == CouplerEvent.LongPressEnd) && (parLongPressList != null))
+            {
+                // the end of the press ends dimming
+                Line(1, "stop( " + parLongPressList + " )");
+            }
             if (pirGuard)
             {
                 // a PIR disabled by PirDisable does not switch

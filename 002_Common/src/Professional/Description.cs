@@ -103,7 +103,7 @@ namespace Professional
             Events.Add(new descriptionEvent(CouplerEvent.Value, 0, 0));              // 8
             Events.Add(new descriptionEvent(CouplerEvent.Timer, 0, 0));              // 9
 
-            AddUnit(DataType.PushButton, 0, 1, 2, 3, 4, 5);
+            AddUnit(DataType.PushButton, 0, 1, 2, 3);
             AddUnit(DataType.Switch, 4, 5);
             AddUnit(DataType.PirSensor, 6);
             AddUnit(DataType.BrightnessSensor, 7);

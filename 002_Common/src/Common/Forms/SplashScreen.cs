@@ -54,7 +54,8 @@ namespace Common.Forms
                     else
                     {
                         frm.label_Status.Text = parText;
-                        frm.Refresh();
+                        // the splash runs on the starting thread, so it is painted here
+                        Application.DoEvents();
                     }
                 }
             }

@@ -586,6 +586,7 @@ namespace Professional.Forms
                         }
                         else
                         {
+                            Common.Global.data.LoadDescription(Common.Global.data.fileNameDescription);
                         }
                     }
                     catch { }
