@@ -1,5 +1,4 @@
 using System.IO;
-using System.Text;
 using System.Windows.Forms;
 using System.Xml;
 using Common;

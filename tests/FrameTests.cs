@@ -36,15 +36,28 @@ namespace DaliProfessional.Tests
 		}
 
 		[Fact]
-		public void UnsavedEditIsOfferedAfterRestartUntilCleared()
+		public void UnsavedProjectIsOfferedBackAfterRestartUntilCleared()
 		{
-			NewRecovery().CrashRecoverySaveFile("App_Restore_1.osrdpc");
+			CrashRecovery recovery = NewRecovery();
+			// frmMain.CrashRestoreSaveConfig
+			recovery.DelegateCrashRecovery = (string fileName, ref string fileNameOrg) =>
+			{
+				byte[] xmlData = null;
+				Common.Global.data.SaveConfiguration_Professional_v1(fileName, ref xmlData, true, false);
+				fileNameOrg = Common.Global.data.CurrentfileNameConfig;
+				return true;
+			};
+			Common.Global.data.Clear(false, Professional.Configuration.ConfigType.Professional_v1);
+			Common.Global.data.CurrentfileNameConfig = Path.Combine(folder, "Office.osrdpc");
+			Common.Global.data.RoomAdd("Room 4.12", null, false);
+			recovery.CrashRecoverySaveFile("App_Restore_1.osrdpc");
+			Common.Global.data.Clear(false, Professional.Configuration.ConfigType.Professional_v1);
 
 			CrashRecovery afterCrash = NewRecovery();
 			Assert.True(afterCrash.CheckForCrash());
-			Assert.Equal(Path.Combine(folder, "App_Restore_1.osrdpc"), afterCrash.RecoveryLastSaved);
-			Assert.Equal("unsaved project", File.ReadAllText(afterCrash.RecoveryLastSaved));
-			Assert.Equal(@"C:\Projects\Office.osrdpc", afterCrash.RecoveryLastSavedNameOrg);
+			Assert.Equal(Path.Combine(folder, "Office.osrdpc"), afterCrash.RecoveryLastSavedNameOrg);
+			Assert.True(Common.Global.data.LoadConfiguration_Professional_v1(afterCrash.RecoveryLastSaved, null, true, false));
+			Assert.NotNull(Common.Global.data.Cfg.RoomGet("Room 4.12"));
 
 			afterCrash.CrashRecoveryClear("App_Restore_*.osrdpc");
 			Assert.False(NewRecovery().CheckForCrash());
@@ -131,6 +144,41 @@ namespace DaliProfessional.Tests
 			restarted.ReadXml(reader);
 
 			Assert.Equal(new[] { "b.osrdpc", "a.osrdpc" }, Files(restarted));
+		}
+
+		private static T Find<T>(Control parent, string name) where T : Control
+		{
+			return (T)parent.Controls.Find(name, true)[0];
+		}
+
+		[Fact]
+		public void NewControllerPasswordNeedsTheSameEntryTwice()
+		{
+			using (Common.Forms.PasswordForm frm = new Common.Forms.PasswordForm())
+			{
+				frm.PwdMode = Common.Forms.PasswordForm.pwMode.New;
+				frm.Show();
+				Find<PasswordControl>(frm, "passwordControl_New").Password.Text = "secret";
+				Find<PasswordControl>(frm, "passwordControl_Repeat").Password.Text = "secreT";
+				Find<Button>(frm, "button_Ok").PerformClick();
+				Assert.NotEqual(DialogResult.OK, frm.DialogResult);
+
+				Find<PasswordControl>(frm, "passwordControl_Repeat").Password.Text = "secret";
+				Find<Button>(frm, "button_Ok").PerformClick();
+				Assert.Equal(DialogResult.OK, frm.DialogResult);
+				Assert.Equal("secret", frm.PasswordNew);
+			}
+		}
+
+		[Fact]
+		public void ExpiredPreReleaseCannotBeConfirmed()
+		{
+			using (Common.Forms.frmVersionBeta frm = new Common.Forms.frmVersionBeta())
+			{
+				frm.ExpireDate = DateTime.Now.Date.AddDays(-1);
+				frm.Show();
+				Assert.False(Find<Button>(frm, "button_Ok").Enabled);
+			}
 		}
 	}
 }

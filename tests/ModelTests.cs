@@ -158,6 +158,30 @@ namespace DaliProfessional.Tests
 			Assert.DoesNotContain("eventlist", gen.oelPrg);
 		}
 
+		[Fact]
+		public void FunctionWithConditionRunsOnlyWhileItsSwitchIsClosed()
+		{
+			ActionMapping fn;
+			Configuration cfg = Project(out fn);
+			ActionOf(fn, CouplerEvent.Movement).items[1].DelayBeforeAction = 60000;
+			Unit sw = cfg.UnitGet("Spare switch");
+			fn.cond.Add(sw, CouplerEvent.On);
+			fn.cond.ConditionActive = true;
+
+			ConfigGenerator gen = new ConfigGenerator();
+			gen.Generate(new List<SyrovioProjectError>(), cfg, null);
+
+			Assert.Null(Compile(gen, cfg));
+			string state = fn.cond.FormatVar();
+			Assert.Contains("if( " + state + " == 1 )", gen.oelPrg);
+			// the switch's own list keeps the state: closed sets the bit, open clears it
+			int swList = gen.oelPrg.IndexOf("eventlist " + ConfigGenerator.GetEventListName(sw.id));
+			Assert.True(swList >= 0, gen.oelPrg);
+			Assert.True(gen.oelPrg.IndexOf("bitsset( " + state + ", 1 )", swList) > swList);
+			Assert.True(gen.oelPrg.IndexOf("bitsclear( " + state + ", 1 )", swList) > swList);
+			Assert.Equal(3, cfg.OelData.inputDeviceChannelConfigContainer.Count);
+		}
+
 		private static List<string> ReportTexts(ReportSection section)
 		{
 			List<string> rows = new List<string>();

@@ -51,11 +51,6 @@ namespace ControllerStandIn
 		private TcpListener listener = null;
 		private List<TcpClient> clients = new List<TcpClient>();
 
-		/// <summary>
-		/// Frames received, by channel, for a look from a test.
-		/// </summary>
-		public List<byte[]> received = new List<byte[]>();
-
 		public Controller(byte ballasts, byte couplers)
 		{
 			for (int i = 0; i < Ports; i++)
@@ -170,8 +165,6 @@ namespace ControllerStandIn
 
 			lock (locker)
 			{
-				received.Add((byte[])frame.Clone());
-
 				switch ((AdapterCommunicationType)frame[0])
 				{
 					case AdapterCommunicationType.Ping:

@@ -15,12 +15,17 @@ namespace Common
 
         /// <summary>
         /// Takes the normal bounds and the state of the form. A minimized form is remembered as
-        /// normal.
+        /// normal. A form not shown yet has no place of its own, so it leaves the values unchanged
+        /// (the form then keeps its start position).
         /// </summary>
         public void SetByForm(Form parForm)
         {
             try
             {
+                if (!parForm.Visible)
+                {
+                    return;
+                }
                 bounds = (parForm.WindowState == FormWindowState.Normal) ? parForm.Bounds : parForm.RestoreBounds;
                 windowState = (parForm.WindowState == FormWindowState.Maximized) ? FormWindowState.Maximized : FormWindowState.Normal;
             }

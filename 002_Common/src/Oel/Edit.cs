@@ -46,7 +46,8 @@ namespace Oel
     {
       set
       {
-        Lines = value;
+        // Mono's TextBoxBase.Lines throws on null where .NET clears the text
+        Lines = value ?? new string[0];
       }
       get
       {

@@ -131,6 +131,7 @@ namespace Professional
         {
             Dictionary<Unit, List<KeyValuePair<CouplerEvent, string>>> couplerLists = new Dictionary<Unit, List<KeyValuePair<CouplerEvent, string>>>();
             List<Unit> couplerOrder = new List<Unit>();
+            List<Condition> conditions = new List<Condition>();
             StringBuilder functions = new StringBuilder();
 
             cfg = parCfg;
@@ -146,6 +147,7 @@ namespace Professional
                 {
                     continue;
                 }
+                string condGuard = ConditionGuard(am, couplerLists, couplerOrder, conditions);
 
                 List<SyrovioProjectError> amErrors = new List<SyrovioProjectError>();
                 if (!am.isValid(amErrors, parCfg, null, null, null))
@@ -173,7 +175,7 @@ namespace Professional
                 }
                 foreach (UnitInRoomAction ra in amActions)
                 {
-                    WriteFunctionList(am, ra, amLists[ra.coupEvent], amLists.ContainsKey(CouplerEvent.LongPress) ? amLists[CouplerEvent.LongPress] : null);
+                    WriteFunctionList(am, ra, amLists[ra.coupEvent], amLists.ContainsKey(CouplerEvent.LongPress) ? amLists[CouplerEvent.LongPress] : null, condGuard);
                 }
 
                 if (amLists.Count == 0)
@@ -197,28 +199,9 @@ namespace Professional
 
                 foreach (UnitInRoomCoupler c in am.Couplers)
                 {
-                    Unit u = c.coupler;
-                    if ((u == null) || !u.hasValidAddress() || u.IsTimer() || u.IsLanInput() || u.IsKnxDevice()
-                        || ((u.GetState() != Unit.unitState.Enabled) && (u.GetState() != Unit.unitState.Failure)))
-                    {
-                        continue;
-                    }
-                    if (!couplerLists.ContainsKey(u))
-                    {
-                        couplerLists.Add(u, new List<KeyValuePair<CouplerEvent, string>>());
-                        couplerOrder.Add(u);
-                    }
-                    List<int> couplerEvents = Common.Global.data.Descr.GetPossibleEvents(u.type, u.featureId, u.GTIN, false);
                     foreach (KeyValuePair<CouplerEvent, string> l in amLists)
                     {
-                        foreach (int i in couplerEvents)
-                        {
-                            if (Common.Global.data.Descr.Events[i].coupEvent == l.Key)
-                            {
-                                couplerLists[u].Add(l);
-                                break;
-                            }
-                        }
+                        AddCouplerStatement(couplerLists, couplerOrder, c.coupler, l.Key, "restart( " + l.Value + " )");
                     }
                 }
             }
@@ -252,8 +235,63 @@ namespace Professional
 
         #region coupler lists
         /// <summary>
+        /// Adds a statement for an event to the list of a coupler channel, if the coupler is
+        /// usable and sends that event.
+        /// </summary>
+        private static void AddCouplerStatement(Dictionary<Unit, List<KeyValuePair<CouplerEvent, string>>> parLists, List<Unit> parOrder, Unit parCoupler, CouplerEvent parEvent, string parStatement)
+        {
+            if ((parCoupler == null) || !parCoupler.hasValidAddress() || parCoupler.IsTimer() || parCoupler.IsLanInput() || parCoupler.IsKnxDevice()
+                || ((parCoupler.GetState() != Unit.unitState.Enabled) && (parCoupler.GetState() != Unit.unitState.Failure)))
+            {
+                return;
+            }
+            foreach (int i in Common.Global.data.Descr.GetPossibleEvents(parCoupler.type, parCoupler.featureId, parCoupler.GTIN, false))
+            {
+                if (Common.Global.data.Descr.Events[i].coupEvent == parEvent)
+                {
+                    if (!parLists.ContainsKey(parCoupler))
+                    {
+                        parLists.Add(parCoupler, new List<KeyValuePair<CouplerEvent, string>>());
+                        parOrder.Add(parCoupler);
+                    }
+                    parLists[parCoupler].Add(new KeyValuePair<CouplerEvent, string>(parEvent, parStatement));
+                    return;
+                }
+            }
+        }
+
+        /// <summary>
+        /// The test of a function's valid condition ("variable == value"), null without one. The
+        /// condition's variable holds one bit per switch of the condition: its coupler sets the
+        /// bit when closed (On) and clears it when open (Off).
+        /// </summary>
+        private static string ConditionGuard(ActionMapping parAm, Dictionary<Unit, List<KeyValuePair<CouplerEvent, string>>> parLists, List<Unit> parOrder, List<Condition> parDone)
+        {
+            Condition cond = parAm.cond;
+            if ((cond == null) || !cond.isValid())
+            {
+                return null;
+            }
+            if (!parDone.Contains(cond))
+            {
+                parDone.Add(cond);
+                cond.Calculate();
+                cond.VarId = "$global_" + cond.Id + "_State";
+                foreach (ConditionItem ci in cond.CondItems)
+                {
+                    if ((ci.Type == ConditionItem.ConditionType.Switch) && ((cond.ConditionValueMask & ci.ConditionValueMask) != 0))
+                    {
+                        AddCouplerStatement(parLists, parOrder, ci.Coupler, CouplerEvent.On, "bitsset( " + cond.FormatVar() + ", " + Num(ci.ConditionValueMask) + " )");
+                        AddCouplerStatement(parLists, parOrder, ci.Coupler, CouplerEvent.Off, "bitsclear( " + cond.FormatVar() + ", " + Num(ci.ConditionValueMask) + " )");
+                    }
+                }
+            }
+            return cond.FormatVar() + " == " + Num(cond.ConditionValue);
+        }
+
+        /// <summary>
         /// A sensor's list starts its function lists directly; a button's list reads the event
-        /// the coupler reported and starts the lists of that event.
+        /// the coupler reported and runs the statements of that event.
         /// </summary>
         private void WriteCouplerList(Unit parCoupler, List<KeyValuePair<CouplerEvent, string>> parLists)
         {
@@ -284,13 +322,13 @@ namespace Professional
                     case CouplerEvent.Movement:
                     case CouplerEvent.LightLevel:
                     case CouplerEvent.Value:
-                        Line(1, "restart( " + l.Value + " )");
+                        Line(1, l.Value);
                         break;
                     default:
                         if (de != null)
                         {
                             Line(1, "if( " + VarSignal + " == " + Num(de.eventCode) + " )");
-                            Line(2, "restart( " + l.Value + " )");
+                            Line(2, l.Value);
                             Line(1, "endif");
                         }
                         break;
@@ -306,7 +344,7 @@ namespace Professional
         /// The steps of one action. Every step gets a label so a GotoAction step can jump back to
         /// it.
         /// </summary>
-        private void WriteFunctionList(ActionMapping parAm, UnitInRoomAction parRa, string parListName, string parLongPressList)
+        private void WriteFunctionList(ActionMapping parAm, UnitInRoomAction parRa, string parListName, string parLongPressList, string parCondGuard)
         {
             action act = parRa.usedAction;
             int listNr = ++labelCnt;
@@ -321,11 +359,17 @@ namespace Professional
                 // the end of the press ends dimming
                 Line(1, "stop( " + parLongPressList + " )");
             }
+            if (parCondGuard != null)
+            {
+                // the function runs only while its condition holds
+                Line(1, "if( " + parCondGuard + " )");
+                indent++;
+            }
             if (pirGuard)
             {
                 // a PIR disabled by PirDisable does not switch
-                Line(1, "if( " + pirVar + " == 0 )");
-                indent = 2;
+                Line(indent, "if( " + pirVar + " == 0 )");
+                indent++;
             }
             for (int i = 0; i < act.items.Count; i++)
             {
@@ -342,6 +386,11 @@ namespace Professional
                 WriteItem(indent, parAm, act, ai, i, listNr, parRa.coupEvent);
             }
             if (pirGuard)
+            {
+                Line(indent - 1, "endif");
+                indent--;
+            }
+            if (parCondGuard != null)
             {
                 Line(1, "endif");
             }

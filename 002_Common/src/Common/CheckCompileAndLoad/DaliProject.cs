@@ -61,15 +61,15 @@ namespace Common.CheckCompileAndLoad
         }
 
         /// <summary>
-        /// Generates the program of the prepared project. Project errors go into parErrors (the
-        /// upload stops on the first); null when the generation failed otherwise.
+        /// Generates the program of the prepared project with the shared generator. Project errors
+        /// go into parErrors (the upload stops on the first); null when the generation failed
+        /// otherwise.
         /// </summary>
         public static ConfigGenerator Check(DaliUnit_BaseExtended parUnit, List<SyrovioProjectError> parErrors)
         {
-            ConfigGenerator gen = new ConfigGenerator();
+            ConfigGenerator gen = Common.Global.data.CfgGenerator;
             try
             {
-                gen.AccessLevel = Common.Global.data.Access.Val;
                 gen.Generate(parErrors, cfg, parUnit);
                 return gen;
             }

@@ -333,6 +333,15 @@ namespace Common.Controls
         {
           // The strip is emptied before refilling, so calling this again does not duplicate items.
           this.toolStrip.Items.Clear();
+          // Mono's ToolStripControlHost disposes its control from the finalizer, which fails at exit, so the
+          // removed hosts are disposed here
+          foreach (ToolStripItem item in this.itemLstToolStrip)
+          {
+            if (item is ToolStripControlHost)
+            {
+              item.Dispose();
+            }
+          }
           this.itemLstToolStrip.Clear();
           this.tsl.Alignment = this.toolBarTitle;
           this.tsl.Text = this.title;

@@ -107,7 +107,7 @@ namespace Common.Forms
             this.Padding = new System.Windows.Forms.Padding(5, 10, 5, 0);
             this.ShowIcon = false;
             this.ShowInTaskbar = false;
-            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "Password";
             this.Load += new System.EventHandler(this.PasswordForm_Load);
             this.Shown += new System.EventHandler(this.PasswordForm_Shown);

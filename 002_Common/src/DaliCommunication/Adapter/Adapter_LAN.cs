@@ -196,15 +196,15 @@ namespace DaliCommunication.Adapter
         public void DlgPingLoop(object state)
         {
             pingNumber++;
+            SendPing(pingNumber, new DlgSetPingData(DlgPingLoopResult));
             if (timerPingTimeOut != null)
             {
                 timerPingTimeOut.Dispose();
                 timerPingTimeOut = null;
             }
             // A one-shot timer: period -1 fires once after 5000 ms unless DlgPingLoopResult
-            // disposes it first. It is set before the ping goes out, as the answer may come at once.
+            // disposes it first.
             timerPingTimeOut = new Timer(new TimerCallback(DlgPingTimeOut), null, 5000, -1);
-            SendPing(pingNumber, new DlgSetPingData(DlgPingLoopResult));
         }
         public void DlgPingLoopResult(byte number)
         {

@@ -60,7 +60,8 @@ namespace NewLib.Controls
         public Color BarEndColor { get { return barEndColor; } set { barEndColor = value; Invalidate(); } }
 
         /// <summary>
-        /// Colours and their positions (0..1, from the minimum end) of the LinearColorBlend bar.
+        /// Colours and their positions (0..1, from the maximum end, as ColorTemperature2RGB.GetColorBlendArray
+        /// gives them) of the LinearColorBlend bar.
         /// </summary>
         [Browsable(false)]
         public Color[] Colors { get { return colors; } set { colors = value; Invalidate(); } }
@@ -236,23 +237,36 @@ namespace NewLib.Controls
         {
             Rectangle bar = BarRectangle;
             Rectangle thumb = ThumbRectangle;
-            // from the minimum end to the maximum end
-            float angle = IsVertical ? 270f : 0f;
+            Color colMin = Enabled ? barStartColor : Color.Gainsboro;
+            Color colMax = Enabled ? barEndColor : Color.DarkGray;
 
             base.OnPaint(e);
             e.Graphics.SmoothingMode = SmoothingMode.AntiAlias;
 
             using (GraphicsPath gpBar = RoundRect(bar, borderRoundRectSize))
             {
-                using (LinearGradientBrush brush = new LinearGradientBrush(Rectangle.Inflate(bar, 1, 1), Enabled ? barStartColor : Color.Gainsboro, Enabled ? barEndColor : Color.DarkGray, angle))
+                // the minimum end is left, or at the bottom of a vertical slider
+                using (LinearGradientBrush brush = IsVertical ? new LinearGradientBrush(Rectangle.Inflate(bar, 1, 1), colMax, colMin, LinearGradientMode.Vertical)
+                    : new LinearGradientBrush(Rectangle.Inflate(bar, 1, 1), colMin, colMax, LinearGradientMode.Horizontal))
                 {
                     if ((barColorMode == ColorMode.LinearColorBlend) && Enabled && (colors != null) && (positions != null) && (colors.Length > 1) && (colors.Length == positions.Length))
                     {
                         try
                         {
                             ColorBlend blend = new ColorBlend(colors.Length);
-                            blend.Colors = colors;
-                            blend.Positions = positions;
+                            Color[] blendColors = (Color[])colors.Clone();
+                            float[] blendPositions = (float[])positions.Clone();
+                            if (!IsVertical)
+                            {
+                                Array.Reverse(blendColors);
+                                Array.Reverse(blendPositions);
+                                for (int i = 0; i < blendPositions.Length; i++)
+                                {
+                                    blendPositions[i] = 1f - blendPositions[i];
+                                }
+                            }
+                            blend.Colors = blendColors;
+                            blend.Positions = blendPositions;
                             brush.InterpolationColors = blend;
                         }
                         catch { }

@@ -118,7 +118,7 @@ namespace Professional.Forms
             this.Name = "frmConnectLan";
             this.ShowIcon = false;
             this.ShowInTaskbar = false;
-            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "LAN";
             this.Load += new System.EventHandler(this.frmConnectLan_Load);
             ((System.ComponentModel.ISupportInitialize)(this.numericUpDown_Port)).EndInit();

@@ -82,7 +82,7 @@ namespace Professional.Forms
             this.Name = "frmCopy";
             this.ShowIcon = false;
             this.ShowInTaskbar = false;
-            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "Copy";
             this.Load += new System.EventHandler(this.frmCopy_Load);
             ((System.ComponentModel.ISupportInitialize)(this.numericUpDown_Amount)).EndInit();

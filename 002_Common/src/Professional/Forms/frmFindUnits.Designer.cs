@@ -203,7 +203,7 @@ namespace Professional.Forms
             this.Name = "frmFindUnits";
             this.ShowIcon = false;
             this.ShowInTaskbar = false;
-            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "Search";
             this.Load += new System.EventHandler(this.frmFindUnits_Load);
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.frmFindUnits_FormClosing);

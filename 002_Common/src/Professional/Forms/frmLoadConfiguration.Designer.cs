@@ -103,7 +103,7 @@ namespace Professional.Forms
             this.Name = "frmLoadConfiguration";
             this.ShowIcon = false;
             this.ShowInTaskbar = false;
-            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "Load configuration";
             this.Load += new System.EventHandler(this.frmLoadConfiguration_Load);
             this.ResumeLayout(false);

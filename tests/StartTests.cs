@@ -1,0 +1,96 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using DaliProfessional_Common.Panels;
+using Professional.Forms;
+using WeifenLuo.WinFormsUI.Docking;
+using Xunit;
+
+namespace DaliProfessional.Tests
+{
+	public class StartTests : IDisposable
+	{
+		private readonly string folder = Path.Combine(Path.GetTempPath(), "StartTests_" + Guid.NewGuid().ToString("N"));
+
+		public StartTests()
+		{
+			// the data folder (Documents\SYROVIO\<Product>) and the files beside the program point at a temp folder
+			Common.Global.data.appDataFolder = folder;
+			Common.Global.data.logDataFolder = Path.Combine(folder, "Log");
+			Common.Global.data.spyDataFolder = Path.Combine(folder, "Spy");
+			Common.Global.data.errorDataFolder = Path.Combine(folder, "Error");
+			Common.Global.data.fileNameSettings = Path.Combine(folder, "settings.xml");
+			Common.Global.data.fileNameLayout = Path.Combine(folder, "config.layout.xml");
+			Common.Global.data.fileNameDescription = Path.Combine(folder, "description.xml");
+			Directory.CreateDirectory(Common.Global.data.logDataFolder);
+		}
+
+		public void Dispose()
+		{
+			if (Directory.Exists(folder))
+			{
+				Directory.Delete(folder, true);
+			}
+		}
+
+		// as Program.Main starts it
+		private static frmMain Start()
+		{
+			Common.InitOnLoad.Initialise();
+			frmMain main = new frmMain();
+			main.Show();
+			Application.DoEvents();
+			return main;
+		}
+
+		private static bool Enabled(frmMain main, string name)
+		{
+			return ((ToolStrip)main.Controls.Find("toolsMainTop", true).Single()).Items[name].Enabled;
+		}
+
+		private static DockState StateOf<T>(frmMain main)
+		{
+			DockPanel dockPanel = (DockPanel)main.Controls.Find("dockPanel", true).Single();
+			return dockPanel.Contents.OfType<T>().Cast<IDockContent>().Single().DockHandler.DockState;
+		}
+
+		[Fact]
+		public void StartsOfflineWithPanelsDockedAndLogWritten()
+		{
+			using (frmMain main = Start())
+			{
+				Assert.Matches(@"^DaliProfessional v\d+\.\d+\.\d+", main.Text);
+				Assert.True(Enabled(main, "btn_Connect"));
+				foreach (string name in new string[] { "toolStripButton_Disconnect", "btn_Upload2Controller", "btn_MergeConfiguration", "btn_CreateNewConfiguration",
+					"toolStripButton_CompareConfiguration", "toolStripButton_CheckLampFailure", "toolStripButton_Clock", "toolStripButton_LoadConfigFromController" })
+				{
+					Assert.False(Enabled(main, name), name);
+				}
+				Assert.Equal(DockState.DockLeft, StateOf<PanelTree>(main));
+				Assert.Equal(DockState.Document, StateOf<PanelGraph>(main));
+				Assert.Equal(DockState.DockRight, StateOf<PanelProperty2>(main));
+				Assert.Equal(DockState.DockBottom, StateOf<PanelDaliStatusResource>(main));
+				Assert.NotEmpty(Directory.GetFiles(Common.Global.data.logDataFolder, "*_Log.csv"));
+				Common.Global.data.Changed = false;
+			}
+		}
+
+		[Fact]
+		public void CloseSavesSettingsAndNextStartRestoresThem()
+		{
+			frmMain first = Start();
+			first.Size = new Size(912, 687);
+			Common.Global.data.Changed = false;
+			first.Close();
+			Assert.True(File.Exists(Common.Global.data.fileNameSettings));
+
+			using (frmMain second = Start())
+			{
+				Assert.Equal(new Size(912, 687), second.Size);
+				Common.Global.data.Changed = false;
+			}
+		}
+	}
+}
