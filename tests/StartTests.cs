@@ -3,6 +3,7 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using Common;
 using DaliProfessional_Common.Panels;
 using Professional.Forms;
 using WeifenLuo.WinFormsUI.Docking;
@@ -50,10 +51,10 @@ namespace DaliProfessional.Tests
 			return ((ToolStrip)main.Controls.Find("toolsMainTop", true).Single()).Items[name].Enabled;
 		}
 
-		private static DockState StateOf<T>(frmMain main)
+		private static DockContentHandler Panel<T>(frmMain main)
 		{
 			DockPanel dockPanel = (DockPanel)main.Controls.Find("dockPanel", true).Single();
-			return dockPanel.Contents.OfType<T>().Cast<IDockContent>().Single().DockHandler.DockState;
+			return dockPanel.Contents.OfType<T>().Cast<IDockContent>().Single().DockHandler;
 		}
 
 		[Fact]
@@ -68,10 +69,10 @@ namespace DaliProfessional.Tests
 				{
 					Assert.False(Enabled(main, name), name);
 				}
-				Assert.Equal(DockState.DockLeft, StateOf<PanelTree>(main));
-				Assert.Equal(DockState.Document, StateOf<PanelGraph>(main));
-				Assert.Equal(DockState.DockRight, StateOf<PanelProperty2>(main));
-				Assert.Equal(DockState.DockBottom, StateOf<PanelDaliStatusResource>(main));
+				Assert.Equal(DockState.DockLeft, Panel<PanelTree>(main).DockState);
+				Assert.Equal(DockState.Document, Panel<PanelGraph>(main).DockState);
+				Assert.Equal(DockState.DockRight, Panel<PanelProperty2>(main).DockState);
+				Assert.Equal(DockState.DockBottom, Panel<PanelDaliStatusResource>(main).DockState);
 				Assert.NotEmpty(Directory.GetFiles(Common.Global.data.logDataFolder, "*_Log.csv"));
 				Common.Global.data.Changed = false;
 			}
@@ -82,13 +83,16 @@ namespace DaliProfessional.Tests
 		{
 			frmMain first = Start();
 			first.Size = new Size(912, 687);
+			Panel<PanelScene>(first).DockState = DockState.DockLeft;
 			Common.Global.data.Changed = false;
 			first.Close();
 			Assert.True(File.Exists(Common.Global.data.fileNameSettings));
+			Common.Global.data.formUtil = new FormUtil();
 
 			using (frmMain second = Start())
 			{
 				Assert.Equal(new Size(912, 687), second.Size);
+				Assert.Equal(DockState.DockLeft, Panel<PanelScene>(second).DockState);
 				Common.Global.data.Changed = false;
 			}
 		}

@@ -34,14 +34,7 @@ namespace Common.Controls
             set
             {
                 progress = value;
-                if (progress != null)
-                {
-                    messageListener.SingleConnect(progress);
-                }
-                else
-                {
-                    messageListener.Disconnect();
-                }
+                messageListener.SingleConnect(progress);
                 UpdateValue();
             }
         }

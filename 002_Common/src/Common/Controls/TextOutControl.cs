@@ -34,16 +34,6 @@ namespace Common.Controls
             set { maxCharakter = value; }
         }
 
-        public override Font Font
-        {
-            get { return base.Font; }
-            set
-            {
-                base.Font = value;
-                textBox_Out.Font = value;
-            }
-        }
-
         /// <summary>
         /// Appends one line.
         /// </summary>

@@ -23,13 +23,13 @@ namespace BSE.Windows.Forms
 			}
 		}
 
-		protected override void OnMouseUp(MouseEventArgs e)
+		protected override void OnMouseDown(MouseEventArgs e)
 		{
 			if ((e.Button == MouseButtons.Left) && CaptionRectangle.Contains(e.Location))
 			{
 				this.Expand = true;
 			}
-			base.OnMouseUp(e);
+			base.OnMouseDown(e);
 		}
 	}
 }
