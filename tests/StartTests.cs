@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -14,6 +15,7 @@ namespace DaliProfessional.Tests
 	public class StartTests : IDisposable
 	{
 		private readonly string folder = Path.Combine(Path.GetTempPath(), "StartTests_" + Guid.NewGuid().ToString("N"));
+		private readonly List<frmMain> started = new List<frmMain>();
 
 		public StartTests()
 		{
@@ -30,6 +32,12 @@ namespace DaliProfessional.Tests
 
 		public void Dispose()
 		{
+			// closed as the user closes it (this also stops the worker threads)
+			foreach (frmMain main in started.Where(m => !m.IsDisposed))
+			{
+				Common.Global.data.Changed = false;
+				main.Close();
+			}
 			if (Directory.Exists(folder))
 			{
 				Directory.Delete(folder, true);
@@ -37,10 +45,11 @@ namespace DaliProfessional.Tests
 		}
 
 		// as Program.Main starts it
-		private static frmMain Start()
+		private frmMain Start()
 		{
 			Common.InitOnLoad.Initialise();
 			frmMain main = new frmMain();
+			started.Add(main);
 			main.Show();
 			Application.DoEvents();
 			return main;
@@ -60,22 +69,19 @@ namespace DaliProfessional.Tests
 		[Fact]
 		public void StartsOfflineWithPanelsDockedAndLogWritten()
 		{
-			using (frmMain main = Start())
+			frmMain main = Start();
+			Assert.Matches(@"^DaliProfessional v\d+\.\d+\.\d+", main.Text);
+			Assert.True(Enabled(main, "btn_Connect"));
+			foreach (string name in new string[] { "toolStripButton_Disconnect", "btn_Upload2Controller", "btn_MergeConfiguration", "btn_CreateNewConfiguration",
+				"toolStripButton_CompareConfiguration", "toolStripButton_CheckLampFailure", "toolStripButton_Clock", "toolStripButton_LoadConfigFromController" })
 			{
-				Assert.Matches(@"^DaliProfessional v\d+\.\d+\.\d+", main.Text);
-				Assert.True(Enabled(main, "btn_Connect"));
-				foreach (string name in new string[] { "toolStripButton_Disconnect", "btn_Upload2Controller", "btn_MergeConfiguration", "btn_CreateNewConfiguration",
-					"toolStripButton_CompareConfiguration", "toolStripButton_CheckLampFailure", "toolStripButton_Clock", "toolStripButton_LoadConfigFromController" })
-				{
-					Assert.False(Enabled(main, name), name);
-				}
-				Assert.Equal(DockState.DockLeft, Panel<PanelTree>(main).DockState);
-				Assert.Equal(DockState.Document, Panel<PanelGraph>(main).DockState);
-				Assert.Equal(DockState.DockRight, Panel<PanelProperty2>(main).DockState);
-				Assert.Equal(DockState.DockBottom, Panel<PanelDaliStatusResource>(main).DockState);
-				Assert.NotEmpty(Directory.GetFiles(Common.Global.data.logDataFolder, "*_Log.csv"));
-				Common.Global.data.Changed = false;
+				Assert.False(Enabled(main, name), name);
 			}
+			Assert.Equal(DockState.DockLeft, Panel<PanelTree>(main).DockState);
+			Assert.Equal(DockState.Document, Panel<PanelGraph>(main).DockState);
+			Assert.Equal(DockState.DockRight, Panel<PanelProperty2>(main).DockState);
+			Assert.Equal(DockState.DockBottom, Panel<PanelDaliStatusResource>(main).DockState);
+			Assert.NotEmpty(Directory.GetFiles(Common.Global.data.logDataFolder, "*_Log.csv"));
 		}
 
 		[Fact]
@@ -89,12 +95,9 @@ namespace DaliProfessional.Tests
 			Assert.True(File.Exists(Common.Global.data.fileNameSettings));
 			Common.Global.data.formUtil = new FormUtil();
 
-			using (frmMain second = Start())
-			{
-				Assert.Equal(new Size(912, 687), second.Size);
-				Assert.Equal(DockState.DockLeft, Panel<PanelScene>(second).DockState);
-				Common.Global.data.Changed = false;
-			}
+			frmMain second = Start();
+			Assert.Equal(new Size(912, 687), second.Size);
+			Assert.Equal(DockState.DockLeft, Panel<PanelScene>(second).DockState);
 		}
 	}
 }

@@ -1,11 +1,12 @@
 // Stand-in for the 4-port DALI bus controller, which is a device and not here. A small console
 // program listening on 127.0.0.1 that speaks the frames of Adapter_Base / Adapter_LAN: 100-byte
 // frames [channel byte][payload]. It answers ping, DALI events (power, supply, serial, GTIN,
-// version, feature, line voltage, spy, DALI frames) and DALI sequences on 4 ports, the bus
+// version, feature, line voltage, spy, DALI frames) and DALI sequences on 4 ports (with spy on,
+// reporting each frame it puts on the bus and its reply as events), the bus
 // devices being the program's own simulator (SystemSimulator / DeviceTitelSymulator, given
 // ballasts and couplers per port); configuration (memory, stop, start, code state, password),
-// disk, options (title, LAN data, clock) and relay texts are kept in memory. Firmware updates
-// are not answered.
+// disk, options (title, LAN data, clock) and relay texts are kept in memory. A firmware update
+// (Updater channel) is collected, its checksum compared, and on Update kept as the written image.
 //
 //   mono ControllerStandIn.exe <port> [ballasts per port] [couplers per port]
 //
@@ -38,15 +39,21 @@ namespace ControllerStandIn
 		private byte spy = (byte)TypeDaliEventType.SpyOff;
 
 		private byte[] configuration = new byte[0x10000];
-		private uint configurationSize = 0;
 		private Guid configurationGuid = Guid.Empty;
 		private string code = string.Empty;
 		private bool running = true;
-		private byte[] disk = new byte[0x2000];
+		private byte[] disk = new byte[0x100000];
 		private Dictionary<byte, byte[]> options = new Dictionary<byte, byte[]>();
 		private TimeSpan clockOffset = TimeSpan.Zero;
 		private bool[] relays = new bool[4];
 		private Dictionary<int, int> variables = new Dictionary<int, int>();
+		private byte[] updateImage = new byte[0];
+		private bool updateChecksumOk = false;
+
+		/// <summary>
+		/// The image of the last completed firmware update, null before one.
+		/// </summary>
+		public byte[] FlashedImage = null;
 
 		private TcpListener listener = null;
 		private List<TcpClient> clients = new List<TcpClient>();
@@ -185,6 +192,13 @@ namespace ControllerStandIn
 					case AdapterCommunicationType.Option:
 						replies.Add(Frame(AdapterCommunicationType.Option, OptionAnswer(package)));
 						break;
+					case AdapterCommunicationType.Updater:
+						byte[] updateAnswer = UpdaterAnswer(package);
+						if (updateAnswer != null)
+						{
+							replies.Add(Frame(AdapterCommunicationType.Updater, updateAnswer));
+						}
+						break;
 					case AdapterCommunicationType.Terminal:
 						string text = TerminalAnswer(Binary.BinaryToString(package, 0));
 						byte[] answer = new byte[PackageSize - 1];
@@ -294,7 +308,8 @@ namespace ControllerStandIn
 
 		/// <summary>
 		/// One frame on the bus of a port: reply kind (TypeReply) and value. No device answering
-		/// is Timeout, one device its value, several devices a garbled answer (Invalid).
+		/// is Timeout, one device its value, several devices the same value as one frame (the
+		/// frames overlap bit for bit), differing values a garbled answer (Invalid).
 		/// </summary>
 		private byte[] Bus(int port, byte kind, byte b1, byte b2, byte b3)
 		{
@@ -310,6 +325,7 @@ namespace ControllerStandIn
 			}
 
 			int count = 0;
+			bool same = true;
 			SimulatorAnswer answer = null;
 			if (devices != null)
 			{
@@ -319,6 +335,7 @@ namespace ControllerStandIn
 					if (deviceAnswer != null)
 					{
 						count++;
+						same = same && deviceAnswer.type == TypeReply.Value && (answer == null || answer.value == deviceAnswer.value);
 						answer = deviceAnswer;
 					}
 				}
@@ -328,7 +345,7 @@ namespace ControllerStandIn
 			{
 				return new byte[] { (byte)TypeReply.Timeout, 0 };
 			}
-			if (count == 1 && answer.type == TypeReply.Value)
+			if (same)
 			{
 				return new byte[] { (byte)TypeReply.Value, answer.value };
 			}
@@ -362,7 +379,12 @@ namespace ControllerStandIn
 					List<byte> answers = new List<byte>();
 					for (int i = 0; i + 3 < sequenceSteps[port].Count; i += 4)
 					{
-						answers.AddRange(Bus(port, sequenceSteps[port][i], sequenceSteps[port][i + 1], sequenceSteps[port][i + 2], sequenceSteps[port][i + 3]));
+						byte[] reply = Bus(port, sequenceSteps[port][i], sequenceSteps[port][i + 1], sequenceSteps[port][i + 2], sequenceSteps[port][i + 3]);
+						answers.AddRange(reply);
+						if (spy == (byte)TypeDaliEventType.SpyOn && (sequenceSteps[port][i] == 0x30 || sequenceSteps[port][i] == 0x38))
+						{
+							Spy(port, sequenceSteps[port].GetRange(i, 4).ToArray(), reply, replies);
+						}
 					}
 					sequenceSteps[port].Clear();
 
@@ -391,6 +413,28 @@ namespace ControllerStandIn
 			}
 		}
 
+		/// <summary>
+		/// With spy on, a frame the controller put on the bus is reported as an event of its port
+		/// (sent by the controller itself), followed by the reply event.
+		/// </summary>
+		private static void Spy(int port, byte[] step, byte[] reply, List<byte[]> replies)
+		{
+			DaliEvent frame = step[0] == 0x38 ? new DaliEvent(step[1], step[2], step[3]) : new DaliEvent(step[1], step[2], false);
+			frame.bitSize = (byte)(step[0] == 0x38 ? 24 : 16);
+			frame.FlagPort = (byte)port;
+			frame.FlagSelf = true;
+			frame.time = (uint)Environment.TickCount;
+			DaliEvent answer = new DaliEvent(frame);
+			SetReply(answer, reply);
+			answer.FlagPort = (byte)port;
+			foreach (DaliEvent daliEvent in new DaliEvent[] { frame, answer })
+			{
+				byte[] package = new byte[12];
+				daliEvent.ToBinary(package, 0);
+				replies.Add(Frame(AdapterCommunicationType.DaliEvent, package));
+			}
+		}
+
 		private static byte[] SequenceFrame(DaliSequenceStep step)
 		{
 			byte[] package = new byte[PackageSize - 1];
@@ -414,12 +458,7 @@ namespace ControllerStandIn
 					{
 						return new byte[] { 2, 0x01 };
 					}
-					byte[] answer = MemoryAnswer(configuration, configurationSize, package);
-					if (package[0] == 0)
-					{
-						configurationSize = Math.Max(configurationSize, Binary.GetUInt32(package, 1) + Binary.GetUInt16(package, 5));
-					}
-					return answer;
+					return MemoryAnswer(configuration, (uint)configuration.Length, package);
 				case 5:
 					if (code.Length > 0 && Binary.BinaryToString(package, 1) != code)
 					{
@@ -468,7 +507,7 @@ namespace ControllerStandIn
 
 		/// <summary>
 		/// Write (0) is echoed, read (1) answered as [0][address][length][data], size query (4)
-		/// as [3][size u32].
+		/// as [3][memory size u32].
 		/// </summary>
 		private static byte[] MemoryAnswer(byte[] memory, uint size, byte[] package)
 		{
@@ -499,6 +538,56 @@ namespace ControllerStandIn
 					return sizeAnswer;
 			}
 			return new byte[] { 2, package[0] };
+		}
+		#endregion
+
+		#region firmware update
+		/// <summary>
+		/// Data [offset u32][length u16][bytes] is stored and its header echoed; Checksum
+		/// [sum u32][size u32] answers [Checksum][1] when the sum of the received bytes matches;
+		/// Update keeps the image as written and restarts the interpreter, without answer.
+		/// </summary>
+		private byte[] UpdaterAnswer(byte[] package)
+		{
+			switch ((Update)package[0])
+			{
+				case Update.Data:
+					uint offset = Binary.GetUInt32(package, 1);
+					ushort length = Binary.GetUInt16(package, 5);
+					if (7 + length > package.Length || offset + length > 0x1000000)
+					{
+						return new byte[] { (byte)Update.Error };
+					}
+					if (offset == 0)
+					{
+						updateImage = new byte[0];
+						updateChecksumOk = false;
+					}
+					if (offset + length > updateImage.Length)
+					{
+						Array.Resize(ref updateImage, (int)(offset + length));
+					}
+					Array.Copy(package, 7, updateImage, offset, length);
+					byte[] echo = new byte[7];
+					Array.Copy(package, 0, echo, 0, 7);
+					return echo;
+				case Update.Checksum:
+					uint sum = 0;
+					foreach (byte b in updateImage)
+					{
+						sum += b;
+					}
+					updateChecksumOk = sum == Binary.GetUInt32(package, 1) && updateImage.Length == Binary.GetUInt32(package, 5);
+					return new byte[] { (byte)Update.Checksum, (byte)(updateChecksumOk ? 1 : 0) };
+				case Update.Update:
+					if (updateChecksumOk)
+					{
+						FlashedImage = updateImage;
+						running = true;
+					}
+					return null;
+			}
+			return new byte[] { (byte)Update.Error };
 		}
 		#endregion
 

@@ -111,7 +111,11 @@ namespace Common.Controls
 		{
 			try
 			{
-				this.ActiveControl = this.textBox_Password;
+				// set only once: on Mono setting it raises Enter again
+				if (this.ActiveControl != this.textBox_Password)
+				{
+					this.ActiveControl = this.textBox_Password;
+				}
 			}
 			catch
 			{

@@ -933,8 +933,18 @@ namespace DaliCommunication.Adapter
 		#endregion
 
 		#region create update file
+		/// <summary>
+		/// The create page names a chosen binary by its path; its bytes are read here.
+		/// </summary>
 		public void FirmwareFileCreateDataSet(FirmwareEntry entry)
 		{
+			foreach (FirmwareEntryHardware entryHW in entry.entryHW)
+			{
+				if (File.Exists(entryHW.fileNameBin))
+				{
+					entryHW.BufferFromFile(entryHW.fileNameBin);
+				}
+			}
 			firmwareCreateEntry = entry;
 		}
 

@@ -191,12 +191,12 @@ namespace DaliCommunication.Adapter
         }
         /// <summary>
         /// Runs on a thread-pool thread. The counter is a byte, so it wraps from 255 to 0, and
-        /// answers are matched by equality only.
+        /// answers are matched by equality only. The timeout is armed before the ping goes out,
+        /// so a quick answer always finds it to dispose.
         /// </summary>
         public void DlgPingLoop(object state)
         {
             pingNumber++;
-            SendPing(pingNumber, new DlgSetPingData(DlgPingLoopResult));
             if (timerPingTimeOut != null)
             {
                 timerPingTimeOut.Dispose();
@@ -205,6 +205,7 @@ namespace DaliCommunication.Adapter
             // A one-shot timer: period -1 fires once after 5000 ms unless DlgPingLoopResult
             // disposes it first.
             timerPingTimeOut = new Timer(new TimerCallback(DlgPingTimeOut), null, 5000, -1);
+            SendPing(pingNumber, new DlgSetPingData(DlgPingLoopResult));
         }
         public void DlgPingLoopResult(byte number)
         {

@@ -17,9 +17,9 @@ namespace DaliCommunication.Adapter
 		{
 			None = 0,
 			Magic = 3,
-			Professional_4_Ports_512MB = 4,
-			Magic_v2 = 5,
-			Professional_4_Ports_512MB_RTC = 6
+			Professional_4_Ports_512MB = 5,
+			Magic_v2 = 6,
+			Professional_4_Ports_512MB_RTC = 7
 		}
 
 		/// <summary>

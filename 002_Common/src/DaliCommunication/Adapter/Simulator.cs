@@ -244,6 +244,10 @@ namespace DaliCommunication.Adapter
                     }
                     break;
 
+                // query status
+                case 0x90:
+                    return new SimulatorAnswer((byte)0x00);
+
                 case 0x97:
                     return new SimulatorAnswer((byte)0x00);
 

@@ -524,11 +524,9 @@ namespace DaliProfessional_Common.Panels
                                 // The next node to select is taken before the removal, while the
                                 // node's siblings and parent are still known.
                                 tnSelect = this.GetNextNode(tn);
-                                // Removing from tv.Nodes only affects root nodes. Rooms live under
-                                // the "Rooms" header, so whether the node really leaves the tree
-                                // depends on how ProfessionalTreeViewEx handles a node that is not
-                                // in that collection.
-                                this.tv.Nodes.Remove(tn);
+                                // Rooms live under the "Rooms" header: the node leaves its own
+                                // collection (under Mono tv.Nodes.Remove only finds root nodes).
+                                tn.Remove();
 
                                 //  select next nearest
                                 if (tnSelect != null)
@@ -625,7 +623,7 @@ namespace DaliProfessional_Common.Panels
                             if (tn != null)
                             {
                                 tnSelect = this.GetNextNode(tn);
-                                this.tv.Nodes.Remove(tn);
+                                tn.Remove();
 
                                 //  select next nearest
                                 if (tnSelect != null)

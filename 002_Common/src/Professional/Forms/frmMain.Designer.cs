@@ -1465,7 +1465,7 @@ namespace Professional.Forms
                     // grab the recent files
                     try
                     {
-                        testFolder = @"professional\lastUsed";
+                        testFolder = Path.Combine("professional", "lastUsed");
                         // position of first samesion files (relative to the end of "fixes" entires)
                         int index = Common.Global.data.mruMenu.IndexStart;
 

@@ -339,6 +339,7 @@ namespace Professional.Forms
                         if (ok = Common.Global.data.Cfg.LoadConfiguration_Flexcon(parFilename, parConfigType))
                         {
                             parFilename = parFilename.ToLower();
+                            Common.Global.data.AddEventMsg(Common.Global.DataInfo.Events.NewConfiguration);
                         }
                     }
                     catch (Exception ex) { ProtocolCenter.Add(RaiseCategory.ERROR, Logging.ALL, ex); }

@@ -1,0 +1,391 @@
+using System;
+using System.Collections.Generic;
+using System.Threading;
+using Common;
+using ControllerStandIn;
+using Professional;
+using Xunit;
+using Xunit.Abstractions;
+
+namespace DaliProfessional.Tests
+{
+	public class OperationsTests : IDisposable
+	{
+		private Controller controller;
+		private ITestOutputHelper output;
+		private static int logStart;
+
+		public OperationsTests(ITestOutputHelper output)
+		{
+			this.output = output;
+			controller = new Controller(3, 1);
+			int tcpPort = controller.Start(0);
+			Common.Global.data.StartWorkerAll();
+			Assert.True(Common.Global.data.Connect2SyrovioProfessional(null, true, System.Net.IPAddress.Loopback, tcpPort));
+			Assert.True(WaitFor(() => Common.Global.data.DaliUnit.daliUnitProperties.versionMajor.Valid, 5000));
+			for (int i = 0; i < 4; i++)
+			{
+				DaliCommunication.DaliPort port = (DaliCommunication.DaliPort)Common.Global.data.DaliUnit.daliPortContainer[i];
+				Assert.True(WaitFor(() => port.daliVoltage.Wert && port.daliSupply.Wert == DaliCommunication.TypeDaliEventType.SupplyOn, 5000));
+			}
+			logStart = ProtocolCenter.protocolContainer.Count;
+		}
+
+		public void Dispose()
+		{
+			for (int i = logStart; i < ProtocolCenter.protocolContainer.Count; i++)
+			{
+				ProtocolItem pi = (ProtocolItem)ProtocolCenter.protocolContainer.GetElement(i);
+				output.WriteLine(pi.protocolType + ": " + pi.text + " / " + pi.textAdditional);
+			}
+			Common.Global.data.DisconnectFromSyrovioProfessional();
+			// no events of these jobs are left for the next test
+			WaitFor(() => Common.Global.data.eventMsgQueue.Count == 0, 5000);
+			Common.Global.data.StopWorkerAll();
+			controller.Stop();
+		}
+
+		private static bool WaitFor(Func<bool> condition, int milliseconds)
+		{
+			DateTime end = DateTime.Now.AddMilliseconds(milliseconds);
+			while (!condition() && DateTime.Now < end)
+			{
+				Thread.Sleep(50);
+			}
+			return condition();
+		}
+
+		private static bool Logged(string id)
+		{
+			string text = Resource.GetString(id);
+			for (int i = logStart; i < ProtocolCenter.protocolContainer.Count; i++)
+			{
+				if (((ProtocolItem)ProtocolCenter.protocolContainer.GetElement(i)).text.Contains(text))
+				{
+					return true;
+				}
+			}
+			return false;
+		}
+
+		/// <summary>
+		/// A room whose push button switches a group of two ballasts on port A.
+		/// </summary>
+		private static ActionMapping NewProject()
+		{
+			Common.Global.data.Clear(false, Configuration.ConfigType.Professional_v1);
+			Room room = Common.Global.data.RoomAdd("Office", null, false);
+			Unit[] units = new Unit[3];
+			for (int i = 0; i < units.Length; i++)
+			{
+				units[i] = new Unit();
+				units[i].type = i < 2 ? DataType.Ballast : DataType.PushButton;
+				units[i].Name = (i < 2 ? "Lamp " : "Button ") + i;
+				units[i].Port = 0;
+				units[i].Address = i < 2 ? i : 0;
+				Common.Global.data.UnitAdd(units[i], false);
+			}
+			Group grp = Common.Global.data.GroupAdd2Room("Lights", room, Modes.None, units[0], false);
+			Common.Global.data.BallastAdd2Group(units[1], grp, false);
+			ActionMapping fn = null;
+			Common.Global.data.CouplerAdd2Room(ref fn, units[2], room, false);
+			fn.AddGroup(grp, true);
+			Common.Global.data.CurrentfileNameConfig = "/tmp/Office.osrdpc";
+			Common.Global.data.Changed = false;
+			return fn;
+		}
+
+		/// <summary>
+		/// Waits for the controller-state event that ends storing the project on the controller.
+		/// </summary>
+		private static bool WaitForStore(int milliseconds)
+		{
+			bool storing = false;
+			ManualResetEvent stored = new ManualResetEvent(false);
+			EventHandler handler = (sender, e) =>
+			{
+				Common.Global.DataInfo di = (Common.Global.DataInfo)sender;
+				if (di.EventType == Common.Global.DataInfo.Events.Progress && (di.Data3 as string) == Resource.GetString("IDS_SaveToController"))
+				{
+					storing = true;
+				}
+				if (storing && di.EventType == Common.Global.DataInfo.Events.ControllerState)
+				{
+					stored.Set();
+				}
+			};
+			Common.Global.data.EventMsg += handler;
+			bool ok = stored.WaitOne(milliseconds);
+			Common.Global.data.EventMsg -= handler;
+			return ok;
+		}
+
+		private static void Upload()
+		{
+			Assert.True(Common.Global.data.Check(true, true));
+			lock (Common.Global.data.sendConfQueueLocker)
+			{
+				Common.Global.data.sendConfQueue.Enqueue(string.Empty);
+				Monitor.PulseAll(Common.Global.data.sendConfQueueLocker);
+			}
+		}
+
+		[Fact]
+		public void J38_UploadStoresTheProjectOnTheController()
+		{
+			NewProject();
+			Upload();
+			Assert.True(WaitForStore(60000));
+			Common.Global.data.LoadConfigurationInfoFromController();
+			Assert.True(Common.Global.data.pdi.isValid());
+			Assert.Equal("/tmp/Office.osrdpc", Common.Global.data.pdi.FullFileName);
+		}
+
+		[Fact]
+		public void J39_ProjectLoadedFromTheControllerIsTheUploadedOne()
+		{
+			NewProject();
+			Upload();
+			Assert.True(WaitForStore(60000));
+			Common.Global.data.Clear(false, Configuration.ConfigType.Professional_v1);
+
+			Common.Global.data.LoadConfigurationInfoFromController();
+			Assert.True(Common.Global.data.pdi.isValid());
+			using (Professional.Forms.frmLoadConfiguration frm = new Professional.Forms.frmLoadConfiguration())
+			{
+				frm.Show();
+				System.Windows.Forms.ListView info = (System.Windows.Forms.ListView)frm.Controls.Find("listView_Info", true)[0];
+				Assert.Equal("/tmp/Office.osrdpc", info.Items[0].SubItems[1].Text);
+			}
+			lock (Common.Global.data.flashDataQueueLocker)
+			{
+				Common.Global.data.flashDataQueue.Enqueue((int)2);
+				Monitor.PulseAll(Common.Global.data.flashDataQueueLocker);
+			}
+
+			Assert.True(WaitFor(() => Logged("IDS_LoadFromControllerDone"), 30000));
+			Assert.Equal("/tmp/Office.osrdpc", Common.Global.data.CurrentfileNameConfig);
+			Assert.Equal("Office", Common.Global.data.Cfg.RoomList[0].Name);
+			Assert.Equal(3, Common.Global.data.Cfg.UnitList.Units.Count);
+		}
+
+		[Fact]
+		public void J43_LampFailureOfAProjectBallastIsReported()
+		{
+			NewProject();
+			lock (Common.Global.data.checkConfigurationQueueLocker)
+			{
+				Common.Global.data.checkConfigurationQueue.Enqueue(string.Empty);
+				Monitor.PulseAll(Common.Global.data.checkConfigurationQueueLocker);
+			}
+
+			Assert.True(WaitFor(() => Logged("IDS_E_LampFailure"), 60000));
+			Unit lamp = Common.Global.data.Cfg.UnitGet("Lamp 0");
+			Assert.Equal(Unit.unitState.Failure, lamp.state & Unit.unitState.Failure);
+		}
+
+		[Fact]
+		public void J44_ClockSetInTheDialogIsTheControllerClock()
+		{
+			using (Common.Forms.frmDateTime frm = new Common.Forms.frmDateTime())
+			{
+				frm.SetData(Common.Global.data.DaliUnit);
+				frm.Show();
+				((System.Windows.Forms.RadioButton)frm.Controls.Find("radioButton_ManualAdjust", true)[0]).Checked = true;
+				((System.Windows.Forms.DateTimePicker)frm.Controls.Find("dateTimePicker_Date", true)[0]).Value = new DateTime(2030, 5, 6);
+				((System.Windows.Forms.DateTimePicker)frm.Controls.Find("dateTimePicker_Time", true)[0]).Value = new DateTime(2030, 5, 6, 7, 8, 0);
+				((System.Windows.Forms.Button)frm.Controls.Find("button_TimeSet", true)[0]).PerformClick();
+				// the display follows on the next tick of the dialog's 1 s timer
+				DateTime end = DateTime.Now.AddMilliseconds(1500);
+				while (DateTime.Now < end)
+				{
+					System.Windows.Forms.Application.DoEvents();
+					Thread.Sleep(50);
+				}
+
+				DateTime shown = ((System.Windows.Forms.DateTimePicker)frm.Controls.Find("dateTimePicker_DateTimeController", true)[0]).Value;
+				Assert.InRange(shown, new DateTime(2030, 5, 6, 7, 8, 0), new DateTime(2030, 5, 6, 7, 8, 5));
+			}
+			DateTime controllerTime = new Common.Clock.ClockData().GetRtc(Common.Global.data.DaliUnit, true);
+			Assert.InRange(controllerTime, new DateTime(2030, 5, 6, 7, 8, 0), new DateTime(2030, 5, 6, 7, 8, 5));
+		}
+
+		private static DaliCommunication.TypeCodeState SetCode(string oldCode, string newCode)
+		{
+			DaliCommunication.TypeCodeState result = DaliCommunication.TypeCodeState.Unknow;
+			ManualResetEvent done = new ManualResetEvent(false);
+			Assert.True(Common.Global.data.Cfg.OelData.ConfigurationBinary.SetCode(Common.Global.data.DaliUnit.adapter, oldCode, newCode, (ok, state, error) => { result = state; done.Set(); }));
+			Assert.True(done.WaitOne(5000));
+			return result;
+		}
+
+		[Fact]
+		public void J45_PasswordSetOnTheControllerGuardsTheUpload()
+		{
+			using (Common.Forms.PasswordForm frm = new Common.Forms.PasswordForm())
+			{
+				frm.PwdMode = Common.Forms.PasswordForm.pwMode.New;
+				frm.Show();
+				Common.Controls.PasswordControl newPassword = (Common.Controls.PasswordControl)frm.Controls.Find("passwordControl_New", true)[0];
+				newPassword.Password.Text = "1234";
+				((Common.Controls.PasswordControl)frm.Controls.Find("passwordControl_Repeat", true)[0]).Password.Text = "1234";
+				((System.Windows.Forms.Button)frm.Controls.Find("button_Ok", true)[0]).PerformClick();
+				Assert.Equal(System.Windows.Forms.DialogResult.OK, frm.DialogResult);
+				Assert.Equal(DaliCommunication.TypeCodeState.CodeChanged, SetCode("", frm.PasswordNew));
+			}
+			Assert.Equal(DaliCommunication.TypeCodeState.WrongCode, SetCode("4321", "5678"));
+
+			// the next connection finds the controller protected; a wrong password stops the upload
+			int tcpPort = ((DaliCommunication.Adapter.Adapter_LAN)Common.Global.data.DaliUnit.adapter).Port;
+			Common.Global.data.DisconnectFromSyrovioProfessional();
+			Assert.True(Common.Global.data.Connect2SyrovioProfessional(null, true, System.Net.IPAddress.Loopback, tcpPort));
+			Assert.True(WaitFor(() => Common.Global.data.unitIsPasswordProtected, 5000));
+			NewProject();
+			Common.Global.data.unitPassword = "4321";
+			Upload();
+			Assert.True(WaitFor(() => Logged("IDS_PasswordControllerInvalid"), 30000));
+			Assert.Equal(string.Empty, Common.Global.data.unitPassword);
+
+			// with the right password the installation check may stop the controller's program
+			Common.Global.data.unitPassword = "1234";
+			Assert.True(Common.Global.data.StopEventListPlayer());
+			Common.Global.data.StartEventListPlayer();
+		}
+
+		private static bool Pump(Func<bool> condition, int milliseconds)
+		{
+			DateTime end = DateTime.Now.AddMilliseconds(milliseconds);
+			while (!condition() && DateTime.Now < end)
+			{
+				// as frmMain's message timer
+				ChangeMessageCenter.Action();
+				System.Windows.Forms.Application.DoEvents();
+				Thread.Sleep(20);
+			}
+			return condition();
+		}
+
+		[Fact]
+		public void J42_CheckListsTheBallastMissingOnTheBus()
+		{
+			NewProject();
+			Unit missing = new Unit();
+			missing.type = DataType.Ballast;
+			missing.Name = "Lamp 9";
+			missing.Port = 0;
+			missing.Address = 9;
+			Common.Global.data.UnitAdd(missing, false);
+
+			Assert.True(Common.Global.data.Check(true, true));
+			Assert.True(Common.Global.data.StopEventListPlayer());
+			using (Professional.Forms.CheckDeviceForm check = new Professional.Forms.CheckDeviceForm())
+			{
+				check.SetData(Common.Global.data.DaliUnit, Common.Global.data.Cfg, false);
+				check.Show();
+				Assert.True(Pump(() => check.sr != Professional.Forms.CheckDeviceForm.SearchResult.None, 60000));
+				Assert.Equal(Professional.Forms.CheckDeviceForm.SearchResult.Error, check.sr);
+				Assert.Equal(Resource.GetString("IDS_E_NotAllDevicesFound"), check.error);
+			}
+			Common.Global.data.StartEventListPlayer();
+			List<string> missed = new List<string>();
+			for (int i = logStart; i < ProtocolCenter.protocolContainer.Count; i++)
+			{
+				ProtocolItem pi = (ProtocolItem)ProtocolCenter.protocolContainer.GetElement(i);
+				if (pi.text.Contains("Missing"))
+				{
+					missed.Add(pi.textAdditional);
+				}
+			}
+			Assert.Contains("Name(Lamp 9) Port(A) Address(9)", Assert.Single(missed));
+		}
+
+		/// <summary>
+		/// The search dialog as MergeCreateProject opens it: Start, wait for the result, OK.
+		/// </summary>
+		private static System.Windows.Forms.ListView FindUnits(bool merge)
+		{
+			using (Professional.Forms.frmFindUnits frm = new Professional.Forms.frmFindUnits(merge))
+			{
+				frm.AccessLevel = Common.Global.data.Access.Val;
+				frm.DaliUnit = Common.Global.data.DaliUnit;
+				frm.Cfg = Common.Global.data.Cfg;
+				frm.Show();
+				System.Windows.Forms.Button search = (System.Windows.Forms.Button)frm.Controls.Find("button_Search", true)[0];
+				System.Windows.Forms.Button ok = (System.Windows.Forms.Button)frm.Controls.Find("button_Ok", true)[0];
+				search.PerformClick();
+				Assert.True(Pump(() => ok.Enabled, 120000));
+				System.Windows.Forms.ListView units = (System.Windows.Forms.ListView)frm.Controls.Find("listView_Units", true)[0];
+				ok.PerformClick();
+				Assert.Equal(System.Windows.Forms.DialogResult.OK, frm.DialogResult);
+				return units;
+			}
+		}
+
+		[Fact]
+		public void J40_ProjectCreatedFromTheInstallationHoldsTheFoundUnits()
+		{
+			Assert.True(Common.Global.data.Check(true, true));
+			Common.Global.data.Clear(true, Configuration.ConfigType.Professional_v1);
+			Assert.Equal(16, FindUnits(false).Items.Count);
+
+			List<Unit> units = Common.Global.data.Cfg.UnitList.Units;
+			Assert.Equal(12, units.FindAll(u => u.IsBallast()).Count);
+			Assert.NotNull(units.Find(u => u.IsBallast() && u.Port == 3 && u.Address == 2));
+		}
+
+		[Fact]
+		public void J41_MergeKeepsTheProjectUnitsFoundOnTheBusAndAddsTheOthers()
+		{
+			NewProject();
+			Unit lamp = Common.Global.data.Cfg.UnitGet("Lamp 1");
+			Assert.True(Common.Global.data.Check(true, true));
+			FindUnits(true);
+
+			List<Unit> units = Common.Global.data.Cfg.UnitList.Units;
+			Assert.Same(lamp, units.Find(u => u.IsBallast() && u.Port == 0 && u.Address == 1));
+			Assert.NotEqual(string.Empty, lamp.randomAddress);
+			Assert.Equal(12, units.FindAll(u => u.IsBallast()).Count);
+			Assert.Equal("Office", Common.Global.data.Cfg.RoomList[0].Name);
+		}
+
+		[Fact]
+		public void J46_RegulationDialogReadsTheReferenceBallastAndTheLightSensor()
+		{
+			ActionMapping fn = NewProject();
+			Unit sensor = new Unit();
+			sensor.type = DataType.BrightnessSensor;
+			sensor.Name = "Sensor";
+			sensor.Port = 0;
+			sensor.Address = 0;
+			Common.Global.data.UnitAdd(sensor, false);
+			fn.RegulationSettings.ReferenceBallast = Common.Global.data.Cfg.UnitGet("Lamp 0");
+			fn.RegulationSettings.LightSensorList.Add(sensor);
+
+			// the dialog as the Properties panel sets it up (PanelProperty2.ReadCouplerSetPointFct)
+			Assert.True(Common.Global.data.Check(true, true));
+			Assert.True(Common.Global.data.StopEventListPlayer());
+			DaliCommunication.DaliUnit_BaseExtended unit = Common.Global.data.DaliUnit;
+			using (DaliApplication.Forms.AppRegulationForm arf = new DaliApplication.Forms.AppRegulationForm())
+			{
+				arf.DaliUnit = unit;
+				arf.ReferenceBallast = unit.controlGearContainer.GetMakeControlGear((byte)fn.RegulationSettings.ReferenceBallast.Port, (byte)fn.RegulationSettings.ReferenceBallast.Address);
+				DaliControlGear.ControlGearContainer gear = new DaliControlGear.ControlGearContainer(unit.daliPortContainer);
+				foreach (Unit u in fn.Groups[0].grp.Ballasts)
+				{
+					gear.Add(unit.controlGearContainer.GetMakeControlGear((byte)u.Port, (byte)u.Address));
+				}
+				arf.CollectGearContainerRegulation = gear;
+				DaliInputDevice.InputDeviceContainer sensors = new DaliInputDevice.InputDeviceContainer(null, null);
+				sensors.Add(((DaliInputDevice.InputDeviceContainer)unit.GetElementByXmlName("InputDeviceContainer")).GetMakeInputDeviceChannel((byte)sensor.Port, (byte)sensor.Address, (byte)sensor.channel));
+				arf.LocalInputDeviceContainer = sensors;
+				arf.GeometrieFaktor = fn.RegulationSettings.RegulationGeometryFactor / 16.0;
+				arf.Show();
+
+				System.Windows.Forms.Button measure = (System.Windows.Forms.Button)arf.Controls.Find("button_SetPoint", true)[0];
+				Assert.True(Pump(() => measure.Enabled && arf.LastAverageValue > 0, 20000));
+				Assert.True(arf.ReferenceBallast.level.Valid);
+			}
+			Common.Global.data.StartEventListPlayer();
+		}
+	}
+}
