@@ -22,6 +22,11 @@ namespace DaliProfessional.Tests
 		{
 			data.Clear(false, Configuration.ConfigType.Professional_v1);
 			data.lastfileNameConfig = string.Empty;
+			// no worker runs here: drop the queued events so they don't reach a later test's main window
+			lock (data.eventMsgQueueLocker)
+			{
+				data.eventMsgQueue.Clear();
+			}
 			Directory.Delete(dir, true);
 		}
 
