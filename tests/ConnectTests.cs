@@ -1,0 +1,219 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net;
+using System.Threading;
+using System.Windows.Forms;
+using Common;
+using ControllerStandIn;
+using DaliCommunication;
+using DaliCommunication.Adapter;
+using Professional.Forms;
+using Xunit;
+
+namespace DaliProfessional.Tests
+{
+	public class ConnectTests : IDisposable
+	{
+		private readonly Controller controller = new Controller(3, 1);
+		private readonly int port;
+
+		public ConnectTests()
+		{
+			port = controller.Start(0);
+		}
+
+		public void Dispose()
+		{
+			Common.Global.data.DisconnectFromSyrovioProfessional();
+			controller.Stop();
+			Common.Global.data.Changed = false;
+			Common.Global.data.lastUnitType = string.Empty;
+			Common.Global.data.IpAddressLast = new IPAddress(0L);
+			Common.Global.data.ipPort = 23;
+		}
+
+		private static bool WaitFor(Func<bool> condition, int milliseconds)
+		{
+			DateTime end = DateTime.Now.AddMilliseconds(milliseconds);
+			while (!condition() && DateTime.Now < end)
+			{
+				Application.DoEvents();
+				Thread.Sleep(50);
+			}
+			return condition();
+		}
+
+		private static frmMain Start()
+		{
+			Common.InitOnLoad.Initialise();
+			frmMain main = new frmMain();
+			main.Show();
+			Application.DoEvents();
+			return main;
+		}
+
+		// as the user closes it, which stops the program's worker threads
+		private static void Close(frmMain main)
+		{
+			Common.Global.data.Changed = false;
+			main.Close();
+		}
+
+		private static bool Enabled(frmMain main, string name)
+		{
+			return ((ToolStrip)main.Controls.Find("toolsMainTop", true).Single()).Items[name].Enabled;
+		}
+
+		// btn_ConnectLan_Click after the address dialog
+		private bool ConnectLan()
+		{
+			bool ok = Common.Global.data.Connect2SyrovioProfessional(null, true, IPAddress.Loopback, port);
+			Assert.True(WaitFor(() => Common.Global.data.DaliUnit.daliUnitProperties.versionMajor.Valid, 5000));
+			return ok;
+		}
+
+		[Fact]
+		public void J31_UsbConnectFindsNoControllerAndStaysOffline()
+		{
+			Assert.Empty(Adapter_Base.ScanDevices(AdapterDevice.Professional));
+			Assert.False(Common.Global.data.Connect2SyrovioProfessional(null, false, null));
+			Assert.NotNull(Common.Global.data.DaliUnit);
+			Assert.False(Common.Global.data.DaliUnit.IsOnline());
+		}
+
+		[Fact]
+		public void J32_LanConnectShowsTheAddressAndEnablesTheControllerButtons()
+		{
+			frmMain main = Start();
+			try
+			{
+				Assert.True(ConnectLan());
+				Assert.True(WaitFor(() => Enabled(main, "toolStripButton_Disconnect"), 5000));
+				Assert.False(Enabled(main, "btn_Connect"));
+				Assert.True(Enabled(main, "btn_Upload2Controller"));
+				Assert.True(WaitFor(() => main.Text.Contains("127.0.0.1"), 5000));
+			}
+			finally
+			{
+				Close(main);
+			}
+		}
+
+		[Fact]
+		public void J33_NextStartConnectsToTheLastLanController()
+		{
+			frmMain first = Start();
+			Assert.True(ConnectLan());
+			Common.Global.data.IpAddressLast = IPAddress.Loopback;
+			Common.Global.data.ipPort = port;
+			Close(first);
+			Common.Global.data.DisconnectFromSyrovioProfessional();
+			Common.Global.data.lastUnitType = string.Empty;
+			Common.Global.data.IpAddressLast = new IPAddress(0L);
+			Common.Global.data.formUtil = new FormUtil();
+
+			frmMain second = Start();
+			try
+			{
+				Assert.True(WaitFor(() => Common.Global.data.DaliUnit.IsOnline(), 5000));
+				Assert.Equal("127.0.0.1", ((Adapter_LAN)Common.Global.data.DaliUnit.adapter).IpAddress);
+			}
+			finally
+			{
+				Close(second);
+			}
+		}
+
+		[Fact]
+		public void J34_DisconnectReturnsTheButtonsToOffline()
+		{
+			frmMain main = Start();
+			try
+			{
+				Assert.True(ConnectLan());
+				Assert.True(WaitFor(() => Enabled(main, "toolStripButton_Disconnect"), 5000));
+
+				Common.Global.data.DisconnectFromSyrovioProfessional();
+				Assert.True(WaitFor(() => Enabled(main, "btn_Connect"), 5000));
+				Assert.False(Enabled(main, "toolStripButton_Disconnect"));
+				Assert.False(Enabled(main, "btn_Upload2Controller"));
+				Assert.False(Common.Global.data.DaliUnit.adapter.isOnline.Wert);
+			}
+			finally
+			{
+				Close(main);
+			}
+		}
+
+		[Fact]
+		public void J35_ShortCircuitReportedOnPortBShowsInTheControllerState()
+		{
+			Assert.True(ConnectLan());
+			DaliPort portB = (DaliPort)Common.Global.data.DaliUnit.daliPortContainer.GetElement(1);
+			Assert.True(WaitFor(() => portB.daliSupply.Valid && portB.daliSupply.Wert == TypeDaliEventType.SupplyOn, 5000));
+			DaliEvent report = new DaliEvent(TypeDaliEventType.SupplyShortCircuit);
+			report.FlagPort = 1;
+			Common.Global.data.DaliUnit.daliPortContainer.SetReceivedDaliEvent(report);
+
+			Common.Global.data.ControllerState state = Common.Global.data.ControllerState.Unknown;
+			Dictionary<int, Common.Global.data.ControllerState> ports = new Dictionary<int, Common.Global.data.ControllerState>();
+			Common.Global.data.GetControllerState(ref state, ref ports);
+			Assert.Equal(Common.Global.data.ControllerState.PortError, state);
+			Assert.Equal(Common.Global.data.ControllerState.ShortCircuit, ports[1]);
+			Assert.Equal(Common.Global.data.ControllerState.OK, ports[0]);
+		}
+
+		[Fact]
+		public void J36_RenamedControllerShowsTheNameAfterReconnect()
+		{
+			Assert.True(ConnectLan());
+			Common.Global.data.DaliUnit.adapter.WriteDeviceTitel("Hall 7", true);
+			// the write leaves from the send queue, which a disconnect clears
+			Thread.Sleep(1000);
+			Common.Global.data.DisconnectFromSyrovioProfessional();
+
+			Assert.True(ConnectLan());
+			Assert.True(WaitFor(() => Common.Global.data.DaliUnit.adapter.titel.Text == "Hall 7", 2000));
+		}
+
+		[Fact]
+		public void J37_LanSettingsWrittenToTheControllerAreReadBack()
+		{
+			Assert.True(ConnectLan());
+			DaliUnit_BaseExtended unit = Common.Global.data.DaliUnit;
+			Common.Global.data.lanData.SetDHPC(unit, false);
+			Common.Global.data.lanData.SetIP(unit, IPAddress.Parse("127.0.0.2"));
+
+			Common.Global.data.useDHCP = true;
+			Common.Global.data.ReadLanData();
+			Assert.False(Common.Global.data.useDHCP);
+			Assert.Equal(IPAddress.Parse("127.0.0.2"), Common.Global.data.lanIP);
+		}
+
+		/// <summary>
+		/// A LAN adapter whose controller answers a ping at once, before the send returns.
+		/// </summary>
+		private class QuickAnswerLan : Adapter_LAN
+		{
+			public override bool TransmitRawData(byte[] data)
+			{
+				if (data[0] == (byte)AdapterCommunicationType.Ping)
+				{
+					SetReceivedData(data);
+				}
+				return true;
+			}
+		}
+
+		[Fact]
+		public void PingAnsweredBeforeTheSendReturnsKeepsTheLink()
+		{
+			QuickAnswerLan adapter = new QuickAnswerLan();
+			adapter.isOnline.ValidWert = true;
+			adapter.DlgPingLoop(null);
+			Thread.Sleep(5500);
+			Assert.True(adapter.isOnline.Wert);
+		}
+	}
+}
