@@ -472,9 +472,6 @@ namespace Professional
         {
             switch (parItem.ItemActionType)
             {
-                case action.ActionId.GotoScene:
-                    SendScene(parIndent, parAm, parItem.DaliSceneGoto);
-                    break;
                 case action.ActionId.SceneStepping:
                     {
                         string v = parAction.GetVarNameSceneStepping();
@@ -495,15 +492,35 @@ namespace Professional
                         }
                     }
                     break;
+                default:
+                    WriteLevel(parIndent, parAm, parItem.ItemActionType, parItem);
+                    break;
+            }
+        }
+
+        /// <summary>
+        /// A step (or the "on" part of one) that sends the lights to a scene or a level.
+        /// </summary>
+        private void WriteLevel(int parIndent, ActionMapping parAm, action.ActionId parId, ActionItem parItem)
+        {
+            switch (parId)
+            {
+                case action.ActionId.GotoScene:
+                    SendScene(parIndent, parAm, parItem.DaliSceneGoto);
+                    break;
                 case action.ActionId.GotoLightLevel:
                 case action.ActionId.LightLevelFix:
                     SendLevel(parIndent, parAm, parItem.LightLevel);
                     break;
                 case action.ActionId.GotoLightLevelByCoupler:
-                    WriteLevelByCoupler(parIndent, parAm);
+                    Line(parIndent, "readsignalvalue( " + VarValue + " )");
+                    SendLevelOf(parIndent, parAm, VarValue);
                     break;
                 case action.ActionId.GotoStoredLightLevel:
-                    WriteStoredLevel(parIndent, parAm);
+                    if (parAm.ub != null)
+                    {
+                        SendLevelOf(parIndent, parAm, parAm.ub.GetVarName(Usedballasts.VarType.GotoLightlevelStore));
+                    }
                     break;
                 case action.ActionId.GotoMaxLevel:
                     SendAll(parIndent, parAm, DaliRecallMax);
@@ -518,25 +535,14 @@ namespace Professional
             }
         }
 
-        private void WriteLevelByCoupler(int parIndent, ActionMapping parAm)
+        /// <summary>
+        /// Direct arc power from a program variable.
+        /// </summary>
+        private void SendLevelOf(int parIndent, ActionMapping parAm, string parVar)
         {
-            Line(parIndent, "readsignalvalue( " + VarValue + " )");
             foreach (KeyValuePair<int, int> t in Targets(parAm))
             {
-                Line(parIndent, "send2byte( " + PortName(t.Key) + ", " + Num(t.Value & 0xFE) + ", " + VarValue + ", " + Num(Channel) + " )");
-            }
-        }
-
-        private void WriteStoredLevel(int parIndent, ActionMapping parAm)
-        {
-            if (parAm.ub == null)
-            {
-                return;
-            }
-            string v = parAm.ub.GetVarName(Usedballasts.VarType.GotoLightlevelStore);
-            foreach (KeyValuePair<int, int> t in Targets(parAm))
-            {
-                Line(parIndent, "send2byte( " + PortName(t.Key) + ", " + Num(t.Value & 0xFE) + ", " + v + ", " + Num(Channel) + " )");
+                Line(parIndent, "send2byte( " + PortName(t.Key) + ", " + Num(t.Value & 0xFE) + ", " + parVar + ", " + Num(Channel) + " )");
             }
         }
 
@@ -562,9 +568,6 @@ namespace Professional
                         Line(parIndent, "endif");
                     }
                     break;
-                case action.ActionId.GotoScene:
-                    SendScene(parIndent, parAm, parItem.DaliSceneGoto);
-                    break;
                 case action.ActionId.SceneStepping:
                     {
                         ActionItem tmp = new ActionItem();
@@ -574,24 +577,15 @@ namespace Professional
                         WriteOn(parIndent, parAm, parAction, tmp);
                     }
                     break;
+                case action.ActionId.GotoScene:
                 case action.ActionId.GotoLightLevel:
                 case action.ActionId.LightLevelFix:
-                    SendLevel(parIndent, parAm, parItem.LightLevel);
-                    break;
                 case action.ActionId.GotoLightLevelByCoupler:
-                    WriteLevelByCoupler(parIndent, parAm);
-                    break;
                 case action.ActionId.GotoStoredLightLevel:
-                    WriteStoredLevel(parIndent, parAm);
-                    break;
                 case action.ActionId.GotoMaxLevel:
-                    SendAll(parIndent, parAm, DaliRecallMax);
-                    break;
                 case action.ActionId.GotoMinLevel:
-                    SendAll(parIndent, parAm, DaliRecallMin);
-                    break;
                 case action.ActionId.GotoLastLevel:
-                    SendAll(parIndent, parAm, DaliGoToLastActiveLevel);
+                    WriteLevel(parIndent, parAm, parItem.ItemAction, parItem);
                     break;
                 case action.ActionId.StepUp:
                 case action.ActionId.DimmUpStepSingle:

@@ -21,6 +21,28 @@ namespace Professional
             return row;
         }
 
+        /// <summary>
+        /// A chapter with its title in the table of contents.
+        /// </summary>
+        private static Common.ReportSection ReportChapter(string parTitleId)
+        {
+            Common.ReportSection chapter = new Common.ReportSection();
+            chapter.Title = Resource.GetString(parTitleId);
+            chapter.TableOfContents = true;
+            return chapter;
+        }
+
+        /// <summary>
+        /// A table with its title in the table of contents.
+        /// </summary>
+        private static Common.ReportSection ReportTable(string parTitleId)
+        {
+            Common.ReportSection table = new Common.ReportSection(Common.ReportSection.SectionStyle.Table, true);
+            table.Title = Resource.GetString(parTitleId);
+            table.TableOfContents = true;
+            return table;
+        }
+
         private static bool IsUsableUnit(Unit parUnit)
         {
             Unit.unitState state = parUnit.GetState();
@@ -82,13 +104,8 @@ namespace Professional
                 {
                     return;
                 }
-                Common.ReportSection chapter = new Common.ReportSection();
-                chapter.Title = Resource.GetString("IDS_Ballasts");
-                chapter.TableOfContents = true;
-
-                Common.ReportSection table = new Common.ReportSection(Common.ReportSection.SectionStyle.Table, true);
-                table.Title = Resource.GetString("IDS_Values");
-                table.TableOfContents = true;
+                Common.ReportSection chapter = ReportChapter("IDS_Ballasts");
+                Common.ReportSection table = ReportTable("IDS_Values");
                 Common.ReportSectionRow header = ReportRow(true, Resource.GetString("IDS_Name"), Resource.GetString("IDS_Port"), Resource.GetString("IDS_Address"),
                     Resource.GetString("IDS_Type"), Resource.GetString("IDS_MinLevel"), Resource.GetString("IDS_MaxLevel"), Resource.GetString("IDS_SystemFailureLevel"), Resource.GetString("IDS_Functions"));
                 if (parShowDeveloperData)
@@ -137,13 +154,8 @@ namespace Professional
                 {
                     return;
                 }
-                Common.ReportSection chapter = new Common.ReportSection();
-                chapter.Title = Resource.GetString("IDS_Couplers");
-                chapter.TableOfContents = true;
-
-                Common.ReportSection table = new Common.ReportSection(Common.ReportSection.SectionStyle.Table, true);
-                table.Title = Resource.GetString("IDS_Values");
-                table.TableOfContents = true;
+                Common.ReportSection chapter = ReportChapter("IDS_Couplers");
+                Common.ReportSection table = ReportTable("IDS_Values");
                 table.AddRow(ReportRow(true, Resource.GetString("IDS_Name"), Resource.GetString("IDS_Type"), Resource.GetString("IDS_Port"),
                     Resource.GetString("IDS_Address"), Resource.GetString("IDS_Channel"), Resource.GetString("IDS_Functions")));
                 foreach (KeyValuePair<string, Unit> c in couplers)
@@ -185,13 +197,8 @@ namespace Professional
                 {
                     return;
                 }
-                Common.ReportSection chapter = new Common.ReportSection();
-                chapter.Title = Resource.GetString("IDS_RelaysInternal");
-                chapter.TableOfContents = true;
-
-                Common.ReportSection table = new Common.ReportSection(Common.ReportSection.SectionStyle.Table, true);
-                table.Title = Resource.GetString("IDS_Usage");
-                table.TableOfContents = true;
+                Common.ReportSection chapter = ReportChapter("IDS_RelaysInternal");
+                Common.ReportSection table = ReportTable("IDS_Usage");
                 table.AddRow(ReportRow(true, Resource.GetString("IDS_Relay"), Resource.GetString("IDS_Functions")));
                 foreach (KeyValuePair<int, List<string>> r in relays)
                 {
@@ -219,9 +226,7 @@ namespace Professional
                 {
                     return;
                 }
-                Common.ReportSection chapter = new Common.ReportSection();
-                chapter.Title = Resource.GetString("IDS_LAN");
-                chapter.TableOfContents = true;
+                Common.ReportSection chapter = ReportChapter("IDS_LAN");
 
                 string[] titles = { "IDS_LanInputs", "IDS_LanOutputs" };
                 SortedDictionary<string, Unit>[] lists = { inputs, outputs };
@@ -231,9 +236,7 @@ namespace Professional
                     {
                         continue;
                     }
-                    Common.ReportSection table = new Common.ReportSection(Common.ReportSection.SectionStyle.Table, true);
-                    table.Title = Resource.GetString(titles[i]);
-                    table.TableOfContents = true;
+                    Common.ReportSection table = ReportTable(titles[i]);
                     table.AddRow(ReportRow(true, Resource.GetString("IDS_Name"), Resource.GetString("IDS_Functions")));
                     foreach (KeyValuePair<string, Unit> u in lists[i])
                     {
@@ -260,13 +263,8 @@ namespace Professional
                 {
                     return;
                 }
-                Common.ReportSection chapter = new Common.ReportSection();
-                chapter.Title = Resource.GetString("IDS_Timers");
-                chapter.TableOfContents = true;
-
-                Common.ReportSection table = new Common.ReportSection(Common.ReportSection.SectionStyle.Table, true);
-                table.Title = Resource.GetString("IDS_Values");
-                table.TableOfContents = true;
+                Common.ReportSection chapter = ReportChapter("IDS_Timers");
+                Common.ReportSection table = ReportTable("IDS_Values");
                 table.AddRow(ReportRow(true, Resource.GetString("IDS_Name"), Resource.GetString("IDS_Start"), Resource.GetString("IDS_Days"), Resource.GetString("IDS_Functions")));
                 foreach (KeyValuePair<string, Unit> t in timers)
                 {
@@ -287,13 +285,8 @@ namespace Professional
         {
             try
             {
-                Common.ReportSection chapter = new Common.ReportSection();
-                chapter.Title = Resource.GetString("IDS_Others");
-                chapter.TableOfContents = true;
-
-                Common.ReportSection table = new Common.ReportSection(Common.ReportSection.SectionStyle.Table, true);
-                table.Title = Resource.GetString("IDS_Values");
-                table.TableOfContents = true;
+                Common.ReportSection chapter = ReportChapter("IDS_Others");
+                Common.ReportSection table = ReportTable("IDS_Values");
                 table.AddRow(ReportRow(false, Resource.GetString("IDS_LevelUnit"), LevelUnit.ToString()));
                 table.AddRow(ReportRow(false, Resource.GetString("IDS_CheckLampFailure"), Resource.GetString(CheckLampFailure ? "IDS_Yes" : "IDS_No")));
                 if (CheckLampFailure)
@@ -318,13 +311,8 @@ namespace Professional
         {
             try
             {
-                Common.ReportSection chapter = new Common.ReportSection();
-                chapter.Title = Resource.GetString("IDS_DaliResourcesUsed");
-                chapter.TableOfContents = true;
-
-                Common.ReportSection table = new Common.ReportSection(Common.ReportSection.SectionStyle.Table, true);
-                table.Title = Resource.GetString("IDS_DaliResourcesUsed");
-                table.TableOfContents = true;
+                Common.ReportSection chapter = ReportChapter("IDS_DaliResourcesUsed");
+                Common.ReportSection table = ReportTable("IDS_DaliResourcesUsed");
 
                 Common.ReportSectionRow header = ReportRow(true, "");
                 for (int p = 0; p < Common.Const.Port_Amount; p++)
@@ -356,9 +344,7 @@ namespace Professional
 
                 if (parShowDeveloperData && (parCompileInfo != null))
                 {
-                    Common.ReportSection oel = new Common.ReportSection(Common.ReportSection.SectionStyle.Table, true);
-                    oel.Title = Resource.GetString("IDS_Steps");
-                    oel.TableOfContents = true;
+                    Common.ReportSection oel = ReportTable("IDS_Steps");
                     oel.AddRow(ReportRow(false, Resource.GetString("IDS_EventLists"), parCompileInfo.actEventListCount + " / " + parCompileInfo.maxEventListCount));
                     oel.AddRow(ReportRow(false, Resource.GetString("IDS_Steps"), parCompileInfo.actStepCount + " / " + parCompileInfo.maxStepCount));
                     oel.AddRow(ReportRow(false, Resource.GetString("IDS_Variables"), parCompileInfo.actVolatileVariableCount + " / " + parCompileInfo.maxVolatileVariableCount));

@@ -8,18 +8,19 @@ namespace PropertyGridEx
 {
     /// <summary>
     /// Drop-down editor of a level: a slider and a number box between MinLevel and MaxLevel.
+    /// frmColorTemperature is the same editor with a colour bar.
     /// </summary>
     public class frmLevel : System.Windows.Forms.Form
     {
         public System.Windows.Forms.Design.IWindowsFormsEditorService _wfes = null;
         private System.Windows.Forms.Label label_Title;
-        private NewLib.Controls.Slider slider_Level;
+        protected NewLib.Controls.Slider slider_Level;
         private System.Windows.Forms.NumericUpDown numericUpDown_Level;
         private System.Windows.Forms.Button button_OK;
         private System.Windows.Forms.Button button_Cancel;
-        private double minLevel = 0;
-        private double maxLevel = 100;
-        private double level = 0;
+        private double minLevel;
+        private double maxLevel;
+        private double level;
         private int decimals = 1;
         private bool updating = false;
 
@@ -28,8 +29,18 @@ namespace PropertyGridEx
         /// </summary>
         private System.ComponentModel.Container components = null;
 
-        public frmLevel()
+        public frmLevel() : this(0, 100)
         {
+        }
+
+        /// <summary>
+        /// An editor of another range; the value starts at its minimum.
+        /// </summary>
+        protected frmLevel(double minimum, double maximum)
+        {
+            minLevel = minimum;
+            maxLevel = maximum;
+            level = minimum;
             InitializeComponent();
             // TopLevel must be false so the grid's drop-down can host this form as a child control.
             TopLevel = false;
@@ -194,6 +205,7 @@ namespace PropertyGridEx
                 slider_Level.Minimum = minLevel;
                 slider_Level.Maximum = maxLevel;
                 slider_Level.ValueNoEvent = level;
+                ShowBar();
 
                 numericUpDown_Level.DecimalPlaces = Math.Min(decimals, 10);
                 numericUpDown_Level.Increment = (decimal)Math.Pow(10, -numericUpDown_Level.DecimalPlaces);
@@ -205,6 +217,13 @@ namespace PropertyGridEx
             }
             catch { }
             updating = false;
+        }
+
+        /// <summary>
+        /// Colours the slider bar for the current range; the level bar keeps its designer colours.
+        /// </summary>
+        protected virtual void ShowBar()
+        {
         }
 
         private void slider_Level_ValueChanged(object sender, System.EventArgs e)
