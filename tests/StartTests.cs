@@ -99,5 +99,20 @@ namespace DaliProfessional.Tests
 			Assert.Equal(new Size(912, 687), second.Size);
 			Assert.Equal(DockState.DockLeft, Panel<PanelScene>(second).DockState);
 		}
+
+		[Fact]
+		public void ChosenLanguageIsAppliedAtTheNextStartAndTextsFallBackToEnglish()
+		{
+			frmMain first = Start();
+			ToolStripDropDownButton button = (ToolStripDropDownButton)((ToolStrip)first.Controls.Find("toolsMainTop", true).Single()).Items["toolStripDropDownButton_Language"];
+			button.DropDownItems.Cast<ToolStripItem>().Single(i => ((LanguageEntry)i.Tag).Culture == Languages.T_Culture_German).PerformClick();
+			Common.Global.data.Changed = false;
+			first.Close();
+
+			Start();
+			Assert.Equal(Languages.T_Culture_German, ResourceManager.Language, true);
+			Assert.Equal("Cancel", Resource.GetString(TxtId.IDS_Cancel));
+			Assert.Equal("IDS_Rooms", Resource.GetString(TxtId.IDS_Rooms));
+		}
 	}
 }
