@@ -21,6 +21,16 @@ namespace DaliProfessional.Tests
 			controller = new Controller(3, 1);
 			int tcpPort = controller.Start(0);
 			Common.Global.data.StartWorkerAll();
+			Connect(tcpPort);
+			logStart = ProtocolCenter.protocolContainer.Count;
+		}
+
+		/// <summary>
+		/// Connects and waits for the reads the program starts on going online: version, then
+		/// power and supply of each port, one reply after the other.
+		/// </summary>
+		private static void Connect(int tcpPort)
+		{
 			Assert.True(Common.Global.data.Connect2SyrovioProfessional(null, true, System.Net.IPAddress.Loopback, tcpPort));
 			Assert.True(WaitFor(() => Common.Global.data.DaliUnit.daliUnitProperties.versionMajor.Valid, 5000));
 			for (int i = 0; i < 4; i++)
@@ -28,7 +38,6 @@ namespace DaliProfessional.Tests
 				DaliCommunication.DaliPort port = (DaliCommunication.DaliPort)Common.Global.data.DaliUnit.daliPortContainer[i];
 				Assert.True(WaitFor(() => port.daliVoltage.Wert && port.daliSupply.Wert == DaliCommunication.TypeDaliEventType.SupplyOn, 5000));
 			}
-			logStart = ProtocolCenter.protocolContainer.Count;
 		}
 
 		public void Dispose()
@@ -238,7 +247,7 @@ namespace DaliProfessional.Tests
 			// the next connection finds the controller protected; a wrong password stops the upload
 			int tcpPort = ((DaliCommunication.Adapter.Adapter_LAN)Common.Global.data.DaliUnit.adapter).Port;
 			Common.Global.data.DisconnectFromSyrovioProfessional();
-			Assert.True(Common.Global.data.Connect2SyrovioProfessional(null, true, System.Net.IPAddress.Loopback, tcpPort));
+			Connect(tcpPort);
 			Assert.True(WaitFor(() => Common.Global.data.unitIsPasswordProtected, 5000));
 			NewProject();
 			Common.Global.data.unitPassword = "4321";
