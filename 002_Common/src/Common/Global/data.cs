@@ -607,9 +607,7 @@ namespace Common.Global
                                     ok = false;
                                     break;
                                 case DaliCommunication.TypeDaliEventType.SupplyShortCircuit:
-                                    // A short circuit stores formatted text, not a key. The lookup
-                                    // at the end is then done on that text.
-                                    additinalInfo = string.Format(Resource.GetString("IDS_ShortCircuit"), Unit.PortName(i));
+                                    additinalInfo = "IDS_ShortCircuit";
                                     ok = false;
                                     break;
                             }
