@@ -12,7 +12,9 @@ using Common.Forms;
 using ControllerStandIn;
 using DaliCommunication;
 using DaliCommunication.Adapter;
+using DaliProfessional_Common.Panels;
 using Professional.Forms;
+using WeifenLuo.WinFormsUI.Docking;
 using Xunit;
 
 namespace DaliProfessional.Tests
@@ -279,6 +281,43 @@ namespace DaliProfessional.Tests
 
 				Assert.Contains("Version 1.2 fixes", Find<RichTextBox>(page, "richTextBox_Release").Text);
 				Assert.Null(missing.Page.Parent);
+			}
+		}
+
+		[Fact]
+		public void MenuAndResourceGridShowTextsAndTheAboutDocumentsOpen()
+		{
+			using (frmMain main = Start())
+			{
+				Func<ToolStripItemCollection, ToolStripMenuItem[]> all = null;
+				all = items => items.OfType<ToolStripMenuItem>().SelectMany(i => new[] { i }.Concat(all(i.DropDownItems))).ToArray();
+				Assert.All(all(Find<MenuStrip>(main, "mnusMainTop").Items), item => Assert.DoesNotContain("IDS", item.Text));
+				DockPanel dockPanel = Find<DockPanel>(main, "dockPanel");
+				DataGridView grid = Find<DataGridView>(dockPanel.Contents.OfType<PanelDaliStatusResource>().Single(), "dataGridView1");
+				Assert.Equal(new[] { "Port A", "Port B", "Port C", "Port D" }, grid.Columns.Cast<DataGridViewColumn>().Skip(1).Take(4).Select(c => c.HeaderText));
+
+				About(main, about =>
+				{
+					// each page looks in Doc/ beside the program (Application.ExecutablePath, here the test runner) for the file its id names
+					string doc = Path.Combine(Path.GetDirectoryName(typeof(frmMain).Assembly.Location), "Doc");
+					AboutPage_EULA eula = Page<AboutPage_EULA>(about);
+					eula.EulaFile = Path.Combine(doc, Resource.GetString("IDS_EulaFileName"));
+					AboutPage_LicenseOss oss = Page<AboutPage_LicenseOss>(about);
+					oss.LicenseFile = Path.Combine(doc, Resource.GetString("IDS_OssFileName"));
+					AboutPage_Release release = Page<AboutPage_Release>(about);
+					release.ReleaseFile = Path.Combine(doc, Resource.GetString("IDS_ReleaseFileName"));
+					TabControl tabs = Find<TabControl>(about, "tabControl_Info");
+					AboutPage_Base[] pages = { eula, oss, release };
+					string[] texts = { "richTextBox_EULA", "richTextBox_Oss", "richTextBox_Release" };
+					for (int i = 0; i < pages.Length; i++)
+					{
+						tabs.SelectedTab = pages[i].Page;
+						Application.DoEvents();
+						Assert.Same(tabs, pages[i].Page.Parent);
+						Assert.Contains("belong", Find<RichTextBox>(pages[i], texts[i]).Text);
+					}
+				});
+				Common.Global.data.Changed = false;
 			}
 		}
 

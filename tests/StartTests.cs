@@ -112,7 +112,7 @@ namespace DaliProfessional.Tests
 			Start();
 			Assert.Equal(Languages.T_Culture_German, ResourceManager.Language, true);
 			Assert.Equal("Cancel", Resource.GetString(TxtId.IDS_Cancel));
-			Assert.Equal("IDS_Rooms", Resource.GetString(TxtId.IDS_Rooms));
+			Assert.Equal("IDS_InvalidOperationExceptionInteger", Resource.GetString(TxtId.IDS_InvalidOperationExceptionInteger));
 		}
 	}
 }
