@@ -156,6 +156,10 @@ namespace Common
         /// Key of the XmlMode.Crypt files of settings, dock layout and error info (a file-format key).
         /// </summary>
         public const string PublicTopSecretAccessPassword = "Professional Settings #131226";
+        /// <summary>
+        /// Key of the XmlMode.Crypt project files (*.osrdpc).
+        /// </summary>
+        public const string ProjectFilePassword = "NothingToDo #230364";
 
         #endregion
 

@@ -2295,7 +2295,7 @@ namespace Common.Global
                 {
                     fileMode = fileMode | XmlMode.ByteArray;
                 }
-                ok = cfg.LoadConfiguration_Professional_v1(fileName, parData, fileMode, "NothingToDo #230364", Const.xmlFileVersionRequired);
+                ok = cfg.LoadConfiguration_Professional_v1(fileName, parData, fileMode, Const.ProjectFilePassword, Const.xmlFileVersionRequired);
             }
             catch (Exception e)
             {
@@ -2398,7 +2398,7 @@ namespace Common.Global
                 {
                     fileMode = fileMode | XmlMode.ByteArray;
                 }
-                if (cfg.SaveConfiguration_Professional_v1(fileName, ref parData, fileMode, "NothingToDo #230364", Const.xmlFileVersionRequired))
+                if (cfg.SaveConfiguration_Professional_v1(fileName, ref parData, fileMode, Const.ProjectFilePassword, Const.xmlFileVersionRequired))
                 {
                     if (parMsgSaved)
                     {

@@ -474,7 +474,9 @@ namespace NewLib.Controls {
           function = cd.Data as FunctionEntry;
           if (function != null) {
             if (function.tag != this.controlData.currentFunction) {
-              this.CallFunctionSelected(function.tag);
+              // Loads the chosen function's ballasts and scenes, as the host does for a function
+              // selected elsewhere; Display tells the host of the choice.
+              this.DisplayScenes(true, function.tag, this.controlData.currentScene);
             }
           }
         }

@@ -327,6 +327,12 @@ namespace Professional.Forms
                     {
                         lastOpened = true;
                     }
+                    else
+                    {
+                        // A file that is not a crypted project (InvalidDataException) is left
+                        // unlogged by the load.
+                        ProtocolCenter.Add(RaiseCategory.ERROR, Logging.ALL, Resource.GetString("IDS_E_FileRead"), parFilename);
+                    }
                     break;
 
                 case Configuration.ConfigType.Professional_v1_Debug:
@@ -359,7 +365,8 @@ namespace Professional.Forms
             }
             else
             {
-                Common.Global.data.CurrentfileNameConfig = string.Empty;
+                // The load has already cleared the project: the panels show it empty.
+                Common.Global.data.Clear(true, Configuration.ConfigType.Professional_v1);
             }
         }
 
@@ -1260,7 +1267,9 @@ namespace Professional.Forms
             twManager.AddPanel(new PanelOutputWindow(), "IDS_Panel_Output", Resource.GetString("IDS_Panel_Output"), WeifenLuo.WinFormsUI.Docking.DockState.DockBottom, true, AccessRight.Service, Common.Global.data.Access.Val, index2);
             twManager.AddPanel(new PanelCompile(Common.Global.data.Cfg.OelData), "IDS_Panel_Compile", Resource.GetString("IDS_Panel_Compile"), WeifenLuo.WinFormsUI.Docking.DockState.Document, true, AccessRight.Developer, Common.Global.data.Access.Val, index1);
             twManager.AddPanel(new Panel_OelData_Professional(Common.Global.data.Cfg.OelData), "IDS_Panel_Oel", Resource.GetString("IDS_Panel_Oel"), WeifenLuo.WinFormsUI.Docking.DockState.Document, true, AccessRight.Developer, Common.Global.data.Access.Val, index1);
-            twManager.AddPanel(new Panel_XML(), "IDS_Panel_XML", Resource.GetString("IDS_Panel_XML"), WeifenLuo.WinFormsUI.Docking.DockState.Document, true, AccessRight.Developer, Common.Global.data.Access.Val, index1);
+            Panel_XML panelXml = new Panel_XML();
+            panelXml.AddPw(Const.ProjectFilePassword, XmlMode.Crypt);
+            twManager.AddPanel(panelXml, "IDS_Panel_XML", Resource.GetString("IDS_Panel_XML"), WeifenLuo.WinFormsUI.Docking.DockState.Document, true, AccessRight.Developer, Common.Global.data.Access.Val, index1);
             twManager.AddPanel(new PanelLongTermTest(), "IDS_Panel_LongTermTest", Resource.GetString("IDS_Panel_LongTermTest"), WeifenLuo.WinFormsUI.Docking.DockState.Document, true, AccessRight.Developer, Common.Global.data.Access.Val, index1);
 
             // set as defaults to restore
