@@ -516,7 +516,10 @@ namespace DaliProfessional.Tests
 			Settle();
 			Click(Node(room));
 			SceneControl scenes = Find<SceneControl>(Panel<PanelScene>());
-			scenes.ReBuild(room, fn, null);
+			// the function chosen in the panel's own combo (after "none")
+			((ComboBox)scenes.Controls.Find("comboBox_Function", true).Single()).SelectedIndex = 1;
+			Settle();
+			Assert.True(MenuButton(scenes, "Handler_Scene_Add").Enabled);
 
 			MenuButton(scenes, "Handler_Scene_Add").PerformClick();
 			Settle();
@@ -531,6 +534,25 @@ namespace DaliProfessional.Tests
 
 			SaveAndReopen();
 			Assert.Equal(50, Assert.Single(Common.Global.data.Cfg.SirList).levels.Values.Single().level);
+		}
+
+		// J10, J8: File > Open of a file that isn't a project: the "file read" error and the empty project on screen
+		[Fact]
+		public void OpeningAFileThatIsNotAProject()
+		{
+			Room room = Common.Global.data.RoomAdd("Office", null, true);
+			Settle();
+			string file = Path.Combine(folder, "random.osrdpc");
+			File.WriteAllBytes(file, Enumerable.Range(0, 500).Select(i => (byte)(i * 37 + 11)).ToArray());
+			// as the menu's open handler calls it once the file is chosen
+			typeof(frmMain).GetMethod("OpenFile", BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { typeof(string), typeof(Configuration.ConfigType) }, null)
+				.Invoke(main, new object[] { file, Configuration.ConfigType.Professional_v1 });
+			Settle();
+
+			Assert.Contains(ProtocolCenter.protocolContainer.OfType<ProtocolItem>(), p => p.protocolType == Common.Interfaces.LogbookTypes.RaiseCategory.ERROR
+				&& p.text == Resource.GetString("IDS_E_FileRead") && p.textAdditional == file);
+			Assert.Null(Node(room));
+			Assert.EndsWith("(0)", Node(DataType.Rooms).Text);
 		}
 
 		// J28: the resource panel counts the ballasts per port (Used) and what is left (Available)
