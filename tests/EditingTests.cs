@@ -555,6 +555,22 @@ namespace DaliProfessional.Tests
 			Assert.EndsWith("(0)", Node(DataType.Rooms).Text);
 		}
 
+		// Developer: Open in the XML panel shows the XML tree of a project file
+		[Fact]
+		public void XmlPanelShowsTheProjectFile()
+		{
+			Common.Global.data.RoomAdd("Office", null, true);
+			string file = SaveAndReopen();
+			XMLControl xml = (XMLControl)main.Controls.Find("XMLControl1", true).Single();
+			WhenShown<Form>(f => f.GetType().Name == "DialogForm", dlg =>
+			{
+				All<ComboBox>(dlg).First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = file;
+				dlg.AcceptButton.PerformClick();
+			});
+			All<ToolStrip>(xml).Single().Items["toolStripButton_Open"].PerformClick();
+			Assert.StartsWith("Config ", Find<TreeView>(xml).Nodes[0].Text);
+		}
+
 		// J28: the resource panel counts the ballasts per port (Used) and what is left (Available)
 		[Fact]
 		public void ResourceUsagePerPort()
