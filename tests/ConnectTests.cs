@@ -165,6 +165,27 @@ namespace DaliProfessional.Tests
 		}
 
 		[Fact]
+		public void J35_SupplySwitchedOffOnPortBShowsInTheStateAndTheUploadIsRefused()
+		{
+			Assert.True(ConnectLan());
+			DaliPort portB = (DaliPort)Common.Global.data.DaliUnit.daliPortContainer.GetElement(1);
+			Assert.True(WaitFor(() => portB.daliSupply.Valid && portB.daliSupply.Wert == TypeDaliEventType.SupplyOn, 5000));
+			Assert.True(controller.Command("off B"));
+			Assert.True(WaitFor(() => portB.daliSupply.Wert == TypeDaliEventType.SupplyOff && !portB.daliVoltage.Wert, 5000));
+
+			Common.Global.data.ControllerState state = Common.Global.data.ControllerState.Unknown;
+			Dictionary<int, Common.Global.data.ControllerState> ports = new Dictionary<int, Common.Global.data.ControllerState>();
+			Common.Global.data.GetControllerState(ref state, ref ports);
+			Assert.Equal(Common.Global.data.ControllerState.NoDaliVoltage, ports[1]);
+			// the check that comes before every upload
+			Assert.False(Common.Global.data.Check(true, true));
+
+			Assert.True(controller.Command("on B"));
+			Assert.True(WaitFor(() => portB.daliSupply.Wert == TypeDaliEventType.SupplyOn && portB.daliVoltage.Wert, 5000));
+			Assert.True(Common.Global.data.Check(true, true));
+		}
+
+		[Fact]
 		public void J36_RenamedControllerShowsTheNameAfterReconnect()
 		{
 			Assert.True(ConnectLan());

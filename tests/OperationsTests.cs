@@ -18,7 +18,7 @@ namespace DaliProfessional.Tests
 		public OperationsTests(ITestOutputHelper output)
 		{
 			this.output = output;
-			controller = new Controller(3, 1);
+			controller = new Controller(3, 2);
 			int tcpPort = controller.Start(0);
 			Common.Global.data.StartWorkerAll();
 			Connect(tcpPort);
@@ -179,18 +179,29 @@ namespace DaliProfessional.Tests
 		}
 
 		[Fact]
-		public void J43_LampFailureOfAProjectBallastIsReported()
+		public void J43_LampFailureOfAProjectBallastIsReportedThenResolved()
 		{
 			NewProject();
+			Assert.True(controller.Command("fail A1"));
+			CheckLampFailure();
+			Assert.True(WaitFor(() => Logged("IDS_E_LampFailure"), 60000));
+			Assert.Equal(Unit.unitState.Failure, Common.Global.data.Cfg.UnitGet("Lamp 1").state & Unit.unitState.Failure);
+			Assert.Equal((Unit.unitState)0, Common.Global.data.Cfg.UnitGet("Lamp 0").state & Unit.unitState.Failure);
+
+			Assert.True(controller.Command("ok A1"));
+			CheckLampFailure();
+			Assert.True(WaitFor(() => Logged("IDS_LampFailureResolved"), 60000));
+			Assert.Equal((Unit.unitState)0, Common.Global.data.Cfg.UnitGet("Lamp 1").state & Unit.unitState.Failure);
+		}
+
+		// as the toolbar button "Check lamp failure"
+		private static void CheckLampFailure()
+		{
 			lock (Common.Global.data.checkConfigurationQueueLocker)
 			{
 				Common.Global.data.checkConfigurationQueue.Enqueue(string.Empty);
 				Monitor.PulseAll(Common.Global.data.checkConfigurationQueueLocker);
 			}
-
-			Assert.True(WaitFor(() => Logged("IDS_E_LampFailure"), 60000));
-			Unit lamp = Common.Global.data.Cfg.UnitGet("Lamp 0");
-			Assert.Equal(Unit.unitState.Failure, lamp.state & Unit.unitState.Failure);
 		}
 
 		[Fact]
@@ -335,9 +346,14 @@ namespace DaliProfessional.Tests
 		{
 			Assert.True(Common.Global.data.Check(true, true));
 			Common.Global.data.Clear(true, Configuration.ConfigType.Professional_v1);
-			Assert.Equal(16, FindUnits(false).Items.Count);
+			FindUnits(false);
 
+			// the couplers come typed from the bus (push-button coupler at 0, sensor coupler at 1), each unit by its own name
 			List<Unit> units = Common.Global.data.Cfg.UnitList.Units;
+			Assert.Contains(units, u => u.type == DataType.PushButton && u.Port == 3 && u.Address == 0 && u.channel == 4);
+			Assert.Contains(units, u => u.type == DataType.PirSensor && u.Port == 3 && u.Address == 1 && u.channel == 1);
+			Assert.Contains(units, u => u.type == DataType.BrightnessSensor && u.Port == 3 && u.Address == 1 && u.channel == 2);
+			Assert.Equal(units.Count, new HashSet<string>(units.ConvertAll(u => u.Name)).Count);
 			Assert.Equal(12, units.FindAll(u => u.IsBallast()).Count);
 			Assert.NotNull(units.Find(u => u.IsBallast() && u.Port == 3 && u.Address == 2));
 		}
@@ -365,7 +381,8 @@ namespace DaliProfessional.Tests
 			sensor.type = DataType.BrightnessSensor;
 			sensor.Name = "Sensor";
 			sensor.Port = 0;
-			sensor.Address = 0;
+			sensor.Address = 1;
+			sensor.channel = 2;
 			Common.Global.data.UnitAdd(sensor, false);
 			fn.RegulationSettings.ReferenceBallast = Common.Global.data.Cfg.UnitGet("Lamp 0");
 			fn.RegulationSettings.LightSensorList.Add(sensor);
@@ -392,6 +409,7 @@ namespace DaliProfessional.Tests
 
 				System.Windows.Forms.Button measure = (System.Windows.Forms.Button)arf.Controls.Find("button_SetPoint", true)[0];
 				Assert.True(Pump(() => measure.Enabled && arf.LastAverageValue > 0, 20000));
+				Assert.Equal(300, arf.LastAverageValue);
 				Assert.True(arf.ReferenceBallast.level.Valid);
 			}
 			Common.Global.data.StartEventListPlayer();

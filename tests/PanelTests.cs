@@ -191,18 +191,23 @@ namespace DaliProfessional.Tests
 			{
 				panel.Show();
 				panel.SetDaliUnit(Common.Global.data.DaliUnit);
+				DaliCommunication.Controls.HighByteControl2 selector = Find<DaliCommunication.Controls.HighByteControl2>(panel, "selector");
+				// the colour ballast: port A, address 0
+				for (byte i = 1; i < 4; i++)
+				{
+					selector.SetPort(i, false);
+				}
+				Find<RadioButton>(selector, "radio_Adresse").Checked = true;
 				Common.Controls.ColorTempControl mired = Find<Common.Controls.ColorTempControl>(panel, "colorTempControl_Mired");
 				mired.Mired = 370;
 				Assert.Equal(370, mired.Mired);
 				Click(Find<Button>(panel, "btn_StoreMired"));
 
-				// the value goes through DTR1 (high byte) and DTR (low byte) of the gear
-				ValidByte dtr = new ValidByte();
-				ValidByte dtr1 = new ValidByte();
-				List<daliCmdEntry> cmds = new List<daliCmdEntry>();
-				cmds.Add(new daliCmdEntry(0, 0x98, SendMode.Send2Address, 0, Common.Global.data.DlgValueSet, dtr));
-				cmds.Add(new daliCmdEntry(0, 0x9c, SendMode.Send2Address, 0, Common.Global.data.DlgValueSet, dtr1));
-				Assert.True(WaitFor(() => Common.Global.data.SendDaliCmdLst(cmds, 0, true, Common.Global.data.DaliUnit) != null && dtr.Wert == 0x72 && dtr1.Wert == 0x01, 3000));
+				// the ballast answers the query with the stored value
+				mired.Mired = 200;
+				Click(Find<Button>(panel, "btn_QueryMired"));
+				Assert.True(WaitFor(() => Field<object>(mired, "state").ToString() == "Value", 3000));
+				Assert.Equal(370, mired.Mired);
 			}
 		}
 

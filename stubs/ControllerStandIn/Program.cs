@@ -4,17 +4,24 @@
 // version, feature, line voltage, spy, DALI frames) and DALI sequences on 4 ports (with spy on,
 // reporting each frame it puts on the bus and its reply as events), the bus
 // devices being the program's own simulator (SystemSimulator / DeviceTitelSymulator, given
-// ballasts and couplers per port); configuration (memory, stop, start, code state, password),
+// ballasts and couplers per port) for addressing, and a Device each for what the simulator
+// doesn't answer: couplers of the program's description table (push-button coupler, sensor
+// coupler with PIR and light sensor, by turns), the lamp state of each ballast, and the first
+// ballast of a port as a colour-temperature ballast (device type 8). A port's power and DALI
+// supply can be switched off and on from the console; configuration (memory, stop, start, code state, password),
 // disk, options (title, LAN data, clock) and relay texts are kept in memory. A firmware update
 // (Updater channel) is collected, its checksum compared, and on Update kept as the written image.
 //
-//   mono ControllerStandIn.exe <port> [ballasts per port] [couplers per port]
+//   mono ControllerStandIn.exe <port> [ballasts per port] [couplers per port] [fail=A2,B0]
 //
+// Console lines: "fail A2" / "ok A2" (lamp of the ballast at port A address 2), "off B" / "on B"
+// (power and DALI supply of port B).
 // Point the program at it with the LAN connection to 127.0.0.1 and that port.
 using System;
 using System.Collections.Generic;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Text;
 using System.Threading;
 
@@ -35,6 +42,9 @@ namespace ControllerStandIn
 
 		private object locker = new object();
 		private SystemSimulator[] bus = new SystemSimulator[Ports];
+		private List<Device>[] ballasts = new List<Device>[Ports];
+		private List<Device>[] couplers = new List<Device>[Ports];
+		private bool[] portOn = new bool[] { true, true, true, true };
 		private List<byte>[] sequenceSteps = new List<byte>[Ports];
 		private byte spy = (byte)TypeDaliEventType.SpyOff;
 
@@ -58,12 +68,29 @@ namespace ControllerStandIn
 		private TcpListener listener = null;
 		private List<TcpClient> clients = new List<TcpClient>();
 
-		public Controller(byte ballasts, byte couplers)
+		/// <summary>
+		/// failing: ballasts with a failed lamp, as "A2,B0" (port letter and short address).
+		/// </summary>
+		public Controller(byte ballasts, byte couplers, string failing = "")
 		{
 			for (int i = 0; i < Ports; i++)
 			{
 				bus[i] = new SystemSimulator(ballasts, couplers);
 				sequenceSteps[i] = new List<byte>();
+				this.ballasts[i] = new List<Device>();
+				this.couplers[i] = new List<Device>();
+				for (int j = 0; bus[i].ballastContainer != null && j < bus[i].ballastContainer.Count; j++)
+				{
+					this.ballasts[i].Add(new Device(bus[i].ballastContainer[j], j == 0));
+				}
+				for (int j = 0; bus[i].couplerContainer != null && j < bus[i].couplerContainer.Count; j++)
+				{
+					this.couplers[i].Add(new Device(bus[i].couplerContainer[j], i, j));
+				}
+			}
+			foreach (string ballast in failing.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
+			{
+				Command("fail " + ballast);
 			}
 
 			options[(byte)OptionId.Name] = Encoding.ASCII.GetBytes("Stand-in\0");
@@ -147,7 +174,10 @@ namespace ControllerStandIn
 					}
 					foreach (byte[] reply in Handle(frame))
 					{
-						stream.Write(reply, 0, reply.Length);
+						lock (client)
+						{
+							stream.Write(reply, 0, reply.Length);
+						}
 					}
 				}
 			}
@@ -230,10 +260,10 @@ namespace ControllerStandIn
 			switch (request.type)
 			{
 				case TypeDaliEventType.QueryPower:
-					answer.type = TypeDaliEventType.PowerOn;
+					answer.type = portOn[port] ? TypeDaliEventType.PowerOn : TypeDaliEventType.PowerOff;
 					break;
 				case TypeDaliEventType.QuerySupply:
-					answer.type = TypeDaliEventType.SupplyOn;
+					answer.type = portOn[port] ? TypeDaliEventType.SupplyOn : TypeDaliEventType.SupplyOff;
 					break;
 				case TypeDaliEventType.QuerySerial:
 					answer.type = TypeDaliEventType.Serial;
@@ -313,14 +343,14 @@ namespace ControllerStandIn
 		/// </summary>
 		private byte[] Bus(int port, byte kind, byte b1, byte b2, byte b3)
 		{
-			List<DeviceTitelSymulator> devices = null;
+			List<Device> devices = null;
 			switch (kind)
 			{
 				case 0x30:
-					devices = bus[port].ballastContainer;
+					devices = ballasts[port];
 					break;
 				case 0x38:
-					devices = bus[port].couplerContainer;
+					devices = couplers[port];
 					break;
 			}
 
@@ -329,9 +359,9 @@ namespace ControllerStandIn
 			SimulatorAnswer answer = null;
 			if (devices != null)
 			{
-				foreach (DeviceTitelSymulator device in devices)
+				foreach (Device device in devices)
 				{
-					SimulatorAnswer deviceAnswer = kind == 0x30 ? device.TwoByteCommand(b1, b2) : device.TreeByteCommand(b1, b2, b3);
+					SimulatorAnswer deviceAnswer = kind == 0x30 ? device.TwoByteCommand(b1, b2) : device.ThreeByteCommand(b1, b2, b3);
 					if (deviceAnswer != null)
 					{
 						count++;
@@ -440,6 +470,87 @@ namespace ControllerStandIn
 			byte[] package = new byte[PackageSize - 1];
 			step.ToBinary(package, 0);
 			return Frame(AdapterCommunicationType.DaliSequence, package);
+		}
+		#endregion
+
+		#region console
+		/// <summary>
+		/// A console line: "fail A2" / "ok A2" sets the lamp state of the ballast at port A,
+		/// short address 2; "off B" / "on B" switches power and DALI supply of port B, which the
+		/// controller reports as events. Returns false for a line it doesn't know.
+		/// </summary>
+		public bool Command(string line)
+		{
+			string[] words = line.Trim().Split(' ');
+			if (words.Length != 2 || words[1].Length < 1)
+			{
+				return false;
+			}
+			int port = char.ToUpper(words[1][0]) - 'A';
+			if (port < 0 || port >= Ports)
+			{
+				return false;
+			}
+			byte address;
+			lock (locker)
+			{
+				switch (words[0])
+				{
+					case "fail":
+					case "ok":
+						if (!byte.TryParse(words[1].Substring(1), out address))
+						{
+							return false;
+						}
+						Device ballast = ballasts[port].Find(b => b.Address == address);
+						if (ballast == null)
+						{
+							return false;
+						}
+						ballast.lampFailure = words[0] == "fail";
+						return true;
+					case "off":
+					case "on":
+						if (words[1].Length != 1)
+						{
+							return false;
+						}
+						portOn[port] = words[0] == "on";
+						foreach (TypeDaliEventType type in new TypeDaliEventType[] { portOn[port] ? TypeDaliEventType.PowerOn : TypeDaliEventType.PowerOff, portOn[port] ? TypeDaliEventType.SupplyOn : TypeDaliEventType.SupplyOff })
+						{
+							DaliEvent daliEvent = new DaliEvent(type);
+							daliEvent.FlagPort = (byte)port;
+							byte[] package = new byte[12];
+							daliEvent.ToBinary(package, 0);
+							Push(Frame(AdapterCommunicationType.DaliEvent, package));
+						}
+						return true;
+				}
+			}
+			return false;
+		}
+
+		/// <summary>
+		/// Sends a frame the controller reports by itself to every connection.
+		/// </summary>
+		private void Push(byte[] frame)
+		{
+			lock (clients)
+			{
+				foreach (TcpClient client in clients)
+				{
+					try
+					{
+						lock (client)
+						{
+							client.GetStream().Write(frame, 0, frame.Length);
+						}
+					}
+					catch
+					{
+					}
+				}
+			}
 		}
 		#endregion
 
@@ -687,24 +798,242 @@ namespace ControllerStandIn
 		#endregion
 	}
 
+	/// <summary>
+	/// One bus device: the program's simulator device, which keeps addressing, random and search
+	/// address, and what the stand-in adds to it. The data transfer registers (DTR, DTR1, DTR2)
+	/// are kept here as every device takes them. A coupler (input device, three-byte frames)
+	/// answers version, channel count, memory bank 0 (GTIN, version, serial) and per channel the
+	/// plug-and-play type, resolution, configuration id and feature, and input value. A ballast
+	/// answers its lamp state (QUERY LAMP FAILURE) and, if it is a colour ballast, the device type
+	/// 8 commands of colour temperature.
+	/// </summary>
+	public class Device
+	{
+		// the simulator keeps the short address to itself; the stand-in routes by it
+		private static readonly FieldInfo shortAddress = typeof(DeviceTitelSymulator).GetField("address", BindingFlags.NonPublic | BindingFlags.Instance);
+
+		private const byte resolution = 10;
+		// mired values by the selector of QUERY COLOUR VALUE: colour temperature, coolest,
+		// physical coolest, warmest, physical warmest
+		private const byte selectorTc = 2;
+		private static readonly byte[] limitSelectors = { 128, 130, 129, 131 };
+
+		private DeviceTitelSymulator simulator;
+		private byte dtr, dtr1, dtr2;
+		public bool lampFailure = false;
+
+		private Dictionary<byte, ushort> mired = null;
+		private bool enabled = false;
+		private byte lastHigh, lastLow;
+		private bool lastExtended = false;
+
+		private byte[] types = new byte[0];
+		private ushort[] values;
+		private byte[] bank0;
+		private ushort inputValue = 0;
+
+		public Device(DeviceTitelSymulator simulator, bool colour)
+		{
+			this.simulator = simulator;
+			if (colour)
+			{
+				mired = new Dictionary<byte, ushort> { { selectorTc, 250 }, { 128, 153 }, { 129, 153 }, { 130, 370 }, { 131, 370 } };
+			}
+		}
+
+		/// <summary>
+		/// A coupler of the description table, by turns a push-button coupler (4 buttons) and a
+		/// sensor coupler (PIR, light sensor at level 300 of 1023); the serial number is port and
+		/// index.
+		/// </summary>
+		public Device(DeviceTitelSymulator simulator, int port, int index)
+		{
+			this.simulator = simulator;
+			bool buttons = index % 2 == 0;
+			types = buttons ? new byte[] { 1, 1, 1, 1 } : new byte[] { 2, 3 };
+			values = buttons ? new ushort[] { 0, 0, 0, 0 } : new ushort[] { 0, 300 };
+			byte gtin = (byte)(buttons ? 17 : 24);
+			bank0 = new byte[] { 0x12, 0, 0, 0, 0, 0, 0, 0, gtin, 1, 0, 0, 0, (byte)port, (byte)(index + 1), 4, 0, 1, 0 };
+		}
+
+		public byte Address
+		{
+			get { return (byte)shortAddress.GetValue(simulator); }
+		}
+
+		private bool Addressed(byte high)
+		{
+			return high == 0xff || ((high & 0x81) == 0x01 && (high >> 1) == Address);
+		}
+
+		private void SetDtr(byte high, byte data)
+		{
+			switch (high)
+			{
+				case 0xa3:
+					dtr = data;
+					break;
+				case 0xc3:
+					dtr1 = data;
+					break;
+				case 0xc5:
+					dtr2 = data;
+					break;
+			}
+		}
+
+		private static SimulatorAnswer Value(int value)
+		{
+			return new SimulatorAnswer((byte)value);
+		}
+
+		public SimulatorAnswer TwoByteCommand(byte high, byte low)
+		{
+			SimulatorAnswer answer = simulator.TwoByteCommand(high, low);
+			SetDtr(high, low);
+			// ENABLE DEVICE TYPE 8 applies to the next command, and to its repeat
+			bool extended = enabled || (lastExtended && high == lastHigh && low == lastLow);
+			enabled = high == 0xc1 && low == 8;
+			lastHigh = high;
+			lastLow = low;
+			lastExtended = extended;
+			if (!Addressed(high))
+			{
+				return answer;
+			}
+
+			switch (low)
+			{
+				case 0x92:
+					return lampFailure ? Value(0xff) : null;
+				case 0x98:
+					return Value(dtr);
+			}
+			if (mired == null || !extended)
+			{
+				return answer;
+			}
+
+			ushort value = (ushort)(dtr1 << 8 | dtr);
+			switch (low)
+			{
+				case 231:
+					// SET TEMPORARY COLOUR TEMPERATURE, taken at once
+					mired[selectorTc] = Math.Min(Math.Max(value, mired[128]), mired[130]);
+					break;
+				case 232:
+					// STEP COOLER
+					mired[selectorTc] = (ushort)Math.Max(mired[selectorTc] - 1, mired[128]);
+					break;
+				case 233:
+					// STEP WARMER
+					mired[selectorTc] = (ushort)Math.Min(mired[selectorTc] + 1, mired[130]);
+					break;
+				case 242:
+					// STORE COLOUR TEMPERATURE LIMIT, DTR2 0..3: coolest, warmest, physical coolest, physical warmest
+					if (dtr2 < limitSelectors.Length)
+					{
+						mired[limitSelectors[dtr2]] = value;
+					}
+					break;
+				case 248:
+					// QUERY COLOUR STATUS: colour temperature active
+					return Value(0x20);
+				case 250:
+					// QUERY COLOUR VALUE: high byte, the low byte into DTR; 0xffff for one it hasn't
+					ushort reported;
+					if (!mired.TryGetValue(dtr == 0xe2 ? selectorTc : dtr, out reported))
+					{
+						reported = 0xffff;
+					}
+					dtr = (byte)reported;
+					return Value(reported >> 8);
+			}
+			return answer;
+		}
+
+		public SimulatorAnswer ThreeByteCommand(byte high, byte middle, byte low)
+		{
+			SimulatorAnswer answer = simulator.TreeByteCommand(high, middle, low);
+			SetDtr(high, low);
+			if (types.Length == 0 || !Addressed(high))
+			{
+				return answer;
+			}
+
+			if (middle == 0xc0)
+			{
+				switch (low)
+				{
+					case 0x97:
+						// version 2: the type and resolution are read per channel
+						return Value(2);
+					case 0x98:
+						return Value(dtr);
+					case 0x9a:
+						return Value(types.Length);
+					case 0xc5:
+						// READ MEMORY LOCATION (bank DTR1, location DTR), then the next location
+						if (dtr1 != 0 || dtr >= bank0.Length)
+						{
+							return null;
+						}
+						return Value(bank0[dtr++]);
+				}
+				return answer;
+			}
+
+			// channel commands: the third byte is the channel, 1..n
+			if (low < 1 || low > types.Length)
+			{
+				return null;
+			}
+			switch (middle)
+			{
+				case 0xc1:
+					inputValue = (ushort)(values[low - 1] << (16 - resolution));
+					return Value(inputValue >> 8);
+				case 0xc2:
+					return Value(inputValue);
+				case 0xc6:
+				case 0xc9:
+					// configuration id, feature: high byte, the low byte into DTR
+					dtr = 0;
+					return Value(0);
+				case 0xc7:
+					return Value(types[low - 1]);
+				case 0xc8:
+					return Value(resolution);
+			}
+			return answer;
+		}
+	}
+
 	public static class Program
 	{
 		public static int Main(string[] args)
 		{
 			int port;
 			byte ballasts = 3;
-			byte couplers = 1;
+			byte couplers = 2;
+			string failing = args.Length > 3 && args[3].StartsWith("fail=") ? args[3].Substring(5) : "";
 			if (args.Length < 1 || !int.TryParse(args[0], out port)
 				|| (args.Length > 1 && !byte.TryParse(args[1], out ballasts))
-				|| (args.Length > 2 && !byte.TryParse(args[2], out couplers)))
+				|| (args.Length > 2 && !byte.TryParse(args[2], out couplers))
+				|| (args.Length > 3 && failing.Length == 0))
 			{
-				Console.Error.WriteLine("usage: ControllerStandIn <port> [ballasts per port] [couplers per port]");
+				Console.Error.WriteLine("usage: ControllerStandIn <port> [ballasts per port] [couplers per port] [fail=A2,B0]");
 				return 1;
 			}
 
-			Controller controller = new Controller(ballasts, couplers);
+			Controller controller = new Controller(ballasts, couplers, failing);
 			port = controller.Start(port);
 			Console.WriteLine("Controller stand-in on 127.0.0.1:{0}, {1} ballasts and {2} couplers per port", port, ballasts, couplers);
+			string line;
+			while ((line = Console.ReadLine()) != null)
+			{
+				Console.WriteLine(controller.Command(line) ? "done: " + line : "lines: fail A2 | ok A2 | off B | on B");
+			}
 			Thread.Sleep(Timeout.Infinite);
 			return 0;
 		}

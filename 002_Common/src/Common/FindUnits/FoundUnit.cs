@@ -41,7 +41,8 @@ namespace Common.FindUnits
 		public double currentConsumption = 0.0;
 		public List<int> existingChannels = new List<int>();
 
-		public ValidByte channelIndex = new ValidByte();
+		// channel 1 as Unit.channel: a coupler is read through its first channel (channels count from 1)
+		public ValidByte channelIndex = new ValidByte { Wert = 1 };
 		public ValidByte deviceType = new ValidByte();
 		public ValidByte fadeRate = new ValidByte();
 		public ValidByte fadeTime = new ValidByte();
