@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net;
+using System.Net.Sockets;
 using System.Threading;
 using System.Windows.Forms;
 using Common;
@@ -101,6 +102,25 @@ namespace DaliProfessional.Tests
 		}
 
 		[Fact]
+		public void J32_LostConnectionTakesTheAddressOutOfTheTitle()
+		{
+			frmMain main = Start();
+			try
+			{
+				Assert.True(ConnectLan());
+				Assert.True(WaitFor(() => main.Text.Contains("127.0.0.1"), 5000));
+
+				controller.Stop();
+				Assert.True(WaitFor(() => Enabled(main, "btn_Connect"), 15000));
+				Assert.True(WaitFor(() => !main.Text.Contains("127.0.0.1"), 15000));
+			}
+			finally
+			{
+				Close(main);
+			}
+		}
+
+		[Fact]
 		public void J33_NextStartConnectsToTheLastLanController()
 		{
 			frmMain first = Start();
@@ -139,6 +159,89 @@ namespace DaliProfessional.Tests
 				Assert.False(Enabled(main, "toolStripButton_Disconnect"));
 				Assert.False(Enabled(main, "btn_Upload2Controller"));
 				Assert.False(Common.Global.data.DaliUnit.adapter.isOnline.Wert);
+			}
+			finally
+			{
+				Close(main);
+			}
+		}
+
+		[Fact]
+		public void J39_LoadFromTheControllerShowsTheStoredNameInTheTitle()
+		{
+			frmMain main = Start();
+			try
+			{
+				Assert.True(ConnectLan());
+				Assert.True(WaitFor(() => Enabled(main, "toolStripButton_Disconnect"), 5000));
+				// a project stored on the controller, as an upload ends
+				Common.Global.data.CurrentfileNameConfig = "/tmp/Office.osrdpc";
+				Common.Global.data.StoreConfigurationOnController();
+				Common.Global.data.CurrentfileNameConfig = string.Empty;
+				// no title refresh left from connecting
+				Assert.True(WaitFor(() => Common.Global.data.eventMsgQueue.Count == 0, 15000));
+
+				// as toolStripButton_LoadConfigFromController_Click after frmLoadConfiguration's OK
+				Common.Global.data.LoadConfigurationInfoFromController();
+				lock (Common.Global.data.flashDataQueueLocker)
+				{
+					Common.Global.data.flashDataQueue.Enqueue((int)2);
+					Monitor.PulseAll(Common.Global.data.flashDataQueueLocker);
+				}
+				Assert.True(WaitFor(() => main.Text.EndsWith(" - /tmp/Office.osrdpc"), 30000));
+			}
+			finally
+			{
+				Close(main);
+			}
+		}
+
+		/// <summary>
+		/// A slow network between the program and the controller: each frame passes 100 ms late.
+		/// Returns the port to connect to.
+		/// </summary>
+		private int SlowLink()
+		{
+			TcpListener link = new TcpListener(IPAddress.Loopback, 0);
+			link.Start();
+			new Thread(() =>
+			{
+				TcpClient program = link.AcceptTcpClient();
+				link.Stop();
+				TcpClient unit = new TcpClient("127.0.0.1", port);
+				Forward(program.GetStream(), unit.GetStream());
+				Forward(unit.GetStream(), program.GetStream());
+			}) { IsBackground = true }.Start();
+			return ((IPEndPoint)link.LocalEndpoint).Port;
+		}
+
+		private static void Forward(NetworkStream from, NetworkStream to)
+		{
+			new Thread(() =>
+			{
+				byte[] frame = new byte[Controller.PackageSize];
+				try
+				{
+					for (int n; (n = from.Read(frame, 0, frame.Length)) > 0; )
+					{
+						Thread.Sleep(100);
+						to.Write(frame, 0, n);
+					}
+				}
+				catch (Exception) { }
+			}) { IsBackground = true }.Start();
+		}
+
+		[Fact]
+		public void J44_ClockButtonFollowsTheVersionReadAfterConnecting()
+		{
+			frmMain main = Start();
+			try
+			{
+				Assert.True(Common.Global.data.Connect2SyrovioProfessional(null, true, IPAddress.Loopback, SlowLink()));
+				Assert.True(WaitFor(() => Enabled(main, "toolStripButton_Disconnect"), 5000));
+				Assert.True(WaitFor(() => Common.Global.data.DaliUnit.daliUnitProperties.versionMajor.Valid, 5000));
+				Assert.True(WaitFor(() => Enabled(main, "toolStripButton_Clock"), 15000));
 			}
 			finally
 			{

@@ -145,6 +145,7 @@ namespace DaliProfessional.Tests
 			NewProject();
 			Upload();
 			Assert.True(WaitForStore(60000));
+			Assert.True(Logged("IDS_UploadFinishedSuccessful"));
 			Common.Global.data.LoadConfigurationInfoFromController();
 			Assert.True(Common.Global.data.pdi.isValid());
 			Assert.Equal("/tmp/Office.osrdpc", Common.Global.data.pdi.FullFileName);

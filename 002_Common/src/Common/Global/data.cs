@@ -1117,7 +1117,7 @@ namespace Common.Global
         }
 
         /// <summary>
-        /// Going online or offline queues a connect or disconnect event followed by a
+        /// Going online or offline queues a connect or disconnect event, the title refresh and a
         /// controller-state event. Supply or voltage changes queue only the controller-state event.
         /// </summary>
         public static void DoChangeEventHandler(ChangeMessage message)
@@ -1139,6 +1139,7 @@ namespace Common.Global
                                 ev = DataInfo.Events.DeviceDisconnected;
                             }
                             AddEventMsg(ev);
+                            AddEventMsg(DataInfo.Events.DocumentChanged, Changed);
                             lastEv = ev;
 
                             // The controller-state event follows the connection event so the views
@@ -2685,6 +2686,7 @@ namespace Common.Global
                         if (LoadConfiguration_Professional_v1(null, data, true, false))
                         {
                             CurrentfileNameConfig = Common.Global.data.pdi.FullFileName;
+                            AddEventMsg(DataInfo.Events.DocumentChanged, Changed);
                             ProtocolCenter.Add(RaiseCategory.INFO, Logging.ALL, Resource.GetString("IDS_LoadFromControllerDone"), "");
                         }
                     }
@@ -3556,7 +3558,7 @@ namespace Common.Global
         private static void ConfigurationStarted(bool ok, TypeConfigurationError error)
         {
             // ConfigurationStarted is the last step of the chain. It always sets uploadFinished,
-            // whether or not the start succeeded.
+            // whether or not the start succeeded, and logs the success text when it did.
             if (CheckCompileLoadDelegation(CheckCompileAndLoad.DaliProject.DelegateType.StopProgress, 0) == ResultType.Cancel)
             {
                 CheckCompileAndLoad.DaliProject.CheckDelegation -= CheckCompileLoadDelegation;
@@ -3572,6 +3574,10 @@ namespace Common.Global
                 errorMessage = Resource.GetString("IDS_E_ControllerStart");
                 errorOptional = Resource.GetString("IDS_SwitchOffDevice2");
                 solrodorException = new SolrodorExceptions(errorMessage, errorMessage, errorOptional, "IDS_Error");
+            }
+            else
+            {
+                CheckCompileLoadDelegation(CheckCompileAndLoad.DaliProject.DelegateType.EventInfoSuccess, null);
             }
             uploadFinished.Set();
         }

@@ -1117,7 +1117,8 @@ namespace Professional.Forms
                     switch (di.EventType)
                     {
                         case Common.Global.DataInfo.Events.FirmwareCheck:
-                            // nicht mehr benutzt
+                            // the version is read: the buttons follow what it supports (clock)
+                            Set();
                             break;
 
                         case Common.Global.DataInfo.Events.DaliResourceCalc:
