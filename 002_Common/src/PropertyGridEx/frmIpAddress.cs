@@ -29,6 +29,7 @@ namespace PropertyGridEx
             InitializeComponent();
             // TopLevel must be false so the grid's drop-down can host this form as a child control.
             TopLevel = false;
+            Visible = true;
         }
 
         /// <summary>

@@ -30,6 +30,7 @@ namespace PropertyGridEx
         {
             InitializeComponent();
             TopLevel = false;
+            Visible = true;
 
             colorSlider3.Minimum = minValue;
             colorSlider3.Maximum = maxValue;

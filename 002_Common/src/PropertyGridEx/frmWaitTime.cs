@@ -52,6 +52,7 @@ namespace PropertyGridEx
             InitializeComponent();
 
             TopLevel = false;
+            Visible = true;
             TimeSpan ts = TimeSpan.FromSeconds(0);
         }
 

@@ -370,6 +370,10 @@ namespace Common.Controls
           }
 
           this.toolStrip.Items.AddRange(this.itemLstToolStrip.ToArray());
+          // Mono places a right-aligned item by the width it had before the layout sized it, which pushes
+          // items added here past the strip's right edge: laid out again once sized, they fit
+          this.toolStrip.PerformLayout();
+          this.toolStrip.PerformLayout();
         }
       }
       catch

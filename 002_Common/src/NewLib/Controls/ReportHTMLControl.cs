@@ -22,6 +22,8 @@ namespace NewLib.Controls
     // The report fileName
     private string fileReport = "ReportInfo.html";
     private ReportGenerateDelegate delegateReportGenerate = null;
+    // The report as generated, saved whether or not the browser can show it
+    private string reportHtml = string.Empty;
 
     // Builds the ControlMenu (ToolBar)
     private Common.Controls.ControlMenu controlMenu = new Common.Controls.ControlMenu();
@@ -103,8 +105,8 @@ namespace NewLib.Controls
     {
       try
       {
-        // Saving only happens when the browser holds a non-empty document.
-        if (webBrowser1.DocumentText != null && webBrowser1.DocumentText.Length > 0)
+        // Saving only happens when a non-empty report was generated.
+        if (reportHtml.Length > 0)
         {
           // Save As-Dialog
           string fileName = Path.Combine(directoryReport, fileReport);
@@ -138,7 +140,7 @@ namespace NewLib.Controls
             // WriteLine adds a line break after the document text.
             using (TextWriter tw = File.CreateText(fileName))
             {
-              tw.WriteLine(webBrowser1.DocumentText);
+              tw.WriteLine(reportHtml);
             }
           }
         }
@@ -250,10 +252,11 @@ namespace NewLib.Controls
     {
       try
       {
-        webBrowser1.DocumentText = parReport;
+        reportHtml = parReport;
         // Save and GotoTop are enabled only when there is report text to save or scroll.
         bool enableToolbar = parReport.Length != 0;
         BuildMenuList(enableToolbar, enableToolbar);
+        webBrowser1.DocumentText = parReport;
       }
       catch { }
     }

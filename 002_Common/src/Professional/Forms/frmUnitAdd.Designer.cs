@@ -52,7 +52,7 @@ namespace Professional.Forms
             this.comboBox_units.FormattingEnabled = true;
             this.comboBox_units.Location = new System.Drawing.Point(58, 12);
             this.comboBox_units.Name = "comboBox_units";
-            this.comboBox_units.Size = new System.Drawing.Size(378, 21);
+            this.comboBox_units.Size = new System.Drawing.Size(348, 21);
             this.comboBox_units.TabIndex = 3;
             this.comboBox_units.SelectedIndexChanged += new System.EventHandler(this.comboBox_units_SelectedIndexChanged);
             // 
@@ -136,7 +136,6 @@ namespace Professional.Forms
             this.AcceptButton = this.button_OK;
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.AutoSize = true;
             this.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
             this.BackColor = System.Drawing.Color.WhiteSmoke;
             this.ClientSize = new System.Drawing.Size(574, 518);

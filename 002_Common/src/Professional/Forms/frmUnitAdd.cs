@@ -70,7 +70,6 @@ namespace Professional.Forms
             for (int i = 0; i < maxDeviceCnt; i++)
             {
                 guiControl = new Common.Controls.AddUnitControl();
-                guiControl.AutoSize = true;
                 guiControl.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
                 guiControl.BackColor = System.Drawing.Color.WhiteSmoke;
                 guiControl.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point);
