@@ -44,7 +44,9 @@ namespace PropertyGridEx
             InitializeComponent();
             // TopLevel must be false so the grid's drop-down can host this form as a child control.
             TopLevel = false;
+            // Shown and made here, where Mono scales it, so the drop-down opens at its (scaled) size
             Visible = true;
+            CreateControl();
             ShowValue();
         }
 

@@ -28,7 +28,9 @@ namespace PropertyGridEx
             // TopLevel must be false so the form can be hosted as a child control in the grid's
             // drop-down instead of opening as its own window.
             TopLevel = false;
+            // Shown and made here, where Mono scales it, so the drop-down opens at its (scaled) size
             Visible = true;
+            CreateControl();
 
             SliderRGB_Scene.Title = Common.Resource.GetString("IDS_RGB");
             // The 0..255 range matches the byte range of Color.R, G and B, so the rounded slider

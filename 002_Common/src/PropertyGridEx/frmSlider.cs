@@ -30,7 +30,9 @@ namespace PropertyGridEx
         {
             InitializeComponent();
             TopLevel = false;
+            // Shown and made here, where Mono scales it, so the drop-down opens at its (scaled) size
             Visible = true;
+            CreateControl();
 
             colorSlider3.Minimum = minValue;
             colorSlider3.Maximum = maxValue;

@@ -52,7 +52,9 @@ namespace PropertyGridEx
             InitializeComponent();
 
             TopLevel = false;
+            // Shown and made here, where Mono scales it, so the drop-down opens at its (scaled) size
             Visible = true;
+            CreateControl();
             TimeSpan ts = TimeSpan.FromSeconds(0);
         }
 
