@@ -2,8 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using System.Windows.Forms.Design;
 using Common.Controls;
 using Xunit;
 
@@ -218,6 +220,43 @@ namespace DaliProfessional.Tests
 				pd.SetValue(grid.SelectedObject, 120.0);
 				changed.Invoke(grid, new object[] { new PropertyValueChangedEventArgs(new Row(pd), 200.0) });
 				Assert.Equal(new[] { "120" }, set);
+			}
+		}
+
+		// the grid's drop-down as Mono's: a window the size the editor's form has when handed over, showing that form
+		private class DropDown : ITypeDescriptorContext, IWindowsFormsEditorService
+		{
+			public bool shown;
+			public int Days { get; set; }
+			public void DropDownControl(Control form)
+			{
+				Size size = form.Size;
+				using (Form holder = new Form())
+				{
+					holder.Controls.Add(form);
+					holder.Show();
+					shown = form.Visible && form.Controls.Cast<Control>().All(c => c.Right <= size.Width && c.Bottom <= size.Height);
+				}
+			}
+			public void CloseDropDown() { }
+			public DialogResult ShowDialog(Form dialog) { return DialogResult.Cancel; }
+			public object GetService(Type serviceType) { return this; }
+			public IContainer Container { get { return null; } }
+			public object Instance { get { return this; } }
+			public PropertyDescriptor PropertyDescriptor { get { return TypeDescriptor.GetProperties(this)["Days"]; } }
+			public void OnComponentChanged() { }
+			public bool OnComponentChanging() { return true; }
+		}
+
+		// J26: the level, start time and weekday editors of the Properties grid open showing all their controls
+		[Fact]
+		public void PropertyEditorsShowTheirControls()
+		{
+			foreach (System.Drawing.Design.UITypeEditor editor in new System.Drawing.Design.UITypeEditor[] { new PropertyGridEx.UILevelEditor(), new PropertyGridEx.UIStartTimeEditor(), new PropertyGridEx.UIWeekDayEditor() })
+			{
+				DropDown dropDown = new DropDown();
+				editor.EditValue(dropDown, dropDown, editor is PropertyGridEx.UIStartTimeEditor ? (object)DateTime.Today : 100.0);
+				Assert.True(dropDown.shown, editor.GetType().Name);
 			}
 		}
 	}
