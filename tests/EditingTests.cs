@@ -333,8 +333,10 @@ namespace DaliProfessional.Tests
 			Common.Global.data.GroupAdd2Room("", room, Modes.None, lamp, true);
 			Settle();
 			Click(Node(room));
+			ToolStripItem delete = TreeButton("Button_ItemDelete");
+			Assert.True(delete.Owner.DisplayRectangle.Contains(delete.Bounds));
 			AnswerYes();
-			TreeButton("Button_ItemDelete").PerformClick();
+			delete.PerformClick();
 			Settle();
 
 			Assert.Empty(Common.Global.data.Cfg.RoomList);
@@ -348,13 +350,16 @@ namespace DaliProfessional.Tests
 		public void AddThreeBallastsAndASensorCoupler()
 		{
 			Click(Node(DataType.Ballasts));
+			bool fits = false;
 			WhenShown<frmUnitAdd>(frm =>
 			{
+				fits = All<Control>(frm).Where(c => c.Visible).All(c => c.Parent.ClientRectangle.Contains(c.Bounds));
 				((NumericUpDown)frm.Controls.Find("numericUpDown_NumberOfBallasts", true).Single()).Value = 3;
 				((Button)frm.Controls.Find("button_OK", true).Single()).PerformClick();
 			});
 			TreeButton("Button_ItemAdd").PerformClick();
 			Settle();
+			Assert.True(fits);
 			Assert.EndsWith("(3)", Node(DataType.Ballasts).Text);
 			List<Unit> ballasts = Common.Global.data.Cfg.UnitList.Units.Where(u => u.IsBallast()).ToList();
 			Assert.Equal(3, ballasts.Select(u => u.Name).Distinct().Count());
@@ -517,6 +522,8 @@ namespace DaliProfessional.Tests
 			Click(Node(room));
 			SceneControl scenes = Find<SceneControl>(Panel<PanelScene>());
 			scenes.ReBuild(room, fn, null);
+			SliderEdit brightness = Find<SliderEdit>(scenes);
+			Assert.True(scenes.RectangleToClient(brightness.RectangleToScreen(brightness.ClientRectangle)).Bottom <= scenes.ClientSize.Height);
 
 			MenuButton(scenes, "Handler_Scene_Add").PerformClick();
 			Settle();
@@ -560,7 +567,7 @@ namespace DaliProfessional.Tests
 			Assert.Equal((Const.Address_Max + 1 - 3).ToString(), grid.Rows[0].Cells[1].Value.ToString());
 		}
 
-		// J29: Create in the report panel lists the project's ballasts; Save writes the shown report
+		// J29: Create in the report panel lists the project's ballasts; Save writes that report
 		[Fact]
 		public void ReportCreatedAndSaved()
 		{
@@ -573,11 +580,12 @@ namespace DaliProfessional.Tests
 			Settle();
 			Assert.True(MenuButton(report, "Handler_Save").Enabled);
 
-			// what the panel shows (the browser itself shows nothing under Mono): the report frmMain.GenerateReport builds
-			string fileName;
-			ReportSection section = ((NewLib.Controls.ReportHTMLControl.ReportGenerateDelegate)typeof(NewLib.Controls.ReportHTMLControl)
-				.GetField("delegateReportGenerate", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(report))(out fileName);
-			string html = new ReportGeneratorHTML().GenerateHTML(section);
+			// Save, the file dialog answered with its proposed name in the test folder
+			report.DirectoryReport = folder;
+			WhenShown<Form>(f => f.GetType().Name == "DialogForm", dialog => dialog.AcceptButton.PerformClick());
+			MenuButton(report, "Handler_Save").PerformClick();
+			Settle();
+			string html = File.ReadAllText(Assert.Single(Directory.GetFiles(folder, "*.Html")));
 			Assert.Contains("Lamp 1", html);
 			Assert.Contains("Lamp 2", html);
 			Assert.Contains("Office", html);
