@@ -527,6 +527,8 @@ namespace DaliProfessional.Tests
 			Assert.True(MenuButton(scenes, "Handler_Scene_Add").Enabled);
 			SliderEdit brightness = Find<SliderEdit>(scenes);
 			Assert.True(scenes.RectangleToClient(brightness.RectangleToScreen(brightness.ClientRectangle)).Bottom <= scenes.ClientSize.Height);
+			Slider slider = Find<Slider>(brightness);
+			Assert.True(slider.Height > slider.Width); // the vertical slider has room for its thumb
 
 			MenuButton(scenes, "Handler_Scene_Add").PerformClick();
 			Settle();

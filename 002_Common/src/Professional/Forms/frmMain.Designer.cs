@@ -538,7 +538,7 @@ namespace Professional.Forms
             this.dockPanel.BackColor = System.Drawing.Color.Transparent;
             this.dockPanel.Dock = System.Windows.Forms.DockStyle.Fill;
             this.dockPanel.DockBackColor = System.Drawing.Color.White;
-            this.dockPanel.DockBottomPortion = 220D;
+            this.dockPanel.DockBottomPortion = 320D;
             this.dockPanel.DockLeftPortion = 200D;
             this.dockPanel.DockRightPortion = 200D;
             this.dockPanel.DockTopPortion = 150D;
