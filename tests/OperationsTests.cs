@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Threading;
 using Common;
 using ControllerStandIn;
@@ -388,7 +389,34 @@ namespace DaliProfessional.Tests
 			fn.RegulationSettings.ReferenceBallast = Common.Global.data.Cfg.UnitGet("Lamp 0");
 			fn.RegulationSettings.LightSensorList.Add(sensor);
 
-			// the dialog as the Properties panel sets it up (PanelProperty2.ReadCouplerSetPointFct)
+			// action type Regulation for the switching-on items
+			foreach (UnitInRoomAction a in fn.Actions)
+			{
+				a.usedAction?.items.FindAll(i => i.isOn()).ForEach(i => i.ItemActionType = action.ActionId.Regulation);
+			}
+
+			// the function selected in the tree, shown in the Properties panel, its Regulation section opened: the light bulb shows
+			using (DaliProfessional_Common.Panels.PanelProperty2 panel = new DaliProfessional_Common.Panels.PanelProperty2(Common.Global.data.Cfg))
+			{
+				panel.Show();
+				panel.SetDaliUnit(Common.Global.data.DaliUnit);
+				Common.Global.DataInfo di = new Common.Global.DataInfo();
+				di.TypeInfo = DataType.ActionMapping;
+				di.ActionMapping = fn;
+				Common.Global.data.AddEventMsg(di, Common.Global.DataInfo.Events.TreeSelected);
+				Func<BSE.Windows.Forms.XPanderPanel> regulation = () => Controls<BSE.Windows.Forms.XPanderPanel>(panel).FirstOrDefault(x => (x.Tag as Common.Controls.PropertyExpanderDataEntry)?.Type == "Function_Regulation");
+				Assert.True(Pump(() => regulation() != null, 5000));
+				foreach (string what in new string[] { "MouseDown", "Click" })
+				{
+					typeof(System.Windows.Forms.Control).GetMethod("On" + what, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+						.Invoke(regulation(), new object[] { new System.Windows.Forms.MouseEventArgs(System.Windows.Forms.MouseButtons.Left, 1, 5, 5, 0) });
+				}
+				System.Windows.Forms.Button bulb = null;
+				Assert.True(Pump(() => (bulb = Controls<System.Windows.Forms.Button>(regulation()).FirstOrDefault(b => b.Name == "LightBulb16")) != null, 5000));
+				Assert.True(bulb.Visible);
+			}
+
+			// the dialog the light bulb opens, as the Properties panel sets it up (PanelProperty2.ReadCouplerSetPointFct)
 			Assert.True(Common.Global.data.Check(true, true));
 			Assert.True(Common.Global.data.StopEventListPlayer());
 			DaliCommunication.DaliUnit_BaseExtended unit = Common.Global.data.DaliUnit;
@@ -414,6 +442,21 @@ namespace DaliProfessional.Tests
 				Assert.True(arf.ReferenceBallast.level.Valid);
 			}
 			Common.Global.data.StartEventListPlayer();
+		}
+
+		private static IEnumerable<T> Controls<T>(System.Windows.Forms.Control parent) where T : System.Windows.Forms.Control
+		{
+			foreach (System.Windows.Forms.Control c in parent.Controls)
+			{
+				if (c is T)
+				{
+					yield return (T)c;
+				}
+				foreach (T child in Controls<T>(c))
+				{
+					yield return child;
+				}
+			}
 		}
 	}
 }
