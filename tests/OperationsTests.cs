@@ -438,7 +438,9 @@ namespace DaliProfessional.Tests
 
 				System.Windows.Forms.Button measure = (System.Windows.Forms.Button)arf.Controls.Find("button_SetPoint", true)[0];
 				Assert.True(Pump(() => measure.Enabled && arf.LastAverageValue > 0, 20000));
-				Assert.Equal(300, arf.LastAverageValue);
+				// the stand-in's light sensor: daylight 100 plus the arc levels of the 3 lamps of port A, each at
+				// the simulator's 254 (the dialog leaves a reference level of 170 or more as it is)
+				Assert.Equal(100 + 3 * 254, arf.LastAverageValue);
 				Assert.True(arf.ReferenceBallast.level.Valid);
 			}
 			Common.Global.data.StartEventListPlayer();

@@ -6,7 +6,8 @@
 // devices being the program's own simulator (SystemSimulator / DeviceTitelSymulator, given
 // ballasts and couplers per port) for addressing, and a Device each for what the simulator
 // doesn't answer: couplers of the program's description table (push-button coupler, sensor
-// coupler with PIR and light sensor, by turns), the lamp state of each ballast, and the first
+// coupler with PIR and light sensor, by turns; the light sensor sees a daylight base plus the
+// arc levels of the lamps of its port), the lamp state and groups of each ballast, and the first
 // ballast of a port as a colour-temperature ballast (device type 8). A port's power and DALI
 // supply can be switched off and on from the console; configuration (memory, stop, start, code state, password),
 // disk, options (title, LAN data, clock) and relay texts are kept in memory. A firmware update
@@ -85,7 +86,7 @@ namespace ControllerStandIn
 				}
 				for (int j = 0; bus[i].couplerContainer != null && j < bus[i].couplerContainer.Count; j++)
 				{
-					this.couplers[i].Add(new Device(bus[i].couplerContainer[j], i, j));
+					this.couplers[i].Add(new Device(bus[i].couplerContainer[j], i, j, this.ballasts[i]));
 				}
 			}
 			foreach (string ballast in failing.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
@@ -804,13 +805,18 @@ namespace ControllerStandIn
 	/// are kept here as every device takes them. A coupler (input device, three-byte frames)
 	/// answers version, channel count, memory bank 0 (GTIN, version, serial) and per channel the
 	/// plug-and-play type, resolution, configuration id and feature, and input value. A ballast
-	/// answers its lamp state (QUERY LAMP FAILURE) and, if it is a colour ballast, the device type
-	/// 8 commands of colour temperature.
+	/// answers its lamp state (QUERY LAMP FAILURE), keeps its groups (ADD TO / REMOVE FROM GROUP)
+	/// and takes a group's direct level and OFF into the simulator's arc level, and, if it is a
+	/// colour ballast, the device type 8 commands of colour temperature.
 	/// </summary>
 	public class Device
 	{
 		// the simulator keeps the short address to itself; the stand-in routes by it
 		private static readonly FieldInfo shortAddress = typeof(DeviceTitelSymulator).GetField("address", BindingFlags.NonPublic | BindingFlags.Instance);
+		// and its arc level, which the stand-in sets for group commands and the light sensor reads
+		private static readonly FieldInfo arcLevel = typeof(DeviceTitelSymulator).GetField("level", BindingFlags.NonPublic | BindingFlags.Instance);
+		// the light a sensor sees without the lamps
+		private const int daylight = 100;
 
 		private const byte resolution = 10;
 		// mired values by the selector of QUERY COLOUR VALUE: colour temperature, coolest,
@@ -821,6 +827,8 @@ namespace ControllerStandIn
 		private DeviceTitelSymulator simulator;
 		private byte dtr, dtr1, dtr2;
 		public bool lampFailure = false;
+		private ushort groups = 0;
+		private List<Device> lamps = null;
 
 		private Dictionary<byte, ushort> mired = null;
 		private bool enabled = false;
@@ -843,15 +851,16 @@ namespace ControllerStandIn
 
 		/// <summary>
 		/// A coupler of the description table, by turns a push-button coupler (4 buttons) and a
-		/// sensor coupler (PIR, light sensor at level 300 of 1023); the serial number is port and
-		/// index.
+		/// sensor coupler (PIR, light sensor seeing the lamps of its port); the serial number is
+		/// port and index.
 		/// </summary>
-		public Device(DeviceTitelSymulator simulator, int port, int index)
+		public Device(DeviceTitelSymulator simulator, int port, int index, List<Device> lamps)
 		{
 			this.simulator = simulator;
+			this.lamps = lamps;
 			bool buttons = index % 2 == 0;
 			types = buttons ? new byte[] { 1, 1, 1, 1 } : new byte[] { 2, 3 };
-			values = buttons ? new ushort[] { 0, 0, 0, 0 } : new ushort[] { 0, 300 };
+			values = buttons ? new ushort[] { 0, 0, 0, 0 } : new ushort[] { 0, 0 };
 			byte gtin = (byte)(buttons ? 17 : 24);
 			bank0 = new byte[] { 0x12, 0, 0, 0, 0, 0, 0, 0, gtin, 1, 0, 0, 0, (byte)port, (byte)(index + 1), 4, 0, 1, 0 };
 		}
@@ -863,7 +872,27 @@ namespace ControllerStandIn
 
 		private bool Addressed(byte high)
 		{
-			return high == 0xff || ((high & 0x81) == 0x01 && (high >> 1) == Address);
+			return high == 0xff || ((high & 0x81) == 0x01 && (high >> 1) == Address) || InGroup(high);
+		}
+
+		// a group address 100GGGGS of a group of this device
+		private bool InGroup(byte high)
+		{
+			return (high & 0xe0) == 0x80 && (groups & (1 << ((high >> 1) & 0x0f))) != 0;
+		}
+
+		/// <summary>
+		/// The light a sensor sees: daylight plus the arc level of each working lamp of its port,
+		/// within the range of its resolution.
+		/// </summary>
+		private ushort Light()
+		{
+			int light = daylight;
+			foreach (Device lamp in lamps)
+			{
+				light += lamp.lampFailure ? 0 : (byte)arcLevel.GetValue(lamp.simulator);
+			}
+			return (ushort)Math.Min(light, (1 << resolution) - 1);
 		}
 
 		private void SetDtr(byte high, byte data)
@@ -897,6 +926,12 @@ namespace ControllerStandIn
 			lastHigh = high;
 			lastLow = low;
 			lastExtended = extended;
+			if (InGroup(high) && (high & 0x01) == 0)
+			{
+				// DIRECT ARC POWER CONTROL to a group
+				arcLevel.SetValue(simulator, low);
+				return answer;
+			}
 			if (!Addressed(high))
 			{
 				return answer;
@@ -904,10 +939,19 @@ namespace ControllerStandIn
 
 			switch (low)
 			{
+				case 0x00:
+					// OFF
+					arcLevel.SetValue(simulator, (byte)0);
+					return answer;
 				case 0x92:
 					return lampFailure ? Value(0xff) : null;
 				case 0x98:
 					return Value(dtr);
+			}
+			if (low >= 0x60 && low < 0x80)
+			{
+				// ADD TO GROUP, REMOVE FROM GROUP
+				groups = (ushort)(low < 0x70 ? groups | (1 << (low & 0x0f)) : groups & ~(1 << (low & 0x0f)));
 			}
 			if (mired == null || !extended)
 			{
@@ -991,7 +1035,7 @@ namespace ControllerStandIn
 			switch (middle)
 			{
 				case 0xc1:
-					inputValue = (ushort)(values[low - 1] << (16 - resolution));
+					inputValue = (ushort)((types[low - 1] == 3 ? Light() : values[low - 1]) << (16 - resolution));
 					return Value(inputValue >> 8);
 				case 0xc2:
 					return Value(inputValue);
