@@ -227,6 +227,7 @@ namespace DaliProfessional.Tests
 		private class DropDown : ITypeDescriptorContext, IWindowsFormsEditorService
 		{
 			public bool shown;
+			public Action<Control> choose = form => { };
 			public int Days { get; set; }
 			public void DropDownControl(Control form)
 			{
@@ -236,6 +237,7 @@ namespace DaliProfessional.Tests
 					holder.Controls.Add(form);
 					holder.Show();
 					shown = form.Visible && form.Controls.Cast<Control>().All(c => c.Right <= size.Width && c.Bottom <= size.Height);
+					choose(form);
 				}
 			}
 			public void CloseDropDown() { }
@@ -248,7 +250,7 @@ namespace DaliProfessional.Tests
 			public bool OnComponentChanging() { return true; }
 		}
 
-		// J26: the level, start time and weekday editors of the Properties grid open showing all their controls
+		// J26: the level, start time and weekday editors of the Properties grid open showing all their controls; the wait time editor gives back the chosen value
 		[Fact]
 		public void PropertyEditorsShowTheirControls()
 		{
@@ -258,6 +260,10 @@ namespace DaliProfessional.Tests
 				editor.EditValue(dropDown, dropDown, editor is PropertyGridEx.UIStartTimeEditor ? (object)DateTime.Today : 100.0);
 				Assert.True(dropDown.shown, editor.GetType().Name);
 			}
+
+			// the wait time chosen in its drop-down comes back, after OK, as the Double the function's row holds
+			DropDown wait = new DropDown { choose = form => { ((NumericUpDown)form.Controls["numericUpDown_Seconds"]).Value = 7; ((Button)form.Controls["button_OK"]).PerformClick(); } };
+			Assert.Equal(67.0, Assert.IsType<double>(new PropertyGridEx.UIWaitTimeEditor().EditValue(wait, wait, 100.0)));
 		}
 	}
 }

@@ -99,7 +99,7 @@ namespace PropertyGridEx
 
                 if (value.GetType() == typeof(Double))
                 {
-                    value = waitTimeDlg.WaitValue;
+                    value = (Double)waitTimeDlg.WaitValue;
                 }
                 if (value.GetType() == typeof(Int32))
                 {
