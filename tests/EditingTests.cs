@@ -545,23 +545,29 @@ namespace DaliProfessional.Tests
 			Assert.Equal(50, Assert.Single(Common.Global.data.Cfg.SirList).levels.Values.Single().level);
 		}
 
-		// J10, J8: File > Open of a file that isn't a project: the "file read" error and the empty project on screen
+		// J10, J8: File > Open of a file that isn't a project, or has the project's crypt header but can't be read:
+		// the "file read" error once and the empty project on screen
 		[Fact]
 		public void OpeningAFileThatIsNotAProject()
 		{
-			Room room = Common.Global.data.RoomAdd("Office", null, true);
-			Settle();
-			string file = Path.Combine(folder, "random.osrdpc");
-			File.WriteAllBytes(file, Enumerable.Range(0, 500).Select(i => (byte)(i * 37 + 11)).ToArray());
-			// as the menu's open handler calls it once the file is chosen
-			typeof(frmMain).GetMethod("OpenFile", BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { typeof(string), typeof(Configuration.ConfigType) }, null)
-				.Invoke(main, new object[] { file, Configuration.ConfigType.Professional_v1 });
-			Settle();
+			byte[] random = Enumerable.Range(0, 500).Select(i => (byte)(i * 37 + 11)).ToArray();
+			byte[] header = (byte[])typeof(Common.XmlWriter).GetField("CryptHeader", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+			foreach (byte[] bytes in new[] { random, header.Concat(random).ToArray() })
+			{
+				Room room = Common.Global.data.RoomAdd("Office", null, true);
+				Settle();
+				string file = Path.Combine(folder, "random" + bytes.Length + ".osrdpc");
+				File.WriteAllBytes(file, bytes);
+				// as the menu's open handler calls it once the file is chosen
+				typeof(frmMain).GetMethod("OpenFile", BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { typeof(string), typeof(Configuration.ConfigType) }, null)
+					.Invoke(main, new object[] { file, Configuration.ConfigType.Professional_v1 });
+				Settle();
 
-			Assert.Contains(ProtocolCenter.protocolContainer.OfType<ProtocolItem>(), p => p.protocolType == Common.Interfaces.LogbookTypes.RaiseCategory.ERROR
-				&& p.text == Resource.GetString("IDS_E_FileRead") && p.textAdditional == file);
-			Assert.Null(Node(room));
-			Assert.EndsWith("(0)", Node(DataType.Rooms).Text);
+				Assert.Single(ProtocolCenter.protocolContainer.OfType<ProtocolItem>(), p => p.protocolType == Common.Interfaces.LogbookTypes.RaiseCategory.ERROR
+					&& p.text == Resource.GetString("IDS_E_FileRead") && p.textAdditional == file);
+				Assert.Null(Node(room));
+				Assert.EndsWith("(0)", Node(DataType.Rooms).Text);
+			}
 		}
 
 		// Developer: Open in the XML panel shows the XML tree of a project file

@@ -323,14 +323,15 @@ namespace Professional.Forms
             switch (parConfigType)
             {
                 case Configuration.ConfigType.Professional_v1:
+                    int logged = ProtocolCenter.protocolContainer.Count;
                     if (ok = Common.Global.data.LoadConfiguration_Professional_v1(parFilename, null, true, true))
                     {
                         lastOpened = true;
                     }
-                    else
+                    else if (ProtocolCenter.protocolContainer.container.FindIndex(logged, p => ((ProtocolItem)p).text == Resource.GetString("IDS_E_FileRead")) < 0)
                     {
-                        // A file that is not a crypted project (InvalidDataException) is left
-                        // unlogged by the load.
+                        // Only if the load has not logged it: the load leaves a file that is not a crypted
+                        // project (InvalidDataException), a missing file and a file without "Config" unlogged.
                         ProtocolCenter.Add(RaiseCategory.ERROR, Logging.ALL, Resource.GetString("IDS_E_FileRead"), parFilename);
                     }
                     break;
