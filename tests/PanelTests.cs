@@ -198,16 +198,19 @@ namespace DaliProfessional.Tests
 					selector.SetPort(i, false);
 				}
 				Find<RadioButton>(selector, "radio_Adresse").Checked = true;
-				Common.Controls.ColorTempControl mired = Find<Common.Controls.ColorTempControl>(panel, "colorTempControl_Mired");
-				mired.Mired = 370;
-				Assert.Equal(370, mired.Mired);
-				Click(Find<Button>(panel, "btn_StoreMired"));
+				// the Max T row of the Direct Control tab: "--> Max T" stores the value, "Max T?" reads it back
+				Find<TabControl>(panel, "tab").SelectedTab = Find<TabPage>(panel, "tab_DirectControl");
+				Common.Controls.ColorTempControl maxT = Find<Common.Controls.ColorTempControl>(panel, "colorTempControl_MinMired");
+				maxT.ColorTemperatur = 5000;
+				Click(Find<Button>(panel, "btn_StoreMinMired"));
 
 				// the ballast answers the query with the stored value
-				mired.Mired = 200;
-				Click(Find<Button>(panel, "btn_QueryMired"));
-				Assert.True(WaitFor(() => Field<object>(mired, "state").ToString() == "Value", 3000));
-				Assert.Equal(370, mired.Mired);
+				maxT.ColorTemperatur = 2500;
+				Button query = Find<Button>(panel, "btn_QueryMinMired");
+				Assert.True(query.Visible);
+				Click(query);
+				Assert.True(WaitFor(() => Field<object>(maxT, "state").ToString() == "Value", 3000));
+				Assert.Equal("5000 K", Field<TextBox>(maxT, "text").Text);
 			}
 		}
 
