@@ -438,6 +438,20 @@ namespace DaliProfessional.Tests
 			Assert.Contains(fn.Groups, g => g.grp == group);
 			int x = group.posX, y = group.posY;
 
+			// the function's Properties: Short Press opened shows step "Action 02" with its own Action row; a section reads "Double press"
+			Mouse(graph, "Down", from);
+			Mouse(graph, "Up", from);
+			Settle();
+			BSE.Windows.Forms.XPanderPanel shortPress = All<BSE.Windows.Forms.XPanderPanel>(Panel<PanelProperty2>()).First(p => p.Text == "Short Press");
+			Mouse(shortPress, "Down", new System.Drawing.Point(5, 5));
+			typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(shortPress, new object[] { EventArgs.Empty });
+			Settle();
+			GridItem root = Find<PropertyGridEx.PropertyGridEx>(shortPress).SelectedGridItem;
+			while (root.Parent != null) root = root.Parent;
+			GridItem step2 = Assert.Single(root.GridItems.Cast<GridItem>(), c => c.Label == "Action 02");
+			Assert.Contains(step2.GridItems.Cast<GridItem>(), r => r.Label.Trim() == "Action" && r.PropertyDescriptor.Category == "Action 02");
+			Assert.Contains(All<BSE.Windows.Forms.XPanderPanel>(Panel<PanelProperty2>()), p => p.Text == "Double press");
+
 			SaveAndReopen();
 			group = Assert.Single(Common.Global.data.Cfg.GroupList);
 			Assert.Equal(new[] { "Lamp 1", "Lamp 2" }, group.Ballasts.Select(u => u.Name));

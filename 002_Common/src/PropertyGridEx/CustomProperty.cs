@@ -184,14 +184,15 @@ namespace PropertyGridEx
 
         /// <summary>
         /// The descriptor the grid reads and writes the row through. PropertyControl finds rows by
-        /// this class name.
+        /// this class name. The grid keeps one row per descriptor name and labels repeat (each step's
+        /// Action), so the name is the row's own and DisplayName gives the label.
         /// </summary>
         public class CustomPropertyDescriptor : PropertyDescriptor
         {
             private CustomProperty customProperty;
 
-            public CustomPropertyDescriptor(CustomProperty parCustomProperty, Attribute[] parAttrs)
-                : base(parCustomProperty.Name, parAttrs)
+            public CustomPropertyDescriptor(CustomProperty parCustomProperty, string parName, Attribute[] parAttrs)
+                : base(parName, parAttrs)
             {
                 customProperty = parCustomProperty;
             }

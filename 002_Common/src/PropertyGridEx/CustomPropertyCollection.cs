@@ -36,7 +36,7 @@ namespace PropertyGridEx
             {
                 if (property.Visible)
                 {
-                    descriptors.Add(new CustomProperty.CustomPropertyDescriptor(property, property.GetAttributes()));
+                    descriptors.Add(new CustomProperty.CustomPropertyDescriptor(property, IndexOf(property).ToString(), property.GetAttributes()));
                 }
             }
             return new PropertyDescriptorCollection(descriptors.ToArray());
