@@ -199,11 +199,25 @@ namespace Professional
                 case CouplerEvent.ShortPressUp: return "IDS_EventShortPressUp";
                 case CouplerEvent.ShortPressDown: return "IDS_EventShortPressDown";
                 case CouplerEvent.LongPress: return "IDS_EventLongPress";
+                case CouplerEvent.LeftLongPress: return "IDS_EventLeftLongPress";
+                case CouplerEvent.RightLongPress: return "IDS_EventRightLongPress";
+                case CouplerEvent.DoublePress: return "IDS_EventDoublePress";
                 case CouplerEvent.On: return "IDS_EventClose";
                 case CouplerEvent.Off: return "IDS_EventOpen";
                 case CouplerEvent.LightLevel: return "IDS_EventLightLevel";
                 case CouplerEvent.Movement: return "IDS_EventMovement";
+                case CouplerEvent.Value: return "IDS_EventValue";
                 case CouplerEvent.Timer: return "IDS_EventTimer";
+                case CouplerEvent.LampFailureAnyDetected: return "IDS_EventLampFailureAnyDetected";
+                case CouplerEvent.LampFailurePortA_Detected: return "IDS_EventLampFailurePortA_Detected";
+                case CouplerEvent.LampFailurePortB_Detected: return "IDS_EventLampFailurePortB_Detected";
+                case CouplerEvent.LampFailurePortC_Detected: return "IDS_EventLampFailurePortC_Detected";
+                case CouplerEvent.LampFailurePortD_Detected: return "IDS_EventLampFailurePortD_Detected";
+                case CouplerEvent.LampFailureLast_Disappeared: return "IDS_EventLampFailureLast_Disappeared";
+                case CouplerEvent.LampFailurePortA_Disappeared: return "IDS_EventLampFailurePortA_Disappeared";
+                case CouplerEvent.LampFailurePortB_Disappeared: return "IDS_EventLampFailurePortB_Disappeared";
+                case CouplerEvent.LampFailurePortC_Disappeared: return "IDS_EventLampFailurePortC_Disappeared";
+                case CouplerEvent.LampFailurePortD_Disappeared: return "IDS_EventLampFailurePortD_Disappeared";
             }
             return action.getTxtIdFromCouplerEvent(parEvent);
         }
