@@ -34,6 +34,7 @@ namespace Common
         private StreamWriter writer = null;
         private string path = null;
         private Queue queue = null;
+        private readonly object flushLock = new object();
 
         private class Message
         {
@@ -137,9 +138,12 @@ namespace Common
             // 
             // Restliche Nachrichten rausschreiben
             // 
-            while (0 < queue.Count)
+            lock (flushLock)
             {
-                Flush(false);
+                while (0 < queue.Count)
+                {
+                    Flush(false);
+                }
             }
 
             // 
@@ -305,16 +309,16 @@ namespace Common
                 message_loc = Resource.GetString(message_en);
             }
 
-            // message_en is passed through GetString a second time here, after the first lookup
+            // message_en is looked up in the English resources here, after the localized lookup
             // above.
-            message_en = Resource.GetString(message_en);
+            message_en = Resource.GetString(message_en, english);
 
             if (0 != ((int)message.logging & (int)Logging.FILE))
             {
                 // 
                 // das Protokoll ist immer in der Druckersprache english
                 // 
-                string resource_en = Resource.GetString(message_en, english);
+                string resource_en = message_en;
 
                 if (null != message.param)
                 {
@@ -402,9 +406,12 @@ namespace Common
 
                     case 1: // Signal: queueEvent
                         {
-                            while (0 < queue.Count)
+                            lock (flushLock)
                             {
-                                Flush(true);
+                                while (0 < queue.Count)
+                                {
+                                    Flush(true);
+                                }
                             }
                         } break;
 
