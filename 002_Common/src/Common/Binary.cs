@@ -261,11 +261,13 @@ namespace Common
 					x++;
 				}
 
-				// This assigns a new array to the local parameter only, so the caller's array is
-				// never filled; only the true or false result reaches the caller.
-				dataArray = new byte[binList.Count];
+				// The parsed bytes are copied into the caller's array, as far as it has room.
+				if (dataArray == null)
+				{
+					dataArray = new byte[binList.Count];
+				}
 				x = 0;
-				for(;x<binList.Count;x++)
+				for(;x<binList.Count && x<dataArray.Length;x++)
 				{
 					dataArray[x] = (byte)binList[x];
 				}
