@@ -180,6 +180,7 @@ namespace Common
             #pragma warning disable 0168
             catch (Exception e)
             {
+                ProtocolCenter.Add(Common.Interfaces.LogbookTypes.RaiseCategory.ERROR, Common.Interfaces.LogbookTypes.Logging.FILE, e);
             }
             #pragma warning restore 0168
         }
