@@ -76,7 +76,7 @@ namespace Common
             double lowLight_ArcPower255Prozent = DaliUtil.DimmkurveDaliTo255Percent(lowLight_ArcPower);
 
             // Intensity overlaping from ambient
-            tempX = lowLight_Sensor + lowLight_ArcPower255Prozent * (setPoint_Sensor - lowLight_Sensor) / (setPoint_ArcPower255Prozent - lowLight_ArcPower255Prozent);
+            tempX = lowLight_Sensor - lowLight_ArcPower255Prozent * (setPoint_Sensor - lowLight_Sensor) / (setPoint_ArcPower255Prozent - lowLight_ArcPower255Prozent);
 
             // Parameter A for setPoint
             result_Sensor = (ushort)(setPoint_Sensor - tempX + tempX / geometriefaktor);
