@@ -1177,6 +1177,9 @@ namespace Common
 
         public bool UserContains(Element element)
         {
+            if (user == null)
+                return (false);
+
             foreach (UserItem temp in user)
             {
                 if (element == temp.user)
