@@ -2208,9 +2208,9 @@ namespace Common
 
         public const int DALI_C_QueryGroups_0_7 = 192;
         public const int DALI_C_QueryGroups_8_15 = 193;
-        public const int DALI_C_QueryRandomAddressLow = 194;
+        public const int DALI_C_QueryRandomAddressLow = 196;
         public const int DALI_C_QueryRandomAddressMid = 195;
-        public const int DALI_C_QueryRandomAddressHigh = 196;
+        public const int DALI_C_QueryRandomAddressHigh = 194;
         public const int DALI_C_ReadMemoryLocation = 197;
 
         /// <summary>
