@@ -199,6 +199,8 @@ namespace Common.Controls
 
     string diagnosePath = null;
 
+    private bool zipFailed = false;
+
     private void finishZipStep(string name, int index, int number)
     {
       try
@@ -215,18 +217,19 @@ namespace Common.Controls
           {
             if (!this.autoRunStop)
             {
-              this.diagnoseFilePath.Text = zipDiagnose.ZipFullName;
+              this.diagnoseFilePath.Text = zipFailed ? string.Empty : zipDiagnose.ZipFullName;
 
               Form form = this.GetParentForm();
               if (form != null)
                 form.ControlBox = true;
 
               this.progressDiagnose.Value = this.progressDiagnose.Maximum = 0;
-              this.buttonExplorePath.Enabled = true;
+              this.buttonExplorePath.Enabled = !zipFailed;
+              this.button_DiagnoseFileCreate.Enabled = true;
             }
             else
             {
-              this.diagnoseFilePath.Text = zipDiagnose.ZipFullName;
+              this.diagnoseFilePath.Text = zipFailed ? string.Empty : zipDiagnose.ZipFullName;
 
               buttonExplorePath_Click(this, null);
 
@@ -254,8 +257,10 @@ namespace Common.Controls
       {
         zipDiagnose.WriteZipFile(new ZipFiles.WriteZipFileStep(writeZipFileStep));
       }
-      catch
+      catch (Exception ex)
       {
+        zipFailed = true;
+        writeZipFileStep(ex.Message, 0, 0);
       }
       finally
       {
@@ -321,6 +326,9 @@ namespace Common.Controls
           // finishZipStep shows it again outside auto-run mode.
           if (form != null)
             form.ControlBox = false;
+
+          zipFailed = false;
+          this.button_DiagnoseFileCreate.Enabled = false;
 
           zipper = new ThreadEx(new ThreadEx.ThreadStartEx(zipStart));
           zipper.Start();
