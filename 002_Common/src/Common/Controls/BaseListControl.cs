@@ -305,8 +305,7 @@ namespace Common.Controls
 
             messageListener = new MessageListenerHelper(this, new ChangeMessageEventHandler(DoChangeMessageEventHandler), diagnosticName);
 
-            // This subscribes to a static options listener and is never unsubscribed here, so the
-            // options object keeps a reference to this control.
+            // This subscribes to a static options listener; Dispose unsubscribes it again.
             startsWithOne = Options.optionData.startWithOne.Wert;
             Options.optionData.changeMessageListener.OnChangeMessage += new ChangeMessageEventHandler(OptionsChanged);
         }
@@ -452,6 +451,8 @@ namespace Common.Controls
         /// </summary>
         private void DlgClear()
         {
+            lock (tempItems)
+                tempItems.Clear();
             listView.Items.Clear();
             startIndex = 0;
         }
@@ -527,6 +528,9 @@ namespace Common.Controls
         private void DlgUpdateList()
         {
             int selected = -1;
+
+            lock (tempItems)
+                tempItems.Clear();
 
             if (container == null || container.container == null)
             {
@@ -1135,13 +1139,13 @@ namespace Common.Controls
                 if (selectedElement != null)
                 {
                     // container.Delete is expected to return the index to select next, or -1 on
-                    // failure. The new row is selected by list index, but the bound is checked
-                    // against container.Count.
+                    // failure. The new row is selected by list index, and the bound is checked
+                    // against the list's item count.
                     int newselect = container.Delete(selectedElement);
 
                     // Zeile am gleichen ListView Index selektieren.
                     if (newselect != -1)
-                        if (newselect < container.Count)
+                        if (newselect < listView.Items.Count)
                             listView.Items[newselect].Selected = true;
 
                     if (newselect != -1)
@@ -1233,6 +1237,9 @@ namespace Common.Controls
         /// </summary>
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+                Options.optionData.changeMessageListener.OnChangeMessage -= new ChangeMessageEventHandler(OptionsChanged);
+
             if (disposing && components != null)
             {
                 components.Dispose();
