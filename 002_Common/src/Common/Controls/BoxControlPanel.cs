@@ -944,6 +944,9 @@ namespace Common.Controls
 
 
                         e.Graphics.DrawImage(bmp, 0, 0);
+
+                        gph.Dispose();
+                        bmp.Dispose();
                     }
 
                 }
@@ -985,7 +988,9 @@ namespace Common.Controls
                 else
                 {
                     // spring feder for the graphics
-                    Bitmap bmp = new Bitmap(10, 10, this.CreateGraphics());
+                    Graphics ctlGph = this.CreateGraphics();
+                    Bitmap bmp = new Bitmap(10, 10, ctlGph);
+                    ctlGph.Dispose();
                     Graphics gph = Graphics.FromImage(bmp);
 
                     // antialiasing
@@ -1000,6 +1005,9 @@ namespace Common.Controls
 
                     // get the tool tip position
                     toolTip.CalculateToolTip(gph);
+
+                    gph.Dispose();
+                    bmp.Dispose();
 
                     // change scroll size
                     this.AutoScrollMinSize = new Size(MaxWidth, MaxHeight);
@@ -1774,7 +1782,7 @@ namespace Common.Controls
                                                         // callback below therefore runs after the target
                                                         // side has already handled the drop.
                                                         DragDropEffects dde = DoDragDrop(dragData, dragDropEffects);
-                                                        CallDragAndDroppedSource(nextSelectedControl, nextSelectedData, dragData, dragDropEffects);
+                                                        CallDragAndDroppedSource(nextSelectedControl, nextSelectedData, dragData, dde);
                                                     }
                                                 }
                                             }
@@ -1894,16 +1902,17 @@ namespace Common.Controls
                         {
                             ContextMenuStrip cms = null;
 
-                            // Menu lookup: the panel menu for empty space, else the clicked item's
-                            // menu. It falls back to the panel menu when the item has none.
-                            CallBoxContextMenue(nextSelectedControl, nextSelectedData);
-                            if (nextSelectedControl == null)
+                            // Menu lookup: the host's menu first, then the panel menu for empty
+                            // space, else the clicked item's menu. It falls back to the panel menu
+                            // when the item has none.
+                            cms = CallBoxContextMenue(nextSelectedControl, nextSelectedData);
+                            if ((cms == null) && (nextSelectedControl == null))
                             {
                                 cms = controlMenu.GetContextMenu();
                             }
                             else
                             {
-                                if (nextSelectedData != null)
+                                if ((cms == null) && (nextSelectedData != null))
                                 {
                                     cms = nextSelectedData.ControlMenu.GetContextMenu();
                                 }
@@ -2165,6 +2174,13 @@ namespace Common.Controls
                     if (boxControlList.Contains(parBox))
                     {
                         boxControlList.Remove(parBox);
+                        foreach (BoxControlRow refRow in boxPosList)
+                        {
+                            foreach (BoxControlColumn refColumn in refRow.boxColumns)
+                            {
+                                refColumn.boxControlList.Remove(parBox);
+                            }
+                        }
                         ConnectionRemove(parBox);
                         RedrawPanel();
                     }
