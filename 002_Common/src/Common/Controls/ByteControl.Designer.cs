@@ -512,6 +512,7 @@ namespace Common.Controls {
                     break;
                 case TypeByteState.MultiPort:
                     text.Text = "Ports!";
+                    lastText = text.Text;
                     if (text.BackColor != invalidTextBackColor)
                         text.BackColor = invalidTextBackColor;
                     break;
