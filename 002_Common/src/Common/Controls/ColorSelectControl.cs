@@ -345,10 +345,10 @@ namespace Common.Controls
             bool res = false;
             try
             {
-                // The fraction is taken from val itself, not from val minus Minimum, so it only
-                // matches the slider position when Minimum is 0. Example: val 50, range 100 gives
+                // The fraction is taken from val minus Minimum, so it matches the slider position.
+                // Example: val 50, Minimum 0, range 100 gives
                 // 0.5.
-                double val2 = val / range;
+                double val2 = (val - minimum) / range;
                 ((Global.DataInfo)Tag).DataDouble = val;
 
                 // Clamped to 0..1 so the blend stays between ColorMin and ColorMax.
