@@ -61,6 +61,7 @@ namespace Common.Controls
         public ColorTempControl()
         {
             InitializeComponent();
+            menuItem_Mask.Checked = inputMask;
         }
 
         #endregion
@@ -767,9 +768,9 @@ namespace Common.Controls
 
         private void MenuItemMask_Click(object sender, EventArgs e)
         {
-            // The menu item has CheckOnClick, so Checked already holds its new state when this
-            // runs.
-            inputMask = menuItem_Mask.Checked;
+            // The click toggles masking, and the check mark is then set to match the real state.
+            inputMask = !inputMask;
+            menuItem_Mask.Checked = inputMask;
             DlgUpdate();
         }
         #endregion
