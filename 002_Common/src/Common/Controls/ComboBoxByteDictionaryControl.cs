@@ -381,7 +381,7 @@ namespace Common.Controls {
 				comboBox.Text=string.Empty;
 				label1.Text = comboBox.Text;
 				if (inputValid) {
-					comboBox.BackColor = textBackColor;
+					TextBackColor = textBackColor;
 					label1.BackColor = textBackColor;
 					label2.BackColor = textBackColor;
 					comboBox.Enabled = true;
@@ -398,7 +398,7 @@ namespace Common.Controls {
 				comboBox.Text=Resource.GetString("IDS_Invalid");
 				label1.Text = comboBox.Text;
 				if (inputValid) {
-					comboBox.BackColor = textBackColor;
+					TextBackColor = textBackColor;
 					label1.BackColor = textBackColor;
 					label2.BackColor = textBackColor;
 					comboBox.Enabled = true;
@@ -424,7 +424,7 @@ namespace Common.Controls {
 				// Colours and Enabled are only reapplied when the back colour differs, which
 				// avoids redundant repaints.
 				if(comboBox.BackColor!=textBackColor){
-					comboBox.BackColor = textBackColor;
+					TextBackColor = textBackColor;
 					label1.BackColor = textBackColor;
 					label2.BackColor = textBackColor;
 					comboBox.Enabled = true;
@@ -444,7 +444,7 @@ namespace Common.Controls {
 				break;
 			case TypeState.Range:
 				if(comboBox.BackColor!=textBackColor){
-					comboBox.BackColor = textBackColor;
+					TextBackColor = textBackColor;
 					label1.BackColor = textBackColor;
 					label2.BackColor = textBackColor;
 					comboBox.Enabled = true;
