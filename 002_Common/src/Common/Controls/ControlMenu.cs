@@ -214,6 +214,7 @@ namespace Common.Controls
                 // sub-items.
                 menuItem.Click +=new EventHandler(ClickHandler);
               }
+              menuItem.Enabled = (ce.display == ControlMenuEntry.displayType.enabled);
               this.itemLstContextMenue.Add(menuItem);
               // The item is handed to the init handler only after it is in the list, so the
               // handler may change it freely.
@@ -271,6 +272,7 @@ namespace Common.Controls
                 {
                   menuItem.Click += new EventHandler(ClickHandler);
                 }
+                menuItem.Enabled = (ce.display == ControlMenuEntry.displayType.enabled);
                 parParent.DropDownItems.Add(menuItem);
                 ce.CallInitHandler(menuItem, null);
 
@@ -530,6 +532,7 @@ namespace Common.Controls
               {
                 menuItem.Click += new EventHandler(ClickHandler);
               }
+              menuItem.Enabled = (ce.display == ControlMenuEntry.displayType.enabled);
               parParent.DropDownItems.Add(menuItem);
               AddToolbarSubEntry(menuItem, ce.subList);
             }
