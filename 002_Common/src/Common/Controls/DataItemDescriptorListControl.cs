@@ -154,18 +154,20 @@ namespace Common.Controls
       /// </summary>
       private void RefreshSelectedItems()
       {
-         if (ListViewSelectedItems.TopItem != null)
+         if (selectedItems == null)
          {
-            selectedItems.Clear();
+            selectedItems = new DataItemDiscriptorList();
+         }
 
-            foreach (ListViewItem item in ListViewSelectedItems.Items)
+         selectedItems.Clear();
+
+         foreach (ListViewItem item in ListViewSelectedItems.Items)
+         {
+            foreach (DataItemDiscriptor dataItem in allItems)
             {
-               foreach (DataItemDiscriptor dataItem in allItems)
+               if (dataItem.Text == item.Text)
                {
-                  if (dataItem.Text == item.Text)
-                  {
-                     selectedItems.AddItem(dataItem);
-                  }
+                  selectedItems.AddItem(dataItem);
                }
             }
          }
