@@ -146,6 +146,7 @@ namespace Common.Controls
             set
             {
                 actData.name = value;
+                OnDataListBoxEntryChanged();
             }
         }
         /// <summary>
@@ -160,6 +161,7 @@ namespace Common.Controls
             set
             {
                 actData.txtHelp = value;
+                OnDataListBoxEntryChanged();
             }
         }
         /// <summary>
@@ -174,6 +176,7 @@ namespace Common.Controls
             set
             {
                 actData.data = value;
+                OnDataListBoxEntryChanged();
             }
         }
         /// <summary>
