@@ -199,7 +199,9 @@ namespace Common.Controls
          }
          else if (e.KeyCode == Keys.OemPeriod || e.KeyCode == Keys.Oemcomma)
          {
-            // Period and comma pass regardless of the culture double.Parse will use.
+            // Only the key matching the decimal separator of the culture double.Parse will use passes.
+            string sep = System.Globalization.CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator;
+            if (sep != (e.KeyCode == Keys.OemPeriod ? "." : ",")) nonNumberEntered = true;
             return;
          }
          else if (e.KeyCode < Keys.D0 || e.KeyCode > Keys.D9)
