@@ -71,6 +71,14 @@ namespace Common.Controls
             label_ToString.Text = "";
             listView_User.Items.Clear();
             listView_DataItem.Items.Clear();
+            foreach (ListViewItem viewItem in listView_Container.Items)
+            {
+                ContainerItem item = viewItem.Tag as ContainerItem;
+                if (item != null)
+                {
+                    item.element.changeMessageListener.OnChangeMessage -= item.on_ChangeMessage;
+                }
+            }
             listView_Container.Items.Clear();
             btn_ContainerClear.Enabled = false;
 
@@ -267,9 +275,9 @@ namespace Common.Controls
                                             && object.ReferenceEquals(item.element, message.element))
                                         {
                                             StringObject so = message.element.GetDataItemStringObject(new DataItemDiscriptor("toString"));
-                                            if ((so != null) && (3 < viewItem.SubItems.Count))
+                                            if ((so != null) && (2 < viewItem.SubItems.Count))
                                             {
-                                                viewItem.SubItems[3].Text = so.text;
+                                                viewItem.SubItems[2].Text = so.text;
                                             }
                                         }
                                     }
@@ -418,9 +426,9 @@ namespace Common.Controls
                                 {
                                     if (object.ReferenceEquals(message.element, item.element))
                                     {
-                                        if (3 < viewItem.SubItems.Count)
+                                        if (2 < viewItem.SubItems.Count)
                                         {
-                                            viewItem.SubItems[3].Text = item.element.ToString();
+                                            viewItem.SubItems[2].Text = item.element.ToString();
                                         }
                                         return;
                                     }
