@@ -179,7 +179,7 @@ namespace Common.Controls
                                 }
                             }
                             // Same rule for the random address; either mismatch alone is enough to
-                            // return -1.
+                            // rule this entry out.
                             if ((parRandomAddress.Length > 0) && lst[i].randomAddress.Valid)
                             {
                                 if (String.Compare(lst[i].randomAddress.Text, parRandomAddress, true) != 0)
@@ -188,10 +188,12 @@ namespace Common.Controls
                                 }
                             }
                             // The search stops at the first unit whose address, port and channel
-                            // fit, even if its serial or random address then ruled it out, so a
-                            // later entry with the same address is never checked and the result is
-                            // -1.
-                            break;
+                            // fit and whose serial and random address do not rule it out; otherwise
+                            // later entries with the same address are checked as well.
+                            if (index != -1)
+                            {
+                                break;
+                            }
                         }
                     }
                 }
