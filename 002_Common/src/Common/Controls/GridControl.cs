@@ -202,7 +202,9 @@ namespace Common.Controls
         {
             try
             {
+                Control ctrl = this.Controls[parIndex];
                 this.Controls.RemoveAt(parIndex);
+                ctrl.Dispose();
             }
             catch
             {
@@ -408,7 +410,7 @@ namespace Common.Controls
         {
             int fieldIndex = 0;
             fieldIndex = parPosX - 1;
-            fieldIndex += (parPosY - 1) * BlockSizeX;
+            fieldIndex += (parPosY - 1) * GridSizeX;
             return fieldIndex;
         }
         
@@ -938,7 +940,7 @@ namespace Common.Controls
                 {
                     if (led.IsHit(new Point(e.X, e.Y)))
                     {
-                        if (dragStart.posX != ((GridControlData)led.Tag).posX || dragStart.posY != ((GridControlData)led.Tag).posY)
+                        if (dragStart != null && (dragStart.posX != ((GridControlData)led.Tag).posX || dragStart.posY != ((GridControlData)led.Tag).posY))
                         {
                             dragStart.posX = ((GridControlData)led.Tag).posX;
                             dragStart.posY = ((GridControlData)led.Tag).posY;
