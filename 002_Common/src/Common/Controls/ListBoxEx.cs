@@ -260,9 +260,8 @@ namespace Common.Controls
         /// <returns>DataValue or Null for Error</returns>
         public object xGetData(string name)
         {
-            // Looks the name up among the Data values, so this only finds entries whose Data text
-            // equals the name.
-            int i = GetDataIndex(name);
+            // Looks the name up among the entry names; the first match is used.
+            int i = GetNameIndex(name);
             if (i != -1)
                 return lst[i].Data;
             return null;
