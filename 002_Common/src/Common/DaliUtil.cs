@@ -281,13 +281,13 @@ namespace Common
 
 			if (dali >= 254)
 			{
-				return 100.0;
+				return 255.0;
 			}
 
 			double ret = Math.Pow(10.0, (dali - 1.0)/84.33333333333333 - 1.0);
 
-			// This rescales percent to 0..255, yet the clamp above returns 100.0 rather than 255
-			// at 254 and above.
+			// This rescales percent to 0..255, and the clamp above returns 255 at 254 and
+			// above.
 			ret = ret * 255.0 / 100.0;
 
 			return Math.Round(ret, 2);
