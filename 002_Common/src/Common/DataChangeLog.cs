@@ -71,6 +71,7 @@ namespace Common
                 case "element":
                     result = new StringObject(element.ToString());
                     break;
+                case "name":
                 case "IDS_Name":
                     if (dataItemDiscriptor != null)
                     {
