@@ -198,8 +198,7 @@ namespace Common.Disk
 
         /// <summary>
         /// Copies the 16-bit length at bytes 5 and 6 of the reply and the data after the 7-byte
-        /// header. A zero length succeeds with no data, which leaves the caller's loop to request
-        /// the same chunk again.
+        /// header. A zero length counts as a failed read, which ends the caller's loop.
         /// </summary>
         private void DlgReceiveDiskData(byte[] data, object parUserData)
         {
@@ -210,7 +209,7 @@ namespace Common.Disk
                 {
                     int length = data[5];
                     length += data[6] << 8;
-                    info.success = true;
+                    info.success = length != 0;
                     if (length != 0)
                     {
                         info.dataReceived = new byte[length];
@@ -453,6 +452,7 @@ namespace Common.Disk
                         this.flashDataDone.Reset();
                         buffer4Call = this.CreateData4Receive(parDataFromDisc, parNextAddress, receivedLength);
                         parUserData.success = false;
+                        flag = false;
                         parUserData.dataReceived = null;
                         if (parUnit.adapter.DiskSend(buffer4Call, new DlgSetDiskData(this.DlgReceiveDiskData), parUserData))
                         {
@@ -592,7 +592,7 @@ namespace Common.Disk
                         // written and false is returned.
                         if (buffer != null)
                         {
-                            flag = this.SendData(parUnit, buffer, parAddress, ref parNextAddress);
+                            flag = this.SendData(parUnit, buffer, parAddress, ref parNextAddress) && (num <= diskSize);
                         }
                     }
                 }
@@ -637,15 +637,17 @@ namespace Common.Disk
                     while ((length - parOffset) > 0)
                     {
                         this.CallDelegateStep(DiskDataProgress.Step, packageIndex);
-                        // The event is reset once per packet, not once per try; a late reply from
-                        // an earlier try can end the wait of the next one.
+                        // The event is reset before every try; a late reply from an earlier try
+                        // can still end the wait of the next one.
                         this.flashDataDone.Reset();
                         // parOffset already points past this packet, so retries resend the same
                         // buffer without building it again.
                         buffer4Call = this.CreateData2Send(parData4Disc, parNextAddress, ref parOffset);
                         for (attempt = 0; attempt < maxAttempts; attempt++)
                         {
+                            this.flashDataDone.Reset();
                             parUserData.success = false;
+                            flag = false;
                             parUserData.dataSend = buffer4Call;
                             if (parUnit.adapter.DiskSend(buffer4Call, new DlgSetDiskData(this.DlgSendDiskData), parUserData))
                             {
