@@ -190,7 +190,7 @@ namespace Common
                 }
                 if (!debugMode)
                 {
-                    if ((st & showType) != st)
+                    if (showType != ShowType.Always && (st & showType) != st)
                     {
                         msgShowable = false;
                     }
