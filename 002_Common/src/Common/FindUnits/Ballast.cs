@@ -207,10 +207,9 @@ namespace Common.FindUnits
 			List<daliCmdEntry> daliCmdLst = new List<daliCmdEntry>();
 			daliCmdLst.Clear();
 
-			// The groupHigh value is tested against bits 15 and 14 directly, so it is expected to
-			// hold the full 16-bit group mask. The marker group numbers 15 and 14 shift into those
-			// bits.
-			if (0 != (unit.groupHigh.Wert & (1 << groupAssigned)))
+			// The groupHigh value holds the group 8-15 byte, so the marker group numbers 15 and 14
+			// are tested at bits 7 and 6 of that byte.
+			if (0 != (unit.groupHigh.Wert & (1 << (groupAssigned - 8))))
 			{
 				// 0x70 + group selects a remove-from-group command, e.g. 0x70 + 15 = 0x7F. Each
 				// command is queued twice, matching the paired sends used for the other
@@ -219,7 +218,7 @@ namespace Common.FindUnits
 				daliCmdLst.Add(new daliCmdEntry((byte)unit.address, (byte)(0x70 + groupAssigned), SendMode.Send2Address, (byte)unit.port));
 			}
 
-			if (0 != (unit.groupHigh.Wert & (1 << groupNotAssigned)))
+			if (0 != (unit.groupHigh.Wert & (1 << (groupNotAssigned - 8))))
 			{
 				daliCmdLst.Add(new daliCmdEntry((byte)unit.address, (byte)(0x70 + groupNotAssigned), SendMode.Send2Address, (byte)unit.port));
 				daliCmdLst.Add(new daliCmdEntry((byte)unit.address, (byte)(0x70 + groupNotAssigned), SendMode.Send2Address, (byte)unit.port));
