@@ -600,15 +600,14 @@ namespace Common.FindUnits
 								{
 									foreach (Unit u in this.config.UnitList.Units)
 									{
-										// Operator precedence binds !u.assigned only to the
-										// ballast term. In the coupler case the coupler and
-										// "other" branches match even when the unit is already
-										// assigned.
+										// !u.assigned applies to the ballast, coupler and
+										// "other" branches alike, so only units that are not
+										// yet assigned can match.
 										if (
 													(!u.assigned)
-												&&  (u.IsBallast() && (unitType == DataType.Ballasts))
+												&&  ((u.IsBallast() && (unitType == DataType.Ballasts))
 												||  (u.IsCoupler() && (unitType == DataType.Couplers))
-												||  (u.IsOther() && (DataType.Couplers == unitType))
+												||  (u.IsOther() && (DataType.Couplers == unitType)))
 											)
 										{
 											if (fu.isEqual(u, true))
