@@ -176,6 +176,7 @@ namespace Common.Forms
                     else if (defaultButton == MessageBoxDefaultButton.Button2)
                     {
                         cancelButton.TabIndex = 1;
+                        okButton.TabIndex = 2;
                     }
                     break;
                 case MessageBoxButtons.YesNo:
@@ -210,6 +211,7 @@ namespace Common.Forms
                     else if (defaultButton == MessageBoxDefaultButton.Button2)
                     {
                         noButton.TabIndex = 1;
+                        yesButton.TabIndex = 2;
                     }
                     break;
                 case MessageBoxButtons.YesNoCancel:
@@ -290,6 +292,7 @@ namespace Common.Forms
                     else if (defaultButton == MessageBoxDefaultButton.Button2)
                     {
                         cancelButton.TabIndex = 1;
+                        retryButton.TabIndex = 2;
                     }
                     break;
                 case MessageBoxButtons.AbortRetryIgnore:
