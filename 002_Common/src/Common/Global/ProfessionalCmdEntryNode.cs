@@ -68,14 +68,15 @@ namespace Common.Global
 
        
         /// <summary>
-        /// Returns the index of the first child that accepts the token, or -1 if none does. Child
-        /// order therefore sets priority, and only the matching child writes into pc.
+        /// Returns the index of the first child from index start on that accepts the token, or -1
+        /// if none does. Child order therefore sets priority, and only the matching child writes
+        /// into pc.
         /// </summary>
-        public int FindNode(string parCmd, ref ProfessionalCmd pc)
+        public int FindNode(string parCmd, ref ProfessionalCmd pc, int start = 0)
         {
             int ret = -1;
 
-            for (int i = 0; i < next.Count && ret == -1; i++)
+            for (int i = start; i < next.Count && ret == -1; i++)
             {
                 if (next[i].value.IsElement(parCmd,ref pc) == true)
                 {

@@ -540,8 +540,9 @@ namespace Common.Global
                 if (pNode != null)
                 {
                     // FindNode matches the word at depth i and returns a child index, or -1. It
-                    // receives profCmd by reference, so matching may also store values and the Id.
-                    LookAheadNodeLst[i] = pNode.FindNode(cmdLst[i], ref profCmd);
+                    // starts at the index held for depth i (0, or the next one after a step back).
+                    // It receives profCmd by reference, so matching may also store values and the Id.
+                    LookAheadNodeLst[i] = pNode.FindNode(cmdLst[i], ref profCmd, LookAheadNodeLst[i]);
                 }
                 else
                 {
@@ -562,7 +563,7 @@ namespace Common.Global
                         // and resets every deeper choice to 0, so the later words are matched
                         // again from the start.
                         i--;
-                        pNode = GetNode(LookAheadNodeLst, i);
+                        pNode = GetNode(LookAheadNodeLst, i - 1);
                         LookAheadNodeLst[i] = LookAheadNodeLst[i] + 1;
 
                         for (int j = i + 1; j < LookAheadNodeLst.Count; j++)
