@@ -332,6 +332,7 @@ namespace Common.Global
         /// </summary>
         static System.Threading.EventWaitHandle uploadFinished = new System.Threading.EventWaitHandle(false, System.Threading.EventResetMode.AutoReset);
         static SolrodorExceptions solrodorException = null;
+        static bool uploadCancelled = false;
 
 
         private class ProgressUpload : Progress
@@ -347,6 +348,7 @@ namespace Common.Global
                 if (CheckCompileLoadDelegation(CheckCompileAndLoad.DaliProject.DelegateType.UpdateProgress, Convert.ToInt32(Math.Round(prozent * 10.0))) == ResultType.Cancel)
                 {
                     CheckCompileAndLoad.DaliProject.CheckDelegation -= new CheckCompileAndLoad.DaliProject.Step(CheckCompileLoadDelegation);
+                    uploadCancelled = true;
                     uploadFinished.Set();
                     throw new CancelException();
                 }
@@ -3494,6 +3496,7 @@ namespace Common.Global
             if (CheckCompileLoadDelegation(CheckCompileAndLoad.DaliProject.DelegateType.InitProgress, 1000) == ResultType.Cancel)
             {
                 CheckCompileAndLoad.DaliProject.CheckDelegation -= CheckCompileLoadDelegation;
+                uploadCancelled = true;
                 uploadFinished.Set();
                 throw new CancelException();
             }
@@ -3560,6 +3563,7 @@ namespace Common.Global
             if (CheckCompileLoadDelegation(CheckCompileAndLoad.DaliProject.DelegateType.StopProgress, 0) == ResultType.Cancel)
             {
                 CheckCompileAndLoad.DaliProject.CheckDelegation -= CheckCompileLoadDelegation;
+                uploadCancelled = true;
                 uploadFinished.Set();
                 throw new CancelException();
             }
@@ -3726,6 +3730,7 @@ namespace Common.Global
                                 // Sent and Started callbacks set it on every end path, and a stale
                                 // signal would let WaitOne return before the upload has finished.
                                 uploadFinished.Reset();
+                                uploadCancelled = false;
                                 // Stop starts an asynchronous chain: ConfigurationStopped sends
                                 // all data, ConfigurationSent reads back and starts, and
                                 // ConfigurationStarted ends it. Each failure step stores
@@ -3739,6 +3744,10 @@ namespace Common.Global
                                     // This waits with no timeout. The upload thread relies on one
                                     // of the callbacks always setting uploadFinished.
                                     uploadFinished.WaitOne();
+                                    if (uploadCancelled)
+                                    {
+                                        throw new CancelException();
+                                    }
                                     // An error found inside a callback thread is rethrown here, so
                                     // it reaches the handlers of the upload thread.
                                     if (solrodorException != null)
