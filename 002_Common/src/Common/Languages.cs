@@ -245,6 +245,7 @@ namespace Common
             AddInfo(Languages.Language.Estonian, Languages.T_Culture_Estonian, "Flag_Estonian");
             AddInfo(Languages.Language.French, Languages.T_Culture_French, "Flag_French");
             AddInfo(Languages.Language.German, Languages.T_Culture_German, "Flag_German");
+            AddInfo(Languages.Language.GermanBavarian, Languages.T_Culture_GermanBavarian, "Flag_GermanBavarian");
             AddInfo(Languages.Language.Hungarian, Languages.T_Culture_Hungarian, "Flag_Hungarian");
             AddInfo(Languages.Language.Italian, Languages.T_Culture_Italian, "Flag_Italian");
             AddInfo(Languages.Language.Latvian, Languages.T_Culture_Latvian, "Flag_Latvian");
