@@ -136,11 +136,12 @@ namespace Common
             // the one second is not forced again by the timer.
             if (prozent >= 100)
             {
-                if (timeOutTimer != null)
+                System.Threading.Timer pendingTimer = System.Threading.Interlocked.Exchange(ref timeOutTimer, null);
+                if (pendingTimer != null)
                 {
                     try
                     {
-                        timeOutTimer.Dispose();
+                        pendingTimer.Dispose();
                     }
                     catch
                     {
@@ -191,8 +192,12 @@ namespace Common
         public void TimeOutAction(Object state)
         {
             //dispose time out timer
-            timeOutTimer.Dispose();
-            timeOutTimer = null;
+            System.Threading.Timer ownTimer = System.Threading.Interlocked.Exchange(ref timeOutTimer, null);
+            if (ownTimer == null)
+            {
+                return;
+            }
+            ownTimer.Dispose();
 
             //first set progress to end
             UpdateProgress(100);
@@ -316,9 +321,9 @@ namespace Common
                 }
 
                 // Percentage is total finished steps over total steps of all channels, e.g.
-                // channels 2/4 and 1/6 give 3*100/10 = 30. With every stepCount at 0 the division
-                // gives NaN, so the byte cast does not yield a defined percentage.
-                UpdateProgress((step1 * 100.0) / stepCount1);
+                // channels 2/4 and 1/6 give 3*100/10 = 30. With every stepCount at 0 there is
+                // nothing to do, so the progress reports 100.
+                UpdateProgress(stepCount1 == 0 ? 100 : (step1 * 100.0) / stepCount1);
             }
         }
 
