@@ -21,7 +21,7 @@ namespace Common
             foreach (Control control in self.Controls)
             {
                 Type type = control.GetType();
-                if (type == typeof(ToolStrip))
+                if (control is ToolStrip)
                 {
                     SetTextToolStrip(control as ToolStrip);
                 }
