@@ -36,10 +36,10 @@ namespace Common
             }
         }
         /// <summary>
-        /// This hides object.ToString instead of overriding it. String conversion through an object
-        /// reference does not return text.
+        /// This overrides object.ToString. String conversion through an object
+        /// reference returns text.
         /// </summary>
-        public string ToString()
+        public override string ToString()
         {
             return text;
         }
