@@ -84,9 +84,9 @@ namespace Common
                 parToolTip.ReshowDelay = 20;
                 // The tip is shown even when the owning form is not the active window.
                 parToolTip.ShowAlways = true;
-                // This clears the texts of every control on this ToolTip, so a shared instance
-                // ends up with only the latest control's tip.
-                parToolTip.RemoveAll();
+                // This clears any earlier text of this control only, so other controls sharing
+                // this ToolTip keep their tips.
+                parToolTip.SetToolTip(parControl, null);
                 parToolTip.SetToolTip(parControl, parOutput);
 
                 // This runs after SetToolTip, so it acts on a tooltip that already has its text
