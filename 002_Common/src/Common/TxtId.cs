@@ -802,7 +802,7 @@ namespace Common
         /// <summary>
         /// Abstracted Text Definition: "Thermal overload"
         /// </summary>
-        public const string IDS_ConverterThermalOverload = "IDS_ConverterThermalOverload ";
+        public const string IDS_ConverterThermalOverload = "IDS_ConverterThermalOverload";
 
         /// <summary>
         /// IDS_Copy, IDS_Copy2 and IDS_Copy3 are three distinct keys. The trailing digit is part of
