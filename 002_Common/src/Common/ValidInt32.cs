@@ -141,9 +141,9 @@ namespace Common
 					{
 						case TypeReply.Value:
 							validState = Common.TypeValidState.Valid;
-							// Only a byte shifted to the high position is stored, e.g. 0x05
-							// becomes 1280; the low byte is never added here.
-							wert = (int)replyValue << 8;
+							// The reply byte is stored as the value, e.g. 0x05
+							// becomes 5.
+							wert = (int)replyValue;
 
 							// send change message to data display
 
