@@ -139,9 +139,12 @@ namespace Common
 		/// <param name="valueRange"></param>
 		public ValueRange(ValueRange valueRange)
 		{
-			// Text and the double min and max are not copied.
+			// Text and the double min and max are copied too.
 			wertMin = valueRange.wertMin;
 			wertMax = valueRange.wertMax;
+			wertMinDouble = valueRange.wertMinDouble;
+			wertMaxDouble = valueRange.wertMaxDouble;
+			text = valueRange.text;
 			count = valueRange.Count;
 
 			// A Value or Range source is read through State, so it must be mapped back to Set, or
@@ -158,7 +161,7 @@ namespace Common
 			else
 			{
 				// Before and after states
-				state = valueRange.State;
+				state = valueRange.state;
 			}
 		}
 
