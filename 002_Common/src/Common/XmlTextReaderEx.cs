@@ -363,8 +363,8 @@ namespace Common
 		}
 
 		/// <summary>
-		/// A missing or non-numeric attribute reads as 0, so the result is transparent black rather
-		/// than defaultColor. Example: -16776961 (0xFF0000FF) gives A=255, R=0, G=0, B=255.
+		/// A missing, empty or non-numeric attribute yields defaultColor. Example: -16776961
+		/// (0xFF0000FF) gives A=255, R=0, G=0, B=255.
 		/// </summary>
 		public Color ReadAttrColor(string localName, Color defaultColor)
 		{
@@ -373,7 +373,10 @@ namespace Common
 
 			try
 			{
-				attrValue = ReadAttrInt(localName, 0);
+				if (ReadAttrInt(localName, ref attrValue, 0) || GetAttribute(localName).Length == 0)
+				{
+					return returnValue;
+				}
 
 				// The signed shift keeps the top byte intact for negative values, so alpha 255
 				// survives.
