@@ -96,6 +96,7 @@ namespace DaliCommunication.Adapter
         public override bool Open(Adapter_BaseScan parDevice, bool flagNoGoOnlineProcedure)
         {
             bool back = false;
+            string connectedAddress = ipAddress;
 
             base.Open();
 
@@ -109,6 +110,7 @@ namespace DaliCommunication.Adapter
                     if (lan_device != null)
                     {
                         back = client.Open(lan_device.ipAddress, lan_device.ipPort);
+                        connectedAddress = lan_device.ipAddress;
                     }
                     else
                     {
@@ -135,7 +137,7 @@ namespace DaliCommunication.Adapter
                 if (daliUnit != null && !flagNoGoOnlineProcedure)
                 {
                     daliUnit.GoOnline();
-                    daliUnit.daliUnitProperties.ipAddress.ValidText = this.ipAddress;
+                    daliUnit.daliUnitProperties.ipAddress.ValidText = connectedAddress;
                 }
             }
             else
