@@ -203,7 +203,7 @@ namespace DaliCommunication.Adapter.Lan
                 {
                     if (error != null) error(ex.ToString());
 
-                    inAktiv = false;
+                    if (inThread == Thread.CurrentThread) inAktiv = false;
 
                     return;
                 }
@@ -211,13 +211,13 @@ namespace DaliCommunication.Adapter.Lan
                 {
                     if (error != null) error(ex.ToString());
 
-                    inAktiv = false;
+                    if (inThread == Thread.CurrentThread) inAktiv = false;
 
                     return;
                 }
                 catch
                 {
-                    inAktiv = false;
+                    if (inThread == Thread.CurrentThread) inAktiv = false;
                     return;
                 }
 
