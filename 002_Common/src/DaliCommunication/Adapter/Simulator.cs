@@ -378,9 +378,9 @@ namespace DaliCommunication.Adapter
                 case 0xa9:
                     if (select && !withdraw )
                     {
-                        // Answers yes when the random address is at or below the search address in
-                        // each byte.
-                        if( randomHigh <= searchHigh && randomMid <= searchMid && randomLow <= searchLow)
+                        // Answers yes when the 24-bit random address is at or below the 24-bit
+                        // search address.
+                        if( ((randomHigh << 16) | (randomMid << 8) | randomLow) <= ((searchHigh << 16) | (searchMid << 8) | searchLow))
                         {
                             return new SimulatorAnswer(0xff);
                         }
