@@ -373,6 +373,9 @@ namespace DaliCommunication.Adapter.USB
 			{}
 		}
 
+		[DllImport("kernel32.dll", SetLastError = true)]
+		private static extern bool CloseHandle(IntPtr hObject);
+
 		internal void PrepareForOverlappedTransfer(ref NativeOverlapped hidOverlapped, ref IntPtr eventObject)
 		{
 			try
@@ -606,6 +609,7 @@ namespace DaliCommunication.Adapter.USB
 			{
 				Marshal.FreeHGlobal(inputReportBuffer);
 				Marshal.FreeHGlobal(hidOverlappedBuffer);
+				if (eventObject != IntPtr.Zero) { CloseHandle(eventObject); }
 			}
 			return null;
 		}
