@@ -679,6 +679,7 @@ namespace DaliCommunication
                             {
                                 if (!flagSendRandom)
                                 {
+                                    flagSendRandom = true;
                                     state = TypeAddressingState.Random;
                                     SendRandomSequence();
                                 }
