@@ -418,13 +418,13 @@ namespace DaliCommunication
             }
 
             // Adressieung
-            uint address = (uint)(package[1] | package[2] << 8 | package[3] << 16 | package[4] << 24);
+            uint address = (uint)(package[1] | package[2] << 8 | package[3] << 16 | package[4] << 24) - this.address;
             // Datenmenge
             ushort actualDataLength = (ushort)(package[5] | package[6] << 8);
 
             // Daten
             for (int i = 0; i < actualDataLength; i++)
-                if (i + address > data.Length || data[i + address] != package[i + 7])
+                if (i + address >= data.Length || data[i + address] != package[i + 7])
                 {
                     Finished(false, TypeConfigurationError.WriteWrongAnswer);
                     return;
@@ -435,7 +435,8 @@ namespace DaliCommunication
             // sent.
             actualAdressOffset += actualDataLength;
 
-            WriteStep();
+            if (!WriteStep() && mode == TypeMode.Write)
+                Finished(false, TypeConfigurationError.OffLine);
         }
 
 
@@ -553,15 +554,18 @@ namespace DaliCommunication
             }
 
             // Adressieung
-            uint address = (uint)(package[1] | package[2] << 8 | package[3] << 16 | package[4] << 24);
+            uint address = (uint)(package[1] | package[2] << 8 | package[3] << 16 | package[4] << 24) - this.address;
             // Datenmenge
             ushort actualDataLength = (ushort)(package[5] | package[6] << 8);
 
             // Copies the payload to the position given by the echoed address.
             for (int i = 0; i < actualDataLength; i++)
             {
-                if (i + address > data.Length)
+                if (i + address >= data.Length)
+                {
+                    Finished(false, TypeConfigurationError.ReadWrongAnswer);
                     return;
+                }
                 data[i + address] = package[i + 7];
             }
 
@@ -569,7 +573,8 @@ namespace DaliCommunication
             // the remainder.
             actualAdressOffset += actualDataLength;
 
-            ReadStep();
+            if (!ReadStep())
+                Finished(false, TypeConfigurationError.OffLine);
         }
 
 
@@ -1153,7 +1158,7 @@ namespace DaliCommunication
                         String.Empty,
                         null);
 
-                    state = TypeConfigurationState.Stop;
+                    configurationState = TypeConfigurationState.Stop;
                     return true;
 
                 default:

@@ -269,7 +269,7 @@ namespace DaliCommunication
 					if (this.data[i + pAdress] != package[i + 7]) return;
 				} // for
 				this.actualAdressOffset += pCount;
-				this.WriteStep();
+				if (!this.WriteStep()) this.Finished(false, TypeDiskError.WriteWrongAnswer);
 			} // public void WriteDiskResult(byte[] package)
 
         #endregion
@@ -369,7 +369,7 @@ namespace DaliCommunication
 					this.data[i + pAdress] = package[i + 7];
 				} // for
 				this.actualAdressOffset += pCount;
-				this.ReadStep();
+				if (!this.ReadStep()) this.Finished(false, TypeDiskError.ReadWrongAnswer);
 			} // public void ReadDiskResult(byte[] package)
 
         #endregion
