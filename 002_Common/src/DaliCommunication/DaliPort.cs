@@ -251,25 +251,27 @@ namespace DaliCommunication
 		private void StartEvent()
 		{
 			DaliEventBufferItem bufferItem = null;
+			bool claimed = false;
 			if (actualBufferItem == null)
 			{
 				lock (eventQueueLocker)
 				{
-					if (eventQueue.Count > 0)
+					if (actualBufferItem == null && eventQueue.Count > 0)
 					{
 						bufferItem = (DaliEventBufferItem)eventQueue.Dequeue();
+						// An item dequeued while the adapter is offline is dropped without its
+						// callback ever being run.
+						if (this.adapter != null && this.adapter.isOnline.Wert)
+						{
+							actualBufferItem = bufferItem;
+							claimed = true;
+						}
 					}
 				}
 
-				if (bufferItem != null)
+				if (bufferItem != null && claimed)
 				{
-					// An item dequeued while the adapter is offline is dropped without its
-					// callback ever being run.
-					if (this.adapter != null && this.adapter.isOnline.Wert)
-					{
-						actualBufferItem = bufferItem;
-						adapter.SendDaliEvent(bufferItem.daliEvent);
-					}
+					adapter.SendDaliEvent(bufferItem.daliEvent);
 				}
 			}
 		}
@@ -572,14 +574,16 @@ namespace DaliCommunication
     {
       if (actualDaliSequence == null)
       {
+        DaliSequence started = null;
         lock (sequenceQueueLocker)
         {
-          if (sequenceQueue.Count > 0)
+          if (actualDaliSequence == null && sequenceQueue.Count > 0)
           {
-            actualDaliSequence = (DaliSequence)sequenceQueue.Dequeue();
+            started = (DaliSequence)sequenceQueue.Dequeue();
+            actualDaliSequence = started;
           }
         }
-        if (actualDaliSequence != null)
+        if (started != null)
         {
 
           sendPos = 0;
@@ -633,6 +637,7 @@ namespace DaliCommunication
                 actualDaliSequence.dlgResult(this.port, TypeSequenceResult.UnknownError, actualDaliSequence);
               }
               actualDaliSequence = null;
+              this.StartSequence();
             }
           }
         }
