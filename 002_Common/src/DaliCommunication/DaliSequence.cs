@@ -414,10 +414,8 @@ namespace DaliCommunication
                             this.sequence[i].SetAnswer(i, daliSequenceStep);
                         }
                     }
-                    // The +1 also counts the sequence as finished when the block ends one index
-                    // short of the last item. For example, with 5 items, a block covering 0..3
-                    // (param_1=0, param_0=4) already reports Ok.
-                    if ((daliSequenceStep.param_1 + daliSequenceStep.param_0 + 1) >= this.sequence.Count)
+                    // The sequence counts as finished only once the block reaches the last item.
+                    if ((daliSequenceStep.param_1 + daliSequenceStep.param_0) >= this.sequence.Count)
                     {
                         try
                         {
