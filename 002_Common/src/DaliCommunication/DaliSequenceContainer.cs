@@ -465,8 +465,14 @@ namespace DaliCommunication
             if (inAnyCase)
             {
                 // An immediate cancel reports failure right away. A result that arrives later for
-                // the running sequence still reaches DaliSequenceResultHandler.
+                // the running sequence still reaches DaliSequenceResultHandler, which then sends
+                // nothing more and, with the callback cleared, reports nothing again.
+                flagCancel = true;
                 Finished(false, TypeSequenceResult.UnknownError);
+                if (flagCancel)
+                {
+                    dlgResult = null;
+                }
             }
             else
             {
