@@ -129,6 +129,10 @@ namespace DaliCommunication
             copy.param_1 = this.param_1;
             copy.param_2 = this.param_2;
             copy.param_3 = this.param_3;
+            if (this.param_data != null)
+            {
+                copy.param_data = (byte[])this.param_data.Clone();
+            }
             return copy;
         }
 
@@ -296,6 +300,10 @@ namespace DaliCommunication
 				}
 			}
 
+			if (this.param_2 * 4 + 3 >= this.param_data.Length)
+			{
+				return false;
+			}
 			this.param_data[this.param_2 * 4 + 0] = step.param_0;
 			this.param_data[this.param_2 * 4 + 1] = step.param_1;
 			this.param_data[this.param_2 * 4 + 2] = step.param_2;
