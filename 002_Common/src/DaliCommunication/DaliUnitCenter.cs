@@ -113,6 +113,7 @@ namespace DaliCommunication
             }
             catch
             {
+                throw;
             }
         }
 
@@ -124,14 +125,15 @@ namespace DaliCommunication
                 string fileName = "";
                 if (parInfo.Data != null)
                 {
-                    // The file name is used only to build the file adapter for the units read. All
-                    // errors are swallowed, and the caller gets no result.
+                    // The file name is used only to build the file adapter for the units read. Errors
+                    // are passed on to the caller.
                     fileName = parInfo.Data as string;
                 }
                 daliUnitContainer.ReadFile(reader, fileName);
             }
             catch
             {
+                throw;
             }
         }
         public bool ReadFile(string fileName)
