@@ -462,7 +462,10 @@ namespace DaliCommunication
                 Adapter.Adapter_Base newAdapter = Adapter.Adapter_Base.ConnectToDevice(iterScan);
                 daliUnit.SetAdapter(newAdapter);
                 newAdapter.ReadDeviceTitel(true, iterScan);
-                Add(daliUnit);
+                if (daliUnit != foundDaliUnit)
+                {
+                    Add(daliUnit);
+                }
 
                 // update tree
                 daliUnit.SendChangeMessage("toString");
