@@ -456,7 +456,7 @@ namespace DaliCommunication
                         versionMajor.ValidWert = (UInt16)((daliEvent.b2 << 0) + (daliEvent.bitSize << 8));
                         try
                         {
-                            val = ((daliEvent.time & 0x000000ff) << 0) + ((daliEvent.time & 0x0000ff00) >> 8);
+                            val = ((daliEvent.time & 0x000000ff) << 0) + ((daliEvent.time & 0x0000ff00) >> 0);
                             // A zero result keeps the 0 written above and does not go through
                             // ValidWert.
                             if (val != 0)
@@ -469,7 +469,7 @@ namespace DaliCommunication
                         }
                         try
                         {
-                            val = ((daliEvent.time & 0x00ff0000) >> 16) + ((daliEvent.time & 0xff000000) >> 24);
+                            val = ((daliEvent.time & 0x00ff0000) >> 16) + ((daliEvent.time & 0xff000000) >> 16);
                             if (val != 0)
                             {
                                 productId.ValidWert = (UInt16)(val);
