@@ -120,8 +120,7 @@ namespace DaliCommunication
 			name    = "DaliUnit_Base";
 		}
 		/// <summary>
-		/// Set only by propertiesRead and Terminate and never reset, so after the first signal any
-		/// later wait in Open returns at once.
+		/// Set by propertiesRead and Terminate and reset by Open before each wait.
 		/// </summary>
 		private ManualResetEvent eventFinishOpen = new ManualResetEvent(false);
 		/// <summary>
@@ -165,6 +164,8 @@ namespace DaliCommunication
 					// finishes before this line is not seen and the wait ends by timeout.
 					if(back && null != daliUnitProperties)
 					{
+						// clear an earlier signal before waiting again
+						eventFinishOpen.Reset();
 						// subscribe the signal for all properties are readed
 						daliUnitProperties.daliUnitPropertiesReadFinishHandler += propertiesRead;
 						// wait for finish of setting or 10s tiomeout
