@@ -261,12 +261,13 @@ namespace DaliCommunication
 				pAdress |= (uint)(package[2]) << 8;
 				pAdress |= (uint)(package[3]) << 16;
 				pAdress |= (uint)(package[4]) << 24;
+				pAdress -= this.address;
 				ushort pCount = package[5];
 				pCount |= (ushort)(package[6] << 8);
 				for (int i = 0; i < pCount; i++)
 				{
-					if (i + pAdress >= this.data.Length || i + 7 >= package.Length) return;
-					if (this.data[i + pAdress] != package[i + 7]) return;
+					if (i + pAdress >= this.data.Length || i + 7 >= package.Length) { this.Finished(false, TypeDiskError.WriteWrongAnswer); return; }
+					if (this.data[i + pAdress] != package[i + 7]) { this.Finished(false, TypeDiskError.WriteWrongAnswer); return; }
 				} // for
 				this.actualAdressOffset += pCount;
 				if (!this.WriteStep()) this.Finished(false, TypeDiskError.WriteWrongAnswer);
@@ -361,11 +362,12 @@ namespace DaliCommunication
 				pAdress |= (uint)(package[2]) << 8;
 				pAdress |= (uint)(package[3]) << 16;
 				pAdress |= (uint)(package[4]) << 24;
+				pAdress -= this.address;
 				ushort pCount = package[5];
 				pCount |= (ushort)(package[6] << 8);
 				for (int i = 0; i < pCount; i++)
 				{
-					if (i + pAdress >= this.data.Length || i + 7 >= package.Length) return;
+					if (i + pAdress >= this.data.Length || i + 7 >= package.Length) { this.Finished(false, TypeDiskError.ReadWrongAnswer); return; }
 					this.data[i + pAdress] = package[i + 7];
 				} // for
 				this.actualAdressOffset += pCount;
