@@ -324,9 +324,7 @@ namespace DaliCommunication
             }
             if (endAddress < dataArray.Count)
             {
-                byte i;
-                // The loop counter is a byte, so an end address of 255 makes it wrap before the
-                // test fails.
+                int i;
                 for (i = startAddress; i <= endAddress; i++)
                 {
                     if (!dataArray[i].Valid)
@@ -354,7 +352,7 @@ namespace DaliCommunication
             // Change messages go out only when at least one byte was valid before, so clearing an
             // already empty range stays silent.
             bool first = false;
-            byte i;
+            int i;
             for (i = startAddress; i <= endAddress; i++)
             {
                 if (i < dataArray.Count)
@@ -470,7 +468,7 @@ namespace DaliCommunication
         public string HelperDataArrayToString()
         {
             StringBuilder s = new StringBuilder();
-            for (byte i = 0; i < dataArray.Count; i++)
+            for (int i = 0; i < dataArray.Count; i++)
             {
                 if (i > 0)
                 {
