@@ -1403,7 +1403,7 @@ namespace DaliControlGear
          // must be online.
          if ((shortAddress.Wert != 255) || controlGearContainer == null || controlGearContainer.ExistAnyAddressedDevices() == false)
          {
-            if (DaliPort.adapter.isOnline.Wert == true)
+            if (DaliPort != null && DaliPort.adapter.isOnline.Wert == true)
             {
                return true;
             }
@@ -1933,8 +1933,29 @@ namespace DaliControlGear
                         switch ( scanManager.GetItemName() ) {
                             case "groups": 
                             {
-                                Group0_7.ClearSetReplay(sequence.GetReplyType(0), sequence.GetReplyValue(0));
-                                Group8_15.ClearSetReplay(sequence.GetReplyType(1), sequence.GetReplyValue(1));
+                                ValidByte reply0_7 = new ValidByte(false, 0);
+                                reply0_7.ClearSetReplay(sequence.GetReplyType(0), sequence.GetReplyValue(0));
+                                ValidByte reply8_15 = new ValidByte(false, 0);
+                                reply8_15.ClearSetReplay(sequence.GetReplyType(1), sequence.GetReplyValue(1));
+                                for (bb = 0; bb < 8; bb++)
+                                {
+                                    if (reply0_7.Valid)
+                                    {
+                                        groups[bb].ValidWert = (reply0_7.Wert & (1 << bb)) != 0;
+                                    }
+                                    else
+                                    {
+                                        groups[bb].Clear();
+                                    }
+                                    if (reply8_15.Valid)
+                                    {
+                                        groups[bb + 8].ValidWert = (reply8_15.Wert & (1 << bb)) != 0;
+                                    }
+                                    else
+                                    {
+                                        groups[bb + 8].Clear();
+                                    }
+                                }
                                 CheckGroup();
                                 break;
                             }
@@ -2736,7 +2757,6 @@ namespace DaliControlGear
                   {
                      switch ( daliItem.cmdNr ) {
                         case TypeCmdNr.Cmd_150: {
-                           version.ValidWert = daliItem.reply;
                            break;
                         }
                         case TypeCmdNr.Cmd_151: {
