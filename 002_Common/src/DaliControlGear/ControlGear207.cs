@@ -201,9 +201,6 @@ namespace DaliControlGear
             p207_ReferenceRunning = new ValidBool(dataItemList.GetDataItemByName("p207_ReferenceRunning"), this, dataChangeLog);
             dataItems.Add(p207_ReferenceRunning);
 
-            p207_ReferenceMeasurementFailed = new ValidBool(dataItemList.GetDataItemByName("p207_ReferenceMeasurementFailed"), this, dataChangeLog);
-            dataItems.Add(p207_ReferenceMeasurementFailed);
-
             p207_ExtendedVersionNumber = new ValidByte(dataItemList.GetDataItemByName("p207_ExtendedVersionNumber"), this);
             dataItems.Add(p207_ExtendedVersionNumber);
         }
@@ -697,7 +694,7 @@ namespace DaliControlGear
                         case TypeCmdNr.Cmd_228:
                             p207_FastFadeTime.SetValidByteWithChangeLog(daliItem.time, daliItem, controlGear.dtr);
                             break;
-                        case TypeCmdNr.Cmd_238:
+                        case TypeCmdNr.Cmd_227:
                             p207_DimmingCurve.SetValidByteWithChangeLog(daliItem.time, daliItem, controlGear.dtr);
                             break;
                         case TypeCmdNr.Cmd_241:
