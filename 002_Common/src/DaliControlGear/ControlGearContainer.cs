@@ -700,8 +700,8 @@ else
         { if ((deep - 1 <= deepMax && deep - 1 > 0))
             { if (DaliControlGear.ControlGear.dataItemList == null)
                 { DaliControlGear.ControlGear.InitClass();
-                    list.AddList(DaliControlGear.ControlGear.dataItemList);
                 }
+                list.AddList(DaliControlGear.ControlGear.dataItemList);
             }
         }
         else
@@ -1309,7 +1309,7 @@ else
             progress.OnCancelProgress += dlgAddressingCancel;
             progress.Start(new CancelProgressEventHandler(AddressingAboard));
         }
-        return true;
+        return addressingPortMaskRunning != 0;
     }
 
     public void AddressingAboard(bool inAnyCase)
