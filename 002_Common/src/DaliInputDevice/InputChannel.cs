@@ -654,8 +654,9 @@ namespace DaliInputDevice
                             constMidByte | 193, this.channel.Wert);
                         seq.AddThreeByteCommand(this.inputDevice.HighByteEins,
                             constMidByte | 194, this.channel.Wert, null);
-                        // If resolution is already valid, UserIndex is not set here and keeps its
-                        // last value.
+                        // If resolution is already valid, UserIndex stays 0 and no resolution
+                        // reply is expected.
+                        scanManager.UserIndex = 0;
                         if (!this.resolution.Valid)
                         {
                             if (this.inputDevice.version.Wert <= 1)
