@@ -56,6 +56,7 @@ else
 
     private Progress progress = null;
     private bool searchCancel = false;
+    private bool searchFinished = false;
     private uint searchActualStep = 0;
     private uint searchStepCount = 0;
     private ScanResultEventHandler searchResult = null;
@@ -940,6 +941,7 @@ else
         progress.SetStepCount(0, searchStepCount);
         progress.Start(new CancelProgressEventHandler(DlgSearchCancel));
         searchCancel = false;
+        searchFinished = false;
         DaliSequence sequence = new DaliSequence(new DaliSequenceResultEventHandler(DlgSearchDevicesSequenceResult));
         byte tag = 0;
         sequence.tag = tag;
@@ -1016,7 +1018,10 @@ else
     }
 
     public void DlgSearchDevicesSequenceResult(byte port, TypeSequenceResult result, DaliSequence sequence)
-    { if (result != DaliCommunication.TypeSequenceResult.Ok || searchCancel)
+    { if (searchFinished)
+        { return;
+        }
+        if (result != DaliCommunication.TypeSequenceResult.Ok || searchCancel)
         { SearchFinished(false);
             return;
         }
@@ -1157,7 +1162,11 @@ else
     }
 
     private void SearchFinished(bool ok)
-    { if (scanAfterSearch)
+    { if (searchFinished)
+        { return;
+        }
+        searchFinished = true;
+        if (scanAfterSearch)
         { if (ok)
             { StartScan();
                 return;

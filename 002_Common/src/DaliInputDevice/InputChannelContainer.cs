@@ -24,6 +24,7 @@ namespace DaliInputDevice
         public Common.ValidBool signalMode = new ValidBool();
         Progress progress = null;
         bool searchCancel = false;
+        bool searchFinished = false;
         uint searchActualStep = 0;
         uint searchStepCount = 0;
         ScanResultEventHandler searchResult = null;
@@ -242,6 +243,7 @@ namespace DaliInputDevice
             progress.SetStepCount(0, searchStepCount);
             progress.Start(new CancelProgressEventHandler(this.SearchCancel));
             searchCancel = false;
+            searchFinished = false;
 
             // The first sequence queries addresses 0 to 7. Each query is sent to (addr << 1 | 1)
             // with opcode 0xc0 and value 154, and the reply is used as the device's channel count.
@@ -290,6 +292,8 @@ namespace DaliInputDevice
         /// </summary>
         public void DlgSearchDevicesSequenceResult(byte port, TypeSequenceResult result, DaliSequence sequence)
         {
+            if (searchFinished)
+                return;
             if (result !=TypeSequenceResult.Ok ||searchCancel)
             {
                 SearchFinished(false);
@@ -385,6 +389,9 @@ namespace DaliInputDevice
 
         private void SearchFinished(bool ok)
         {
+            if (searchFinished)
+                return;
+            searchFinished = true;
             progress.Finished();
             if (this.searchResult != null)
             {

@@ -248,6 +248,7 @@ namespace DaliInputDevice
             // The flag is reset only after Start, so a cancel request from an earlier run cannot
             // stop the sequence sent below.
             searchCancel = false;
+            searchFinished = false;
 
             // The tag carries the first short address of the batch. The result handler reads it
             // back to know which addresses the replies belong to.
@@ -274,6 +275,7 @@ namespace DaliInputDevice
             return true;
         }
         private bool searchCancel = false;
+        private bool searchFinished = false;
         private uint searchActualStep = 0;
         private uint searchStepCount = 0;
         private ScanResultEventHandler searchResult = null;
@@ -298,9 +300,11 @@ namespace DaliInputDevice
         public void DlgSearchDevicesSequenceResult(byte port, DaliCommunication.TypeSequenceResult result, DaliCommunication.DaliSequence sequence)
         {
             byte deviceNr = 0;
+            if (searchFinished)
+                return;
             // Any result other than 0, or a cancel request from the user, ends the whole search
-            // through SearchFinished(false). Later replies on other ports then find the handler
-            // already reported.
+            // through SearchFinished(false). Later replies on other ports then find the search
+            // already finished and are ignored.
             if((result != 0) || searchCancel)
             {
                 SearchFinished(false);
@@ -466,6 +470,9 @@ namespace DaliInputDevice
         /// </summary>
         private void SearchFinished(bool ok)
         {
+            if (searchFinished)
+                return;
+            searchFinished = true;
             progress.Finished();
 
             if (searchResult != null)
