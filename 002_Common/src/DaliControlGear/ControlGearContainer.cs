@@ -1232,7 +1232,10 @@ else
 
     public void StartScan()
     { if (Count == 0)
-        { return;
+        { if (scanResult != null)
+            { scanResult(true);
+            }
+            return;
         }
         // Ports without gears are removed from the mask so that the scan skips them.
         for (byte port = 0; port < daliPortContainer.Count; port++)

@@ -486,6 +486,10 @@ namespace DaliInputDevice
         {
             if (Count == 0)
             {
+                if (scanResult != null)
+                {
+                    scanResult(true);
+                }
                 return;
             }
 

@@ -110,16 +110,16 @@ namespace DaliInputDevice
             if(Count == 0)
             {
                 // An empty container still contributes the InputDevice descriptors. It does this
-                // only below the base level and within deepMax, and only while
-                // InputDevice.dataItemList has not been initialized yet.
+                // only below the base level and within deepMax, and initializes
+                // InputDevice.dataItemList first if it does not exist yet.
                 if (deep - 1 <= deepMax  && deep - 1 > 0)               // ohne ist soll keine abgeleitete Klasse und der Base-Container erzeugt werden
                 {
                     if(InputDevice.dataItemList == null)
                     {
                         InputDevice.InitClass();
-
-                        list.AddList(InputDevice.dataItemList);
                     }
+
+                    list.AddList(InputDevice.dataItemList);
                 }
             }
             else
@@ -325,7 +325,10 @@ namespace DaliInputDevice
 
             // One step is counted per answered sequence on any port. The search therefore ends
             // only when every selected port has sent all nine of its sequences.
-            searchActualStep++;
+            lock (createLocker)
+            {
+                searchActualStep++;
+            }
             if(progress != null)
             {
                 progress.SetStep(0, searchActualStep);
@@ -577,9 +580,13 @@ namespace DaliInputDevice
         public void StartScan()
         {
             // A search that found nothing leaves the container empty. In that case no scan is
-            // started, and scanResult is not called.
+            // started, and scanResult is reported at once.
             if (Count == 0)
             {
+                if (scanResult != null)
+                {
+                    scanResult(true);
+                }
                 return;
             }
 
@@ -937,13 +944,16 @@ namespace DaliInputDevice
         /// <returns>welche Bauteile an welchem Port sind schon bekannt?</returns>
         public InputDevice GetDevice(byte port, byte shortAddress)
         {
-            if(container != null)
+            lock (createLocker)
             {
-                foreach(InputDevice item in container)
+                if(container != null)
                 {
-                    if(item.port.Wert == port && item.shortAddress.Wert == shortAddress)
+                    foreach(InputDevice item in container)
                     {
-                        return item;
+                        if(item.port.Wert == port && item.shortAddress.Wert == shortAddress)
+                        {
+                            return item;
+                        }
                     }
                 }
             }
