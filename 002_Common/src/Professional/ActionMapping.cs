@@ -1543,7 +1543,8 @@ namespace Professional
                     {
                         if (!ballasts.ContainsValue(ballast))
                         {
-                            ballasts.Add(ballast.Name, ballast);
+                            // A second ballast of the same name is keyed by name and id, as Add throws on a duplicate key.
+                            ballasts.Add(ballasts.ContainsKey(ballast.Name) ? ballast.Name + ballast.id : ballast.Name, ballast);
                         }
                     }
                 }

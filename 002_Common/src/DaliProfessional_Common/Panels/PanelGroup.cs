@@ -259,13 +259,14 @@ namespace DaliProfessional_Common.Panels
                     // The category carries the group itself as its data object.
                     category = box.AddCategory(Resource.GetString("IDS_Ballasts"), String.Empty, parGroup, Color.Empty, BoxControl.LedStyle.Circular);
                     // add unique pointer par group !!!!!!!!!!!!!!!!!!
-                    SortedList<string, Unit> sl = new SortedList<string, Unit>();
+                    List<KeyValuePair<string, Unit>> sl = new List<KeyValuePair<string, Unit>>();
                     foreach (Unit u in parGroup.Ballasts)
                     {
                         // A Unit instance listed twice among the ballasts is added only once.
-                        if (!sl.ContainsValue(u))
-                            sl.Add(u.Name, u);
+                        if (!sl.Exists(delegate(KeyValuePair<string, Unit> p) { return EqualityComparer<Unit>.Default.Equals(p.Value, u); }))
+                            sl.Add(new KeyValuePair<string, Unit>(u.Name, u));
                     }
+                    sl.Sort(delegate(KeyValuePair<string, Unit> a, KeyValuePair<string, Unit> b) { return String.Compare(a.Key, b.Key); });
                     int item;
                     foreach (KeyValuePair<string, Unit> kvp in sl)
                     { //But be careful - items are sorted according to the key, not the value.
