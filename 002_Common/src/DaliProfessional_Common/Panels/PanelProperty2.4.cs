@@ -379,9 +379,6 @@ namespace DaliProfessional_Common.Panels
                 gdata.AddEntry("K " + (i + 1).ToString(), i + 1);
             }
 
-            gdata.AddEntry(Resource.GetString("IDS_Off"), action.RelayState.Off);
-            gdata.AddEntry(Resource.GetString("IDS_On"), action.RelayState.On);
-            gdata.AddEntry(Resource.GetString("IDS_Toggle"), action.RelayState.Toggle);
             gdata.ReadOnly = false;
             parGridDataList.Add(gdata);
         }
