@@ -63,8 +63,7 @@ namespace DaliProfessional_Common.Panels
 				{
 					if (tiTx.sortValue != -1)
 					{
-						compareResult = Compare(tiTx.sortValue, tiTy.sortValue);
-						compareResult = 0;
+						compareResult = tiTx.sortValue.CompareTo(tiTy.sortValue);
 					}
 					else
 					{
@@ -172,8 +171,8 @@ namespace DaliProfessional_Common.Panels
 				dataItemList_ControlGear.list.Add(new DataItemDiscriptor("port"));
 				dataItemList_ControlGear.list.Add(new DataItemDiscriptor("shortAddress", 75));
 				dataItemList_ControlGear.list.Add(new DataItemDiscriptor("groups", 250));
-				dataItemList_ControlGear.list.Add(new DataItemDiscriptor("fadeTime", 100, TypeDataItemFormat.DaliFadeRate));
-				dataItemList_ControlGear.list.Add(new DataItemDiscriptor("fadeRate", 100, TypeDataItemFormat.DaliFadeTime));
+				dataItemList_ControlGear.list.Add(new DataItemDiscriptor("fadeTime", 100, TypeDataItemFormat.DaliFadeTime));
+				dataItemList_ControlGear.list.Add(new DataItemDiscriptor("fadeRate", 100, TypeDataItemFormat.DaliFadeRate));
 				dataItemList_ControlGear.list.Add(new DataItemDiscriptor("levelPhysMin", 120, TypeDataItemFormat.DaliProcent));
 				dataItemList_ControlGear.list.Add(new DataItemDiscriptor("levelMin", 100, TypeDataItemFormat.DaliProcent));
 				dataItemList_ControlGear.list.Add(new DataItemDiscriptor("levelMax", 100, TypeDataItemFormat.DaliProcent));
@@ -354,6 +353,8 @@ namespace DaliProfessional_Common.Panels
 
 					// Every element whose name equals oelData.XmlName is read into the same
 					// object, so later matches overwrite earlier ones.
+					try
+					{
 					while (xmlReader.Xml.Read())
 					{
 						// An error on one node is logged and reading goes on with the next node
@@ -378,7 +379,15 @@ namespace DaliProfessional_Common.Panels
 						}
 					}
 
-					xmlReader.Xml.Close();
+					}
+					catch (Exception ex)
+					{
+						ProtocolCenter.Add(RaiseCategory.ERROR, Logging.ALL, ex);
+					}
+					finally
+					{
+						xmlReader.Xml.Close();
+					}
 				}
 			}
 
