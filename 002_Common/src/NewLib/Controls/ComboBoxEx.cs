@@ -23,6 +23,7 @@ namespace NewLib.Controls
                 CallTextValueChanged();
             }
             catch { }
+            base.OnLeave(e);
         }
 
         protected override bool ProcessCmdKey(ref Message m, Keys k)
