@@ -336,6 +336,7 @@ namespace NewLib.Controls
 				{
 					this.numericValue.Value = (decimal)val;
 				}
+				this.ignoreChange = false;
 
 				if (setSlider)
 				{
