@@ -610,8 +610,8 @@ namespace NewLib.Controls
                 double fac_Blue = 0;
                 // While ignoreChange is true, the next number-box ValueChanged that reaches
                 // DlgUpdateColorInfo is dropped, so programmatic writes do not loop back into
-                // SetValue. The flag is cleared only there, so if no box value actually changes it
-                // stays set and swallows the next user edit.
+                // SetValue. The flag is cleared there and again once the boxes have been written,
+                // so it cannot swallow a later user edit.
                 ignoreChange = !callEvent;
                 // All three channels are recomputed on every call so the swatch always reflects
                 // the current mix; only the channel matching parColType takes parValue, the other
@@ -619,6 +619,7 @@ namespace NewLib.Controls
                 SetValueColor(parValue, ref dataDoubleBlue, ref fac_Blue, value_Blue, slider_Blue, setSlider, parColType == colType.Blue);
                 SetValueColor(parValue, ref dataDoubleGreen, ref fac_Green, value_Green, slider_Green, setSlider, parColType == colType.Green);
                 SetValueColor(parValue, ref dataDoubleRed, ref fac_Red, value_Red, slider_Red, setSlider, parColType == colType.Red);
+                ignoreChange = false;
 
                 // Color berechnen
                 int liRed = (int)(((double)(slider_Red.BarEndColor.R - slider_Red.BarStartColor.R)) * fac_Red);
@@ -807,16 +808,16 @@ namespace NewLib.Controls
                         MyDialog.AllowFullOpen = true;
                         MyDialog.FullOpen = true;
                         // Sets the initial color to the current values
-                        MyDialog.Color = Color.FromArgb((int)value_Red.Value, (int)value_Green.Value, (int)value_Blue.Value);
+                        MyDialog.Color = colorSelected.BackColor;
 
                         // Update the values if the user clicks OK 
                         if (MyDialog.ShowDialog() == DialogResult.OK)
                         {
                             // Each assignment raises ValueChanged, so the host gets three events,
                             // one per channel.
-                            ValueRed = (int)MyDialog.Color.R;
-                            ValueGreen = (int)MyDialog.Color.G;
-                            ValueBlue = (int)MyDialog.Color.B;
+                            ValueRed = MyDialog.Color.R * (Maximum - Minimum) / 255.0;
+                            ValueGreen = MyDialog.Color.G * (Maximum - Minimum) / 255.0;
+                            ValueBlue = MyDialog.Color.B * (Maximum - Minimum) / 255.0;
                         }
 
                         break;
