@@ -444,7 +444,7 @@ namespace NewLib.Controls
 
                 dataDouble = val;
                 // When no event is wanted, this flag makes the numeric box's own ValueChanged,
-                // triggered below, skip DlgUpdateColorInfo once.
+                // triggered below, skip DlgUpdateColorInfo once; it is cleared after the write.
                 ignoreChange = !callEvent;
 
                 convValue = (convValue < 0) ? 0 : (convValue > 1) ? 1 : convValue;
@@ -455,6 +455,7 @@ namespace NewLib.Controls
                 {
                     numericValue.Value = (decimal)val;
                 }
+                ignoreChange = false;
 
                 // reload control
                 if (setSlider == true)
