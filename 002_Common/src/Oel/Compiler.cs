@@ -865,6 +865,7 @@ namespace Oel
                                     else
                                     {
                                         lr.outputLst.Add(lr.GetLine() + ": " + "Not inside a Eventlist.");
+                                        output += lr.GetLine() + ": " + "Not inside a Eventlist." + Environment.NewLine;
                                         lr.error = true;
                                     }
                                     stepNr++;
@@ -884,7 +885,9 @@ namespace Oel
                     {
                         lr.error = true;
                         lr.outputLst.Add(lr.GetLine() + ": " + Common.errorOut.ToString(e));
+                        output += lr.GetLine() + ": " + Common.errorOut.ToString(e) + Environment.NewLine;
                     }
+                    boolRes = true;
                 }
             }
             // The limits are checked after all lines are written, so the over-limit lists are
