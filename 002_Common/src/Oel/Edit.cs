@@ -86,9 +86,14 @@ namespace Oel
         // caret is put back, so the user never sees the selection moving.
         m_bPaint = false;
         //Process the actual line where the cursor is located
-        int selLine = this.GetLineFromCharIndex(this.SelectionStart);
-        // The start index comes from the caret line, which is the same line as Lines[selLine].
-        ProcessLine(this.Lines[selLine], this.GetFirstCharIndexOfCurrentLine());
+        string text = this.Text;
+        int selStart = this.SelectionStart;
+        int lineStart = (selStart > 0) ? text.LastIndexOf('\n', selStart - 1) + 1 : 0;
+        int lineEnd = text.IndexOf('\n', lineStart);
+        if (lineEnd < 0)
+          lineEnd = text.Length;
+        // The start index and the text both come from the logical source line holding the caret.
+        ProcessLine(text.Substring(lineStart, lineEnd - lineStart), lineStart);
         m_bPaint = true;
       }
     }
