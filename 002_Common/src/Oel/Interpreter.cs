@@ -143,7 +143,7 @@ namespace Oel
 
             // StoreDTR2
             lstVals.Clear();
-            lstVals.Add(new CmdInterpreterValue(OEL_ID.Cmd_StoreDTR2, OEL_State.Fct_Inside, OEL_State.None, OEL_EventId.SendCommandVariableLow, 16, 23, 0xA5));
+            lstVals.Add(new CmdInterpreterValue(OEL_ID.Cmd_StoreDTR2, OEL_State.Fct_Inside, OEL_State.None, OEL_EventId.SendCommandVariableLow, 16, 23, 0xC5));
             lstVals.Add(new CmdInterpreterValue(OEL_ID.Bracket_Open));
             lstVals.Add(new CmdInterpreterValue(OEL_ID.Value, 28, 31)); //Groupadress
             lstVals.Add(new CmdInterpreterValue(OEL_ID.Comma));
