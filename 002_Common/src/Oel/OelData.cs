@@ -441,7 +441,8 @@ namespace Oel
                     {
                         return false;
                     }
-                    return true;
+                    SendPersistVariableFinished(false);
+                    return false;
                 }
             }
         }
