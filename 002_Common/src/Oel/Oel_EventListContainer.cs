@@ -84,7 +84,7 @@ namespace Oel
             container.Sort(CompareByIndex);
             do
             {
-                if (i != container[i].index)
+                if (i < container[i].index)
                 {
                     Oel_EventList list3 = new Oel_EventList((UInt16)i);
                     container.Insert(i, list3);
@@ -143,9 +143,8 @@ namespace Oel
             byte[] buffer = new byte[4];
 
             stream.WriteByte(OelConst.HeaderType_Step);
-            // The length is cut to 16 bits before widening, so more than 8191 steps would give a
-            // wrong length.
-            Common.Binary.SetUInt32(buffer, 0, (UInt16)(this.stepCount * OelConst.StepSize));
+            // The length is computed in 32 bits, so large step counts keep their full length.
+            Common.Binary.SetUInt32(buffer, 0, (UInt32)(this.stepCount * OelConst.StepSize));
             stream.Write(buffer, 0, 4);
 
             Common.Binary.SetUInt16(buffer, 0, this.stepCount);
