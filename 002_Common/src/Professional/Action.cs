@@ -420,7 +420,7 @@ namespace Professional {
         /// Every step is checked and the state only moves away from Valid, never back, so one bad
         /// step marks the whole action. Each bad step adds its own error entry, and a single
         /// "valid" entry is added only at the end when nothing failed. Any exception stops the loop
-        /// silently and returns the state reached so far.
+        /// and marks the action NotValid with an error entry.
         /// </summary>
         public ActionState isValid(List<SyrovioProjectError> errorList, CouplerEvent parEvent, ref bool isRegulated, List<int> usedRelays, ref bool usesStoredLightlevel, ref bool hasSceneStepping, ref int lightOnCnt
                                     , Configuration parCfg, ActionMapping parActionMapping
@@ -605,7 +605,7 @@ namespace Professional {
                                                     curError.Error = SolrodorProjectError.SceneNotSelected;
                                                     // Only the first entry of SceneList is checked, and
                                                     // an empty list throws, which the outer catch turns
-                                                    // into an early return. The scene recorded as used
+                                                    // into a NotValid result. The scene recorded as used
                                                     // is SceneGoto, not the scene-list entry.
                                                     if (items[i].SceneList[0] == null) {
                                                         parActionState = ActionState.NotValid;
@@ -730,6 +730,11 @@ namespace Professional {
                     }
                 }
             } catch {
+                parActionState = ActionState.NotValid;
+                curError.Txt = Common.Resource.GetString(strErrorTxt);
+                if (errorList != null) {
+                    errorList.Add(curError);
+                }
             }
 
             return parActionState;
