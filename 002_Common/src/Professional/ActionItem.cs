@@ -547,9 +547,9 @@ namespace Professional
 			}
 			else
 			{
-				// The reference ballast id is only replaced when one is already set and the file
-				// gives a non-empty value, so an empty setting stays empty.
-				if (parActionMapping.RegulationSettings.referenceBallastId.Length != 0 && text.Length != 0)
+				// The reference ballast id is only taken from the file when none is set yet and the
+				// file gives a non-empty value, so the first one found is kept.
+				if (parActionMapping.RegulationSettings.referenceBallastId.Length == 0 && text.Length != 0)
 				{
 					parActionMapping.RegulationSettings.referenceBallastId = text;
 				}
@@ -584,9 +584,9 @@ namespace Professional
 				// sensor/power pair. A file without RegulationParam1 but with a nonzero correction
 				// value would therefore split that value into the two ushort fields.
 				num = reader.ReadAttrInt("RegulationParam1", num);
-				// Zero means the pair is absent, and the stored values are kept. The writer emits
-				// -1 in that case, which is nonzero and splits into 0xFFFF for both halves.
-				if (num != 0)
+				// Zero or -1 means the pair is absent, and the stored values are kept. The writer
+				// emits -1 in that case.
+				if (num != 0 && num != -1)
 				{
 					parActionMapping.RegulationSettings.RegulationSensorResult = (ushort)(num & 65535);
 					// The high 16 bits hold the arc power and the low 16 bits hold the sensor
@@ -689,7 +689,7 @@ namespace Professional
 			}
 			else
 			{
-				if (parActionMapping.RegulationSettings.referenceBallastId.Length != 0 && text.Length != 0)
+				if (parActionMapping.RegulationSettings.referenceBallastId.Length == 0 && text.Length != 0)
 				{
 					parActionMapping.RegulationSettings.referenceBallastId = text;
 				}
