@@ -359,12 +359,11 @@ namespace Professional
         public void CheckReferenceBallast(Configuration parCfg, Unit parUnitIgnore)
         {
             SortedList<string, Unit> tempAllBallasts = null;
-            this.RegulationSettings.ReferenceBallast = null;
             tempAllBallasts = this.GetBallasts(parCfg);
             if (tempAllBallasts.Count > 0)
             {
                 // check if current reference is still assigned to room
-                if (this.RegulationSettings.ReferenceBallast == null || this.RegulationSettings.ReferenceBallast.GetState() == Unit.unitState.Disabled || !tempAllBallasts.ContainsValue(this.RegulationSettings.ReferenceBallast))
+                if (this.RegulationSettings.ReferenceBallast == null || this.RegulationSettings.ReferenceBallast == parUnitIgnore || this.RegulationSettings.ReferenceBallast.GetState() == Unit.unitState.Disabled || !tempAllBallasts.ContainsValue(this.RegulationSettings.ReferenceBallast))
                 {
                     this.RegulationSettings.ReferenceBallast = null;
 
