@@ -15,8 +15,8 @@ namespace Professional
         /// </summary>
         private Dictionary<ActionMapping, BallastUsage> usage = new Dictionary<ActionMapping, BallastUsage>();
         /// <summary>
-        /// Per-function view of the split groups. Only ever added to here, so a second Split keeps
-        /// the earlier entries and a mask key already present is not replaced.
+        /// Per-function view of the split groups. Rebuilt by each Split; within one Split a mask key
+        /// already present is not replaced.
         /// </summary>
         private UsageSplitted usageSplittedData = new UsageSplitted();
         public Dictionary<ActionMapping, BallastUsage> Usage { get => usage; }
@@ -191,6 +191,7 @@ namespace Professional
             // Rebuilds the sets from scratch; without this a second Split would split the previous
             // result again.
             ClearBallastGroupsByPort();
+            usageSplittedData = new UsageSplitted();
             foreach (KeyValuePair<ActionMapping, BallastUsage> entry in usage)
             {
                 for (i = Common.Const.Port_A; i < Common.Const.Port_Amount; i++)
