@@ -179,6 +179,10 @@ namespace Professional
                                     row = new Common.ReportSectionRow();
                                     row.AddText(amp.room.roomCondition.condItems[i].Coupler.Name);
                                 }
+                                else
+                                {
+                                    continue;
+                                }
                                 // A state outside the three handled values leaves the key empty,
                                 // so the state cell receives whatever the resource lookup returns
                                 // for an empty key.
@@ -1123,6 +1127,10 @@ namespace Professional
                         {
                             // The coupler is added to the room before the duplicate test. When the
                             // throw happens, the units placed so far stay in the room.
+                            if (uirc.coupler == null)
+                            {
+                                continue;
+                            }
                             rom.UnitAdd(uirc.coupler);
 
                             // Only enabled or failed couplers that send events count. Disabled
