@@ -1002,7 +1002,7 @@ namespace Professional
                                     {
                                         index = 0;
                                         index = am.ActionEventIndexGet(CouplerEvent.Timer);
-                                        if (index != -1)
+                                        if (index != -1 && am.Actions[index].usedAction != null)
                                         {
                                             // A timer coupler is recorded only when its Timer
                                             // action validates. The lists of events and ballasts
