@@ -845,7 +845,7 @@ namespace Professional
                                 UnitInRoomAction curAction = loopAction;
                                 // A null usedAction is never a key, because actions were collected
                                 // only when non-null, so such entries are skipped.
-                                if (actionDst2SrcLst.ContainsKey(curAction.usedAction))
+                                if (curAction.usedAction != null && actionDst2SrcLst.ContainsKey(curAction.usedAction))
                                 {
                                     UnitInRoomAction newAction = new UnitInRoomAction();
                                     newAction.coupEvent = curAction.coupEvent;
