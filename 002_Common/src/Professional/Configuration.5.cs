@@ -100,16 +100,13 @@ namespace Professional
                 // gap are also moved.
                 for (j = i; j < ai.SceneList.GetLength(0); j++)
                 {
-                  if (ai.SceneList[j] != null)
+                  if (j != ai.SceneList.GetLength(0) - 1)
                   {
-                    if (j != ai.SceneList.GetLength(0) - 1)
-                    {
-                      ai.SceneList[j] = ai.SceneList[j + 1];
-                    }
-                    else
-                    {
-                      ai.SceneList[j] = null;
-                    }
+                    ai.SceneList[j] = ai.SceneList[j + 1];
+                  }
+                  else
+                  {
+                    ai.SceneList[j] = null;
                   }
                 }
               }
