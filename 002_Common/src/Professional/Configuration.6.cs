@@ -51,6 +51,8 @@ namespace Professional
             try { reader.ReadAttrInt("Flag", ref flags, flags); flag = (Modes)flags; }
             catch { }
 
+            master = reader.ReadAttrBool("Master", master);
+            offset = reader.ReadAttrDouble("Offset", offset);
             posX = reader.ReadAttrInt("X", posX);
             posY = reader.ReadAttrInt("Y", posY);
             isEmpty = reader.IsEmptyElement;
@@ -413,6 +415,11 @@ namespace Professional
                 writer.WriteStartElement("LightSensor");
                 writer.WriteAttributeString("IdRef", unit.id);
                 writer.WriteEndElement();
+            }
+
+            foreach (RegulationItem regulationItem in regulationItems)
+            {
+                regulationItem.WriteXml_Professional_v1(writer);
             }
 
             writer.WriteEndElement();
