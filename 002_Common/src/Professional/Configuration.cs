@@ -242,6 +242,7 @@ namespace Professional
             }
             catch
             {
+                throw;
             }
         }
 
