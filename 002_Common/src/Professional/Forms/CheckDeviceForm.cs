@@ -43,7 +43,7 @@ namespace Professional.Forms
             {
                 InitializeComponent();
                 // The dialog follows a chain of global events: gear scan, then coupler scan, then
-                // the compare. The handler stays subscribed for as long as the form exists.
+                // the compare. The handler stays subscribed until the form is closed.
                 Common.Global.data.EventMsg += new EventHandler(this.ProcessEvent);
             }
             catch
@@ -148,6 +148,8 @@ namespace Professional.Forms
             {
                 this.error = string.Empty;
                 this.sr = SearchResult.None;
+                Common.Global.data.EventMsg -= new EventHandler(this.ProcessEvent);
+                Common.Global.data.EventMsg += new EventHandler(this.ProcessEvent);
                 // Stays disabled until the report is shown. The Designer also gives this button
                 // DialogResult OK.
                 btn_OK.Enabled = false;
@@ -193,6 +195,7 @@ namespace Professional.Forms
         {
             try
             {
+                Common.Global.data.EventMsg -= new EventHandler(this.ProcessEvent);
             }
             catch
             {
