@@ -113,8 +113,8 @@ namespace Professional.Forms
                     if (isCoupler)
                     {
                         diUnit[i].Data4 = Common.Global.data.Cfg.NameCreate(diUnit[i].TypeInfo, ((string)diUnit[i].Data3), "", true, nameList);
-                        nameList.Add((string)diUnit[i].Data4);
                     }
+                    nameList.Add((string)diUnit[i].Data4);
                     addUnitControl[i].TypeControl = Common.Resource.GetString(Unit.GetTxtIdByType(diUnit[i].TypeInfo));
                     addUnitControl[i].NameControl = (string)diUnit[i].Data4;
                 }
@@ -291,8 +291,8 @@ namespace Professional.Forms
         private void comboBox_units_SelectedIndexChanged(object sender, EventArgs e)
         {
             Common.Global.DataInfo diInfo = null;
-            // The lastSelected guard prevents repeat rebuilds. The spinner handler clears it to
-            // force one.
+            // The lastSelected guard prevents repeat rebuilds. The spinner handler redraws the
+            // rows itself.
             if ((comboBox_units.SelectedItem != null) && (comboBox_units.SelectedItem != lastSelected))
             {
                 lastSelected = comboBox_units.SelectedItem;
@@ -502,20 +502,23 @@ namespace Professional.Forms
         }
 
         /// <summary>
-        /// Copies the typed names into the slots before the count changes, then clears lastSelected
-        /// so the forced selection call rebuilds the rows for the new count.
+        /// Copies the typed names into the slots before the count changes, then redraws the rows
+        /// for the new count. Slots beyond the old count are emptied so they get fresh names.
         /// </summary>
         private void numericUpDown1_ValueChanged(object sender, EventArgs e)
         {
             for (int i = 0; i < maxDeviceCnt; i++)
             {
-                diUnit[i].Data4 = addUnitControl[i].NameControl;
+                diUnit[i].Data4 = (i < currentDeviceCnt) ? addUnitControl[i].NameControl : string.Empty;
             }
             // Read after the names are saved. The cast is exact because the spinner runs from 1 to
             // maxDeviceCnt in whole steps.
             currentDeviceCnt = (Int32)numericUpDown_NumberOfBallasts.Value;
-            lastSelected = null;
-            comboBox_units_SelectedIndexChanged(this, EventArgs.Empty);
+            if (lastSelected != null)
+            {
+                DisplayDevices(0);
+                DisplayDevices(currentDeviceCnt);
+            }
         }
     }
 }
