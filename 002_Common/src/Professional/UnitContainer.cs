@@ -482,6 +482,10 @@ namespace Professional
         {
           // A device's port is taken from its first entry; other entries are written with it even
           // if their own port differs.
+          if (pair.Value[0].Port == -1)
+          {
+            lTermUnitPresent = true;
+          }
           if (pair.Value[0].Port == parPort)
           {
             writer.WriteStartElement("CouplerDevice");
