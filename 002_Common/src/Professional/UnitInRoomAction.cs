@@ -364,15 +364,18 @@ namespace Professional
                                     str = Resource.GetString(str);
                                 }
                             }
-                        }
 
-                        repSecRow.AddText(str);
+                            repSecRow.AddText(str);
+                        }
 
                         //---------------------------------------------------
                         // Value
                         //---------------------------------------------------
                         str = this.usedAction.items[j].ActionItemGetValue();
-                        repSecRow.AddText(str);
+                        if (hasValue)
+                        {
+                            repSecRow.AddText(str);
+                        }
 
                         //---------------------------------------------------
                         // Dim Time
