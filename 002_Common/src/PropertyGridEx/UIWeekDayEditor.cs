@@ -200,8 +200,10 @@ namespace PropertyGridEx
             {
                 frmWeekDay wdDlg = new frmWeekDay();
 
-                // The dialog starts from the days stored in the attribute, not from value.
+                // The dialog starts from the current value, loaded into the attribute when it is an int.
                 WeekDayAttribute att = (WeekDayAttribute)context.PropertyDescriptor.Attributes[typeof(WeekDayAttribute)];
+                if (att != null && value is int)
+                    att.Set((int)value);
 
                 if (att != null)
                 {
