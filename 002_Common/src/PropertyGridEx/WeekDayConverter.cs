@@ -66,7 +66,7 @@ namespace PropertyGridEx
                         {
                             str += ", ";
                         }
-                        str += Common.Resource.GetString(dayListItem.Key);
+                        str += dayListItem.Key;
                     }
                 }
                 return str;
