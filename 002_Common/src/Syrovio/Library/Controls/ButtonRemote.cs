@@ -44,12 +44,15 @@ namespace Syrovio.Library.Controls
         {
             try
             {
+                lock (syncLock)
+                {
                 // The pending timer is cancelled first, so a long-press timeout armed by the press
                 // does not fire after this release.
                 if (buttonTimer != null)
                 {
                     buttonTimer.Dispose();
                     buttonTimer = null;
+                    timerToken = null;
                 }
 
                 switch (deviceMode)
@@ -64,7 +67,8 @@ namespace Syrovio.Library.Controls
                     // press.
                     case DeviceMode.None: // First Up
                         deviceMode = DeviceMode.PreviousShortPress;
-                        buttonTimer = new System.Threading.Timer(new TimerCallback(ButtonTimer), null, doublePressDetectionTime, System.Threading.Timeout.Infinite);
+                        timerToken = new object();
+                        buttonTimer = new System.Threading.Timer(new TimerCallback(ButtonTimer), timerToken, doublePressDetectionTime, System.Threading.Timeout.Infinite);
                         break;
 
                     // A release after a double press ends the sequence without another event.
@@ -72,11 +76,14 @@ namespace Syrovio.Library.Controls
                         deviceMode = DeviceMode.None;
                         break;
                 }
+                }
             }
             catch { }
         }
 
         private Timer buttonTimer = null; // button filter timer
+        private readonly object syncLock = new object();
+        private object timerToken = null;
         /// <summary>
         /// A second press within 150 ms of a release counts as double. Holding for 400 ms counts as
         /// long.
@@ -90,10 +97,13 @@ namespace Syrovio.Library.Controls
 
             try
             {
+                lock (syncLock)
+                {
                 if (buttonTimer != null)
                 {
                     buttonTimer.Dispose();
                     buttonTimer = null;
+                    timerToken = null;
                 }
 
                 switch (deviceMode)
@@ -108,7 +118,9 @@ namespace Syrovio.Library.Controls
 
                 // Every press arms the long-press timer, so holding for 400 ms after a double
                 // press also starts a long press.
-                buttonTimer = new System.Threading.Timer(new TimerCallback(ButtonTimer), null, longPressDetectionTime, System.Threading.Timeout.Infinite);
+                timerToken = new object();
+                buttonTimer = new System.Threading.Timer(new TimerCallback(ButtonTimer), timerToken, longPressDetectionTime, System.Threading.Timeout.Infinite);
+                }
             }
             catch { }
         }
@@ -140,6 +152,10 @@ namespace Syrovio.Library.Controls
         {
             try
             {
+                lock (syncLock)
+                {
+                if (state != timerToken)
+                    return;
                 switch (deviceMode)
                 {
                     // The window passed with no second press, so this is a single press.
@@ -153,6 +169,7 @@ namespace Syrovio.Library.Controls
                         deviceMode = DeviceMode.DimmingStarted;
                         CallDeviceAction(DeviceAction.LongPressStart);
                         break;
+                }
                 }
 
             }
