@@ -259,6 +259,32 @@ namespace DaliProfessional.Tests
 		}
 
 		[Fact]
+		public void DiagnosePackageThatCannotBeWrittenShowsNoPath()
+		{
+			// the target folder is a file, so the archive cannot be written there
+			string notAFolder = Path.Combine(folder, "notAFolder");
+			File.WriteAllText(notAFolder, "x");
+			string zip = Path.Combine(notAFolder, "diag.zip");
+			using (frmMain main = Start())
+			{
+				About(main, about =>
+				{
+					AboutPage_Diagnose page = Page<AboutPage_Diagnose>(about);
+					Find<TabControl>(about, "tabControl_Info").SelectedTab = page.Page;
+					Application.DoEvents();
+					page.ZipDiagnose.ZipFullName = zip;
+					Find<Button>(page, "button_DiagnoseFileCreate").PerformClick();
+					Assert.False(about.ControlBox);
+					Assert.True(WaitFor(() => about.ControlBox, 20000));
+					Assert.Equal(string.Empty, Find<TextBox>(page, "diagnoseFilePath").Text);
+					Assert.False(Find<Button>(page, "buttonExplorePath").Enabled);
+				});
+				Common.Global.data.Changed = false;
+			}
+			Assert.False(File.Exists(zip));
+		}
+
+		[Fact]
 		public void ReleaseNotesPageShowsItsDocumentAndGoesAwayWithoutOne()
 		{
 			Directory.CreateDirectory(folder);

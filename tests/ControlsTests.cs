@@ -265,5 +265,26 @@ namespace DaliProfessional.Tests
 			DropDown wait = new DropDown { choose = form => { ((NumericUpDown)form.Controls["numericUpDown_Seconds"]).Value = 7; ((Button)form.Controls["button_OK"]).PerformClick(); } };
 			Assert.Equal(67.0, Assert.IsType<double>(new PropertyGridEx.UIWaitTimeEditor().EditValue(wait, wait, 100.0)));
 		}
+
+		// J52: a byte field showing "Ports!" (the ports answered differently) keeps it when the user enters and leaves it without typing
+		[Fact]
+		public void ByteFieldShowingPortsKeepsItWhenLeftWithoutTyping()
+		{
+			using (Form form = new Form())
+			{
+				ByteControl field = new ByteControl();
+				form.Controls.Add(field);
+				form.Show();
+				field.Wert = 100;
+				field.MultiPort();
+				TextBox text = (TextBox)field.Controls.Find("text", true).Single();
+				Assert.Equal("Ports!", text.Text);
+
+				typeof(Control).GetMethod("OnLeave", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(text, new object[] { EventArgs.Empty });
+
+				Assert.Equal("Ports!", text.Text);
+				Assert.Equal(100, field.WertIntern);
+			}
+		}
 	}
 }
