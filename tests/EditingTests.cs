@@ -559,6 +559,50 @@ namespace DaliProfessional.Tests
 			Assert.Equal(50, Assert.Single(Common.Global.data.Cfg.SirList).levels.Values.Single().level);
 		}
 
+		// J27: a level typed into the scene panel's number box goes to the selected ballast, also when the panel has
+		// just shown that ballast's level again (without event) and so left the number box as it was
+		[Fact]
+		public void SceneLevelTypedInTheNumberBox()
+		{
+			Room room = Common.Global.data.RoomAdd("Office", null, true);
+			Unit lamp = AddUnit(DataType.Ballast, "Lamp 1", 0, 0);
+			Group group = Common.Global.data.GroupAdd2Room("", room, Modes.None, lamp, true);
+			ActionMapping fn = null;
+			Common.Global.data.CouplerAdd2Room(ref fn, AddUnit(DataType.PushButton, "Button", 0, 10), room, true);
+			fn.AddGroup(group, true);
+			Settle();
+			Click(Node(room));
+			SceneControl scenes = Find<SceneControl>(Panel<PanelScene>());
+			((ComboBox)scenes.Controls.Find("comboBox_Function", true).Single()).SelectedIndex = 1;
+			Settle();
+			MenuButton(scenes, "Handler_Scene_Add").PerformClick();
+			Settle();
+			SceneInRoom scene = Assert.Single(Common.Global.data.Cfg.SirList);
+
+			// the ballast picked in the scene's tree, twice: the second time the sliders get the level they already show
+			TreeViewEx tree = Find<TreeViewEx>(scenes);
+			TreeNode tn = tree.Nodes.Cast<TreeNode>().Single(n => n.Tag is SceneEntryValue);
+			for (int i = 0; i < 2; i++)
+			{
+				System.Drawing.Point p = new System.Drawing.Point(tn.Bounds.X + 5, tn.Bounds.Y + tn.Bounds.Height / 2);
+				foreach (string what in new string[] { "Down", "Up" })
+				{
+					typeof(Control).GetMethod("OnMouse" + what, BindingFlags.NonPublic | BindingFlags.Instance)
+						.Invoke(tree, new object[] { new MouseEventArgs(MouseButtons.Left, 1, p.X, p.Y, 0) });
+				}
+				Settle();
+			}
+			Assert.Equal(new[] { tn }, tree.SelectedNodes);
+
+			SliderEdit brightness = Find<SliderEdit>(scenes);
+			NumericUpDown box = Find<NumericUpDown>(brightness);
+			double typed = (double)box.Value == 70 ? 30 : 70;
+			box.Value = (decimal)typed;
+			Settle();
+			Assert.Equal(typed, brightness.Value);
+			Assert.Equal(typed, scene.levels[lamp].level);
+		}
+
 		// J10, J8: File > Open of a file that isn't a project, or has the project's crypt header but can't be read:
 		// the "file read" error once and the empty project on screen
 		[Fact]
