@@ -72,5 +72,15 @@ namespace DaliProfessional.Tests
 			groups.ControlGearUpdateInGroup(gear);
 			Assert.Equal(0, ((ControlGearGroup)groups.GetElement(16 + 3)).Count);
 		}
+
+		[Fact]
+		public void ProgressWithoutStepsIsFreeAfterFinished()
+		{
+			// a job that ends with no steps counted must not leave the progress busy, or every
+			// later search or scan on it is refused
+			Progress progress = new Progress();
+			progress.Finished();
+			Assert.True(progress.IsFree());
+		}
 	}
 }
