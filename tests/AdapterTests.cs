@@ -23,8 +23,14 @@ namespace DaliProfessional.Tests
 				packageSize = 100;
 			}
 
+			public bool linkLost = false;
+
 			public override bool TransmitRawData(byte[] data)
 			{
+				if (linkLost)
+				{
+					return false;
+				}
 				sent.Add(data);
 				return true;
 			}
@@ -93,6 +99,82 @@ namespace DaliProfessional.Tests
 			Assert.Equal(query.nr, answered.nr);
 			Assert.Equal(3, unit.daliUnitProperties.versionMajor.Wert);
 			Assert.Equal(11, unit.daliUnitProperties.versionMinor.Wert);
+		}
+
+		[Fact]
+		public void SequenceAnsweredInTwoBlocksFinishesWithTheLastBlock()
+		{
+			DaliUnit_Base unit = DaliUnit_Helper.CreateDaliUnit(DaliUnit_Base.Unit_Type.Professional);
+			LoopbackAdapter adapter = new LoopbackAdapter();
+			unit.SetAdapter(adapter);
+			adapter.isOnline.ValidWert = true;
+			DaliPort port = (DaliPort)unit.daliPortContainer[1];
+
+			// five status queries; the controller answers the first four, then the fifth
+			int results = 0;
+			Common.TypeReply lastReplyAtResult = Common.TypeReply.Nothing;
+			DaliSequence sequence = new DaliSequence(TypePriority.Command);
+			for (int i = 0; i < 5; i++)
+			{
+				sequence.AddTwoByteCommand(0x01, 0x90);
+			}
+			sequence.dlgResult = (p, result, s) =>
+			{
+				Assert.Equal(TypeSequenceResult.Ok, result);
+				results++;
+				lastReplyAtResult = s.GetReplyType(4);
+			};
+			Assert.True(port.SendSequence(sequence));
+
+			adapter.Receive(AnswerBlockFrame(1, 0, 4));
+			Assert.Equal(0, results);
+
+			adapter.Receive(AnswerBlockFrame(1, 4, 1));
+			Assert.Equal(1, results);
+			Assert.Equal(Common.TypeReply.Value, lastReplyAtResult);
+		}
+
+		private static byte[] AnswerBlockFrame(byte port, byte first, byte count)
+		{
+			DaliSequenceStep answer = new DaliSequenceStep(port, TypeDaliSequenceStepType.AnswerBlock, count, first);
+			answer.param_data = new byte[76];
+			for (int i = 0; i < count; i++)
+			{
+				answer.param_data[i * 2] = (byte)Common.TypeReply.Value;
+				answer.param_data[i * 2 + 1] = (byte)(first + i);
+			}
+			byte[] frame = new byte[100];
+			frame[0] = (byte)AdapterCommunicationType.DaliSequence;
+			answer.ToBinary(frame, 1);
+			return frame;
+		}
+
+		[Fact]
+		public void UploadWhoseNextChunkCannotBeSentReportsFailure()
+		{
+			DaliUnit_Base unit = DaliUnit_Helper.CreateDaliUnit(DaliUnit_Base.Unit_Type.Professional);
+			LoopbackAdapter adapter = new LoopbackAdapter();
+			unit.SetAdapter(adapter);
+			adapter.isOnline.ValidWert = true;
+			adapter.sent.Clear();
+
+			ConfigurationBinary configuration = new ConfigurationBinary();
+			configuration.data = new byte[200];
+			for (int i = 0; i < configuration.data.Length; i++)
+			{
+				configuration.data[i] = (byte)i;
+			}
+			int results = 0;
+			bool written = true;
+			Assert.True(configuration.Write(adapter, null, 0, (ok, error) => { results++; written = ok; }));
+
+			// the controller echoes the first chunk, but the link is gone for the second
+			adapter.linkLost = true;
+			adapter.Receive(adapter.sent[0]);
+
+			Assert.Equal(1, results);
+			Assert.False(written);
+			Assert.True(configuration.IsFree());
 		}
 
 		[Fact]
