@@ -82,5 +82,28 @@ namespace DaliProfessional.Tests
 			progress.Finished();
 			Assert.True(progress.IsFree());
 		}
+
+		[Fact]
+		public void MonitoredDimmingCurveQueryKeepsTheCurveTheSelectCommandSets()
+		{
+			ControlGear gear = Gear(0, 4);
+			ControlGear207 led = (ControlGear207)gear.GetElementByXmlName("ControlGear207");
+			gear.dtr.ValidWert = 1;
+
+			// LED: Query Dimming Curve seen on the bus changes nothing
+			DaliItem query = new DaliItem();
+			query.group = TypDaliItemGroup.Command;
+			query.cmdNr = TypeCmdNr.Cmd_238;
+			led.GetDaliItem(query);
+			Assert.False(led.p207_DimmingCurve.Valid);
+
+			// LED: Select Dimming Curve takes the curve from the DTR
+			DaliItem select = new DaliItem();
+			select.group = TypDaliItemGroup.Command;
+			select.cmdNr = TypeCmdNr.Cmd_227;
+			led.GetDaliItem(select);
+			Assert.True(led.p207_DimmingCurve.Valid);
+			Assert.Equal(1, led.p207_DimmingCurve.Wert);
+		}
 	}
 }
