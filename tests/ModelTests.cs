@@ -182,6 +182,20 @@ namespace DaliProfessional.Tests
 			Assert.Equal(3, cfg.OelData.inputDeviceChannelConfigContainer.Count);
 		}
 
+		// J26/J46: the reference ballast chosen for regulation stays when it is still an enabled ballast of the function
+		[Fact]
+		public void ChosenReferenceBallastIsKept()
+		{
+			ActionMapping fn;
+			Configuration cfg = Project(out fn);
+			Unit chosen = cfg.UnitGet("Lamp A1");
+			fn.RegulationSettings.ReferenceBallast = chosen;
+
+			fn.CheckReferenceBallast(cfg, null);
+
+			Assert.Same(chosen, fn.RegulationSettings.ReferenceBallast);
+		}
+
 		private static List<string> ReportTexts(ReportSection section)
 		{
 			List<string> rows = new List<string>();
