@@ -378,6 +378,24 @@ namespace DaliProfessional.Tests
 			Assert.Equal(new[] { DataType.PirSensor, DataType.BrightnessSensor }, Common.Global.data.Cfg.UnitList.Units.Where(u => u.IsCoupler()).Select(u => u.type).ToArray());
 		}
 
+		// J22: a name typed into the add dialog stays when the count is raised afterwards
+		[Fact]
+		public void TypedBallastNameStaysWhenTheCountChanges()
+		{
+			Click(Node(DataType.Ballasts));
+			WhenShown<frmUnitAdd>(frm =>
+			{
+				All<Common.Controls.AddUnitControl>(frm).First(c => c.Visible).NameControl = "Desk lamp";
+				((NumericUpDown)frm.Controls.Find("numericUpDown_NumberOfBallasts", true).Single()).Value = 2;
+				((Button)frm.Controls.Find("button_OK", true).Single()).PerformClick();
+			});
+			TreeButton("Button_ItemAdd").PerformClick();
+			Settle();
+			List<string> names = Common.Global.data.Cfg.UnitList.Units.Where(u => u.IsBallast()).Select(u => u.Name).ToList();
+			Assert.Equal(2, names.Distinct().Count());
+			Assert.Contains("Desk lamp", names);
+		}
+
 		// J23: Delete on a unit (confirmed) removes it from the tree and from its group
 		[Fact]
 		public void DeleteBallastFromTreeAndGroup()

@@ -229,6 +229,20 @@ namespace DaliProfessional.Tests
 			// resources: ballasts 2 on port A, 1 on port B, 3 of 256 in total
 			Assert.Contains(rows, r => r.EndsWith("|2 / 64|1 / 64|0 / 64|0 / 64|3 / 256"));
 		}
+
+		[Fact]
+		public void ReportStepOfALongPressHasTheColumnsOfItsHeader()
+		{
+			ActionMapping fn;
+			Configuration cfg = Project(out fn);
+			ActionOf(fn, CouplerEvent.LongPress).items[0].ItemAction = action.ActionId.DimmUpDown;
+			List<string> rows = ReportTexts(cfg.GenerateReport(null, "office.xml", false, AccessRight.None, null));
+
+			// event title, then the header (number, action), then the step
+			int title = rows.IndexOf(Resource.GetString(Common.Global.data.Descr.GetTxtIdFromCouplerEvent(CouplerEvent.LongPress)));
+			Assert.True(title >= 0);
+			Assert.Equal(rows[title + 1].Split('|').Length, rows[title + 2].Split('|').Length);
+		}
 			[Fact]
 		public void DescriptionFileWrittenAtFirstStartIsReadBack()
 		{
