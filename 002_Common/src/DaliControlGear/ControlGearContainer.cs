@@ -56,6 +56,7 @@ else
 
     private Progress progress = null;
     private bool searchCancel = false;
+    private bool searchFinished = false;
     private uint searchActualStep = 0;
     private uint searchStepCount = 0;
     private ScanResultEventHandler searchResult = null;
@@ -700,8 +701,8 @@ else
         { if ((deep - 1 <= deepMax && deep - 1 > 0))
             { if (DaliControlGear.ControlGear.dataItemList == null)
                 { DaliControlGear.ControlGear.InitClass();
-                    list.AddList(DaliControlGear.ControlGear.dataItemList);
                 }
+                list.AddList(DaliControlGear.ControlGear.dataItemList);
             }
         }
         else
@@ -940,6 +941,7 @@ else
         progress.SetStepCount(0, searchStepCount);
         progress.Start(new CancelProgressEventHandler(DlgSearchCancel));
         searchCancel = false;
+        searchFinished = false;
         DaliSequence sequence = new DaliSequence(new DaliSequenceResultEventHandler(DlgSearchDevicesSequenceResult));
         byte tag = 0;
         sequence.tag = tag;
@@ -1016,7 +1018,10 @@ else
     }
 
     public void DlgSearchDevicesSequenceResult(byte port, TypeSequenceResult result, DaliSequence sequence)
-    { if (result != DaliCommunication.TypeSequenceResult.Ok || searchCancel)
+    { if (searchFinished)
+        { return;
+        }
+        if (result != DaliCommunication.TypeSequenceResult.Ok || searchCancel)
         { SearchFinished(false);
             return;
         }
@@ -1157,7 +1162,11 @@ else
     }
 
     private void SearchFinished(bool ok)
-    { if (scanAfterSearch)
+    { if (searchFinished)
+        { return;
+        }
+        searchFinished = true;
+        if (scanAfterSearch)
         { if (ok)
             { StartScan();
                 return;
@@ -1223,7 +1232,10 @@ else
 
     public void StartScan()
     { if (Count == 0)
-        { return;
+        { if (scanResult != null)
+            { scanResult(true);
+            }
+            return;
         }
         // Ports without gears are removed from the mask so that the scan skips them.
         for (byte port = 0; port < daliPortContainer.Count; port++)
@@ -1309,7 +1321,7 @@ else
             progress.OnCancelProgress += dlgAddressingCancel;
             progress.Start(new CancelProgressEventHandler(AddressingAboard));
         }
-        return true;
+        return addressingPortMaskRunning != 0;
     }
 
     public void AddressingAboard(bool inAnyCase)
