@@ -77,7 +77,7 @@ namespace Common.Controls
 
                 // The logo is loaded here and again at load. A missing resource leaves the picture
                 // empty instead of failing construction.
-                pic_AboutDaliUnitCompany.Image = (Image)Resource.GetBitmap("Syrovio", "LibrarySyrovio");
+                pic_AboutDaliUnitCompany.Image = Resource.GetBitmap("Syrovio", "LibrarySyrovio");
             }
             catch { }
         }
@@ -116,7 +116,7 @@ namespace Common.Controls
 
                 try
                 {
-                    pic_AboutDaliUnitCompany.Image = (Image)Resource.GetBitmap("syrovio", "LibrarySyrovio");
+                    pic_AboutDaliUnitCompany.Image = Resource.GetBitmap("syrovio", "LibrarySyrovio");
                 }
                 catch { }
 

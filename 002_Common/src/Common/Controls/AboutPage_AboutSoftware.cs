@@ -58,7 +58,7 @@ namespace Common.Controls
                 {
                     // A missing bitmap throws here but is caught locally, so the remaining labels
                     // set above stay filled in.
-                    pic_AboutSoftwareCompany.Image = (Image)Resource.GetBitmap("syrovio", "LibrarySyrovio");
+                    pic_AboutSoftwareCompany.Image = Resource.GetBitmap("syrovio", "LibrarySyrovio");
                 }
                 catch {}
             }

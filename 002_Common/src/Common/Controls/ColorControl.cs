@@ -38,7 +38,7 @@ namespace Common.Controls
 			{
 				minColortemperatur = value;
 				if(maxColortemperatur < minColortemperatur) maxColortemperatur = minColortemperatur;
-				if(colortemperatur < minColortemperatur) Colortemperatur = (int) minColortemperatur;
+				if(colortemperatur < minColortemperatur) Colortemperatur = minColortemperatur;
 			}
 		}
 
@@ -52,7 +52,7 @@ namespace Common.Controls
 			{
 				maxColortemperatur = value;
 				if(minColortemperatur > maxColortemperatur) minColortemperatur = maxColortemperatur;
-				if(colortemperatur > maxColortemperatur) Colortemperatur = (int) maxColortemperatur; 
+				if(colortemperatur > maxColortemperatur) Colortemperatur = maxColortemperatur; 
 			}
 		}
 
@@ -68,7 +68,7 @@ namespace Common.Controls
 				{
 					flagIsClear = false;
 					colortemperatur = defaultColortemperatur;
-					colortemperatur = colortemperatur < minColortemperatur ? (int) minColortemperatur : colortemperatur > maxColortemperatur ? (int) maxColortemperatur : colortemperatur;
+					colortemperatur = colortemperatur < minColortemperatur ? minColortemperatur : colortemperatur > maxColortemperatur ? maxColortemperatur : colortemperatur;
 					UpdateText();
 				}
 				
@@ -94,11 +94,11 @@ namespace Common.Controls
 				{
 					flagIsClear = false;
 					colortemperatur = defaultColortemperatur;
-					colortemperatur = colortemperatur < minColortemperatur ? (int) minColortemperatur : colortemperatur > maxColortemperatur ? (int) maxColortemperatur : colortemperatur;
+					colortemperatur = colortemperatur < minColortemperatur ? minColortemperatur : colortemperatur > maxColortemperatur ? maxColortemperatur : colortemperatur;
 					UpdateText();
 				}
 				
-				colortemperatur = colortemperatur < minColortemperatur ? (int) minColortemperatur : colortemperatur > maxColortemperatur ? (int) maxColortemperatur : colortemperatur;
+				colortemperatur = colortemperatur < minColortemperatur ? minColortemperatur : colortemperatur > maxColortemperatur ? maxColortemperatur : colortemperatur;
 		        return 1000000 / colortemperatur;
 			}
 			
@@ -109,7 +109,7 @@ namespace Common.Controls
 				// limits apply.
 				int val = value < 1 ? 1 : value > 1000000 ? 1000000 : value;
 				val = 1000000 / val;
-				Colortemperatur = val < minColortemperatur ? (int) minColortemperatur : val > maxColortemperatur ? (int) maxColortemperatur : val;
+				Colortemperatur = val < minColortemperatur ? minColortemperatur : val > maxColortemperatur ? maxColortemperatur : val;
 			}
 		}
 

@@ -232,7 +232,7 @@ namespace Common.Controls
                     // 65535 is the mask value: it is stored unclamped so that MinMired/MaxMired
                     // never turn it into an ordinary temperature, and DlgUpdate shows it as "MASK"
                     // while InputMask is on.
-                    mired = (double)value;
+                    mired = value;
                 }
                 else
                 {

@@ -206,7 +206,7 @@ namespace Common.Controls {
     public ValidUInt16 SetValidInt16 {
       set { flagIsClear = false;
         // Only Wert is taken, unclamped.
-        wert = (int)value.Wert;
+        wert = value.Wert;
         UpdateText();
       }
     }
@@ -395,7 +395,7 @@ namespace Common.Controls {
       }
       else {
         if (inputMask) {
-          if (wert >= (int)0xFF00) { // Maskiert
+          if (wert >= 0xFF00) { // Maskiert
             text.Text = "MASK";
             return;
           }

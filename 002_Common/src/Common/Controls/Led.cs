@@ -884,7 +884,7 @@ namespace Common.Controls
                     // shows Indeterminate.
                     if ((valueRange.wertMax & (((UInt32)1) << bit)) != 0)
                     {
-                        if ((valueRange.wertMin & ((UInt32)(((UInt32)1) << (int)bit))) != 0)
+                        if ((valueRange.wertMin & (((UInt32)1) << bit)) != 0)
                         {
                             ChkState = CheckState.Checked;
                         }

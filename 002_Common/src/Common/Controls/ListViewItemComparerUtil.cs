@@ -61,8 +61,8 @@ namespace Common.Controls
                 case TypeSortBy.Number:
                     try
                     {
-                        double valMin = StringUtil.StringToDouble((String)((ListViewItem)x).SubItems[col].Text);
-                        double valMax = StringUtil.StringToDouble((String)((ListViewItem)y).SubItems[col].Text);
+                        double valMin = StringUtil.StringToDouble(((ListViewItem)x).SubItems[col].Text);
+                        double valMax = StringUtil.StringToDouble(((ListViewItem)y).SubItems[col].Text);
                         if (valMin < valMax)
                             return -1;
                         if (valMin > valMax)
@@ -77,7 +77,7 @@ namespace Common.Controls
                 case TypeSortBy.Text:
                 case TypeSortBy.NumberInText:
                 case TypeSortBy.Time:
-                    return String.Compare((String)((ListViewItem)x).SubItems[col].Text, (String)((ListViewItem)y).SubItems[col].Text);
+                    return String.Compare(((ListViewItem)x).SubItems[col].Text, ((ListViewItem)y).SubItems[col].Text);
                 // Any other sort kind leaves every pair equal.
                 default:
                     return 0;

@@ -165,7 +165,7 @@ namespace Common.Controls
                                 PropertyGridEx.CustomProperty.CustomPropertyDescriptor customDesriptor = currentPropertyGrid.SelectedGridItem.PropertyDescriptor as PropertyGridEx.CustomProperty.CustomPropertyDescriptor;
                                 if (customDesriptor != null)
                                 {
-                                    PropertyGridEx.CustomProperty cProp = (PropertyGridEx.CustomProperty)(customDesriptor.CustomProperty);
+                                    PropertyGridEx.CustomProperty cProp = customDesriptor.CustomProperty;
                                     if (cProp != null)
                                     {
                                         PropertyGridData gridData = cProp.Tag as PropertyGridData;
@@ -660,7 +660,7 @@ namespace Common.Controls
                                 PropertyGridEx.CustomProperty.CustomPropertyDescriptor customDesriptor = ni.PropertyDescriptor as PropertyGridEx.CustomProperty.CustomPropertyDescriptor;
                                 if (customDesriptor != null)
                                 {
-                                    PropertyGridEx.CustomProperty cProp = (PropertyGridEx.CustomProperty)(customDesriptor.CustomProperty);
+                                    PropertyGridEx.CustomProperty cProp = customDesriptor.CustomProperty;
                                     if (cProp != null)
                                     {
                                         PropertyGridData gridData = null;
@@ -826,7 +826,7 @@ namespace Common.Controls
                 PropertyGridEx.CustomProperty.CustomPropertyDescriptor customDesriptor = e.ChangedItem.PropertyDescriptor as PropertyGridEx.CustomProperty.CustomPropertyDescriptor;
                 if (customDesriptor != null)
                 {
-                    PropertyGridEx.CustomProperty cProp = (PropertyGridEx.CustomProperty)(customDesriptor.CustomProperty);
+                    PropertyGridEx.CustomProperty cProp = customDesriptor.CustomProperty;
                     if (cProp != null)
                     {
                         if (cProp.Value != null)
@@ -922,7 +922,7 @@ namespace Common.Controls
                 PropertyGridEx.CustomProperty.CustomPropertyDescriptor customDesriptor = e.NewSelection.PropertyDescriptor as PropertyGridEx.CustomProperty.CustomPropertyDescriptor;
                 if (customDesriptor != null)
                 {
-                    PropertyGridEx.CustomProperty cProp = (PropertyGridEx.CustomProperty)(customDesriptor.CustomProperty);
+                    PropertyGridEx.CustomProperty cProp = customDesriptor.CustomProperty;
                     if (cProp != null)
                         if (cProp.Value != null)
                         {

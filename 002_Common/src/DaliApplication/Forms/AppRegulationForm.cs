@@ -355,7 +355,7 @@ namespace DaliApplication.Forms
 				dataItemList.AddItem(new DataItemDiscriptor("levelPhysMin"));
 
 				progressControl_Search.Progress = collectGearContainerRegulation.Progress;
-				ScanManagerPorts manager = new ScanManagerPorts(dataItemList, collectGearContainerRegulation, daliUnit.daliPortContainer, (byte)255, new ScanResultEventHandler(DlgConfigAllBallasts));
+				ScanManagerPorts manager = new ScanManagerPorts(dataItemList, collectGearContainerRegulation, daliUnit.daliPortContainer, 255, new ScanResultEventHandler(DlgConfigAllBallasts));
 				manager.Start();
 			}
 			catch
@@ -464,7 +464,7 @@ namespace DaliApplication.Forms
 						ds = new DaliSequence(TypePriority.DALI_NORMAL);
 						ds.AddTwoByteCommand(gear.HighByteEins, 0x6F);
 						ds.AddTwoByteCommand(gear.HighByteEins, 0x6F);
-						dpc.AddSequence(ds, (byte)gear.port.Wert);
+						dpc.AddSequence(ds, gear.port.Wert);
 					}
 
 					for (byte i = 0; i < daliUnit.daliPortContainer.Count; i++)
@@ -537,7 +537,7 @@ namespace DaliApplication.Forms
 					list.AddItem(new DataItemDiscriptor("status"));
 					list.AddItem(new DataItemDiscriptor("level"));
 
-					ScanManagerPorts manager = new ScanManagerPorts(list, collectGearContainerRegulation, daliUnit.daliPortContainer, (byte)255, new ScanResultEventHandler(DlgBallastStateScan));
+					ScanManagerPorts manager = new ScanManagerPorts(list, collectGearContainerRegulation, daliUnit.daliPortContainer, 255, new ScanResultEventHandler(DlgBallastStateScan));
 					manager.Start();
 				}
 				else this.DlgBallastStateScan(true);
@@ -878,7 +878,7 @@ namespace DaliApplication.Forms
 				{
 					if (!dimMode)
 					{
-						ScanManagerPorts manager = new ScanManagerPorts(this.dataItemList, this.localInputDeviceContainer, daliUnit.daliPortContainer, (byte)255, new ScanResultEventHandler(DlgMeasurementResult));
+						ScanManagerPorts manager = new ScanManagerPorts(this.dataItemList, this.localInputDeviceContainer, daliUnit.daliPortContainer, 255, new ScanResultEventHandler(DlgMeasurementResult));
 						manager.Start();
 					}
 					else
@@ -1288,7 +1288,7 @@ namespace DaliApplication.Forms
 				// change without waiting for the 500 ms poll.
 				if (flagMeasurementRunning)
 				{
-					ScanManagerPorts manager = new ScanManagerPorts(this.dataItemList, this.localInputDeviceContainer, this.daliUnit.daliPortContainer, (byte)255, new ScanResultEventHandler(DlgMeasurementResult));
+					ScanManagerPorts manager = new ScanManagerPorts(this.dataItemList, this.localInputDeviceContainer, this.daliUnit.daliPortContainer, 255, new ScanResultEventHandler(DlgMeasurementResult));
 					manager.Start();
 				}
 			}

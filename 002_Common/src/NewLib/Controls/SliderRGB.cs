@@ -61,7 +61,7 @@ namespace NewLib.Controls
                 {
                     // The event always reports all three channels plus the lock state, not just
                     // the channel that changed.
-                    ValueChanged(this, new SliderRGBValueChangedEventArgs((double)dataDoubleRed, (double)dataDoubleGreen, (double)dataDoubleBlue, checkBox_DontChange.CheckState));
+                    ValueChanged(this, new SliderRGBValueChangedEventArgs(dataDoubleRed, dataDoubleGreen, dataDoubleBlue, checkBox_DontChange.CheckState));
                 }
             }
             catch
@@ -176,14 +176,14 @@ namespace NewLib.Controls
         {
             get
             {
-                return (int)value_Red.DecimalPlaces;
+                return value_Red.DecimalPlaces;
             }
 
             set
             {
-                value_Red.DecimalPlaces = (int)value;
-                value_Green.DecimalPlaces = (int)value;
-                value_Blue.DecimalPlaces = (int)value;
+                value_Red.DecimalPlaces = value;
+                value_Green.DecimalPlaces = value;
+                value_Blue.DecimalPlaces = value;
             }
         }
 
@@ -626,9 +626,9 @@ namespace NewLib.Controls
                 int liGreen = (int)((double)((slider_Green.BarEndColor.G - slider_Green.BarStartColor.G)) * fac_Green);
                 int liBlue = (int)((double)((slider_Blue.BarEndColor.B - slider_Blue.BarStartColor.B)) * fac_Blue);
 
-                int chR = (int)slider_Red.BarStartColor.R + liRed;
-                int chG = (int)slider_Green.BarStartColor.G + liGreen;
-                int chB = (int)slider_Blue.BarStartColor.B + liBlue;
+                int chR = slider_Red.BarStartColor.R + liRed;
+                int chG = slider_Green.BarStartColor.G + liGreen;
+                int chB = slider_Blue.BarStartColor.B + liBlue;
 
                 // Clamped to 0..255 because Color.FromArgb throws for components outside that
                 // range.

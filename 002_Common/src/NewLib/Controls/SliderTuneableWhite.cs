@@ -165,7 +165,7 @@ namespace NewLib.Controls
         /// </summary>
         [Category("SliderTuneableWhite")]
         [Description("Set decimals")]
-        [DefaultValue((int)(1))]
+        [DefaultValue(1)]
         public int Decimals
         {
             get
@@ -209,7 +209,7 @@ namespace NewLib.Controls
         /// </summary>
         [Category("SliderTuneableWhite")]
         [Description("Show color field")]
-        [DefaultValue((bool)(true))]
+        [DefaultValue(true)]
         public bool ShowColor
         {
             get
@@ -228,7 +228,7 @@ namespace NewLib.Controls
         /// </summary>
         [Category("SliderTuneableWhite")]
         [Description("Show don`t change field")]
-        [DefaultValue((bool)(true))]
+        [DefaultValue(true)]
         public bool ShowDontChange
         {
             get
