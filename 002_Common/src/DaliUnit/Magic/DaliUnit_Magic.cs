@@ -22,8 +22,7 @@ namespace DaliUnit.Magic
             name = "Magic";
             xmlName = "DaliUnitMagic";
             titel = new ValidString(DaliUnit_Base.dataItemList.GetDataItemByName("titel"), this);
-            // Matches PortSize, which also reports one port.
-            daliPortContainer = new DaliPortContainer((byte)1, this);
+            daliPortContainer = new DaliPortContainer(PortSize, this);
             this.Add(daliPortContainer);
             BaseInit();
         }
