@@ -78,8 +78,7 @@ namespace PropertyGridEx
         {
             if (value is string)
             {
-                int day = str2Int(value as string);
-                return day;
+                return str2Int(value as string);
                 
             }
             return base.ConvertFrom(context, culture, value);

@@ -144,8 +144,7 @@ namespace PropertyGridEx
             {
                 // Each channel is rounded to a whole number. Color.FromArgb with three arguments
                 // sets alpha to 255, and it throws if a channel falls outside 0..255.
-                Color c = Color.FromArgb((int)Math.Round(SliderRGB_Scene.ValueRed, 0), (int)Math.Round(SliderRGB_Scene.ValueGreen, 0), (int)Math.Round(SliderRGB_Scene.ValueBlue, 0));
-                return c;
+                return Color.FromArgb((int)Math.Round(SliderRGB_Scene.ValueRed, 0), (int)Math.Round(SliderRGB_Scene.ValueGreen, 0), (int)Math.Round(SliderRGB_Scene.ValueBlue, 0));
             }
             set 
             {

@@ -389,8 +389,7 @@ namespace Common.Controls
         /// <returns></returns>
         public DataListBoxEntry GetAt(int index)
         {
-            DataListBoxEntry dbe = (DataListBoxEntry)List[index];
-            return dbe;
+            return (DataListBoxEntry)List[index];
         }
         /// <summary>
         /// Remove a specific object from the collection.
