@@ -473,7 +473,7 @@ namespace DaliApplication.Forms
       {
         // The OK button and the input box are enabled only while a meter reading is expected. In
         // every other state both are disabled, including Hint, Start and the finished states.
-        bool lit = false;
+        bool okEnabled = false;
         bool en = false;
         bool setfoc = false;
         switch (dlgState)
@@ -482,14 +482,14 @@ namespace DaliApplication.Forms
           case DiaglogState.GeometryEnterValueLow:
             en = true;
             setfoc = true;
-            lit = true;
+            okEnabled = true;
             break;
 
           default:
             break;
         }
         textBox_IlluminanceValue.Enabled = en;
-        button_OK.Enabled = lit;
+        button_OK.Enabled = okEnabled;
          if (setfoc) textBox_IlluminanceValue.Focus();
       }
       catch { }
