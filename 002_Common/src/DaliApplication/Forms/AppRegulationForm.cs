@@ -1489,7 +1489,7 @@ namespace DaliApplication.Forms
 						double sensorHoch = sensor_Setpoint;
 						double sensorLow = sensor_Setpoint_Low;
 
-						double octFaktor = this.result_geometrieFactor;
+						double geometrieFaktor = this.result_geometrieFactor;
 
 						// Takes the straight line through (prozentLow, sensorLow) and
 						// (prozentHoch, sensorHoch) and extends it down to zero percent of
@@ -1504,7 +1504,7 @@ namespace DaliApplication.Forms
 							// numbers above and a factor of 2: 595 - 105 + 52.5 = 542.5, which
 							// Math.Round rounds to even, giving 542. A factor of 0 makes this
 							// infinite, and the check below then reports an invalid sensor value.
-							s_soll0 = Math.Round(sensorHoch - s_ist0 + s_ist0 / octFaktor, 0);
+							s_soll0 = Math.Round(sensorHoch - s_ist0 + s_ist0 / geometrieFaktor, 0);
 							// Ballast percentage that would yield s_soll0 if the light scaled
 							// linearly with the lamps. Example: 100 * 542 / 490 = 110.61. Values
 							// above 100 are possible here.
