@@ -100,16 +100,16 @@ namespace Common.Controls
         /// Backing delegate for GridEvent. It is held directly so CallGridEvent can invoke it and
         /// read its return value.
         /// </summary>
-        private GridEventHandler bc;
+        private GridEventHandler delegateGridEvent;
 
         private event GridEventHandler gridEvent
         {   add
             {
-                bc = (GridEventHandler)Delegate.Combine(bc, value);
+                delegateGridEvent = (GridEventHandler)Delegate.Combine(delegateGridEvent, value);
             }
             remove
             {
-                bc = (GridEventHandler)Delegate.Remove(bc, value);
+                delegateGridEvent = (GridEventHandler)Delegate.Remove(delegateGridEvent, value);
             }
         }
 
@@ -911,9 +911,9 @@ namespace Common.Controls
         {
             bool ret = false;
             this.Focus();
-            if (bc != null)
+            if (delegateGridEvent != null)
             {
-                ret = bc(gcd, ge);
+                ret = delegateGridEvent(gcd, ge);
             }
             return ret;
         }
