@@ -315,18 +315,15 @@ namespace DaliCommunication
                     sb.Append(" 0x");
                     // Serial-line bytes are shown with their bit order reversed, so a stored 0x01
                     // prints as 0x80.
-                    byte ccc = Common.Binary.ReverseByte(b0);
-                    sb.Append(ccc.ToString("X2"));
+                    sb.Append(Common.Binary.ReverseByte(b0).ToString("X2"));
                     break;
                 case TypeDaliEventType.RS232Reply:
                     sb.Append(" 0x");
-                    byte dd = Common.Binary.ReverseByte(b0);
-                    sb.Append(dd.ToString("X2"));
+                    sb.Append(Common.Binary.ReverseByte(b0).ToString("X2"));
                     break;
                 case TypeDaliEventType.RS232Any:
                     sb.Append(" 0x");
-                    byte ee = Common.Binary.ReverseByte(b0);
-                    sb.Append(ee.ToString("X2"));
+                    sb.Append(Common.Binary.ReverseByte(b0).ToString("X2"));
                     break;
             }
 
