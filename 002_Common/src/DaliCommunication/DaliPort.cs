@@ -467,8 +467,8 @@ namespace DaliCommunication
     //Achtung - diese Funktion ist kritisch, da synchron gestartet wird und es kann ein Deadlock entstehen
     public TypeSequenceResult SendSequenceSync(DaliSequence sequence)
     {
-      TypeSequenceResult erev = TypeSequenceResult.UnknownError;
-      DaliSequenceData erep = null;
+      TypeSequenceResult sequenceResult = TypeSequenceResult.UnknownError;
+      DaliSequenceData sequenceData = null;
 
       int timeOut = 0;
 
@@ -500,16 +500,16 @@ namespace DaliCommunication
             // thread.
             if (!Monitor.Wait(sequenceWaitQueueLocker, timeOut))
             {
-              erep = new DaliSequenceData();
-              erep.port = this.port;
-              erep.result = TypeSequenceResult.NoBusAccess;
-              erep.daliSequence = null;
+              sequenceData = new DaliSequenceData();
+              sequenceData.port = this.port;
+              sequenceData.result = TypeSequenceResult.NoBusAccess;
+              sequenceData.daliSequence = null;
             }
           }
 
           if (sequenceWaitQueue.Count > 0)
           {
-            erep = (DaliSequenceData)sequenceWaitQueue.Dequeue();
+            sequenceData = (DaliSequenceData)sequenceWaitQueue.Dequeue();
           }
 
           long duration = DateTime.Now.Ticks - startTicks;
@@ -519,19 +519,19 @@ namespace DaliCommunication
             maxTimeSendSequenceSync = duration;
           }
 
-          if (erep != null)
+          if (sequenceData != null)
           {
-            erev = erep.result;
+            sequenceResult = sequenceData.result;
             // The original callback runs under sequenceWaitQueueLocker; on timeout it gets
             // daliSequence null.
             if (dlgSeqBack != null)
             {
-              dlgSeqBack(erep.port, erep.result, erep.daliSequence);
+              dlgSeqBack(sequenceData.port, sequenceData.result, sequenceData.daliSequence);
             }
           }
         }
       }
-      return erev;
+      return sequenceResult;
     }
     // ---------------------------
     private void DlgSequenceEnd(byte port, TypeSequenceResult result, DaliSequence daliSequence)

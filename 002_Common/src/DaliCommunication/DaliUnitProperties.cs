@@ -435,7 +435,7 @@ namespace DaliCommunication
                 bool valid;
                 ulong g;
                 uint gl;
-                ulong gh, tl;
+                ulong gh, featureValue;
                 DaliUnitContainer dwContainer;
 
                 switch (daliEvent.type)
@@ -506,12 +506,12 @@ namespace DaliCommunication
                     case TypeDaliEventType.Feature:
                         // The 32 bits of time form the upper part, and bitSize, b2, b1 and b0 the
                         // low four bytes, e.g. time 0x1 with b0 0x05 gives 0x100000005.
-                        tl = (ulong)daliEvent.time << 32;
-                        tl |= (ulong)daliEvent.bitSize << 24;
-                        tl |= (ulong)daliEvent.b2 << 16;
-                        tl |= (ulong)daliEvent.b1 << 8;
-                        tl |= daliEvent.b0;
-                        feature.ValidWert = tl;
+                        featureValue = (ulong)daliEvent.time << 32;
+                        featureValue |= (ulong)daliEvent.bitSize << 24;
+                        featureValue |= (ulong)daliEvent.b2 << 16;
+                        featureValue |= (ulong)daliEvent.b1 << 8;
+                        featureValue |= daliEvent.b0;
+                        feature.ValidWert = featureValue;
                         if (daliUnit != null)
                         {
                             // The container gets the same value so it can update its feature data
@@ -521,7 +521,7 @@ namespace DaliCommunication
                                 typeof(DaliUnitContainer).Name) as DaliUnitContainer;
                             if (dwContainer != null)
                             {
-                                dwContainer.UpdateFeature(daliUnit, tl);
+                                dwContainer.UpdateFeature(daliUnit, featureValue);
                             }
                         }
                         break;

@@ -1299,10 +1299,10 @@ namespace DaliControlGear
                   if (qtiGear == false)
                   {
                      ValidString tempString = new ValidString();
-                     StringObject susoInfo = memoryBank.GetDataItemStringObject("firmwareVersion");
-                     if (susoInfo.status == TypeStringObjcetState.Valid)
+                     StringObject firmwareVersion = memoryBank.GetDataItemStringObject("firmwareVersion");
+                     if (firmwareVersion.status == TypeStringObjcetState.Valid)
                      {
-                        tempString.ValidText = susoInfo.text;
+                        tempString.ValidText = firmwareVersion.text;
                      }
                      valueRange.CaptureValidString(tempString);
                   }

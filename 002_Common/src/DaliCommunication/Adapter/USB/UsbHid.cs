@@ -332,7 +332,7 @@ namespace DaliCommunication.Adapter.USB
 				// then throws CancelException out of GetInReport.
 				if (!FileIO.SetEvent(eventCancel))
 				{
-					int okl = FileIO.GetLastError();
+					int lastError = FileIO.GetLastError();
 
 				}
 
