@@ -52,8 +52,8 @@ namespace DaliCommunication
 			}
 			for( int i = 0; i < colors.Length; i++ )
 			{
-				Add( new DeviceDataProviderItem( xGtin, (byte)i, (byte)1, "plugAndPlayType", "1" ) );
-				Add( new DeviceDataProviderItem( xGtin, (byte)i, (byte)1, "titelBase", colors[i] ) );
+				Add( new DeviceDataProviderItem( xGtin, (byte)i, 1, "plugAndPlayType", "1" ) );
+				Add( new DeviceDataProviderItem( xGtin, (byte)i, 1, "titelBase", colors[i] ) );
 			}
 		}
 
@@ -64,12 +64,12 @@ namespace DaliCommunication
 		private void AddSensorCoupler( string xGtin )
 		{
 			AddCouplerBase( xGtin, "Sensor", "Sensorkoppler", "2" );
-			Add( new DeviceDataProviderItem( xGtin, (byte)0, "channelSize", "1" ) );
-			Add( new DeviceDataProviderItem( xGtin, (byte)1, "channelSize", "1" ) );
-			Add( new DeviceDataProviderItem( xGtin, (byte)0, (byte)1, "plugAndPlayType", "2" ) );
-			Add( new DeviceDataProviderItem( xGtin, (byte)0, (byte)1, "titelBase", "Pir" ) );
-			Add( new DeviceDataProviderItem( xGtin, (byte)1, (byte)1, "plugAndPlayType", "3" ) );
-			Add( new DeviceDataProviderItem( xGtin, (byte)1, (byte)1, "titelBase", "LightLevel" ) );
+			Add( new DeviceDataProviderItem( xGtin, 0, "channelSize", "1" ) );
+			Add( new DeviceDataProviderItem( xGtin, 1, "channelSize", "1" ) );
+			Add( new DeviceDataProviderItem( xGtin, 0, 1, "plugAndPlayType", "2" ) );
+			Add( new DeviceDataProviderItem( xGtin, 0, 1, "titelBase", "Pir" ) );
+			Add( new DeviceDataProviderItem( xGtin, 1, 1, "plugAndPlayType", "3" ) );
+			Add( new DeviceDataProviderItem( xGtin, 1, 1, "titelBase", "LightLevel" ) );
 		}
 
 		/// <summary>
@@ -102,15 +102,15 @@ namespace DaliCommunication
 			Add( new DeviceDataProviderItem( xGtin, subGtin, "titelBase", titelBase ) );
 			Add( new DeviceDataProviderItem( xGtin, subGtin, "channelSize", channelSize ) );
 
-			Add( new DeviceDataProviderItem( xGtin, subGtin, (byte)1, "plugAndPlayType", "1" ) );
-			Add( new DeviceDataProviderItem( xGtin, subGtin, (byte)1, "titelBase", "IO" ) );
+			Add( new DeviceDataProviderItem( xGtin, subGtin, 1, "plugAndPlayType", "1" ) );
+			Add( new DeviceDataProviderItem( xGtin, subGtin, 1, "titelBase", "IO" ) );
 			for( int number = 2; number <= 7; number++ )
 			{
 				Add( new DeviceDataProviderItem( xGtin, subGtin, (byte)number, "plugAndPlayType", "1" ) );
 				Add( new DeviceDataProviderItem( xGtin, subGtin, (byte)number, "titelBase", ( number - 1 ).ToString() ) );
 			}
-			Add( new DeviceDataProviderItem( xGtin, subGtin, (byte)8, "plugAndPlayType", "6" ) );
-			Add( new DeviceDataProviderItem( xGtin, subGtin, (byte)8, "titelBase", "Buzzer" ) );
+			Add( new DeviceDataProviderItem( xGtin, subGtin, 8, "plugAndPlayType", "6" ) );
+			Add( new DeviceDataProviderItem( xGtin, subGtin, 8, "titelBase", "Buzzer" ) );
 		}
 		#endregion
 
@@ -285,10 +285,10 @@ namespace DaliCommunication
 					memoryBank = new MemoryBank_InputDevice( inputDevice, 2 );
 					memoryBank.gtin = "4008321957085";
 					memoryBank.bankExisting.ValidWert = true;
-					memoryBank.AddDescriptionItem( new MemoryBankDescriptionItem( new DataItemDiscriptor( "panelGtin" ), (byte)3, (byte)8 ) );
-					memoryBank.AddDescriptionItem( new MemoryBankDescriptionItem( new DataItemDiscriptor( "panelSerialNumber" ), (byte)9, (byte)16 ) );
-					memoryBank.AddDescriptionItem( new MemoryBankDescriptionItem( new DataItemDiscriptor( "dpPanelSerialNumber" ), (byte)9, (byte)16, TypeMemoryBankFormat.DPSerial ) );
-					memoryBank.AddDescriptionItem( new MemoryBankDescriptionItem( new DataItemDiscriptor( "panelChannelSize" ), (byte)17 ) );
+					memoryBank.AddDescriptionItem( new MemoryBankDescriptionItem( new DataItemDiscriptor( "panelGtin" ), 3, 8 ) );
+					memoryBank.AddDescriptionItem( new MemoryBankDescriptionItem( new DataItemDiscriptor( "panelSerialNumber" ), 9, 16 ) );
+					memoryBank.AddDescriptionItem( new MemoryBankDescriptionItem( new DataItemDiscriptor( "dpPanelSerialNumber" ), 9, 16, TypeMemoryBankFormat.DPSerial ) );
+					memoryBank.AddDescriptionItem( new MemoryBankDescriptionItem( new DataItemDiscriptor( "panelChannelSize" ), 17 ) );
 					inputDevice.Add( memoryBank );
 				}
 			}

@@ -477,7 +477,7 @@ namespace DaliCommunication
             nr = data[offset + 5];
             bitSize = data[offset + 6];
             delta = data[offset + 7];
-            time = (UInt32)data[offset + 8];
+            time = data[offset + 8];
             time += (UInt32)data[offset + 9] << 8;
             time += (UInt32)data[offset + 10] << 16;
             time += (UInt32)data[offset + 11] << 24;

@@ -80,7 +80,7 @@ namespace DaliCommunication
                     DaliUnitAddEventHandler value2 = (DaliUnitAddEventHandler)System.Delegate.Combine(comparand, value);
                     temp = System.Threading.Interlocked.CompareExchange<DaliUnitAddEventHandler>(ref cb, value2, comparand);
                 }
-                while ((DaliUnitAddEventHandler)temp != comparand);
+                while (temp != comparand);
             }
 
             // reset callback handler
@@ -95,7 +95,7 @@ namespace DaliCommunication
                     DaliUnitAddEventHandler value2 = (DaliUnitAddEventHandler)System.Delegate.Remove(comparand, value);
                     temp = System.Threading.Interlocked.CompareExchange<DaliUnitAddEventHandler>(ref cb, value2, comparand);
                 }
-                while ((DaliUnitAddEventHandler)temp != comparand);
+                while (temp != comparand);
             }
         }
 

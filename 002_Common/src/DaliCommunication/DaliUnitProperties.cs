@@ -590,7 +590,7 @@ namespace DaliCommunication
 
             // Sticky across the calls: the serial counts as valid once any byte is neither 0x00
             // nor 0xFF, so all-0x00 or all-0xFF reads as not set.
-            valid |= (val != (byte)0) && (val != (byte)0xff);
+            valid |= (val != 0) && (val != 0xff);
             str = val.ToString("X2");
 
             return (str);

@@ -169,7 +169,7 @@ namespace DaliCommunication
 						// subscribe the signal for all properties are readed
 						daliUnitProperties.daliUnitPropertiesReadFinishHandler += propertiesRead;
 						// wait for finish of setting or 10s tiomeout
-						back = ((int)WaitHandle.WaitAny(new WaitHandle[]{eventFinishOpen},TIMEOUT) != (int)WaitHandle.WaitTimeout);
+						back = (WaitHandle.WaitAny(new WaitHandle[]{eventFinishOpen},TIMEOUT) != WaitHandle.WaitTimeout);
 					}
 				}
 			}

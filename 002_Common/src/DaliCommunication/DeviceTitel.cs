@@ -621,7 +621,7 @@ namespace DaliCommunication
                 {
                     if (Options.GetOptionBool("startWithOne"))
                     {
-                        return (DaliHelper.PortToString(this.port.Wert) + ((int) (this.shortAddress.Wert + 1)).ToString());
+                        return (DaliHelper.PortToString(this.port.Wert) + (this.shortAddress.Wert + 1).ToString());
                     }
                     return (DaliHelper.PortToString(this.port.Wert) + this.shortAddress.Wert.ToString());
                 }

@@ -448,7 +448,7 @@ namespace DaliCommunication
             byte x = 0;
             if (reader.Xml.ReadAttrByteX("bankNumber", ref x))
             {
-                bankNumber = (byte)x;
+                bankNumber = x;
             }
         }
 

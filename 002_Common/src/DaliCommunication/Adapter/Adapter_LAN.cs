@@ -37,7 +37,7 @@ namespace DaliCommunication.Adapter
         private System.Threading.Timer timerPingTimeOut = null;
         private byte pingNumber = 0;
 
-        private int port = (int)23;
+        private int port = 23;
         private string ipAddress = "172.28.161.46";
 
         public Adapter_LAN()
@@ -46,9 +46,9 @@ namespace DaliCommunication.Adapter
 
             xmlName = "Adapter_LAN";
             name = "LAN-TCP/IP";
-            sendOffset = (UInt32)0;
-            receiveOffset = (UInt32)0;
-            packageSize = (UInt32)100;
+            sendOffset = 0;
+            receiveOffset = 0;
+            packageSize = 100;
             isClearable = true;
 
             logEnable.Wert = false;
@@ -234,7 +234,7 @@ namespace DaliCommunication.Adapter
             if (client != null && client.IsConnected())
             {
                 // send via tcp client
-                this.client.Send((byte[])data, data.Length, false);
+                this.client.Send(data, data.Length, false);
                 return true;
             }
             else

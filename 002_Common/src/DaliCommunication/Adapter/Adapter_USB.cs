@@ -22,9 +22,9 @@ namespace DaliCommunication.Adapter
 
 			xmlName = Const.XML_Adapter_USB;
 			name = Const.Name_Adapter_USB;
-			sendOffset = (UInt32)0;
-			receiveOffset = (UInt32)2;
-			packageSize = (UInt32)63;
+			sendOffset = 0;
+			receiveOffset = 2;
+			packageSize = 63;
 
 			logEnable.Wert = false;
 

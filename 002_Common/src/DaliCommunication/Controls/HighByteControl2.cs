@@ -424,7 +424,7 @@ namespace DaliCommunication.Controls
                     if ( portCounter == 0)
                         sequence = daliSequence;
                     else
-                        sequence = (DaliSequence) daliSequence.MakeCopy();
+                        sequence = daliSequence.MakeCopy();
 
                     // Port i is looked up by index in the container; a missing port is skipped but
                     // still counted, so later ports get copies.

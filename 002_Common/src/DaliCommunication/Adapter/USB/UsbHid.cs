@@ -436,7 +436,7 @@ namespace DaliCommunication.Adapter.USB
 				{
 					typEvent = TypUsbChangeEvent.Insert;
 					if (!isOpen)
-					{ OpenDevice(false, (UsbDevice)null); }
+					{ OpenDevice(false, null); }
 				}
 			}
 			return typEvent;
@@ -468,7 +468,7 @@ namespace DaliCommunication.Adapter.USB
 
 							// The Insert event is raised before the open attempt, so handlers run
 							// before the Open event.
-							if (!isOpen) OpenDevice(false, (UsbDevice)null);
+							if (!isOpen) OpenDevice(false, null);
 						}
 						break;
 					case (deviceRemoveComplete):
