@@ -205,9 +205,9 @@ namespace DaliControlGear
                 }
                 else
                 {
-                    cg.randomHigh.ValidWert = (byte)device.randomHigh;
-                    cg.randomMid.ValidWert = (byte)device.randomMid;
-                    cg.randomLow.ValidWert = (byte)device.randomLow;
+                    cg.randomHigh.ValidWert = device.randomHigh;
+                    cg.randomMid.ValidWert = device.randomMid;
+                    cg.randomLow.ValidWert = device.randomLow;
                     cg.missingReply.Clear();
                     cg.invalidReply.Clear();
                 }

@@ -66,7 +66,7 @@ namespace DaliControlGear
             // This address byte is the short address shifted left by one with bit 0 set. Short
             // address 5 gives 0x0B. The unaddressed value 255 shifts to 0x1FF, and the cast cuts
             // that to 0xFF.
-            return (byte)(shortAddress.Wert << 1 | (byte)(1));
+            return (byte)(shortAddress.Wert << 1 | 1);
          }
       }
 
@@ -242,7 +242,7 @@ namespace DaliControlGear
                 if (randomHigh.Valid && randomMid.Valid && randomLow.Valid)
                 {
                     // The three bytes are combined high to low. 0x12, 0x34 and 0x56 give 0x123456.
-                    random.ValidWert = (UInt32)randomHigh.Wert << 16 | (UInt32)randomMid.Wert << 8 | (UInt32)randomLow.Wert;
+                    random.ValidWert = (UInt32)randomHigh.Wert << 16 | (UInt32)randomMid.Wert << 8 | randomLow.Wert;
                 }
                 return random;
             }
@@ -661,7 +661,7 @@ namespace DaliControlGear
                             }
                             else
                             {
-                                tempAddr = (byte)shortAddress.Wert;
+                                tempAddr = shortAddress.Wert;
                             }
 
                             return new StringObject(tempAddr.ToString());
@@ -1900,7 +1900,7 @@ namespace DaliControlGear
                                             {
                                                 // Replies 2 to 7 are stored at memory addresses 3 to
                                                 // 8.
-                                                memoryBank.SetMemoryValue((byte)(bb + (byte)(3)), sequence.GetReplyType((byte)(bb + 2)), sequence.GetReplyValue((byte)(bb + 2)));
+                                                memoryBank.SetMemoryValue((byte)(bb + 3), sequence.GetReplyType((byte)(bb + 2)), sequence.GetReplyValue((byte)(bb + 2)));
                                             }
                                         }
 

@@ -486,7 +486,7 @@ namespace DaliControlGear
                             // 0xC1, 0x01 first, then the query addressed with HighByteEins. Its
                             // reply therefore sits at index 1 of the sequence.
                             daliSequence.AddTwoByteCommand(0xC1, 0x01);
-                            daliSequence.AddTwoByteCommand((byte)this.HighByteEins, 255);
+                            daliSequence.AddTwoByteCommand(this.HighByteEins, 255);
                         }
                         break;
                     default:
@@ -507,62 +507,62 @@ namespace DaliControlGear
                         // Single-reply queries are two frames long, and SetScanStepResult reads
                         // their answer at reply index 1. Adding a frame before the query would
                         // shift that index.
-                        daliSequence.AddTwoByteCommand((byte)this.HighByteEins, 0xF1, null);
+                        daliSequence.AddTwoByteCommand(this.HighByteEins, 0xF1, null);
                         break;
                     case "p202_DurationTestResult":
                         daliSequence = new DaliSequence(TypePriority.Query);
                         daliSequence.AddTwoByteCommand(0xC1, 0x01);
-                        daliSequence.AddTwoByteCommand((byte)this.HighByteEins, 0xF3, null);
+                        daliSequence.AddTwoByteCommand(this.HighByteEins, 0xF3, null);
                         break;
                     case "p202_LampEmergencyTime":
                         daliSequence = new DaliSequence(TypePriority.Query);
                         daliSequence.AddTwoByteCommand(0xC1, 0x01);
-                        daliSequence.AddTwoByteCommand((byte)this.HighByteEins, 0xF4, null);
+                        daliSequence.AddTwoByteCommand(this.HighByteEins, 0xF4, null);
                         break;
                     case "p202_LampTotalOperationTime":
                         daliSequence = new DaliSequence(TypePriority.Query);
                         daliSequence.AddTwoByteCommand(0xC1, 0x01);
-                        daliSequence.AddTwoByteCommand((byte)this.HighByteEins, 0xF5, null);
+                        daliSequence.AddTwoByteCommand(this.HighByteEins, 0xF5, null);
                         break;
                     case "p202_EmergencyLevel":
                         daliSequence = new DaliSequence(TypePriority.Query);
                         daliSequence.AddTwoByteCommand(0xC1, 0x01);
-                        daliSequence.AddTwoByteCommand((byte)this.HighByteEins, 0xF6, null);
+                        daliSequence.AddTwoByteCommand(this.HighByteEins, 0xF6, null);
                         break;
                     case "p202_EmergencyMinLevel":
                         daliSequence = new DaliSequence(TypePriority.Query);
                         daliSequence.AddTwoByteCommand(0xC1, 0x01);
-                        daliSequence.AddTwoByteCommand((byte)this.HighByteEins, 0xF7, null);
+                        daliSequence.AddTwoByteCommand(this.HighByteEins, 0xF7, null);
                         break;
                     case "p202_EmergencyMaxLevel":
                         daliSequence = new DaliSequence(TypePriority.Query);
                         daliSequence.AddTwoByteCommand(0xC1, 0x01);
-                        daliSequence.AddTwoByteCommand((byte)this.HighByteEins, 0xF8, null);
+                        daliSequence.AddTwoByteCommand(this.HighByteEins, 0xF8, null);
                         break;
                     case "p202_RatedDuration":
                         daliSequence = new DaliSequence(TypePriority.Query);
                         daliSequence.AddTwoByteCommand(0xC1, 0x01);
-                        daliSequence.AddTwoByteCommand((byte)this.HighByteEins, 0xF9, null);
+                        daliSequence.AddTwoByteCommand(this.HighByteEins, 0xF9, null);
                         break;
                     case "p202_EmergencyMode":
                         daliSequence = new DaliSequence(TypePriority.Query);
                         daliSequence.AddTwoByteCommand(0xC1, 0x01);
-                        daliSequence.AddTwoByteCommand((byte)this.HighByteEins, 0xFA, null);
+                        daliSequence.AddTwoByteCommand(this.HighByteEins, 0xFA, null);
                         break;
                     case "p202_Features":
                         daliSequence = new DaliSequence(TypePriority.Query);
                         daliSequence.AddTwoByteCommand(0xC1, 0x01);
-                        daliSequence.AddTwoByteCommand((byte)this.HighByteEins, 0xFB, null);
+                        daliSequence.AddTwoByteCommand(this.HighByteEins, 0xFB, null);
                         break;
                     case "p202_FailureStatus":
                         daliSequence = new DaliSequence(TypePriority.Query);
                         daliSequence.AddTwoByteCommand(0xC1, 0x01);
-                        daliSequence.AddTwoByteCommand((byte)this.HighByteEins, 0xFC, null);
+                        daliSequence.AddTwoByteCommand(this.HighByteEins, 0xFC, null);
                         break;
                     case "p202_EmergencyStatus":
                         daliSequence = new DaliSequence(TypePriority.Query);
                         daliSequence.AddTwoByteCommand(0xC1, 0x01);
-                        daliSequence.AddTwoByteCommand((byte)this.HighByteEins, 0xFD, null);
+                        daliSequence.AddTwoByteCommand(this.HighByteEins, 0xFD, null);
                         break;
                     case "p202_TestTiming":
                         break;
@@ -574,10 +574,10 @@ namespace DaliControlGear
                         // lands in which byte.
                         daliSequence.AddTwoByteCommand(0xA3, 0x00);
                         daliSequence.AddTwoByteCommand(0xC1, 0x01);
-                        daliSequence.AddTwoByteCommand((byte)this.HighByteEins, 0xF2, null);
+                        daliSequence.AddTwoByteCommand(this.HighByteEins, 0xF2, null);
                         daliSequence.AddTwoByteCommand(0xA3, 0x01);
                         daliSequence.AddTwoByteCommand(0xC1, 0x01);
-                        daliSequence.AddTwoByteCommand((byte)this.HighByteEins, 0xF2, null);
+                        daliSequence.AddTwoByteCommand(this.HighByteEins, 0xF2, null);
                         break;
                     case "p202_TimeToNextDurationTest":
                         daliSequence = new DaliSequence(TypePriority.Query);
@@ -586,10 +586,10 @@ namespace DaliControlGear
                         // indices 2 and 5.
                         daliSequence.AddTwoByteCommand(0xA3, 0x02);
                         daliSequence.AddTwoByteCommand(0xC1, 0x01);
-                        daliSequence.AddTwoByteCommand((byte)this.HighByteEins, 0xF2, null);
+                        daliSequence.AddTwoByteCommand(this.HighByteEins, 0xF2, null);
                         daliSequence.AddTwoByteCommand(0xA3, 0x03);
                         daliSequence.AddTwoByteCommand(0xC1, 0x01);
-                        daliSequence.AddTwoByteCommand((byte)this.HighByteEins, 0xF2, null);
+                        daliSequence.AddTwoByteCommand(this.HighByteEins, 0xF2, null);
                         break;
                     case "p202_FunctionTestInterval":
                         daliSequence = new DaliSequence(TypePriority.Query);
@@ -598,30 +598,30 @@ namespace DaliControlGear
                         // differs between these items.
                         daliSequence.AddTwoByteCommand(0xA3, 0x04);
                         daliSequence.AddTwoByteCommand(0xC1, 0x01);
-                        daliSequence.AddTwoByteCommand((byte)this.HighByteEins, 0xF2, null);
+                        daliSequence.AddTwoByteCommand(this.HighByteEins, 0xF2, null);
                         break;
                     case "p202_DurationTestInterval":
                         daliSequence = new DaliSequence(TypePriority.Query);
                         daliSequence.AddTwoByteCommand(0xA3, 0x05);
                         daliSequence.AddTwoByteCommand(0xC1, 0x01);
-                        daliSequence.AddTwoByteCommand((byte)this.HighByteEins, 0xF2, null);
+                        daliSequence.AddTwoByteCommand(this.HighByteEins, 0xF2, null);
                         break;
                     case "p202_TestExecutionTimeout":
                         daliSequence = new DaliSequence(TypePriority.Query);
                         daliSequence.AddTwoByteCommand(0xA3, 0x06);
                         daliSequence.AddTwoByteCommand(0xC1, 0x01);
-                        daliSequence.AddTwoByteCommand((byte)this.HighByteEins, 0xF2, null);
+                        daliSequence.AddTwoByteCommand(this.HighByteEins, 0xF2, null);
                         break;
                     case "p202_ProlongTime":
                         daliSequence = new DaliSequence(TypePriority.Query);
                         daliSequence.AddTwoByteCommand(0xA3, 0x07);
                         daliSequence.AddTwoByteCommand(0xC1, 0x01);
-                        daliSequence.AddTwoByteCommand((byte)this.HighByteEins, 0xF2, null);
+                        daliSequence.AddTwoByteCommand(this.HighByteEins, 0xF2, null);
                         break;
                     case "p202_ExtendedVersionNumber":
                         daliSequence = new DaliSequence(TypePriority.Query);
                         daliSequence.AddTwoByteCommand(0xC1, 0x01);
-                        daliSequence.AddTwoByteCommand((byte)this.HighByteEins, 0xFF, null);
+                        daliSequence.AddTwoByteCommand(this.HighByteEins, 0xFF, null);
                         break;
                 }
             }

@@ -122,46 +122,46 @@ namespace DaliControlGear
 
             // p204_Detected and p204_ExtendedVersionNumber are built without the change log
             // argument, unlike the other items.
-            p204_Detected = new ValidBool((DataItemDiscriptor)dataItemList.GetDataItemByName("p204_Detected"), this);
+            p204_Detected = new ValidBool(dataItemList.GetDataItemByName("p204_Detected"), this);
             dataItems.Add(p204_Detected);
 
-            p204_FailureStatus = new ValidByte((DataItemDiscriptor)dataItemList.GetDataItemByName("p204_FailureStatus"), this, dataChangeLog);
+            p204_FailureStatus = new ValidByte(dataItemList.GetDataItemByName("p204_FailureStatus"), this, dataChangeLog);
             dataItems.Add(p204_FailureStatus);
 
-            p204_ReferenceRunning = new ValidBool((DataItemDiscriptor)dataItemList.GetDataItemByName("p204_ReferenceRunning"), this, dataChangeLog);
+            p204_ReferenceRunning = new ValidBool(dataItemList.GetDataItemByName("p204_ReferenceRunning"), this, dataChangeLog);
             dataItems.Add(p204_ReferenceRunning);
 
-            p204_ReferenceMeasurementFailed = new ValidBool((DataItemDiscriptor)dataItemList.GetDataItemByName("p204_ReferenceMeasurementFailed"), this, dataChangeLog);
+            p204_ReferenceMeasurementFailed = new ValidBool(dataItemList.GetDataItemByName("p204_ReferenceMeasurementFailed"), this, dataChangeLog);
             dataItems.Add(p204_ReferenceMeasurementFailed);
 
-            p204_CurrentProtectorEnabled = new ValidBool((DataItemDiscriptor)dataItemList.GetDataItemByName("p204_CurrentProtectorEnabled"), this, dataChangeLog);
+            p204_CurrentProtectorEnabled = new ValidBool(dataItemList.GetDataItemByName("p204_CurrentProtectorEnabled"), this, dataChangeLog);
             dataItems.Add(p204_CurrentProtectorEnabled);
 
-            p204_FeatureByte = new ValidByte((DataItemDiscriptor)dataItemList.GetDataItemByName("p204_FeatureByte"), this, dataChangeLog);
+            p204_FeatureByte = new ValidByte(dataItemList.GetDataItemByName("p204_FeatureByte"), this, dataChangeLog);
             dataItems.Add(p204_FeatureByte);
 
-            p204_ShortCircuit = new ValidBool((DataItemDiscriptor)dataItemList.GetDataItemByName("p204_ShortCircuit"), this, dataChangeLog);
+            p204_ShortCircuit = new ValidBool(dataItemList.GetDataItemByName("p204_ShortCircuit"), this, dataChangeLog);
             dataItems.Add(p204_ShortCircuit);
 
-            p204_OpenCircuit = new ValidBool((DataItemDiscriptor)dataItemList.GetDataItemByName("p204_OpenCircuit"), this, dataChangeLog);
+            p204_OpenCircuit = new ValidBool(dataItemList.GetDataItemByName("p204_OpenCircuit"), this, dataChangeLog);
             dataItems.Add(p204_OpenCircuit);
 
-            p204_LoadDecrease = new ValidBool((DataItemDiscriptor)dataItemList.GetDataItemByName("p204_LoadDecrease"), this, dataChangeLog);
+            p204_LoadDecrease = new ValidBool(dataItemList.GetDataItemByName("p204_LoadDecrease"), this, dataChangeLog);
             dataItems.Add(p204_LoadDecrease);
 
-            p204_LoadIncrease = new ValidBool((DataItemDiscriptor)dataItemList.GetDataItemByName("p204_LoadIncrease"), this, dataChangeLog);
+            p204_LoadIncrease = new ValidBool(dataItemList.GetDataItemByName("p204_LoadIncrease"), this, dataChangeLog);
             dataItems.Add(p204_LoadIncrease);
 
-            p204_CurrentProtectorActive = new ValidBool((DataItemDiscriptor)dataItemList.GetDataItemByName("p204_CurrentProtectorActive"), this, dataChangeLog);
+            p204_CurrentProtectorActive = new ValidBool(dataItemList.GetDataItemByName("p204_CurrentProtectorActive"), this, dataChangeLog);
             dataItems.Add(p204_CurrentProtectorActive);
 
-            p204_ThermalShutDown = new ValidBool((DataItemDiscriptor)dataItemList.GetDataItemByName("p204_ThermalShutDown"), this, dataChangeLog);
+            p204_ThermalShutDown = new ValidBool(dataItemList.GetDataItemByName("p204_ThermalShutDown"), this, dataChangeLog);
             dataItems.Add(p204_ThermalShutDown);
 
-            p204_ThermalOverload = new ValidBool((DataItemDiscriptor)dataItemList.GetDataItemByName("p204_ThermalOverload"), this, dataChangeLog);
+            p204_ThermalOverload = new ValidBool(dataItemList.GetDataItemByName("p204_ThermalOverload"), this, dataChangeLog);
             dataItems.Add(p204_ThermalOverload);
 
-            p204_ExtendedVersionNumber = new ValidByte((DataItemDiscriptor)dataItemList.GetDataItemByName("p204_ExtendedVersionNumber"), this);
+            p204_ExtendedVersionNumber = new ValidByte(dataItemList.GetDataItemByName("p204_ExtendedVersionNumber"), this);
             dataItems.Add(p204_ExtendedVersionNumber);
         }
 

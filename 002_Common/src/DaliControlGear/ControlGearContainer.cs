@@ -185,11 +185,11 @@ else
         { backActiveString = Common.Resource.GetString("IDS_blinkStart", english);
             // With sendMinMax the log shows the words Max and Min instead of numbers, because
             // blinking then uses last-active-level and off commands, not maxBlink and minBlink.
-            backActiveString = string.Format(backActiveString, oldTreeSelected.ToString(), number, "Max", "Min", (string)blinkTimer.Interval.ToString(), backActive.ToString(), backString);
+            backActiveString = string.Format(backActiveString, oldTreeSelected.ToString(), number, "Max", "Min", blinkTimer.Interval.ToString(), backActive.ToString(), backString);
         }
         else
         { backActiveString = Common.Resource.GetString("IDS_blinkStart", english);
-            backActiveString = string.Format(backActiveString, oldTreeSelected.ToString(), number, maxBlink.ToString(), minBlink.ToString(), (string)blinkTimer.Interval.ToString(), backActive.ToString(), backString);
+            backActiveString = string.Format(backActiveString, oldTreeSelected.ToString(), number, maxBlink.ToString(), minBlink.ToString(), blinkTimer.Interval.ToString(), backActive.ToString(), backString);
         }
         // Logging goes through controlGearGroupContainer.DaliUnit without null checks, so this
         // call needs a container that belongs to a unit.
@@ -322,9 +322,9 @@ else
     public static void BlinkChange(ControlGear controlGear, bool adrchange)
     { if (controlGear != null)
         { if (adrchange == true)
-            { byte backvalue = levelOld[(int)blink_ShortAddress / 2].Wert;
-                levelOld[(int)blink_ShortAddress / 2].ValidWert = 255;
-                levelOld[(int)blink_ShortAddress / 2].Valid = false;
+            { byte backvalue = levelOld[blink_ShortAddress / 2].Wert;
+                levelOld[blink_ShortAddress / 2].ValidWert = 255;
+                levelOld[blink_ShortAddress / 2].Valid = false;
                 levelOld[controlGear.shortAddress.Wert].Valid = true;
                 levelOld[controlGear.shortAddress.Wert].Wert = backvalue;
                 // Stores the even form 2*s; BlinkTimer adds one for the command byte.
@@ -996,7 +996,7 @@ else
                 // broadcastDevice option is set.
                 if (shortAddress + 4 >= 64)
                 { if (OptionData.GetOptionBool("broadcastDevice"))
-                    { sequence.AddTwoByteCommand((byte)255, (byte)TypeCmdNr.DALI_C_QueryVersionNumber, null);
+                    { sequence.AddTwoByteCommand(255, (byte)TypeCmdNr.DALI_C_QueryVersionNumber, null);
                     }
                 }
             }

@@ -126,7 +126,7 @@ namespace DaliControlGear
             {
                 case "qti":
                     // send query qti.
-                    sequence = new DaliSequence(TypePriority.Middel, controlGear.HighByteEins, (byte)0x04, false);
+                    sequence = new DaliSequence(TypePriority.Middel, controlGear.HighByteEins, 0x04, false);
                     break;
                 case "cin":
                     // On the first pass with mistrustExistingValues set, the stored qti is
@@ -141,20 +141,20 @@ namespace DaliControlGear
                     if ((qti.Valid == false))
                     {
                         // send query qti.
-                        sequence = new DaliSequence(TypePriority.Middel, controlGear.HighByteEins, (byte)0x04, false);
+                        sequence = new DaliSequence(TypePriority.Middel, controlGear.HighByteEins, 0x04, false);
                         scanManager.UserIndex = 1;
                     }
                     else if (qti.Wert == true)
                     {
                         // send query cin.
-                        sequence = new DaliSequence(TypePriority.Middel, controlGear.HighByteEins, (byte)0x08, false);
-                        sequence.AddSyrovioCommand(controlGear.HighByteEins, (byte)0x09, false, null);
-                        sequence.AddSyrovioCommand(controlGear.HighByteEins, (byte)0x0A, false, null);
-                        sequence.AddSyrovioCommand(controlGear.HighByteEins, (byte)0x0B, false, null);
-                        sequence.AddSyrovioCommand(controlGear.HighByteEins, (byte)0x0C, false, null);
-                        sequence.AddSyrovioCommand(controlGear.HighByteEins, (byte)0x0D, false, null);
-                        sequence.AddSyrovioCommand(controlGear.HighByteEins, (byte)0x0E, false, null);
-                        sequence.AddSyrovioCommand(controlGear.HighByteEins, (byte)0x0F, false, null);
+                        sequence = new DaliSequence(TypePriority.Middel, controlGear.HighByteEins, 0x08, false);
+                        sequence.AddSyrovioCommand(controlGear.HighByteEins, 0x09, false, null);
+                        sequence.AddSyrovioCommand(controlGear.HighByteEins, 0x0A, false, null);
+                        sequence.AddSyrovioCommand(controlGear.HighByteEins, 0x0B, false, null);
+                        sequence.AddSyrovioCommand(controlGear.HighByteEins, 0x0C, false, null);
+                        sequence.AddSyrovioCommand(controlGear.HighByteEins, 0x0D, false, null);
+                        sequence.AddSyrovioCommand(controlGear.HighByteEins, 0x0E, false, null);
+                        sequence.AddSyrovioCommand(controlGear.HighByteEins, 0x0F, false, null);
                     }
                     else
                     {

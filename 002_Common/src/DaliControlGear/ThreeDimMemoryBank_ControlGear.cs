@@ -12,21 +12,21 @@ namespace DaliControlGear
             xmlName = "3DimMemoryBank_ControlGear";
 
             // Description
-            AddDescriptionItem(new DaliCommunication.MemoryBankDescriptionItem(new Common.DataItemDiscriptor("astroDimEnable"), (byte)7));
-            AddDescriptionItem(new DaliCommunication.MemoryBankDescriptionItem(new Common.DataItemDiscriptor("paramsStatus"), (byte)8));
+            AddDescriptionItem(new DaliCommunication.MemoryBankDescriptionItem(new Common.DataItemDiscriptor("astroDimEnable"), 7));
+            AddDescriptionItem(new DaliCommunication.MemoryBankDescriptionItem(new Common.DataItemDiscriptor("paramsStatus"), 8));
             // Two-offset items span consecutive bytes (here 9 and 10); the single-byte items in
             // between must not overlap them.
-            AddDescriptionItem(new DaliCommunication.MemoryBankDescriptionItem(new Common.DataItemDiscriptor("dimLength_1"), (byte)9, (byte)10));
-            AddDescriptionItem(new DaliCommunication.MemoryBankDescriptionItem(new Common.DataItemDiscriptor("dimLength_2"), (byte)11, (byte)12));
-            AddDescriptionItem(new DaliCommunication.MemoryBankDescriptionItem(new Common.DataItemDiscriptor("dimShift_1"), (byte)13));
-            AddDescriptionItem(new DaliCommunication.MemoryBankDescriptionItem(new Common.DataItemDiscriptor("dimShift_2"), (byte)14));
-            AddDescriptionItem(new DaliCommunication.MemoryBankDescriptionItem(new Common.DataItemDiscriptor("dimLevel_1"), (byte)15));
-            AddDescriptionItem(new DaliCommunication.MemoryBankDescriptionItem(new Common.DataItemDiscriptor("dimLevel_2"), (byte)16));
-            AddDescriptionItem(new DaliCommunication.MemoryBankDescriptionItem(new Common.DataItemDiscriptor("dimFadeTime"), (byte)17));
-            AddDescriptionItem(new DaliCommunication.MemoryBankDescriptionItem(new Common.DataItemDiscriptor("latitude"), (byte)18));
+            AddDescriptionItem(new DaliCommunication.MemoryBankDescriptionItem(new Common.DataItemDiscriptor("dimLength_1"), 9, 10));
+            AddDescriptionItem(new DaliCommunication.MemoryBankDescriptionItem(new Common.DataItemDiscriptor("dimLength_2"), 11, 12));
+            AddDescriptionItem(new DaliCommunication.MemoryBankDescriptionItem(new Common.DataItemDiscriptor("dimShift_1"), 13));
+            AddDescriptionItem(new DaliCommunication.MemoryBankDescriptionItem(new Common.DataItemDiscriptor("dimShift_2"), 14));
+            AddDescriptionItem(new DaliCommunication.MemoryBankDescriptionItem(new Common.DataItemDiscriptor("dimLevel_1"), 15));
+            AddDescriptionItem(new DaliCommunication.MemoryBankDescriptionItem(new Common.DataItemDiscriptor("dimLevel_2"), 16));
+            AddDescriptionItem(new DaliCommunication.MemoryBankDescriptionItem(new Common.DataItemDiscriptor("dimFadeTime"), 17));
+            AddDescriptionItem(new DaliCommunication.MemoryBankDescriptionItem(new Common.DataItemDiscriptor("latitude"), 18));
             // Longitude takes two bytes (19 and 20), so timeShift has to start at 21.
-            AddDescriptionItem(new DaliCommunication.MemoryBankDescriptionItem(new Common.DataItemDiscriptor("longitude"), (byte)19, (byte)20));
-            AddDescriptionItem(new DaliCommunication.MemoryBankDescriptionItem(new Common.DataItemDiscriptor("timeShift"), (byte)21));
+            AddDescriptionItem(new DaliCommunication.MemoryBankDescriptionItem(new Common.DataItemDiscriptor("longitude"), 19, 20));
+            AddDescriptionItem(new DaliCommunication.MemoryBankDescriptionItem(new Common.DataItemDiscriptor("timeShift"), 21));
         }
     }
 }
