@@ -261,7 +261,7 @@ namespace DaliInputDevice
                 // The address byte is the short address shifted left one bit with the low bit set,
                 // in the form described at the reply handling in GetDaliItem. For example, address
                 // 5 gives 0x0B.
-                sequence.AddThreeByteCommand((byte)((deviceNr << 1) | 0x01), (byte)0xc0, (byte)0x9a, null);
+                sequence.AddThreeByteCommand((byte)((deviceNr << 1) | 0x01), 0xc0, 0x9a, null);
                 deviceNr++;
             }
 
@@ -436,7 +436,7 @@ namespace DaliInputDevice
                     for (byte nr = 0; nr < 8; nr++)
                     {
                         deviceNr = (byte)(startDeviceNr + nr);
-                        sequenceNext.AddThreeByteCommand((byte)((deviceNr << 1) | 0x01), (byte)0xc0, (byte)0x9a, null);
+                        sequenceNext.AddThreeByteCommand((byte)((deviceNr << 1) | 0x01), 0xc0, 0x9a, null);
                     }
                 }
                 else
@@ -444,7 +444,7 @@ namespace DaliInputDevice
                     // This sequence has only one command, so its result handler sees one entry.
                     // That entry maps to 255 and then reaches the finish check because its tag is
                     // 64.
-                    sequenceNext.AddThreeByteCommand((byte)255, (byte)0xc0, (byte)0x96, null);
+                    sequenceNext.AddThreeByteCommand(255, 0xc0, 0x96, null);
                 }
 
                 // Follow-up sequences go only to the port that answered, so each port walks
