@@ -63,9 +63,9 @@ namespace DaliControlGear
             }
 			// Ends any earlier addressing session first, then sends initialise twice, which is
 			// needed for the command to take effect.
-			daliSequence.AddTwoByteCommand(0xa1, 0x00);
-			daliSequence.AddTwoByteCommand(0xa5, shortAddr);
-            daliSequence.AddTwoByteCommand(0xa5, shortAddr);
+			daliSequence.AddTwoByteCommand(Const.DALI_Terminate, 0x00);
+			daliSequence.AddTwoByteCommand(Const.DALI_Initialize, shortAddr);
+            daliSequence.AddTwoByteCommand(Const.DALI_Initialize, shortAddr);
 
 
             return daliPort.SendSequence(daliSequence);
@@ -173,7 +173,7 @@ namespace DaliControlGear
             DaliSequence daliSequence
             = new DaliSequence(TypePriority.MIDDLE, new DaliSequenceResultEventHandler(DaliSequenceResult));
 
-            daliSequence.AddTwoByteCommand(0xa1, 0x00);
+            daliSequence.AddTwoByteCommand(Const.DALI_Terminate, 0x00);
             return daliPort.SendSequence(daliSequence);
         }
 

@@ -1794,8 +1794,8 @@ namespace DaliControlGear
                                         // SetScanStepResult takes them from reply index 2 onward.
                                         if (scanManager.GetItemName().Equals("xSerialNumber"))
                                         {
-                                            daliSequence.AddTwoByteCommand(195, 0x00, null);
-                                            daliSequence.AddTwoByteCommand(163, 11, null);
+                                            daliSequence.AddTwoByteCommand(Const.DALI_Dtr1, 0x00, null);
+                                            daliSequence.AddTwoByteCommand(Const.DALI_Dtr, 11, null);
 
                                             daliSequence.AddTwoByteCommand(HighByteEins, 197, null);
                                             daliSequence.AddTwoByteCommand(HighByteEins, 197, null);
@@ -1804,8 +1804,8 @@ namespace DaliControlGear
                                         }
                                         else
                                         {
-                                            daliSequence.AddTwoByteCommand(195, 0x00, null);
-                                            daliSequence.AddTwoByteCommand(163, 3, null);
+                                            daliSequence.AddTwoByteCommand(Const.DALI_Dtr1, 0x00, null);
+                                            daliSequence.AddTwoByteCommand(Const.DALI_Dtr, 3, null);
 
                                             daliSequence.AddTwoByteCommand(HighByteEins, 197, null);
                                             daliSequence.AddTwoByteCommand(HighByteEins, 197, null);

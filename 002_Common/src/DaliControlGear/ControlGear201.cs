@@ -163,7 +163,7 @@ namespace DaliControlGear
               sequence = new DaliCommunication.DaliSequence(DaliCommunication.TypePriority.Command);
               // The first command of the pair selects the extension. 0xC1 with 0x00 targets the
               // fluorescent-lamp type, so the next addressed command is read as an extended query.
-              sequence.AddTwoByteCommand(0xC1, 0x00);
+              sequence.AddTwoByteCommand(Common.Const.DALI_EnableDeviceType, 0x00);
               // This must follow the 0xC1 command directly in the same sequence. The reply at
               // index 1 belongs to this query.
               sequence.AddTwoByteCommand(HighByteEins, 0xFF);
@@ -180,7 +180,7 @@ namespace DaliControlGear
         {
           case "p201_ExtendedVersionNumber":
             sequence = new DaliCommunication.DaliSequence(DaliCommunication.TypePriority.Command);
-            sequence.AddTwoByteCommand(0xC1, 0x00);
+            sequence.AddTwoByteCommand(Common.Const.DALI_EnableDeviceType, 0x00);
             sequence.AddTwoByteCommand(HighByteEins, 0xFF);
             break;
         }

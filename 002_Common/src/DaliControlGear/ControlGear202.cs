@@ -485,7 +485,7 @@ namespace DaliControlGear
                             // The detection query uses the same two frames as every item query:
                             // 0xC1, 0x01 first, then the query addressed with HighByteEins. Its
                             // reply therefore sits at index 1 of the sequence.
-                            daliSequence.AddTwoByteCommand(0xC1, 0x01);
+                            daliSequence.AddTwoByteCommand(Const.DALI_EnableDeviceType, 0x01);
                             daliSequence.AddTwoByteCommand(this.HighByteEins, 255);
                         }
                         break;
@@ -503,7 +503,7 @@ namespace DaliControlGear
                         break;
                     case "p202_BatteryCharge":
                         daliSequence = new DaliSequence(TypePriority.Query);
-                        daliSequence.AddTwoByteCommand(0xC1, 0x01);
+                        daliSequence.AddTwoByteCommand(Const.DALI_EnableDeviceType, 0x01);
                         // Single-reply queries are two frames long, and SetScanStepResult reads
                         // their answer at reply index 1. Adding a frame before the query would
                         // shift that index.
@@ -511,57 +511,57 @@ namespace DaliControlGear
                         break;
                     case "p202_DurationTestResult":
                         daliSequence = new DaliSequence(TypePriority.Query);
-                        daliSequence.AddTwoByteCommand(0xC1, 0x01);
+                        daliSequence.AddTwoByteCommand(Const.DALI_EnableDeviceType, 0x01);
                         daliSequence.AddTwoByteCommand(this.HighByteEins, 0xF3, null);
                         break;
                     case "p202_LampEmergencyTime":
                         daliSequence = new DaliSequence(TypePriority.Query);
-                        daliSequence.AddTwoByteCommand(0xC1, 0x01);
+                        daliSequence.AddTwoByteCommand(Const.DALI_EnableDeviceType, 0x01);
                         daliSequence.AddTwoByteCommand(this.HighByteEins, 0xF4, null);
                         break;
                     case "p202_LampTotalOperationTime":
                         daliSequence = new DaliSequence(TypePriority.Query);
-                        daliSequence.AddTwoByteCommand(0xC1, 0x01);
+                        daliSequence.AddTwoByteCommand(Const.DALI_EnableDeviceType, 0x01);
                         daliSequence.AddTwoByteCommand(this.HighByteEins, 0xF5, null);
                         break;
                     case "p202_EmergencyLevel":
                         daliSequence = new DaliSequence(TypePriority.Query);
-                        daliSequence.AddTwoByteCommand(0xC1, 0x01);
+                        daliSequence.AddTwoByteCommand(Const.DALI_EnableDeviceType, 0x01);
                         daliSequence.AddTwoByteCommand(this.HighByteEins, 0xF6, null);
                         break;
                     case "p202_EmergencyMinLevel":
                         daliSequence = new DaliSequence(TypePriority.Query);
-                        daliSequence.AddTwoByteCommand(0xC1, 0x01);
+                        daliSequence.AddTwoByteCommand(Const.DALI_EnableDeviceType, 0x01);
                         daliSequence.AddTwoByteCommand(this.HighByteEins, 0xF7, null);
                         break;
                     case "p202_EmergencyMaxLevel":
                         daliSequence = new DaliSequence(TypePriority.Query);
-                        daliSequence.AddTwoByteCommand(0xC1, 0x01);
+                        daliSequence.AddTwoByteCommand(Const.DALI_EnableDeviceType, 0x01);
                         daliSequence.AddTwoByteCommand(this.HighByteEins, 0xF8, null);
                         break;
                     case "p202_RatedDuration":
                         daliSequence = new DaliSequence(TypePriority.Query);
-                        daliSequence.AddTwoByteCommand(0xC1, 0x01);
+                        daliSequence.AddTwoByteCommand(Const.DALI_EnableDeviceType, 0x01);
                         daliSequence.AddTwoByteCommand(this.HighByteEins, 0xF9, null);
                         break;
                     case "p202_EmergencyMode":
                         daliSequence = new DaliSequence(TypePriority.Query);
-                        daliSequence.AddTwoByteCommand(0xC1, 0x01);
+                        daliSequence.AddTwoByteCommand(Const.DALI_EnableDeviceType, 0x01);
                         daliSequence.AddTwoByteCommand(this.HighByteEins, 0xFA, null);
                         break;
                     case "p202_Features":
                         daliSequence = new DaliSequence(TypePriority.Query);
-                        daliSequence.AddTwoByteCommand(0xC1, 0x01);
+                        daliSequence.AddTwoByteCommand(Const.DALI_EnableDeviceType, 0x01);
                         daliSequence.AddTwoByteCommand(this.HighByteEins, 0xFB, null);
                         break;
                     case "p202_FailureStatus":
                         daliSequence = new DaliSequence(TypePriority.Query);
-                        daliSequence.AddTwoByteCommand(0xC1, 0x01);
+                        daliSequence.AddTwoByteCommand(Const.DALI_EnableDeviceType, 0x01);
                         daliSequence.AddTwoByteCommand(this.HighByteEins, 0xFC, null);
                         break;
                     case "p202_EmergencyStatus":
                         daliSequence = new DaliSequence(TypePriority.Query);
-                        daliSequence.AddTwoByteCommand(0xC1, 0x01);
+                        daliSequence.AddTwoByteCommand(Const.DALI_EnableDeviceType, 0x01);
                         daliSequence.AddTwoByteCommand(this.HighByteEins, 0xFD, null);
                         break;
                     case "p202_TestTiming":
@@ -572,11 +572,11 @@ namespace DaliControlGear
                         // index 2 (first 0xF2 query, after 0xA3, 0x00) and index 5 (second 0xF2
                         // query, after 0xA3, 0x01). Reordering these frames changes which reply
                         // lands in which byte.
-                        daliSequence.AddTwoByteCommand(0xA3, 0x00);
-                        daliSequence.AddTwoByteCommand(0xC1, 0x01);
+                        daliSequence.AddTwoByteCommand(Const.DALI_Dtr, 0x00);
+                        daliSequence.AddTwoByteCommand(Const.DALI_EnableDeviceType, 0x01);
                         daliSequence.AddTwoByteCommand(this.HighByteEins, 0xF2, null);
-                        daliSequence.AddTwoByteCommand(0xA3, 0x01);
-                        daliSequence.AddTwoByteCommand(0xC1, 0x01);
+                        daliSequence.AddTwoByteCommand(Const.DALI_Dtr, 0x01);
+                        daliSequence.AddTwoByteCommand(Const.DALI_EnableDeviceType, 0x01);
                         daliSequence.AddTwoByteCommand(this.HighByteEins, 0xF2, null);
                         break;
                     case "p202_TimeToNextDurationTest":
@@ -584,11 +584,11 @@ namespace DaliControlGear
                         // Same six-frame layout as the function-test timer, with 0xA3, 0x02 and
                         // 0xA3, 0x03 before the two 0xF2 queries. Replies are again read at
                         // indices 2 and 5.
-                        daliSequence.AddTwoByteCommand(0xA3, 0x02);
-                        daliSequence.AddTwoByteCommand(0xC1, 0x01);
+                        daliSequence.AddTwoByteCommand(Const.DALI_Dtr, 0x02);
+                        daliSequence.AddTwoByteCommand(Const.DALI_EnableDeviceType, 0x01);
                         daliSequence.AddTwoByteCommand(this.HighByteEins, 0xF2, null);
-                        daliSequence.AddTwoByteCommand(0xA3, 0x03);
-                        daliSequence.AddTwoByteCommand(0xC1, 0x01);
+                        daliSequence.AddTwoByteCommand(Const.DALI_Dtr, 0x03);
+                        daliSequence.AddTwoByteCommand(Const.DALI_EnableDeviceType, 0x01);
                         daliSequence.AddTwoByteCommand(this.HighByteEins, 0xF2, null);
                         break;
                     case "p202_FunctionTestInterval":
@@ -596,31 +596,31 @@ namespace DaliControlGear
                         // Three frames: 0xA3 with the selector value, then 0xC1, 0x01, then the
                         // 0xF2 query. The answer is at reply index 2, and only the selector byte
                         // differs between these items.
-                        daliSequence.AddTwoByteCommand(0xA3, 0x04);
-                        daliSequence.AddTwoByteCommand(0xC1, 0x01);
+                        daliSequence.AddTwoByteCommand(Const.DALI_Dtr, 0x04);
+                        daliSequence.AddTwoByteCommand(Const.DALI_EnableDeviceType, 0x01);
                         daliSequence.AddTwoByteCommand(this.HighByteEins, 0xF2, null);
                         break;
                     case "p202_DurationTestInterval":
                         daliSequence = new DaliSequence(TypePriority.Query);
-                        daliSequence.AddTwoByteCommand(0xA3, 0x05);
-                        daliSequence.AddTwoByteCommand(0xC1, 0x01);
+                        daliSequence.AddTwoByteCommand(Const.DALI_Dtr, 0x05);
+                        daliSequence.AddTwoByteCommand(Const.DALI_EnableDeviceType, 0x01);
                         daliSequence.AddTwoByteCommand(this.HighByteEins, 0xF2, null);
                         break;
                     case "p202_TestExecutionTimeout":
                         daliSequence = new DaliSequence(TypePriority.Query);
-                        daliSequence.AddTwoByteCommand(0xA3, 0x06);
-                        daliSequence.AddTwoByteCommand(0xC1, 0x01);
+                        daliSequence.AddTwoByteCommand(Const.DALI_Dtr, 0x06);
+                        daliSequence.AddTwoByteCommand(Const.DALI_EnableDeviceType, 0x01);
                         daliSequence.AddTwoByteCommand(this.HighByteEins, 0xF2, null);
                         break;
                     case "p202_ProlongTime":
                         daliSequence = new DaliSequence(TypePriority.Query);
-                        daliSequence.AddTwoByteCommand(0xA3, 0x07);
-                        daliSequence.AddTwoByteCommand(0xC1, 0x01);
+                        daliSequence.AddTwoByteCommand(Const.DALI_Dtr, 0x07);
+                        daliSequence.AddTwoByteCommand(Const.DALI_EnableDeviceType, 0x01);
                         daliSequence.AddTwoByteCommand(this.HighByteEins, 0xF2, null);
                         break;
                     case "p202_ExtendedVersionNumber":
                         daliSequence = new DaliSequence(TypePriority.Query);
-                        daliSequence.AddTwoByteCommand(0xC1, 0x01);
+                        daliSequence.AddTwoByteCommand(Const.DALI_EnableDeviceType, 0x01);
                         daliSequence.AddTwoByteCommand(this.HighByteEins, 0xFF, null);
                         break;
                 }

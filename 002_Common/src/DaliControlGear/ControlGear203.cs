@@ -302,7 +302,7 @@ namespace DaliControlGear
 						// Every query is preceded by command 193 with data 2, so each request is a
 						// two-frame pair; the reply index used in SetScanStepResult depends on
 						// this layout.
-						sequence.AddTwoByteCommand(193,2); //0xc1 – ENTER_REFERENCE_SYSTEM_MODE only valid if DALI_370_AVAILABLE
+						sequence.AddTwoByteCommand(Const.DALI_EnableDeviceType,2); //0xc1 – ENTER_REFERENCE_SYSTEM_MODE only valid if DALI_370_AVAILABLE
 						sequence.AddTwoByteCommand(HighByteEins,0xff); //0xff - Abfrage Einheiten oder Gruppen mit fester Adresse // Byte = Device-Adr (oder 254)
 					}
 					break;
@@ -320,7 +320,7 @@ namespace DaliControlGear
 				case "p203_ResetStoredHidFailure":
 					// Reset: ResetStoredHidFailure
 					sequence=new DaliSequence(TypePriority.Scan);
-					sequence.AddTwoByteCommand(193,2); //0xc1 – ENTER_REFERENCE_SYSTEM_MODE only valid if DALI_370_AVAILABLE
+					sequence.AddTwoByteCommand(Const.DALI_EnableDeviceType,2); //0xc1 – ENTER_REFERENCE_SYSTEM_MODE only valid if DALI_370_AVAILABLE
 					// The reset is sent twice in a row, so both frames must stay adjacent with
 					// nothing in between.
 					sequence.AddTwoByteCommand(HighByteEins,224,null); //Dir=3 // RESET_STORED_HID_FAILURE (Twice)
@@ -330,58 +330,58 @@ namespace DaliControlGear
 				case "p203_StartIdentification":
 					// Abfrage: p203_StartIdentification
 					sequence=new DaliSequence(TypePriority.Scan);
-					sequence.AddTwoByteCommand(193,2); //0xc1 – ENTER_REFERENCE_SYSTEM_MODE only valid if DALI_370_AVAILABLE
+					sequence.AddTwoByteCommand(Const.DALI_EnableDeviceType,2); //0xc1 – ENTER_REFERENCE_SYSTEM_MODE only valid if DALI_370_AVAILABLE
 					sequence.AddTwoByteCommand(HighByteEins,240,null); //Dir=3 // START_IDENTIFICATION
 					break;
 
 				case "p203_ThermalLoad":
 					// Abfrage: p203_ThermalLoad
 					sequence=new DaliSequence(TypePriority.Scan);
-					sequence.AddTwoByteCommand(193,2); //0xc1 – ENTER_REFERENCE_SYSTEM_MODE only valid if DALI_370_AVAILABLE
+					sequence.AddTwoByteCommand(Const.DALI_EnableDeviceType,2); //0xc1 – ENTER_REFERENCE_SYSTEM_MODE only valid if DALI_370_AVAILABLE
 					sequence.AddTwoByteCommand(HighByteEins,241,null); //Dir=2 // GET_THERMAL_LOAD
 					break;
 
 				case "p203_ThermalOverloadTime":
 					// Abfrage: p203_ThermalOverloadTime
 					sequence=new DaliSequence(TypePriority.Scan);
-					sequence.AddTwoByteCommand(193,2); //0xc1 – ENTER_REFERENCE_SYSTEM_MODE only valid if DALI_370_AVAILABLE
+					sequence.AddTwoByteCommand(Const.DALI_EnableDeviceType,2); //0xc1 – ENTER_REFERENCE_SYSTEM_MODE only valid if DALI_370_AVAILABLE
 					sequence.AddTwoByteCommand(HighByteEins,242,null); //Dir=2 // GET_THERMAL_OVERLOAD_TIME_HIGH
-					sequence.AddTwoByteCommand(193,2); //0xc1 – ENTER_REFERENCE_SYSTEM_MODE only valid if DALI_370_AVAILABLE
+					sequence.AddTwoByteCommand(Const.DALI_EnableDeviceType,2); //0xc1 – ENTER_REFERENCE_SYSTEM_MODE only valid if DALI_370_AVAILABLE
 					sequence.AddTwoByteCommand(HighByteEins,243,null); //Dir=2 // GET_THERMAL_OVERLOAD_TIME_LOW
 					break;
 
 				case "p203_HidFeatures":
 					// Abfrage: p203_HidFeatures
 					sequence=new DaliSequence(TypePriority.Scan);
-					sequence.AddTwoByteCommand(193,2); //0xc1 – ENTER_REFERENCE_SYSTEM_MODE only valid if DALI_370_AVAILABLE
+					sequence.AddTwoByteCommand(Const.DALI_EnableDeviceType,2); //0xc1 – ENTER_REFERENCE_SYSTEM_MODE only valid if DALI_370_AVAILABLE
 					sequence.AddTwoByteCommand(HighByteEins,250,null); //Dir=2 // GET_HID_FEATURES
 					break;
 
 				case "p203_ActualHidFailure":
 					// Abfrage: p203_ActualHidFailure
 					sequence=new DaliSequence(TypePriority.Scan);
-					sequence.AddTwoByteCommand(193,2); //0xc1 – ENTER_REFERENCE_SYSTEM_MODE only valid if DALI_370_AVAILABLE
+					sequence.AddTwoByteCommand(Const.DALI_EnableDeviceType,2); //0xc1 – ENTER_REFERENCE_SYSTEM_MODE only valid if DALI_370_AVAILABLE
 					sequence.AddTwoByteCommand(HighByteEins,251,null); //Dir=2 // GET_ACTUAL_HID_FAILURE
 					break;
 
 				case "p203_StoredHidFailure":
 					// Abfrage: p203_StoredHidFailure
 					sequence=new DaliSequence(TypePriority.Scan);
-					sequence.AddTwoByteCommand(193,2); //0xc1 – ENTER_REFERENCE_SYSTEM_MODE only valid if DALI_370_AVAILABLE
+					sequence.AddTwoByteCommand(Const.DALI_EnableDeviceType,2); //0xc1 – ENTER_REFERENCE_SYSTEM_MODE only valid if DALI_370_AVAILABLE
 					sequence.AddTwoByteCommand(HighByteEins,252,null); //Dir=2 // GET_STORED_HID_FAILURE
 					break;
 
 				case "p203_HidStatus":
 					// Abfrage: p203_HidStatus
 					sequence=new DaliSequence(TypePriority.Scan);
-					sequence.AddTwoByteCommand(193,2); //0xc1 – ENTER_REFERENCE_SYSTEM_MODE only valid if DALI_370_AVAILABLE
+					sequence.AddTwoByteCommand(Const.DALI_EnableDeviceType,2); //0xc1 – ENTER_REFERENCE_SYSTEM_MODE only valid if DALI_370_AVAILABLE
 					sequence.AddTwoByteCommand(HighByteEins,253,null); //Dir=2 // GET_HID_STATUS
 					break;
 
 				case "p203_ExtendedVersionNumber":
 					// Abfrage: p203_ExtendedVersionNumber
 					sequence=new DaliSequence(TypePriority.Scan);
-					sequence.AddTwoByteCommand(193,2); //0xc1 – ENTER_REFERENCE_SYSTEM_MODE only valid if DALI_370_AVAILABLE
+					sequence.AddTwoByteCommand(Const.DALI_EnableDeviceType,2); //0xc1 – ENTER_REFERENCE_SYSTEM_MODE only valid if DALI_370_AVAILABLE
 					sequence.AddTwoByteCommand(HighByteEins,255,null); //Dir=2 // QUERY_EXTENDED_DALI_VERSION_NUMBER
 					break;
 				}

@@ -322,7 +322,7 @@ namespace DaliControlGear
                             // Each query is a pair of commands sent as one sequence; the first
                             // command is the same for every item and only the second differs.
                             seq = new DaliSequence(TypePriority.Middle);
-                            seq.AddTwoByteCommand(193, 3);
+                            seq.AddTwoByteCommand(Const.DALI_EnableDeviceType, 3);
                             // The same final command byte is used for detection and for
                             // p204_ExtendedVersionNumber. SetScanStepResult tells the two apart
                             // only by UserIndex.
@@ -354,67 +354,67 @@ namespace DaliControlGear
                         break;
                     case "p204_FeatureByte":
                         seq = new DaliSequence(TypePriority.Middle);
-                        seq.AddTwoByteCommand(193, 3);
+                        seq.AddTwoByteCommand(Const.DALI_EnableDeviceType, 3);
                         seq.AddTwoByteCommand(HighByteEins, 240);
                         break;
                     case "p204_FailureStatus":
                         seq = new DaliSequence(TypePriority.Middle);
-                        seq.AddTwoByteCommand(193, 3);
+                        seq.AddTwoByteCommand(Const.DALI_EnableDeviceType, 3);
                         seq.AddTwoByteCommand(HighByteEins, 241);
                         break;
                     case "p204_ShortCircuit":
                         seq = new DaliSequence(TypePriority.Middle);
-                        seq.AddTwoByteCommand(193, 3);
+                        seq.AddTwoByteCommand(Const.DALI_EnableDeviceType, 3);
                         seq.AddTwoByteCommand(HighByteEins, 242);
                         break;
                     case "p204_OpenCircuit":
                         seq = new DaliSequence(TypePriority.Middle);
-                        seq.AddTwoByteCommand(193, 3);
+                        seq.AddTwoByteCommand(Const.DALI_EnableDeviceType, 3);
                         seq.AddTwoByteCommand(HighByteEins, 243);
                         break;
                     case "p204_LoadDecrease":
                         seq = new DaliSequence(TypePriority.Middle);
-                        seq.AddTwoByteCommand(193, 3);
+                        seq.AddTwoByteCommand(Const.DALI_EnableDeviceType, 3);
                         seq.AddTwoByteCommand(HighByteEins, 244);
                         break;
                     case "p204_LoadIncrease":
                         seq = new DaliSequence(TypePriority.Middle);
-                        seq.AddTwoByteCommand(193, 3);
+                        seq.AddTwoByteCommand(Const.DALI_EnableDeviceType, 3);
                         seq.AddTwoByteCommand(HighByteEins, 245);
                         break;
                     case "p204_CurrentProtectorActive":
                         seq = new DaliSequence(TypePriority.Middle);
-                        seq.AddTwoByteCommand(193, 3);
+                        seq.AddTwoByteCommand(Const.DALI_EnableDeviceType, 3);
                         seq.AddTwoByteCommand(HighByteEins, 246);
                         break;
                     case "p204_ThermalShutDown":
                         seq = new DaliSequence(TypePriority.Middle);
-                        seq.AddTwoByteCommand(193, 3);
+                        seq.AddTwoByteCommand(Const.DALI_EnableDeviceType, 3);
                         seq.AddTwoByteCommand(HighByteEins, 247);
                         break;
                     case "p204_ThermalOverload":
                         seq = new DaliSequence(TypePriority.Middle);
-                        seq.AddTwoByteCommand(193, 3);
+                        seq.AddTwoByteCommand(Const.DALI_EnableDeviceType, 3);
                         seq.AddTwoByteCommand(HighByteEins, 248);
                         break;
                     case "p204_ReferenceRunning":
                         seq = new DaliSequence(TypePriority.Middle);
-                        seq.AddTwoByteCommand(193, 3);
+                        seq.AddTwoByteCommand(Const.DALI_EnableDeviceType, 3);
                         seq.AddTwoByteCommand(HighByteEins, 249);
                         break;
                     case "p204_ReferenceMeasurementFailed":
                         seq = new DaliSequence(TypePriority.Middle);
-                        seq.AddTwoByteCommand(193, 3);
+                        seq.AddTwoByteCommand(Const.DALI_EnableDeviceType, 3);
                         seq.AddTwoByteCommand(HighByteEins, 250);
                         break;
                     case "p204_CurrentProtectorEnabled":
                         seq = new DaliSequence(TypePriority.Middle);
-                        seq.AddTwoByteCommand(193, 3);
+                        seq.AddTwoByteCommand(Const.DALI_EnableDeviceType, 3);
                         seq.AddTwoByteCommand(HighByteEins, 251);
                         break;
                     case "p204_ExtendedVersionNumber":
                         seq = new DaliSequence(TypePriority.Middle);
-                        seq.AddTwoByteCommand(193, 3);
+                        seq.AddTwoByteCommand(Const.DALI_EnableDeviceType, 3);
                         seq.AddTwoByteCommand(HighByteEins, 255);
                         break;
                 }

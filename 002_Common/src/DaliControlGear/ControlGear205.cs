@@ -474,7 +474,7 @@ namespace DaliControlGear
                             // read command addressed with HighByteEins; the read commands follow
                             // it in the same sequence, so the reply indices used in
                             // SetScanStepResult count from this point.
-                            daliSequence.AddTwoByteCommand(0xc1, 0x04);
+                            daliSequence.AddTwoByteCommand(Const.DALI_EnableDeviceType, 0x04);
                             // Reply index 1 of this sequence is read by SetScanStepResult while
                             // UserIndex is 0; a value of 1 or more marks the bank as present.
                             daliSequence.AddTwoByteCommand(HighByteEins, 0xff); 
@@ -507,12 +507,12 @@ namespace DaliControlGear
                         break;
                     case "p205_DimmingCurve":
                         daliSequence = new DaliCommunication.DaliSequence(DaliCommunication.TypePriority.Queued);
-                        daliSequence.AddTwoByteCommand(0xc1, 0x04); // open memory bank adressed by HighByteEins
+                        daliSequence.AddTwoByteCommand(Const.DALI_EnableDeviceType, 0x04); // open memory bank adressed by HighByteEins
                         daliSequence.AddTwoByteCommand(HighByteEins, 0xee);
                         break;
                     case "p205_DimmerStatus":
                         daliSequence = new DaliCommunication.DaliSequence(DaliCommunication.TypePriority.Queued);
-                        daliSequence.AddTwoByteCommand(0xc1, 0x04); // open memory bank adressed by HighByteEins
+                        daliSequence.AddTwoByteCommand(Const.DALI_EnableDeviceType, 0x04); // open memory bank adressed by HighByteEins
                         daliSequence.AddTwoByteCommand(HighByteEins, 0xef);
                         break;
                     case "p205_DimmerFeatures":
@@ -520,7 +520,7 @@ namespace DaliControlGear
                         // and 0x9c belong to, since those replies carry no item of their own.
                         dimmerCommand = DimmerCommand.Features;
                         daliSequence = new DaliCommunication.DaliSequence(DaliCommunication.TypePriority.Queued);
-                        daliSequence.AddTwoByteCommand(0xc1, 0x04); // open memory bank adressed by HighByteEins
+                        daliSequence.AddTwoByteCommand(Const.DALI_EnableDeviceType, 0x04); // open memory bank adressed by HighByteEins
                         // Three replies are expected: index 1 for this command, then 2 and 3 for
                         // the two follow-up reads.
                         daliSequence.AddTwoByteCommand(HighByteEins, 0xf0);// answer 3
@@ -532,7 +532,7 @@ namespace DaliControlGear
                         // as the low byte of the failure status.
                         dimmerCommand = DimmerCommand.FailureStatus;
                         daliSequence = new DaliCommunication.DaliSequence(DaliCommunication.TypePriority.Queued);
-                        daliSequence.AddTwoByteCommand(0xc1, 0x04); // open memory bank adressed by HighByteEins
+                        daliSequence.AddTwoByteCommand(Const.DALI_EnableDeviceType, 0x04); // open memory bank adressed by HighByteEins
                         // Two replies are expected: index 1 gives the high byte and index 2 the
                         // low byte.
                         daliSequence.AddTwoByteCommand(HighByteEins, 0xf1);// answer 2
@@ -540,27 +540,27 @@ namespace DaliControlGear
                         break;
                     case "p205_DimmerTemperature":
                         daliSequence = new DaliCommunication.DaliSequence(DaliCommunication.TypePriority.Queued);
-                        daliSequence.AddTwoByteCommand(0xc1, 0x04); // open memory bank adressed by HighByteEins
+                        daliSequence.AddTwoByteCommand(Const.DALI_EnableDeviceType, 0x04); // open memory bank adressed by HighByteEins
                         daliSequence.AddTwoByteCommand(HighByteEins, 0xf2);
                         break;
                     case "p205_RmsSupplyVoltage":
                         daliSequence = new DaliCommunication.DaliSequence(DaliCommunication.TypePriority.Queued);
-                        daliSequence.AddTwoByteCommand(0xc1, 0x04); // open memory bank adressed by HighByteEins
+                        daliSequence.AddTwoByteCommand(Const.DALI_EnableDeviceType, 0x04); // open memory bank adressed by HighByteEins
                         daliSequence.AddTwoByteCommand(HighByteEins, 0xf3);
                         break;
                     case "p205_SupplyFrequency":
                         daliSequence = new DaliCommunication.DaliSequence(DaliCommunication.TypePriority.Queued);
-                        daliSequence.AddTwoByteCommand(0xc1, 0x04); // open memory bank adressed by HighByteEins
+                        daliSequence.AddTwoByteCommand(Const.DALI_EnableDeviceType, 0x04); // open memory bank adressed by HighByteEins
                         daliSequence.AddTwoByteCommand(HighByteEins, 0xf4);
                         break;
                     case "p205_RmsLoadVoltage":
                         daliSequence = new DaliCommunication.DaliSequence(DaliCommunication.TypePriority.Queued);
-                        daliSequence.AddTwoByteCommand(0xc1, 0x04); // open memory bank adressed by HighByteEins
+                        daliSequence.AddTwoByteCommand(Const.DALI_EnableDeviceType, 0x04); // open memory bank adressed by HighByteEins
                         daliSequence.AddTwoByteCommand(HighByteEins, 0xf5);
                         break;
                     case "p205_RmsLoadCurrent":
                         daliSequence = new DaliCommunication.DaliSequence(DaliCommunication.TypePriority.Queued);
-                        daliSequence.AddTwoByteCommand(0xc1, 0x04); // open memory bank adressed by HighByteEins
+                        daliSequence.AddTwoByteCommand(Const.DALI_EnableDeviceType, 0x04); // open memory bank adressed by HighByteEins
                         daliSequence.AddTwoByteCommand(HighByteEins, 0xf6);
                         break;
                     case "p205_RealLoadPower":
@@ -568,29 +568,29 @@ namespace DaliControlGear
                         // as the low byte of the power.
                         dimmerCommand = DimmerCommand.RealLoadPower;
                         daliSequence = new DaliCommunication.DaliSequence(DaliCommunication.TypePriority.Queued);
-                        daliSequence.AddTwoByteCommand(0xc1, 0x04); // open memory bank adressed by HighByteEins
+                        daliSequence.AddTwoByteCommand(Const.DALI_EnableDeviceType, 0x04); // open memory bank adressed by HighByteEins
                         daliSequence.AddTwoByteCommand(HighByteEins, 0xf7);
                         // Reply index 2 holds the low byte of the power.
                         daliSequence.AddTwoByteCommand(HighByteEins, 0x98); //special answer in cmdText
                         break;
                     case "p205_LoadRating":
                         daliSequence = new DaliCommunication.DaliSequence(DaliCommunication.TypePriority.Queued);
-                        daliSequence.AddTwoByteCommand(0xc1, 0x04); // open memory bank adressed by HighByteEins
+                        daliSequence.AddTwoByteCommand(Const.DALI_EnableDeviceType, 0x04); // open memory bank adressed by HighByteEins
                         daliSequence.AddTwoByteCommand(HighByteEins, 0xf8);
                         break;
                     case "p205_ReferenceRunning":
                         daliSequence = new DaliCommunication.DaliSequence(DaliCommunication.TypePriority.Queued);
-                        daliSequence.AddTwoByteCommand(0xc1, 0x04); // open memory bank adressed by HighByteEins
+                        daliSequence.AddTwoByteCommand(Const.DALI_EnableDeviceType, 0x04); // open memory bank adressed by HighByteEins
                         daliSequence.AddTwoByteCommand(HighByteEins, 0xf9);
                         break;
                     case "p205_ReferenceMeasurementFailed":
                         daliSequence = new DaliCommunication.DaliSequence(DaliCommunication.TypePriority.Queued);
-                        daliSequence.AddTwoByteCommand(0xc1, 0x04); // open memory bank adressed by HighByteEins
+                        daliSequence.AddTwoByteCommand(Const.DALI_EnableDeviceType, 0x04); // open memory bank adressed by HighByteEins
                         daliSequence.AddTwoByteCommand(HighByteEins, 0xfa);
                         break;
                     case "p205_ExtendedVersionNumber":
                         daliSequence = new DaliCommunication.DaliSequence(DaliCommunication.TypePriority.Queued);
-                        daliSequence.AddTwoByteCommand(0xc1, 0x04); // open memory bank adressed by HighByteEins
+                        daliSequence.AddTwoByteCommand(Const.DALI_EnableDeviceType, 0x04); // open memory bank adressed by HighByteEins
                         daliSequence.AddTwoByteCommand(HighByteEins, 0xff);
                         break;
                     default:

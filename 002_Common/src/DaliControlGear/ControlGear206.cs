@@ -246,7 +246,7 @@ namespace DaliControlGear
                                 sendSequence = new DaliSequence(TypePriority.TypePriority4);
                                 // Every query sequence sends this two-byte frame first and the
                                 // query second, so the reply is always read at index 1.
-                                sendSequence.AddTwoByteCommand(0xc1, 0x05);
+                                sendSequence.AddTwoByteCommand(Const.DALI_EnableDeviceType, 0x05);
                                 // Detection is probed with the extended version query. Its reply
                                 // is judged in SetScanStepResult while UserIndex is still 0.
                                 sendSequence.AddTwoByteCommand(HighByteEins, 255); /*.extended command code / querry extended version number ...*/
@@ -266,32 +266,32 @@ namespace DaliControlGear
                             break;
                         case "p206_DimmingCurve":
                             sendSequence = new DaliSequence(TypePriority.TypePriority4);
-                            sendSequence.AddTwoByteCommand(0xc1, 0x05);
+                            sendSequence.AddTwoByteCommand(Const.DALI_EnableDeviceType, 0x05);
                             sendSequence.AddTwoByteCommand(HighByteEins, 238, null);
                             break;
                         case "p206_OutputLevel":
                             sendSequence = new DaliSequence(TypePriority.TypePriority4);
-                            sendSequence.AddTwoByteCommand(0xc1, 0x05);
+                            sendSequence.AddTwoByteCommand(Const.DALI_EnableDeviceType, 0x05);
                             sendSequence.AddTwoByteCommand(HighByteEins, 239, null);
                             break;
                         case "p206_ConverterFeatures":
                             sendSequence = new DaliSequence(TypePriority.TypePriority4);
-                            sendSequence.AddTwoByteCommand(0xc1, 0x05);
+                            sendSequence.AddTwoByteCommand(Const.DALI_EnableDeviceType, 0x05);
                             sendSequence.AddTwoByteCommand(HighByteEins, 240, null);
                             break;
                         case "p206_FailureStatus":
                             sendSequence = new DaliSequence(TypePriority.TypePriority4);
-                            sendSequence.AddTwoByteCommand(0xc1, 0x05);
+                            sendSequence.AddTwoByteCommand(Const.DALI_EnableDeviceType, 0x05);
                             sendSequence.AddTwoByteCommand(HighByteEins, 241, null);
                             break;
                         case "p206_ConverterStatus":
                             sendSequence = new DaliSequence(TypePriority.TypePriority4);
-                            sendSequence.AddTwoByteCommand(0xc1, 0x05);
+                            sendSequence.AddTwoByteCommand(Const.DALI_EnableDeviceType, 0x05);
                             sendSequence.AddTwoByteCommand(HighByteEins, 242, null);
                             break;
                         case "p206_ExtendedVersionNumber":
                             sendSequence = new DaliSequence(TypePriority.TypePriority4);
-                            sendSequence.AddTwoByteCommand(0xc1, 0x05);
+                            sendSequence.AddTwoByteCommand(Const.DALI_EnableDeviceType, 0x05);
                             sendSequence.AddTwoByteCommand(HighByteEins, 255, null); /*.extended command code / querry extended version number ...*/
                             break;
                     }

@@ -392,7 +392,7 @@ namespace DaliControlGear
                                 // query, so each sequence carries its own enable and does not rely
                                 // on an earlier one still being in effect.
                                 daliSequence = new DaliSequence(TypePriority.Medium);
-                                daliSequence.AddTwoByteCommand(0xC1, 6);    //enable device type 6
+                                daliSequence.AddTwoByteCommand(Const.DALI_EnableDeviceType, 6);    //enable device type 6
                                 // Sent to the unit's own address with 0xff as the second byte. The
                                 // reply is read in SetScanStepResult while UserIndex is still 0.
                                 daliSequence.AddTwoByteCommand(HighByteEins, 0xff);
@@ -425,111 +425,111 @@ namespace DaliControlGear
                 {
                     case "p207_GearType":
                         daliSequence = new DaliSequence(TypePriority.Medium);
-                        daliSequence.AddTwoByteCommand(0xC1, 6);    //enable device type 6
+                        daliSequence.AddTwoByteCommand(Const.DALI_EnableDeviceType, 6);    //enable device type 6
                         daliSequence.AddTwoByteCommand(HighByteEins, (byte)TypeCmdNr.DALI_C_DeviceType_6_QueyGearType, null);
                         break;
 
                     case "p207_DimmingCurve":
                         daliSequence = new DaliSequence(TypePriority.Medium);
-                        daliSequence.AddTwoByteCommand(0xC1, 6);    //enable device type 6
+                        daliSequence.AddTwoByteCommand(Const.DALI_EnableDeviceType, 6);    //enable device type 6
                         daliSequence.AddTwoByteCommand(HighByteEins, (byte)TypeCmdNr.DALI_C_DeviceType_6_QueryDimmingCurve, null);
                         break;
 
                     case "p207_PossibleOperatingModes":
                         daliSequence = new DaliSequence(TypePriority.Medium);
-                        daliSequence.AddTwoByteCommand(0xC1, 6);    //enable device type 6
+                        daliSequence.AddTwoByteCommand(Const.DALI_EnableDeviceType, 6);    //enable device type 6
                         daliSequence.AddTwoByteCommand(HighByteEins, (byte)TypeCmdNr.DALI_C_DeviceType_6_QueryPossibleOpertingModes, null);
                         break;
 
 
                     case "p207_Features":
                         daliSequence = new DaliSequence(TypePriority.Medium);
-                        daliSequence.AddTwoByteCommand(0xC1, 6);    //enable device type 6
+                        daliSequence.AddTwoByteCommand(Const.DALI_EnableDeviceType, 6);    //enable device type 6
                         daliSequence.AddTwoByteCommand(HighByteEins, (byte)TypeCmdNr.DALI_C_DeviceType_6_QueryFeatures, null);
                         break;
 
                     case "p207_FailureStatus":
                         daliSequence = new DaliSequence(TypePriority.Medium);
-                        daliSequence.AddTwoByteCommand(0xC1, 6);    //enable device type 6
+                        daliSequence.AddTwoByteCommand(Const.DALI_EnableDeviceType, 6);    //enable device type 6
                         daliSequence.AddTwoByteCommand(HighByteEins, (byte)TypeCmdNr.DALI_C_DeviceType_6_QueryFailureStatus, null);
                         break;
 
                     case "p207_ShortCircuit":
                         daliSequence = new DaliSequence(TypePriority.Medium);
-                        daliSequence.AddTwoByteCommand(0xC1, 6);    //enable device type 6
+                        daliSequence.AddTwoByteCommand(Const.DALI_EnableDeviceType, 6);    //enable device type 6
                         daliSequence.AddTwoByteCommand(HighByteEins, (byte)TypeCmdNr.DALI_C_DeviceType_6_QueryShortCircuit, null);
                         break;
                     case "p207_OpenCircuit":
                         daliSequence = new DaliSequence(TypePriority.Medium);
-                        daliSequence.AddTwoByteCommand(0xC1, 6);    //enable device type 6
+                        daliSequence.AddTwoByteCommand(Const.DALI_EnableDeviceType, 6);    //enable device type 6
                         daliSequence.AddTwoByteCommand(HighByteEins, (byte)TypeCmdNr.DALI_C_DeviceType_6_QueryOpenCircuit, null);
                         break;
 
                     case "p207_LoadDecrease":
                         daliSequence = new DaliSequence(TypePriority.Medium);
-                        daliSequence.AddTwoByteCommand(0xC1, 6);    //enable device type 6
+                        daliSequence.AddTwoByteCommand(Const.DALI_EnableDeviceType, 6);    //enable device type 6
                         daliSequence.AddTwoByteCommand(HighByteEins, (byte)TypeCmdNr.DALI_C_DeviceType_6_QueryLoadDecrease, null);
                         break;
 
                     case "p207_LoadIncrease":
                         daliSequence = new DaliSequence(TypePriority.Medium);
-                        daliSequence.AddTwoByteCommand(0xC1, 6);    //enable device type 6
+                        daliSequence.AddTwoByteCommand(Const.DALI_EnableDeviceType, 6);    //enable device type 6
                         daliSequence.AddTwoByteCommand(HighByteEins, (byte)TypeCmdNr.DALI_C_DeviceType_6_QueryLoadIncrease, null);
                         break;
 
                     case "p207_CurrentProtectorActive":
                         daliSequence = new DaliSequence(TypePriority.Medium);
-                        daliSequence.AddTwoByteCommand(0xC1, 6);    //enable device type 6
+                        daliSequence.AddTwoByteCommand(Const.DALI_EnableDeviceType, 6);    //enable device type 6
                         daliSequence.AddTwoByteCommand(HighByteEins, (byte)TypeCmdNr.DALI_C_DeviceType_6_QueryCurrentProtectorActive, null);
                         break;
 
                     case "p207_ThermalShutDown":
                         daliSequence = new DaliSequence(TypePriority.Medium);
-                        daliSequence.AddTwoByteCommand(0xC1, 6);    //enable device type 6
+                        daliSequence.AddTwoByteCommand(Const.DALI_EnableDeviceType, 6);    //enable device type 6
                         daliSequence.AddTwoByteCommand(HighByteEins, (byte)TypeCmdNr.DALI_C_DeviceType_6_QueryThermalShutDown, null);
                         break;
                     case "p207_ThermalOverload":
                         daliSequence = new DaliSequence(TypePriority.Medium);
-                        daliSequence.AddTwoByteCommand(0xC1, 6);    //enable device type 6
+                        daliSequence.AddTwoByteCommand(Const.DALI_EnableDeviceType, 6);    //enable device type 6
                         daliSequence.AddTwoByteCommand(HighByteEins, (byte)TypeCmdNr.DALI_C_DeviceType_6_QueryThermalOverload, null);
                         break;
 
                     case "p207_ReferenceRunning":
                         daliSequence = new DaliSequence(TypePriority.Medium);
-                        daliSequence.AddTwoByteCommand(0xC1, 6);    //enable device type 6
+                        daliSequence.AddTwoByteCommand(Const.DALI_EnableDeviceType, 6);    //enable device type 6
                         daliSequence.AddTwoByteCommand(HighByteEins, (byte)TypeCmdNr.DALI_C_DeviceType_6_QueryReferenceRunning, null);
                         break;
 
                     case "p207_ReferenceMeasurementFailed":
                         daliSequence = new DaliSequence(TypePriority.Medium);
-                        daliSequence.AddTwoByteCommand(0xC1, 6);    //enable device type 6
+                        daliSequence.AddTwoByteCommand(Const.DALI_EnableDeviceType, 6);    //enable device type 6
                         daliSequence.AddTwoByteCommand(HighByteEins, (byte)TypeCmdNr.DALI_C_DeviceType_6_QueryReferenceMeasurmentFailed, null);
                         break;
 
                     case "p207_CurrentProtectorEnabled":
                         daliSequence = new DaliSequence(TypePriority.Medium);
-                        daliSequence.AddTwoByteCommand(0xC1, 6);    //enable device type 6
+                        daliSequence.AddTwoByteCommand(Const.DALI_EnableDeviceType, 6);    //enable device type 6
                         daliSequence.AddTwoByteCommand(HighByteEins, (byte)TypeCmdNr.DALI_C_DeviceType_6_QueryCurrentProtectorEnabled, null);
                         break;
                     case "p207_OperatingMode":
                         daliSequence = new DaliSequence(TypePriority.Medium);
-                        daliSequence.AddTwoByteCommand(0xC1, 6);    //enable device type 6
+                        daliSequence.AddTwoByteCommand(Const.DALI_EnableDeviceType, 6);    //enable device type 6
                         daliSequence.AddTwoByteCommand(HighByteEins, (byte)TypeCmdNr.DALI_C_DeviceType_6_QueryOperationMode, null);
                         break;
 
                     case "p207_FastFadeTime":
                         daliSequence = new DaliSequence(TypePriority.Medium);
-                        daliSequence.AddTwoByteCommand(0xC1, 6);    //enable device type 6
+                        daliSequence.AddTwoByteCommand(Const.DALI_EnableDeviceType, 6);    //enable device type 6
                         daliSequence.AddTwoByteCommand(HighByteEins, (byte)TypeCmdNr.DALI_C_DeviceType_6_QueryFastFadeTime, null);
                         break;
                     case "p207_MinFastFadeTime":
                         daliSequence = new DaliSequence(TypePriority.Medium);
-                        daliSequence.AddTwoByteCommand(0xC1, 6);    //enable device type 6
+                        daliSequence.AddTwoByteCommand(Const.DALI_EnableDeviceType, 6);    //enable device type 6
                         daliSequence.AddTwoByteCommand(HighByteEins, (byte)TypeCmdNr.DALI_C_DeviceType_6_QueryMinFastFadeTime, null);
                         break;
                     case "p207_ExtendedVersionNumber":
                         daliSequence = new DaliSequence(TypePriority.Medium);
-                        daliSequence.AddTwoByteCommand(0xC1, 6);    //enable device type 6
+                        daliSequence.AddTwoByteCommand(Const.DALI_EnableDeviceType, 6);    //enable device type 6
                         daliSequence.AddTwoByteCommand(HighByteEins, (byte)TypeCmdNr.DALI_C_QueryExtendedVersionNumber, null);
                         break;
                 }

@@ -295,7 +295,7 @@ namespace DaliControlGear
                         if (p208_Detected.Valid == false)
                         {
                             sequence = new DaliSequence(TypePriority.Sub);
-                            sequence.AddTwoByteCommand(0xC1, 7);
+                            sequence.AddTwoByteCommand(Const.DALI_EnableDeviceType, 7);
                             // Detection step: 0xC1 with data 7 enables the device type 7 extended
                             // commands for the following command only. The reply to the second
                             // frame decides p208_Detected in SetScanStepResult, where any value of
@@ -340,57 +340,57 @@ namespace DaliControlGear
                         // The device type enable is repeated before every extended query because
                         // it covers only the next command. Dropping it would send the query as an
                         // unextended command.
-                        sequence.AddTwoByteCommand(0xC1, 7);
+                        sequence.AddTwoByteCommand(Const.DALI_EnableDeviceType, 7);
                         sequence.AddTwoByteCommand(HighByteEins, 0xF2, null);
                         break;
                     case "p208_UpSwitchOffThreshold":
                         sequence = new DaliSequence(TypePriority.Sub);
-                        sequence.AddTwoByteCommand(0xC1, 7);
+                        sequence.AddTwoByteCommand(Const.DALI_EnableDeviceType, 7);
                         sequence.AddTwoByteCommand(HighByteEins, 0xF3, null);
                         break;
                     case "p208_DownSwitchOnThreshold":
                         sequence = new DaliSequence(TypePriority.Sub);
-                        sequence.AddTwoByteCommand(0xC1, 7);
+                        sequence.AddTwoByteCommand(Const.DALI_EnableDeviceType, 7);
                         sequence.AddTwoByteCommand(HighByteEins, 0xF4, null);
                         break;
                     case "p208_DownSwitchOffThreshold":
                         sequence = new DaliSequence(TypePriority.Sub);
-                        sequence.AddTwoByteCommand(0xC1, 7);
+                        sequence.AddTwoByteCommand(Const.DALI_EnableDeviceType, 7);
                         sequence.AddTwoByteCommand(HighByteEins, 0xF5, null);
                         break;
                     case "p208_ErrorHoldOffTime":
                         sequence = new DaliSequence(TypePriority.Sub);
-                        sequence.AddTwoByteCommand(0xC1, 7);
+                        sequence.AddTwoByteCommand(Const.DALI_EnableDeviceType, 7);
                         sequence.AddTwoByteCommand(HighByteEins, 0xF6, null);
                         break;
                     case "p208_Features":
                         sequence = new DaliSequence(TypePriority.Sub);
-                        sequence.AddTwoByteCommand(0xC1, 7);
+                        sequence.AddTwoByteCommand(Const.DALI_EnableDeviceType, 7);
                         sequence.AddTwoByteCommand(HighByteEins, 0xF0, null);
                         break;
                     case "p208_GearType":
                         sequence = new DaliSequence(TypePriority.Sub);
-                        sequence.AddTwoByteCommand(0xC1, 7);
+                        sequence.AddTwoByteCommand(Const.DALI_EnableDeviceType, 7);
                         sequence.AddTwoByteCommand(HighByteEins, 0xF7, null);
                         break;
                     case "p208_SwitchStatus":
                         sequence = new DaliSequence(TypePriority.Sub);
-                        sequence.AddTwoByteCommand(0xC1, 7);
+                        sequence.AddTwoByteCommand(Const.DALI_EnableDeviceType, 7);
                         sequence.AddTwoByteCommand(HighByteEins, 0xF1, null);
                         break;
                     case "p208_ReferenceRunning":
                         sequence = new DaliSequence(TypePriority.Sub);
-                        sequence.AddTwoByteCommand(0xC1, 7);
+                        sequence.AddTwoByteCommand(Const.DALI_EnableDeviceType, 7);
                         sequence.AddTwoByteCommand(HighByteEins, 0xF9, null);
                         break;
                     case "p208_ReferenceMeasurementFailed":
                         sequence = new DaliSequence(TypePriority.Sub);
-                        sequence.AddTwoByteCommand(0xC1, 7);
+                        sequence.AddTwoByteCommand(Const.DALI_EnableDeviceType, 7);
                         sequence.AddTwoByteCommand(HighByteEins, 0xFA, null);
                         break;
                     case "p208_Version":
                         sequence = new DaliSequence(TypePriority.Sub);
-                        sequence.AddTwoByteCommand(0xC1, 7);
+                        sequence.AddTwoByteCommand(Const.DALI_EnableDeviceType, 7);
                         sequence.AddTwoByteCommand(HighByteEins, 0xFF, null);
                         break;
                     default:

@@ -491,7 +491,7 @@ namespace DaliControlGear
 			// the gear ignore the first.
 			case "fadeTime":
 				{
-					sequence.AddTwoByteCommand( 0xA3, fadeTime.Wert );
+					sequence.AddTwoByteCommand( Const.DALI_Dtr, fadeTime.Wert );
 					sequence.AddTwoByteCommand( address, 46 );
 					sequence.AddTwoByteCommand( address, 46 );
 				}
@@ -499,7 +499,7 @@ namespace DaliControlGear
 				
 			case "fadeRate":
 				{
-					sequence.AddTwoByteCommand( 0xA3, fadeRate.Wert );
+					sequence.AddTwoByteCommand( Const.DALI_Dtr, fadeRate.Wert );
 					sequence.AddTwoByteCommand( address, 47 );
 					sequence.AddTwoByteCommand( address, 47 );
 				}
@@ -507,7 +507,7 @@ namespace DaliControlGear
 				
 			case "levelMin":
 				{
-					sequence.AddTwoByteCommand( 0xA3, levelMin.Wert );
+					sequence.AddTwoByteCommand( Const.DALI_Dtr, levelMin.Wert );
 					sequence.AddTwoByteCommand( address, 43 );
 					sequence.AddTwoByteCommand( address, 43 );
 				}
@@ -515,7 +515,7 @@ namespace DaliControlGear
 
 			case "levelMax":
 				{
-					sequence.AddTwoByteCommand( 0xA3, levelMax.Wert );
+					sequence.AddTwoByteCommand( Const.DALI_Dtr, levelMax.Wert );
 					sequence.AddTwoByteCommand( address, 42 );
 					sequence.AddTwoByteCommand( address, 42 );
 				}
@@ -523,7 +523,7 @@ namespace DaliControlGear
 				
 			case "levelPowerOn":
 				{
-					sequence.AddTwoByteCommand( 0xA3, levelPowerOn.Wert );
+					sequence.AddTwoByteCommand( Const.DALI_Dtr, levelPowerOn.Wert );
 					sequence.AddTwoByteCommand( address, 45 );
 					sequence.AddTwoByteCommand( address, 45 );
 				}
@@ -531,7 +531,7 @@ namespace DaliControlGear
 
 			case "levelSysFailure":
 				{
-					sequence.AddTwoByteCommand( 0xA3, levelSysFailure.Wert );
+					sequence.AddTwoByteCommand( Const.DALI_Dtr, levelSysFailure.Wert );
 					sequence.AddTwoByteCommand( address, 44 );
 					sequence.AddTwoByteCommand( address, 44 );
 				}
@@ -539,7 +539,7 @@ namespace DaliControlGear
 				
 			case "scene_0":
 				{
-					sequence.AddTwoByteCommand( 0xA3, scenes[ 0 ].Wert );
+					sequence.AddTwoByteCommand( Const.DALI_Dtr, scenes[ 0 ].Wert );
 					sequence.AddTwoByteCommand( address, 64 );
 					sequence.AddTwoByteCommand( address, 64 );
 				}
@@ -547,7 +547,7 @@ namespace DaliControlGear
 				
 			case "scene_1":
 				{
-					sequence.AddTwoByteCommand( 0xA3, scenes[ 1 ].Wert );
+					sequence.AddTwoByteCommand( Const.DALI_Dtr, scenes[ 1 ].Wert );
 					sequence.AddTwoByteCommand( address, 65 );
 					sequence.AddTwoByteCommand( address, 65 );
 				}
@@ -555,7 +555,7 @@ namespace DaliControlGear
 				
 			case "scene_2":
 				{
-					sequence.AddTwoByteCommand( 0xA3, scenes[ 2 ].Wert );
+					sequence.AddTwoByteCommand( Const.DALI_Dtr, scenes[ 2 ].Wert );
 					sequence.AddTwoByteCommand( address, 66 );
 					sequence.AddTwoByteCommand( address, 66 );
 				}
@@ -563,7 +563,7 @@ namespace DaliControlGear
 
 			case "scene_3":
 				{
-					sequence.AddTwoByteCommand( 0xA3, scenes[ 3 ].Wert );
+					sequence.AddTwoByteCommand( Const.DALI_Dtr, scenes[ 3 ].Wert );
 					sequence.AddTwoByteCommand( address, 67 );
 					sequence.AddTwoByteCommand( address, 67 );
 				}
@@ -571,7 +571,7 @@ namespace DaliControlGear
 				
 			case "scene_4":
 				{
-					sequence.AddTwoByteCommand( 0xA3, scenes[ 4 ].Wert );
+					sequence.AddTwoByteCommand( Const.DALI_Dtr, scenes[ 4 ].Wert );
 					sequence.AddTwoByteCommand( address, 68 );
 					sequence.AddTwoByteCommand( address, 68 );
 				}
@@ -579,7 +579,7 @@ namespace DaliControlGear
 				
 			case "scene_5":
 				{
-					sequence.AddTwoByteCommand( 0xA3, scenes[ 5 ].Wert );
+					sequence.AddTwoByteCommand( Const.DALI_Dtr, scenes[ 5 ].Wert );
 					sequence.AddTwoByteCommand( address, 69 );
 					sequence.AddTwoByteCommand( address, 69 );
 				}
@@ -587,7 +587,7 @@ namespace DaliControlGear
 				
 			case "scene_6":
 				{
-					sequence.AddTwoByteCommand( 0xA3, scenes[ 6 ].Wert );
+					sequence.AddTwoByteCommand( Const.DALI_Dtr, scenes[ 6 ].Wert );
 					sequence.AddTwoByteCommand( address, 70 );
 					sequence.AddTwoByteCommand( address, 70 );
 				}
@@ -595,7 +595,7 @@ namespace DaliControlGear
 				
 			case "scene_7":
 				{
-					sequence.AddTwoByteCommand( 0xA3, scenes[ 7 ].Wert );
+					sequence.AddTwoByteCommand( Const.DALI_Dtr, scenes[ 7 ].Wert );
 					sequence.AddTwoByteCommand( address, 71 );
 					sequence.AddTwoByteCommand( address, 71 );
 				}
@@ -603,7 +603,7 @@ namespace DaliControlGear
 				
 			case "scene_8":
 				{
-					sequence.AddTwoByteCommand( 0xA3, scenes[ 8 ].Wert );
+					sequence.AddTwoByteCommand( Const.DALI_Dtr, scenes[ 8 ].Wert );
 					sequence.AddTwoByteCommand( address, 72 );
 					sequence.AddTwoByteCommand( address, 72 );
 				}
@@ -611,7 +611,7 @@ namespace DaliControlGear
 
 			case "scene_9":
 				{
-					sequence.AddTwoByteCommand( 0xA3, scenes[ 9 ].Wert );
+					sequence.AddTwoByteCommand( Const.DALI_Dtr, scenes[ 9 ].Wert );
 					sequence.AddTwoByteCommand( address, 73 );
 					sequence.AddTwoByteCommand( address, 73 );
 				}
@@ -619,7 +619,7 @@ namespace DaliControlGear
 				
 			case "scene_10":
 				{
-					sequence.AddTwoByteCommand( 0xA3, scenes[ 10 ].Wert );
+					sequence.AddTwoByteCommand( Const.DALI_Dtr, scenes[ 10 ].Wert );
 					sequence.AddTwoByteCommand( address, 74 );
 					sequence.AddTwoByteCommand( address, 74 );
 				}
@@ -627,7 +627,7 @@ namespace DaliControlGear
 				
 			case "scene_11":
 				{
-					sequence.AddTwoByteCommand( 0xA3, scenes[ 11 ].Wert );
+					sequence.AddTwoByteCommand( Const.DALI_Dtr, scenes[ 11 ].Wert );
 					sequence.AddTwoByteCommand( address, 75 );
 					sequence.AddTwoByteCommand( address, 75 );
 				}
@@ -635,7 +635,7 @@ namespace DaliControlGear
 				
 			case "scene_12":
 				{
-					sequence.AddTwoByteCommand( 0xA3, scenes[ 12 ].Wert );
+					sequence.AddTwoByteCommand( Const.DALI_Dtr, scenes[ 12 ].Wert );
 					sequence.AddTwoByteCommand( address, 76 );
 					sequence.AddTwoByteCommand( address, 76 );
 				}
@@ -643,7 +643,7 @@ namespace DaliControlGear
 				
 			case "scene_13":
 				{
-					sequence.AddTwoByteCommand( 0xA3, scenes[ 13 ].Wert );
+					sequence.AddTwoByteCommand( Const.DALI_Dtr, scenes[ 13 ].Wert );
 					sequence.AddTwoByteCommand( address, 77 );
 					sequence.AddTwoByteCommand( address, 77 );
 				}
@@ -651,7 +651,7 @@ namespace DaliControlGear
 
 			case "scene_14":
 				{
-					sequence.AddTwoByteCommand( 0xA3, scenes[ 14 ].Wert );
+					sequence.AddTwoByteCommand( Const.DALI_Dtr, scenes[ 14 ].Wert );
 					sequence.AddTwoByteCommand( address, 78 );
 					sequence.AddTwoByteCommand( address, 78 );
 				}
@@ -659,7 +659,7 @@ namespace DaliControlGear
 				
 			case "scene_15":
 				{
-					sequence.AddTwoByteCommand( 0xA3, scenes[ 15 ].Wert );
+					sequence.AddTwoByteCommand( Const.DALI_Dtr, scenes[ 15 ].Wert );
 					sequence.AddTwoByteCommand( address, 79 );
 					sequence.AddTwoByteCommand( address, 79 );
 				}
@@ -737,11 +737,11 @@ namespace DaliControlGear
 					
 					// Fade time 0 and fade rate 7 match the defaults used by the constructor and
 					// by ResetGear.
-					sequence.AddTwoByteCommand( 0xA3, 0 );
+					sequence.AddTwoByteCommand( Const.DALI_Dtr, 0 );
 					sequence.AddTwoByteCommand( 0xFF, 46 );
 					sequence.AddTwoByteCommand( 0xFF, 46 );
 					
-					sequence.AddTwoByteCommand( 0xA3, 0x07 );
+					sequence.AddTwoByteCommand( Const.DALI_Dtr, 0x07 );
 					sequence.AddTwoByteCommand( 0xFF, 47 );
 					sequence.AddTwoByteCommand( 0xFF, 47 );
 					
@@ -751,14 +751,14 @@ namespace DaliControlGear
 					
 					byte levelPhysMinDefault = Options.GetOptionByte( "defaultLevelPhysMin" );
 					
-					sequence.AddTwoByteCommand( 0xA3, levelPhysMinDefault );
+					sequence.AddTwoByteCommand( Const.DALI_Dtr, levelPhysMinDefault );
 					sequence.AddTwoByteCommand( 0xFF, 43 );
 					sequence.AddTwoByteCommand( 0xFF, 43 );
 					daliSequenceContainerPorts.AddSequence( sequence, port );
 					
 					sequence = new DaliSequence( TypePriority.C );
 					
-					sequence.AddTwoByteCommand( 0xA3, 254 );
+					sequence.AddTwoByteCommand( Const.DALI_Dtr, 254 );
 					sequence.AddTwoByteCommand( 0xFF, 42 );
 					sequence.AddTwoByteCommand( 0xFF, 42 );
 					
@@ -785,7 +785,7 @@ namespace DaliControlGear
                     {
 						sequence = new DaliSequence( TypePriority.C );
 						
-						sequence.AddTwoByteCommand( 0xA3, defaultLevelPowerOn.Wert );
+						sequence.AddTwoByteCommand( Const.DALI_Dtr, defaultLevelPowerOn.Wert );
 						sequence.AddTwoByteCommand( 0xFF, 45 );
 						sequence.AddTwoByteCommand( 0xFF, 45 );
 						
@@ -796,7 +796,7 @@ namespace DaliControlGear
                     {
 						sequence = new DaliSequence( TypePriority.C );
 						
-						sequence.AddTwoByteCommand( 0xA3, defaultLevelSysFailure.Wert );
+						sequence.AddTwoByteCommand( Const.DALI_Dtr, defaultLevelSysFailure.Wert );
 						sequence.AddTwoByteCommand( 0xFF, 44 );
 						sequence.AddTwoByteCommand( 0xFF, 44 );
 						

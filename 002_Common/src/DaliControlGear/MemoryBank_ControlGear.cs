@@ -48,12 +48,12 @@ namespace DaliControlGear
 
 		public override void AddCommandSetBank(DaliSequence daliSequence)
 		{
-			daliSequence.AddTwoByteCommand(195, bankNumber, null);
+			daliSequence.AddTwoByteCommand(Const.DALI_Dtr1, bankNumber, null);
 		}
 
 		public override void AddCommandSetAddress(DaliSequence daliSequence, byte address)
 		{
-			daliSequence.AddTwoByteCommand(163, address, null);
+			daliSequence.AddTwoByteCommand(Const.DALI_Dtr, address, null);
 		}
 
 		public override void AddCommandQueryContent(DaliSequence daliSequence)
