@@ -996,7 +996,7 @@ else
                 // broadcastDevice option is set.
                 if (shortAddress + 4 >= 64)
                 { if (OptionData.GetOptionBool("broadcastDevice"))
-                    { sequence.AddTwoByteCommand(255, (byte)TypeCmdNr.DALI_C_QueryVersionNumber, null);
+                    { sequence.AddTwoByteCommand(Constant.addressBroadcast, (byte)TypeCmdNr.DALI_C_QueryVersionNumber, null);
                     }
                 }
             }
