@@ -511,8 +511,8 @@ namespace DaliCommunication
                     }
 
                     // set request
-                    string ip41 = ip[0].ToString("X2") + ip[1].ToString("X2") + ip[2].ToString("X2") + ip[3].ToString("X2");
-                    string request = "PAUL " + ip41;
+                    string hexIpAddress = ip[0].ToString("X2") + ip[1].ToString("X2") + ip[2].ToString("X2") + ip[3].ToString("X2");
+                    string request = "PAUL " + hexIpAddress;
 
                     udpServer.Senden(request, "255.255.255.255", 5000);
                 }

@@ -436,7 +436,7 @@ namespace DaliCommunication
                 ulong g;
                 uint gl;
                 ulong gh, featureValue;
-                DaliUnitContainer dwContainer;
+                DaliUnitContainer daliUnitContainer;
 
                 switch (daliEvent.type)
                 {
@@ -517,11 +517,11 @@ namespace DaliCommunication
                             // The container gets the same value so it can update its feature data
                             // for this unit; if the unit has no such container only the local
                             // value changes.
-                            dwContainer = daliUnit.UserGetElementByXmlName(
+                            daliUnitContainer = daliUnit.UserGetElementByXmlName(
                                 typeof(DaliUnitContainer).Name) as DaliUnitContainer;
-                            if (dwContainer != null)
+                            if (daliUnitContainer != null)
                             {
-                                dwContainer.UpdateFeature(daliUnit, featureValue);
+                                daliUnitContainer.UpdateFeature(daliUnit, featureValue);
                             }
                         }
                         break;
