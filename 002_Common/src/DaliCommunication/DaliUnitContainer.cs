@@ -80,7 +80,7 @@ namespace DaliCommunication
                     DaliUnitAddEventHandler value2 = (DaliUnitAddEventHandler)System.Delegate.Combine(comparand, value);
                     temp = System.Threading.Interlocked.CompareExchange<DaliUnitAddEventHandler>(ref cb, value2, comparand);
                 }
-                while ((DaliUnitAddEventHandler)temp != comparand);
+                while (temp != comparand);
             }
 
             // reset callback handler
@@ -95,7 +95,7 @@ namespace DaliCommunication
                     DaliUnitAddEventHandler value2 = (DaliUnitAddEventHandler)System.Delegate.Remove(comparand, value);
                     temp = System.Threading.Interlocked.CompareExchange<DaliUnitAddEventHandler>(ref cb, value2, comparand);
                 }
-                while ((DaliUnitAddEventHandler)temp != comparand);
+                while (temp != comparand);
             }
         }
 
@@ -511,8 +511,8 @@ namespace DaliCommunication
                     }
 
                     // set request
-                    string ip41 = ip[0].ToString("X2") + ip[1].ToString("X2") + ip[2].ToString("X2") + ip[3].ToString("X2");
-                    string request = "PAUL " + ip41;
+                    string hexIpAddress = ip[0].ToString("X2") + ip[1].ToString("X2") + ip[2].ToString("X2") + ip[3].ToString("X2");
+                    string request = "PAUL " + hexIpAddress;
 
                     udpServer.Senden(request, "255.255.255.255", 5000);
                 }

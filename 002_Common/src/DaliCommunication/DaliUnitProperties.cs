@@ -435,8 +435,8 @@ namespace DaliCommunication
                 bool valid;
                 ulong g;
                 uint gl;
-                ulong gh, tl;
-                DaliUnitContainer dwContainer;
+                ulong gh, featureValue;
+                DaliUnitContainer daliUnitContainer;
 
                 switch (daliEvent.type)
                 {
@@ -506,22 +506,22 @@ namespace DaliCommunication
                     case TypeDaliEventType.Feature:
                         // The 32 bits of time form the upper part, and bitSize, b2, b1 and b0 the
                         // low four bytes, e.g. time 0x1 with b0 0x05 gives 0x100000005.
-                        tl = (ulong)daliEvent.time << 32;
-                        tl |= (ulong)daliEvent.bitSize << 24;
-                        tl |= (ulong)daliEvent.b2 << 16;
-                        tl |= (ulong)daliEvent.b1 << 8;
-                        tl |= daliEvent.b0;
-                        feature.ValidWert = tl;
+                        featureValue = (ulong)daliEvent.time << 32;
+                        featureValue |= (ulong)daliEvent.bitSize << 24;
+                        featureValue |= (ulong)daliEvent.b2 << 16;
+                        featureValue |= (ulong)daliEvent.b1 << 8;
+                        featureValue |= daliEvent.b0;
+                        feature.ValidWert = featureValue;
                         if (daliUnit != null)
                         {
                             // The container gets the same value so it can update its feature data
                             // for this unit; if the unit has no such container only the local
                             // value changes.
-                            dwContainer = daliUnit.UserGetElementByXmlName(
+                            daliUnitContainer = daliUnit.UserGetElementByXmlName(
                                 typeof(DaliUnitContainer).Name) as DaliUnitContainer;
-                            if (dwContainer != null)
+                            if (daliUnitContainer != null)
                             {
-                                dwContainer.UpdateFeature(daliUnit, tl);
+                                daliUnitContainer.UpdateFeature(daliUnit, featureValue);
                             }
                         }
                         break;
@@ -590,7 +590,7 @@ namespace DaliCommunication
 
             // Sticky across the calls: the serial counts as valid once any byte is neither 0x00
             // nor 0xFF, so all-0x00 or all-0xFF reads as not set.
-            valid |= (val != (byte)0) && (val != (byte)0xff);
+            valid |= (val != 0) && (val != 0xff);
             str = val.ToString("X2");
 
             return (str);

@@ -66,7 +66,7 @@ namespace DaliControlGear
             // This address byte is the short address shifted left by one with bit 0 set. Short
             // address 5 gives 0x0B. The unaddressed value 255 shifts to 0x1FF, and the cast cuts
             // that to 0xFF.
-            return (byte)(shortAddress.Wert << 1 | (byte)(1));
+            return (byte)(shortAddress.Wert << 1 | 1);
          }
       }
 
@@ -242,7 +242,7 @@ namespace DaliControlGear
                 if (randomHigh.Valid && randomMid.Valid && randomLow.Valid)
                 {
                     // The three bytes are combined high to low. 0x12, 0x34 and 0x56 give 0x123456.
-                    random.ValidWert = (UInt32)randomHigh.Wert << 16 | (UInt32)randomMid.Wert << 8 | (UInt32)randomLow.Wert;
+                    random.ValidWert = (UInt32)randomHigh.Wert << 16 | (UInt32)randomMid.Wert << 8 | randomLow.Wert;
                 }
                 return random;
             }
@@ -661,7 +661,7 @@ namespace DaliControlGear
                             }
                             else
                             {
-                                tempAddr = (byte)shortAddress.Wert;
+                                tempAddr = shortAddress.Wert;
                             }
 
                             return new StringObject(tempAddr.ToString());
@@ -1299,10 +1299,10 @@ namespace DaliControlGear
                   if (qtiGear == false)
                   {
                      ValidString tempString = new ValidString();
-                     StringObject susoInfo = memoryBank.GetDataItemStringObject("firmwareVersion");
-                     if (susoInfo.status == TypeStringObjcetState.Valid)
+                     StringObject firmwareVersion = memoryBank.GetDataItemStringObject("firmwareVersion");
+                     if (firmwareVersion.status == TypeStringObjcetState.Valid)
                      {
-                        tempString.ValidText = susoInfo.text;
+                        tempString.ValidText = firmwareVersion.text;
                      }
                      valueRange.CaptureValidString(tempString);
                   }
@@ -1794,8 +1794,8 @@ namespace DaliControlGear
                                         // SetScanStepResult takes them from reply index 2 onward.
                                         if (scanManager.GetItemName().Equals("xSerialNumber"))
                                         {
-                                            daliSequence.AddTwoByteCommand(195, 0x00, null);
-                                            daliSequence.AddTwoByteCommand(163, 11, null);
+                                            daliSequence.AddTwoByteCommand(Const.DALI_Dtr1, 0x00, null);
+                                            daliSequence.AddTwoByteCommand(Const.DALI_Dtr, 11, null);
 
                                             daliSequence.AddTwoByteCommand(HighByteEins, 197, null);
                                             daliSequence.AddTwoByteCommand(HighByteEins, 197, null);
@@ -1804,8 +1804,8 @@ namespace DaliControlGear
                                         }
                                         else
                                         {
-                                            daliSequence.AddTwoByteCommand(195, 0x00, null);
-                                            daliSequence.AddTwoByteCommand(163, 3, null);
+                                            daliSequence.AddTwoByteCommand(Const.DALI_Dtr1, 0x00, null);
+                                            daliSequence.AddTwoByteCommand(Const.DALI_Dtr, 3, null);
 
                                             daliSequence.AddTwoByteCommand(HighByteEins, 197, null);
                                             daliSequence.AddTwoByteCommand(HighByteEins, 197, null);
@@ -1900,7 +1900,7 @@ namespace DaliControlGear
                                             {
                                                 // Replies 2 to 7 are stored at memory addresses 3 to
                                                 // 8.
-                                                memoryBank.SetMemoryValue((byte)(bb + (byte)(3)), sequence.GetReplyType((byte)(bb + 2)), sequence.GetReplyValue((byte)(bb + 2)));
+                                                memoryBank.SetMemoryValue((byte)(bb + 3), sequence.GetReplyType((byte)(bb + 2)), sequence.GetReplyValue((byte)(bb + 2)));
                                             }
                                         }
 

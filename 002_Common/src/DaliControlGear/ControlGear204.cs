@@ -122,46 +122,46 @@ namespace DaliControlGear
 
             // p204_Detected and p204_ExtendedVersionNumber are built without the change log
             // argument, unlike the other items.
-            p204_Detected = new ValidBool((DataItemDiscriptor)dataItemList.GetDataItemByName("p204_Detected"), this);
+            p204_Detected = new ValidBool(dataItemList.GetDataItemByName("p204_Detected"), this);
             dataItems.Add(p204_Detected);
 
-            p204_FailureStatus = new ValidByte((DataItemDiscriptor)dataItemList.GetDataItemByName("p204_FailureStatus"), this, dataChangeLog);
+            p204_FailureStatus = new ValidByte(dataItemList.GetDataItemByName("p204_FailureStatus"), this, dataChangeLog);
             dataItems.Add(p204_FailureStatus);
 
-            p204_ReferenceRunning = new ValidBool((DataItemDiscriptor)dataItemList.GetDataItemByName("p204_ReferenceRunning"), this, dataChangeLog);
+            p204_ReferenceRunning = new ValidBool(dataItemList.GetDataItemByName("p204_ReferenceRunning"), this, dataChangeLog);
             dataItems.Add(p204_ReferenceRunning);
 
-            p204_ReferenceMeasurementFailed = new ValidBool((DataItemDiscriptor)dataItemList.GetDataItemByName("p204_ReferenceMeasurementFailed"), this, dataChangeLog);
+            p204_ReferenceMeasurementFailed = new ValidBool(dataItemList.GetDataItemByName("p204_ReferenceMeasurementFailed"), this, dataChangeLog);
             dataItems.Add(p204_ReferenceMeasurementFailed);
 
-            p204_CurrentProtectorEnabled = new ValidBool((DataItemDiscriptor)dataItemList.GetDataItemByName("p204_CurrentProtectorEnabled"), this, dataChangeLog);
+            p204_CurrentProtectorEnabled = new ValidBool(dataItemList.GetDataItemByName("p204_CurrentProtectorEnabled"), this, dataChangeLog);
             dataItems.Add(p204_CurrentProtectorEnabled);
 
-            p204_FeatureByte = new ValidByte((DataItemDiscriptor)dataItemList.GetDataItemByName("p204_FeatureByte"), this, dataChangeLog);
+            p204_FeatureByte = new ValidByte(dataItemList.GetDataItemByName("p204_FeatureByte"), this, dataChangeLog);
             dataItems.Add(p204_FeatureByte);
 
-            p204_ShortCircuit = new ValidBool((DataItemDiscriptor)dataItemList.GetDataItemByName("p204_ShortCircuit"), this, dataChangeLog);
+            p204_ShortCircuit = new ValidBool(dataItemList.GetDataItemByName("p204_ShortCircuit"), this, dataChangeLog);
             dataItems.Add(p204_ShortCircuit);
 
-            p204_OpenCircuit = new ValidBool((DataItemDiscriptor)dataItemList.GetDataItemByName("p204_OpenCircuit"), this, dataChangeLog);
+            p204_OpenCircuit = new ValidBool(dataItemList.GetDataItemByName("p204_OpenCircuit"), this, dataChangeLog);
             dataItems.Add(p204_OpenCircuit);
 
-            p204_LoadDecrease = new ValidBool((DataItemDiscriptor)dataItemList.GetDataItemByName("p204_LoadDecrease"), this, dataChangeLog);
+            p204_LoadDecrease = new ValidBool(dataItemList.GetDataItemByName("p204_LoadDecrease"), this, dataChangeLog);
             dataItems.Add(p204_LoadDecrease);
 
-            p204_LoadIncrease = new ValidBool((DataItemDiscriptor)dataItemList.GetDataItemByName("p204_LoadIncrease"), this, dataChangeLog);
+            p204_LoadIncrease = new ValidBool(dataItemList.GetDataItemByName("p204_LoadIncrease"), this, dataChangeLog);
             dataItems.Add(p204_LoadIncrease);
 
-            p204_CurrentProtectorActive = new ValidBool((DataItemDiscriptor)dataItemList.GetDataItemByName("p204_CurrentProtectorActive"), this, dataChangeLog);
+            p204_CurrentProtectorActive = new ValidBool(dataItemList.GetDataItemByName("p204_CurrentProtectorActive"), this, dataChangeLog);
             dataItems.Add(p204_CurrentProtectorActive);
 
-            p204_ThermalShutDown = new ValidBool((DataItemDiscriptor)dataItemList.GetDataItemByName("p204_ThermalShutDown"), this, dataChangeLog);
+            p204_ThermalShutDown = new ValidBool(dataItemList.GetDataItemByName("p204_ThermalShutDown"), this, dataChangeLog);
             dataItems.Add(p204_ThermalShutDown);
 
-            p204_ThermalOverload = new ValidBool((DataItemDiscriptor)dataItemList.GetDataItemByName("p204_ThermalOverload"), this, dataChangeLog);
+            p204_ThermalOverload = new ValidBool(dataItemList.GetDataItemByName("p204_ThermalOverload"), this, dataChangeLog);
             dataItems.Add(p204_ThermalOverload);
 
-            p204_ExtendedVersionNumber = new ValidByte((DataItemDiscriptor)dataItemList.GetDataItemByName("p204_ExtendedVersionNumber"), this);
+            p204_ExtendedVersionNumber = new ValidByte(dataItemList.GetDataItemByName("p204_ExtendedVersionNumber"), this);
             dataItems.Add(p204_ExtendedVersionNumber);
         }
 
@@ -322,7 +322,7 @@ namespace DaliControlGear
                             // Each query is a pair of commands sent as one sequence; the first
                             // command is the same for every item and only the second differs.
                             seq = new DaliSequence(TypePriority.Middle);
-                            seq.AddTwoByteCommand(193, 3);
+                            seq.AddTwoByteCommand(Const.DALI_EnableDeviceType, 3);
                             // The same final command byte is used for detection and for
                             // p204_ExtendedVersionNumber. SetScanStepResult tells the two apart
                             // only by UserIndex.
@@ -354,67 +354,67 @@ namespace DaliControlGear
                         break;
                     case "p204_FeatureByte":
                         seq = new DaliSequence(TypePriority.Middle);
-                        seq.AddTwoByteCommand(193, 3);
+                        seq.AddTwoByteCommand(Const.DALI_EnableDeviceType, 3);
                         seq.AddTwoByteCommand(HighByteEins, 240);
                         break;
                     case "p204_FailureStatus":
                         seq = new DaliSequence(TypePriority.Middle);
-                        seq.AddTwoByteCommand(193, 3);
+                        seq.AddTwoByteCommand(Const.DALI_EnableDeviceType, 3);
                         seq.AddTwoByteCommand(HighByteEins, 241);
                         break;
                     case "p204_ShortCircuit":
                         seq = new DaliSequence(TypePriority.Middle);
-                        seq.AddTwoByteCommand(193, 3);
+                        seq.AddTwoByteCommand(Const.DALI_EnableDeviceType, 3);
                         seq.AddTwoByteCommand(HighByteEins, 242);
                         break;
                     case "p204_OpenCircuit":
                         seq = new DaliSequence(TypePriority.Middle);
-                        seq.AddTwoByteCommand(193, 3);
+                        seq.AddTwoByteCommand(Const.DALI_EnableDeviceType, 3);
                         seq.AddTwoByteCommand(HighByteEins, 243);
                         break;
                     case "p204_LoadDecrease":
                         seq = new DaliSequence(TypePriority.Middle);
-                        seq.AddTwoByteCommand(193, 3);
+                        seq.AddTwoByteCommand(Const.DALI_EnableDeviceType, 3);
                         seq.AddTwoByteCommand(HighByteEins, 244);
                         break;
                     case "p204_LoadIncrease":
                         seq = new DaliSequence(TypePriority.Middle);
-                        seq.AddTwoByteCommand(193, 3);
+                        seq.AddTwoByteCommand(Const.DALI_EnableDeviceType, 3);
                         seq.AddTwoByteCommand(HighByteEins, 245);
                         break;
                     case "p204_CurrentProtectorActive":
                         seq = new DaliSequence(TypePriority.Middle);
-                        seq.AddTwoByteCommand(193, 3);
+                        seq.AddTwoByteCommand(Const.DALI_EnableDeviceType, 3);
                         seq.AddTwoByteCommand(HighByteEins, 246);
                         break;
                     case "p204_ThermalShutDown":
                         seq = new DaliSequence(TypePriority.Middle);
-                        seq.AddTwoByteCommand(193, 3);
+                        seq.AddTwoByteCommand(Const.DALI_EnableDeviceType, 3);
                         seq.AddTwoByteCommand(HighByteEins, 247);
                         break;
                     case "p204_ThermalOverload":
                         seq = new DaliSequence(TypePriority.Middle);
-                        seq.AddTwoByteCommand(193, 3);
+                        seq.AddTwoByteCommand(Const.DALI_EnableDeviceType, 3);
                         seq.AddTwoByteCommand(HighByteEins, 248);
                         break;
                     case "p204_ReferenceRunning":
                         seq = new DaliSequence(TypePriority.Middle);
-                        seq.AddTwoByteCommand(193, 3);
+                        seq.AddTwoByteCommand(Const.DALI_EnableDeviceType, 3);
                         seq.AddTwoByteCommand(HighByteEins, 249);
                         break;
                     case "p204_ReferenceMeasurementFailed":
                         seq = new DaliSequence(TypePriority.Middle);
-                        seq.AddTwoByteCommand(193, 3);
+                        seq.AddTwoByteCommand(Const.DALI_EnableDeviceType, 3);
                         seq.AddTwoByteCommand(HighByteEins, 250);
                         break;
                     case "p204_CurrentProtectorEnabled":
                         seq = new DaliSequence(TypePriority.Middle);
-                        seq.AddTwoByteCommand(193, 3);
+                        seq.AddTwoByteCommand(Const.DALI_EnableDeviceType, 3);
                         seq.AddTwoByteCommand(HighByteEins, 251);
                         break;
                     case "p204_ExtendedVersionNumber":
                         seq = new DaliSequence(TypePriority.Middle);
-                        seq.AddTwoByteCommand(193, 3);
+                        seq.AddTwoByteCommand(Const.DALI_EnableDeviceType, 3);
                         seq.AddTwoByteCommand(HighByteEins, 255);
                         break;
                 }
