@@ -274,9 +274,8 @@ namespace Professional
                 for (port = Common.Const.Port_A; port < Common.Const.Port_Amount; port++)
                 {
                     {
-                        foreach (Unit installedBallast in entry.Value.Ubp[port].UsedBallastsList)
+                        foreach (Unit ballast in entry.Value.Ubp[port].UsedBallastsList)
                         {
-                            Unit ballast = installedBallast;
                             info += ballast.Name;
                             info += ", ";
                         }
@@ -322,9 +321,8 @@ namespace Professional
                     info = " Ballasts(";
                     info += ballastGroupsByPort[port][i].NrOfBallasts();
                     info += ")";
-                    foreach (Unit installedBallast in ballastGroupsByPort[port][i].usedBallastsList)
+                    foreach (Unit ballast in ballastGroupsByPort[port][i].usedBallastsList)
                     {
-                        Unit ballast = installedBallast;
                         info = "  ";
                         info += ballast.Name;
                     }
@@ -361,9 +359,8 @@ namespace Professional
                             info = "  Ballasts(";
                             info += entryGroups.Value.NrOfBallasts();
                             info += ")";
-                            foreach (Unit ballast in entryGroups.Value.usedBallastsList)
+                            foreach (Unit u in entryGroups.Value.usedBallastsList)
                             {
-                                Unit u = ballast;
                                 info = "   ";
                                 info += u.Name;
                             }

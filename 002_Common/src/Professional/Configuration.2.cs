@@ -285,9 +285,8 @@ namespace Professional
 
                             foreach (KeyValuePair<string, SortedDictionary<string, Unit>> sdn in couplers)
                             {
-                                foreach (KeyValuePair<string, Unit> sd in sdn.Value)
+                                foreach (KeyValuePair<string, Unit> sdic in sdn.Value)
                                 {
-                                    KeyValuePair<string, Unit> sdic = sd;
                                     // Light sensors are still printed in the coupler table but are
                                     // kept out of tmp, so they never appear in the Coupler column
                                     // of the summary.
@@ -328,9 +327,8 @@ namespace Professional
                             reportSectionFunc.AddRow(row);
 
 
-                            foreach (KeyValuePair<string, Unit> sdn in Timers)
+                            foreach (KeyValuePair<string, Unit> sdic in Timers)
                             {
-                                KeyValuePair<string, Unit> sdic = sdn;
                                 {
                                     // Timers, LAN inputs and LAN outputs are all added to tmp, so
                                     // they share the summary's Coupler column with ordinary
@@ -361,9 +359,8 @@ namespace Professional
                             reportSectionFunc.AddRow(row);
                             // Only the name is printed, even though the header also declares a
                             // Category column.
-                            foreach (KeyValuePair<string, Unit> sdn in LanInputs)
+                            foreach (KeyValuePair<string, Unit> sdic in LanInputs)
                             {
-                                KeyValuePair<string, Unit> sdic = sdn;
                                 {
                                     tmp.Add(sdic.Value);
                                     row = new Common.ReportSectionRow();
@@ -385,9 +382,8 @@ namespace Professional
                             row.AddText(Common.Resource.GetString("IDS_Name"), true);
                             row.AddText(Common.Resource.GetString("IDS_Category"), true);
                             reportSectionFunc.AddRow(row);
-                            foreach (KeyValuePair<string, Unit> sdn in LanOutputs)
+                            foreach (KeyValuePair<string, Unit> sdic in LanOutputs)
                             {
-                                KeyValuePair<string, Unit> sdic = sdn;
                                 {
                                     tmp.Add(sdic.Value);
                                     row = new Common.ReportSectionRow();
@@ -433,9 +429,8 @@ namespace Professional
                             row = new Common.ReportSectionRow();
                             row.AddText(Common.Resource.GetString("IDS_Name"), true);
                             reportSectionFunc.AddRow(row);
-                            foreach (KeyValuePair<string, Group> sdn in groupsInFunc)
+                            foreach (KeyValuePair<string, Group> sdic in groupsInFunc)
                             {
-                                KeyValuePair<string, Group> sdic = sdn;
                                 // grps keeps the alphabetical order of groupsInFunc, and that
                                 // order is what the summary's Group column shows.
                                 if (grps.Contains(sdic.Value) == false)
@@ -477,17 +472,15 @@ namespace Professional
                             row.AddText(Common.Resource.GetString("IDS_DaliGroup"), true);
                             // One header cell is added per scene. Each ballast row below adds its
                             // level cells in the same usedScenes order, so the columns line up.
-                            foreach (SceneInRoom sc in usedScenes)
+                            foreach (SceneInRoom scn in usedScenes)
                             {
-                                SceneInRoom scn = sc;
                                 valueString = scn.Name;
                                 row.AddText(valueString, true);
                             }
                             reportSectionFunc.AddRow(row);
 
-                            foreach (KeyValuePair<string, Unit> sdn in ballastsInFunc)
+                            foreach (KeyValuePair<string, Unit> sdic in ballastsInFunc)
                             {
-                                KeyValuePair<string, Unit> sdic = sdn;
                                 {
                                     row = new Common.ReportSectionRow();
                                     row.AddText(sdic.Value.Name);
@@ -515,9 +508,8 @@ namespace Professional
                                     }
                                     row.AddText(valueString);
 
-                                    foreach (SceneInRoom sc in usedScenes)
+                                    foreach (SceneInRoom scn in usedScenes)
                                     {
-                                        SceneInRoom scn = sc;
                                         // A ballast with no entry in the scene's levels is shown
                                         // at 100%. A stored level of 45.67 prints as "45.7% ()",
                                         // because the parentheses are appended with nothing
@@ -561,9 +553,8 @@ namespace Professional
                             reportSectionFunc.AddRow(row);
 
 
-                            foreach (SceneInRoom sc in usedScenes)
+                            foreach (SceneInRoom scn in usedScenes)
                             {
-                                SceneInRoom scn = sc;
                                 bool NameWrote = false;
                                 bool geschrieben = false;
 
@@ -651,9 +642,8 @@ namespace Professional
                         // Actions are printed grouped by event, in the order GetUsedEvents returns
                         // the events. An action whose event is not in that list is not printed.
                         usedEvents = amp.GetUsedEvents(this);
-                        foreach (CouplerEvent uce in usedEvents)
+                        foreach (CouplerEvent ude in usedEvents)
                         {
-                            CouplerEvent ude = uce;
                             foreach (UnitInRoomAction uira in amp.Actions)
                             {
                                 if (uira.coupEvent == ude)
@@ -692,9 +682,8 @@ namespace Professional
                             }
 
                             maxRow = 0;
-                            foreach (KeyValuePair<string, Unit> uan in lightSensorsInFunc)
+                            foreach (KeyValuePair<string, Unit> ua in lightSensorsInFunc)
                             {
-                                KeyValuePair<string, Unit> ua = uan;
                                 row = new Common.ReportSectionRow();
                                 // The Lightsensor caption appears only on the first sensor row.
                                 // Later rows leave the caption cell empty, so the sensor names
@@ -949,9 +938,8 @@ namespace Professional
                     reportSectionGroup.TableOfContents = true;
                     reportSectionGroups.AddSubSection(reportSectionGroup);
 
-                    foreach (KeyValuePair<string, Group> gpn in GroupListSorted)
+                    foreach (KeyValuePair<string, Group> gp in GroupListSorted)
                     {
-                        KeyValuePair<string, Group> gp = gpn;
                         ballastsInGroup.Clear();
                         functionUsed.Clear();
 
@@ -1006,9 +994,8 @@ namespace Professional
                     row.AddText(Common.Resource.GetString("IDS_Groups"), true);
                     reportSectionGroup.AddRow(row);
 
-                    foreach (KeyValuePair<string, Group> gpn in GroupListSorted)
+                    foreach (KeyValuePair<string, Group> gp in GroupListSorted)
                     {
-                        KeyValuePair<string, Group> gp = gpn;
                         functionUsed.Clear();
                         // Every function is scanned for a reference to this group. The function is
                         // recorded once even if it references the group several times.

@@ -441,9 +441,8 @@ namespace Professional
             if (parRoom2Copy != null)
             {
                 srcRoomsForCopy.Add(parRoom2Copy);
-                foreach (Room loopRoom in parRoom2Copy.condRoomLst)
+                foreach (Room curRoom in parRoom2Copy.condRoomLst)
                 {
-                    Room curRoom = loopRoom;
                     srcRoomsForCopy.Add(curRoom);
                 }
             }
@@ -458,10 +457,9 @@ namespace Professional
                 roomSrc2DstLst.Clear();
                 couplersDst2SrcLst.Clear();
 
-                foreach (Room loopRoom in srcRoomsForCopy)
+                foreach (Room src5Copy in srcRoomsForCopy)
                 {
 
-                    Room src5Copy = loopRoom;
 
                     // process room in room copy
                     
@@ -507,9 +505,8 @@ namespace Professional
                         // Every device placed in the source room gets an empty Unit to receive the
                         // copy. Devices only named by groups, couplers or conditions are added
                         // further down.
-                        foreach (RoomUnit loopRoomUnit in src5Copy.Units)
+                        foreach (RoomUnit rooomUnit in src5Copy.Units)
                         {
-                            RoomUnit rooomUnit= loopRoomUnit;
 
                             if (!balasDst2SrcLst.ContainsKey(rooomUnit.unit))
                             {
@@ -539,9 +536,8 @@ namespace Professional
                                 {
                                     grpItemSrc2DstLst.Add(loopGrp, new Group());
                                 
-                                    foreach ( Unit unit in loopGrp.Ballasts)
+                                    foreach ( Unit curBallast in loopGrp.Ballasts)
                                     {
-                                        Unit curBallast = unit;
                                         
                                         if ( !balasDst2SrcLst.ContainsKey( curBallast ))
                                         {
@@ -564,18 +560,16 @@ namespace Professional
                                 {
                                     condDst2SrcLst.Add(loopAM.cond, new Condition());
                                 }
-                                foreach (UnitInRoomCoupler loopCoupler in loopAM.Couplers)
+                                foreach (UnitInRoomCoupler curCoupler in loopAM.Couplers)
                                 {
-                                    UnitInRoomCoupler curCoupler = loopCoupler;
                                     if (!balasDst2SrcLst.ContainsKey(curCoupler.coupler))
                                     {
                                         balasDst2SrcLst.Add(curCoupler.coupler, new Unit());
                                     }
                                 }
 
-                                foreach (UnitInRoomAction loopAction in loopAM.Actions)
+                                foreach (UnitInRoomAction curAction in loopAM.Actions)
                                 {
-                                    UnitInRoomAction curAction = loopAction;
 
                                     if (curAction.usedAction != null)
                                     {
@@ -595,9 +589,8 @@ namespace Professional
                        
                         foreach(KeyValuePair<Condition,Condition> loopConds in condDst2SrcLst)
                         {
-                            foreach (ConditionItem loopCond in loopConds.Key.condItems)
+                            foreach (ConditionItem conditionItem in loopConds.Key.condItems)
                             {
-                                ConditionItem conditionItem = loopCond;
 
                                 if (conditionItem.Type == ConditionItem.ConditionType.Switch)
                                 {
@@ -821,9 +814,8 @@ namespace Professional
                                     curAMdstSrc.Value.RegulationSettings.LightSensorList.Add(balasDst2SrcLst[curUnit]);
                                 }
                             }
-                            foreach (UnitInRoomCoupler loopCoupler in curAMdstSrc.Key.Couplers)
+                            foreach (UnitInRoomCoupler curCoupler in curAMdstSrc.Key.Couplers)
                             {
-                                UnitInRoomCoupler curCoupler = loopCoupler;
                                 if (balasDst2SrcLst.ContainsKey(curCoupler.coupler))
                                 {
                                     UnitInRoomCoupler inRoomCoupler = new UnitInRoomCoupler();
@@ -840,9 +832,8 @@ namespace Professional
                                 }
                             }
 
-                            foreach (UnitInRoomAction loopAction in curAMdstSrc.Key.Actions)
+                            foreach (UnitInRoomAction curAction in curAMdstSrc.Key.Actions)
                             {
-                                UnitInRoomAction curAction = loopAction;
                                 // A null usedAction is never a key, because actions were collected
                                 // only when non-null, so such entries are skipped.
                                 if (curAction.usedAction != null && actionDst2SrcLst.ContainsKey(curAction.usedAction))
@@ -876,9 +867,8 @@ namespace Professional
                 }
                 // now all room neasted
 
-                foreach (Room loopRoom in srcRoomsForCopy)
+                foreach (Room curRoom in srcRoomsForCopy)
                 {
-                    Room curRoom = loopRoom;
 
                     if (curRoom.condParent != null)
                     {
@@ -902,9 +892,8 @@ namespace Professional
                             }
                         }
                     }
-                    foreach (Room loopCurRoom in curRoom.condRoomLst)
+                    foreach (Room condRoom in curRoom.condRoomLst)
                     {
-                        Room condRoom = loopCurRoom;
                         // Child links are copied only where both ends were copied in this pass.
                         if (roomSrc2DstLst.ContainsKey(curRoom) && roomSrc2DstLst.ContainsKey(condRoom))
                         {

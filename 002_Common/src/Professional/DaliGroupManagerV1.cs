@@ -66,9 +66,8 @@ namespace Professional
                             lUBGL.UsedBallastsInfoList[i].daliAdr.Clear();
                             if (lUBGL.Ub != null)
                             {
-                                foreach (Unit lU in lUBGL.Ub.GetUsedBallastsList(i))
+                                foreach (Unit lUnit in lUBGL.Ub.GetUsedBallastsList(i))
                                 {
-                                    Unit lUnit = lU as Unit;
                                     k = lUnit.Address & Const.Oel_Adr_Mask;
                                     k |= j;
                                     lUBGL.UsedBallastsInfoList[i].oelAdr.Add(k);
@@ -97,9 +96,8 @@ namespace Professional
 
                                 if (lUBGL.Ub != null)
                                 {
-                                    foreach (Unit lU in lUBGL.Ub.GetUsedBallastsList(i))
+                                    foreach (Unit lUnit in lUBGL.Ub.GetUsedBallastsList(i))
                                     {
-                                        Unit lUnit = lU as Unit;
                                         // Marks group membership in each ballast as a bit; group 3
                                         // sets bit value 8. The bits are only ORed in here, never
                                         // cleared.
@@ -115,9 +113,8 @@ namespace Professional
                                 // ballasts are addressed one by one instead.
                                 if (lUBGL.Ub != null)
                                 {
-                                    foreach (Unit lU in lUBGL.Ub.GetUsedBallastsList(i))
+                                    foreach (Unit lUnit in lUBGL.Ub.GetUsedBallastsList(i))
                                     {
-                                        Unit lUnit = lU as Unit;
                                         k = lUnit.Address & Const.Oel_Adr_Mask;
                                         k |= j;
                                         lUBGL.UsedBallastsInfoList[i].oelAdr.Add(k);

@@ -106,9 +106,8 @@ namespace Professional
                             parBallastUsageData.daliGroupNumber = Const.ValueInvalid;
                             parBallastUsageData.oelAdr.Clear();
                             parBallastUsageData.daliAdr.Clear();
-                            foreach (Unit lU in parBallastUsageData.usedBallastsList)
+                            foreach (Unit lUnit in parBallastUsageData.usedBallastsList)
                             {
-                                Unit lUnit = lU as Unit;
                                 k = lUnit.Address & Const.Oel_Adr_Mask;
                                 k |= j;
                                 parBallastUsageData.oelAdr.Add(k);
@@ -133,9 +132,8 @@ namespace Professional
                                 // Group addressing byte with bit 7 set: group 0 gives 0x81.
                                 parBallastUsageData.daliAdr.Add((lGroupNr[i] << 1) | 0x01 | 0x80);
 
-                                foreach (Unit lU in parBallastUsageData.usedBallastsList)
+                                foreach (Unit lUnit in parBallastUsageData.usedBallastsList)
                                 {
-                                    Unit lUnit = lU as Unit;
                                     lUnit.group |= (1 << lGroupNr[i]);
                                 }
 
@@ -143,9 +141,8 @@ namespace Professional
                             }
                             else
                             {
-                                foreach (Unit lU in parBallastUsageData.usedBallastsList)
+                                foreach (Unit lUnit in parBallastUsageData.usedBallastsList)
                                 {
-                                    Unit lUnit = lU as Unit;
                                     k = lUnit.Address & Const.Oel_Adr_Mask;
                                     k |= j;
                                     parBallastUsageData.oelAdr.Add(k);
