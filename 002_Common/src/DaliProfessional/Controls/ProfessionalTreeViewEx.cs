@@ -53,9 +53,8 @@ namespace DaliProfessional.Controls
             
             if (tnSelected != null)
             {
-                foreach (TreeNode tnX in tnSelected)
+                foreach (TreeNode tnN in tnSelected)
                 {
-                    TreeNode tnN = tnX as TreeNode;
                     blnCancel = false;
                     TreeInfo ti = tnN.Tag as TreeInfo;
                     if (ti != null && ti.di != null)

@@ -427,9 +427,8 @@ namespace DaliProfessional_Common.Panels
                             // ballast creates the group and the rest are added to it. Couplers
                             // share one function through the ref variable am, which AddCoupler can
                             // fill on its first call.
-                            foreach (Professional.Unit u in unitList)
+                            foreach (Professional.Unit unit in unitList)
                             {
-                                Professional.Unit unit = u as Professional.Unit;
                                 if (unit.IsBallast())
                                 {
                                     if (group == null)
@@ -459,9 +458,8 @@ namespace DaliProfessional_Common.Panels
                         diTo = sender.Data.UserData as Common.Global.DataInfo;
                         if (diTo != null)
                         {
-                            foreach (Professional.Unit u in unitList)
+                            foreach (Professional.Unit unit in unitList)
                             {
-                                Professional.Unit unit = u as Professional.Unit;
                                 /// move units into group
                                 if (diTo.TypeInfo == Professional.DataType.Group)
                                 {
