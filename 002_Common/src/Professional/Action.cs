@@ -714,16 +714,13 @@ namespace Professional {
                         errorList.Add(curError);
                     }
                 }
-                CouplerEventBallastList cl;
                 if (parEventEnableAll != null) {
-                    foreach (CouplerEventBallastList c in removeFromEnableAll) {
-                        cl = c as CouplerEventBallastList;
+                    foreach (CouplerEventBallastList cl in removeFromEnableAll) {
                         CheckIfInList(parEventEnableAll, cl.am, true, parCfg);
                     }
                 }
                 if (parEventDisableAll != null) {
-                    foreach (CouplerEventBallastList c in insertToDisableAll) {
-                        cl = c as CouplerEventBallastList;
+                    foreach (CouplerEventBallastList cl in insertToDisableAll) {
                         // Both lists are applied with parAdd true, so entries are only ever added
                         // to the caller's enable and disable lists here.
                         CheckIfInList(parEventDisableAll, cl.am, true, parCfg);

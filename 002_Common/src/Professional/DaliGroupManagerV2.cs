@@ -89,7 +89,7 @@ namespace Professional
             }
 
             // Ports below Port_A are skipped.
-            for (i = (int)Const.Port_A; i < Const.Port_Amount; i++)
+            for (i = Const.Port_A; i < Const.Port_Amount; i++)
             {
                 foreach (BallastUsageData parBallastUsageData in b2g.BallastGroupsByPort[i])
                 {

@@ -274,10 +274,10 @@ namespace Professional
             // the file become Address_Invalid with an empty mask.
             Address = reader.ReadAttrInt("Address", Address);
             // The Port property maps out-of-range values to Port_Invalid.
-            Port = reader.ReadAttrInt("Port", (Int32)port);
+            Port = reader.ReadAttrInt("Port", port);
 
             reader.ReadAttrInt("ChannelIndex", ref channel, channel);
-            deviceType = reader.ReadAttrInt("DeviceType", (Int32)deviceType);
+            deviceType = reader.ReadAttrInt("DeviceType", deviceType);
 
             // If any level attribute throws, the rest of this block is skipped. The remaining
             // levels keep their current values and the Global flags are not read.

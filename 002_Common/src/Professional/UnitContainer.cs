@@ -97,11 +97,9 @@ namespace Professional
     public void Cleanup(Configuration parCfg)
     {
       List<Unit> lLlt = new List<Unit>();
-      Unit lUnit;
 
-      foreach (Unit obj in Units)
+      foreach (Unit lUnit in Units)
       {
-        lUnit = obj as Unit;
         if ((null != lUnit) && lUnit.removeIfVirtual)
         {
           lLlt.Add(lUnit);
@@ -110,9 +108,8 @@ namespace Professional
 
       if (null != parCfg)
       {
-        foreach (Unit lTmpUnit in lLlt)
+        foreach (Unit lUnit in lLlt)
         {
-          lUnit = lTmpUnit as Unit;
           parCfg.UnitRemove(lUnit);
         }
       }

@@ -2075,7 +2075,7 @@ namespace Professional.Forms
                                 {
                                     lock (Common.Global.data.flashDataQueueLocker)
                                     {
-                                        Common.Global.data.flashDataQueue.Enqueue((int)2);
+                                        Common.Global.data.flashDataQueue.Enqueue(2);
                                         Monitor.PulseAll(Common.Global.data.flashDataQueueLocker);
                                     }
                                 }
