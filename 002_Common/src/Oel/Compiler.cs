@@ -462,9 +462,8 @@ namespace Oel
                                             ArrayEntry ae = interpreter.allArrays[strName];
                                             if( ae.size < (intIndex+1))
                                             {
-                                                // Only grows the array. The byte added does not
-                                                // limit the sum, which stays an int.
-                                                ae.size = intIndex + (byte)1;
+                                                // Only grows the array.
+                                                ae.size = intIndex + 1;
                                             }
                                         }else
                                         {

@@ -61,7 +61,7 @@ namespace Oel
     protected override void WndProc(ref Message m)
     {
       //Supress the repainting if nessesary
-      if (m.Msg == (int)0xF)
+      if (m.Msg == 0xF)
       {
         // Message 0xF is WM_PAINT. While m_bPaint is false the paint is swallowed with a zero
         // result, so the control is not redrawn while the selection jumps around during colouring.

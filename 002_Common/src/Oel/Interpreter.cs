@@ -2739,7 +2739,7 @@ namespace Oel
                             case OEL_EventId.Jump:
                                 // Labels are looked up only inside the same event list, so a jump
                                 // cannot leave its list.
-                                foundInd = FindLabelList((string)eventInfo.value, lr.allEventsIndex);
+                                foundInd = FindLabelList(eventInfo.value, lr.allEventsIndex);
                                 if (foundInd == -1)
                                 {
                                     lr.outputLst.Add(lr.GetLine() + ": Label \"" + eventInfo.value + "\" not found.");

@@ -343,7 +343,7 @@ namespace Oel
 			{
 				if (ballast.scenes[b].Valid)
 				{
-					scenes[b] = (Byte)ballast.scenes[b].Wert;
+					scenes[b] = ballast.scenes[b].Wert;
 				}
 			}
 
@@ -1102,7 +1102,7 @@ namespace Oel
 		{
 			if (ip != null)
 			{
-				return "    " + ip[3].ToString() + "." + ip[2].ToString() + "." + ip[1].ToString() + "." + ip[0].ToString() + ":" + (UInt16)port + " >" + message + "<";
+				return "    " + ip[3].ToString() + "." + ip[2].ToString() + "." + ip[1].ToString() + "." + ip[0].ToString() + ":" + port + " >" + message + "<";
 			}
 			else
 			{
