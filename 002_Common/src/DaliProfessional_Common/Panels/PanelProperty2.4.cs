@@ -444,8 +444,8 @@ namespace DaliProfessional_Common.Panels
                     dnum = (double)parAction.items[parItemIndex].ColorTemperature;
                     dnum = Math.Round(dnum, Const.ColorTemperature_Decimals);
                     gdata.Val = parAction.items[parItemIndex].ColorTemperature;
-                    gdata.ValMin = (double)Const.Color_Temperature_Min;
-                    gdata.ValMax = (double)Const.Color_Temperature_Max;
+                    gdata.ValMin = Const.Color_Temperature_Min;
+                    gdata.ValMax = Const.Color_Temperature_Max;
                     gdata.Steps = (int)(Const.Color_Temperature_Max - Const.Color_Temperature_Min);
                     gdata.Decimals = Const.ColorTemperature_Decimals;
                     gdata.ReadOnly = false;

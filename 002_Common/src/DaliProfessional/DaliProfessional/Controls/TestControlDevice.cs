@@ -1826,8 +1826,8 @@ namespace DaliProfessional.DaliProfessional.Controls
                         cellValues[(int)ColumnsLightSensor.Value] = Resource.GetString("IDS_None");
                         // The range starts inverted, max 0 and min 100, so the first reading sets
                         // both.
-                        cellValues[(int)ColumnsLightSensor.ValueMax] = (double)0.0;
-                        cellValues[(int)ColumnsLightSensor.ValueMin] = (double)100.0;
+                        cellValues[(int)ColumnsLightSensor.ValueMax] = 0.0;
+                        cellValues[(int)ColumnsLightSensor.ValueMin] = 100.0;
 
                         cellValues[(int)ColumnsLightSensor.IconFound] = Resource.GetBitmap("Ledred16", "LibrarySyrovio"); ;
                         cellValues[(int)ColumnsLightSensor.IconLightLevel] = Resource.GetBitmap("Ledred16", "LibrarySyrovio");
