@@ -154,15 +154,15 @@ namespace Oel
 			Byte[] byteBuffer = new Byte[4];
 			UInt32 linkLine = 0;
 
-			linkLine = (UInt32)(container.Count * 28);
+			linkLine = (UInt32)(container.Count * OelConst.BallastSize);
 
 			//Ballast
-			stream.WriteByte(3);
+			stream.WriteByte(OelConst.HeaderType_Ballast);
 			Binary.SetUInt32(byteBuffer, 0, linkLine);
 			stream.Write(byteBuffer, 0, 4);
 			Binary.SetUInt16(byteBuffer, 0, (UInt16)container.Count);
 			stream.Write(byteBuffer, 0, 2);
-			Binary.SetUInt16(byteBuffer, 0, 28);
+			Binary.SetUInt16(byteBuffer, 0, OelConst.BallastSize);
 			stream.Write(byteBuffer, 0, 2);
 
 			foreach (Oel_Ballast current in container)
@@ -537,15 +537,15 @@ namespace Oel
 			Byte[] byteBuffer = new Byte[4];
 			UInt32 linkLine = 0;
 
-			linkLine = (UInt32)(container.Count * 4);
+			linkLine = (UInt32)(container.Count * OelConst.CouplerSize);
 
 			//Coupler
-			stream.WriteByte(4);
+			stream.WriteByte(OelConst.HeaderType_Coupler);
 			Binary.SetUInt32(byteBuffer, 0, linkLine);
 			stream.Write(byteBuffer, 0, 4);
 			Binary.SetUInt16(byteBuffer, 0, (UInt16)container.Count);
 			stream.Write(byteBuffer, 0, 2);
-			Binary.SetUInt16(byteBuffer, 0, 4);
+			Binary.SetUInt16(byteBuffer, 0, OelConst.CouplerSize);
 			stream.Write(byteBuffer, 0, 2);
 
 			foreach (Oel_Coupler current in container)
@@ -736,7 +736,7 @@ namespace Oel
 			}
 
 			//JumpLists
-			stream.WriteByte(5);
+			stream.WriteByte(OelConst.HeaderType_JumpList);
 			Binary.SetUInt32(byteBuffer, 0, dataSize);
 			stream.Write(byteBuffer, 0, 4);
 			Binary.SetUInt16(byteBuffer, 0, (UInt16)container.Count);
@@ -1029,7 +1029,7 @@ namespace Oel
 			}
 
 			//UDP-Messages
-			stream.WriteByte(6);
+			stream.WriteByte(OelConst.HeaderType_UdpMessage);
 			Binary.SetUInt32(byteBuffer, 0, dataSize);
 			stream.Write(byteBuffer, 0, 4);
 			Binary.SetUInt16(byteBuffer, 0, (UInt16)container.Count);
@@ -1199,7 +1199,7 @@ namespace Oel
 
 			UInt32 dataSize = (UInt32)data.Length;
 
-			stream.WriteByte(8);
+			stream.WriteByte(OelConst.HeaderType_UdpXmlDescription);
 			Binary.SetUInt32(byteBuffer, 0, dataSize);
 			stream.Write(byteBuffer, 0, 4);
 			Binary.SetUInt16(byteBuffer, 0, 1);
