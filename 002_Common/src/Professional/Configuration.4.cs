@@ -457,7 +457,7 @@ namespace Professional
                 roomSrc2DstLst.Clear();
                 couplersDst2SrcLst.Clear();
 
-                foreach (Room src5Copy in srcRoomsForCopy)
+                foreach (Room src2Copy in srcRoomsForCopy)
                 {
 
 
@@ -472,7 +472,7 @@ namespace Professional
                     
                     // Passing an empty second base name sends NameCopyCreate to the "Copy#n" form,
                     // counting up from i until the name is free.
-                    curName = NameCopyCreate(DataType.Room, src5Copy.Name, "", i);
+                    curName = NameCopyCreate(DataType.Room, src2Copy.Name, "", i);
                     // RoomAdd with no parent gives the new room a fresh condition and puts it in
                     // CondList. The copy of the source condition replaces it further down.
                     copiedRoom = RoomAdd(curName, null, "");
@@ -486,26 +486,26 @@ namespace Professional
                     if (copiedRoom != null)
                     {
                         // fist add to dictionary for search
-                        if (!roomSrc2DstLst.ContainsKey(src5Copy))
+                        if (!roomSrc2DstLst.ContainsKey(src2Copy))
                         {
-                            roomSrc2DstLst.Add(src5Copy, copiedRoom);
+                            roomSrc2DstLst.Add(src2Copy, copiedRoom);
                         }
 
-                        copiedRoom.picture = src5Copy.picture;
+                        copiedRoom.picture = src2Copy.picture;
                         
                         
                         // The new Condition is only a placeholder here. It is filled from the
                         // source condition in the condition step and then assigned to the copied
                         // room.
-                        if (!condDst2SrcLst.ContainsKey(src5Copy.roomCondition))
+                        if (!condDst2SrcLst.ContainsKey(src2Copy.roomCondition))
                         {
-                            condDst2SrcLst.Add(src5Copy.roomCondition, new Condition());
+                            condDst2SrcLst.Add(src2Copy.roomCondition, new Condition());
                         }
                         
                         // Every device placed in the source room gets an empty Unit to receive the
                         // copy. Devices only named by groups, couplers or conditions are added
                         // further down.
-                        foreach (RoomUnit rooomUnit in src5Copy.Units)
+                        foreach (RoomUnit rooomUnit in src2Copy.Units)
                         {
 
                             if (!balasDst2SrcLst.ContainsKey(rooomUnit.unit))
@@ -518,7 +518,7 @@ namespace Professional
                         // prepare copy for all SceneInRoom
                         foreach (SceneInRoom loopSceneInRoom in sirList)
                         {
-                            if (loopSceneInRoom.room == src5Copy)
+                            if (loopSceneInRoom.room == src2Copy)
                             {
                                 if (!scIRitemSrc2DstLst.ContainsKey(loopSceneInRoom))
                                 {
@@ -530,7 +530,7 @@ namespace Professional
                         // prepare copy for all Group 
                         foreach (Group loopGrp in  GroupList)
                         {
-                            if (loopGrp.room == src5Copy)
+                            if (loopGrp.room == src2Copy)
                             {
                                 if (!grpItemSrc2DstLst.ContainsKey(loopGrp))
                                 {
@@ -550,7 +550,7 @@ namespace Professional
                         // prepare copy for all ActionMappings
                         foreach (ActionMapping loopAM in AmList)
                         {
-                            if (loopAM.room == src5Copy)
+                            if (loopAM.room == src2Copy)
                             {
                                 if (!actionMappingDst2SrcLst.ContainsKey(loopAM))
                                 {
@@ -601,7 +601,7 @@ namespace Professional
                                             Unit newUnit = new Unit();
                                             
                                             // for the single room copy we keep our external value otherwise we have to create one new
-                                            if (( srcRoomsForCopy.Count == 1) && (src5Copy.condParent != null ))
+                                            if (( srcRoomsForCopy.Count == 1) && (src2Copy.condParent != null ))
                                             {
                                                 newUnit = conditionItem.Coupler;
                                             }
@@ -664,7 +664,7 @@ namespace Professional
                         
                         // Unit we prepared before to the destination room
                         
-                        foreach (RoomUnit curRoomUnit in src5Copy.Units)
+                        foreach (RoomUnit curRoomUnit in src2Copy.Units)
                         {
                             if (curRoomUnit.unit != null)
                             {
@@ -847,9 +847,9 @@ namespace Professional
 
                             amList.Add(curAMdstSrc.Value);
                         }
-                        if (src5Copy.roomCondition != null)
+                        if (src2Copy.roomCondition != null)
                         {
-                            if (condDst2SrcLst.ContainsKey(src5Copy.roomCondition))
+                            if (condDst2SrcLst.ContainsKey(src2Copy.roomCondition))
                         {
                                 // The fresh condition that RoomAdd registered is removed so that
                                 // only the copied condition stays in condList.
@@ -858,7 +858,7 @@ namespace Professional
                                     condList.Remove(copiedRoom.roomCondition);
                                 }
 
-                                copiedRoom.roomCondition = condDst2SrcLst[src5Copy.roomCondition];
+                                copiedRoom.roomCondition = condDst2SrcLst[src2Copy.roomCondition];
                             }
                         }
 

@@ -96,19 +96,19 @@ namespace Professional
     /// </summary>
     public void Cleanup(Configuration parCfg)
     {
-      List<Unit> lLlt = new List<Unit>();
+      List<Unit> lLst = new List<Unit>();
 
       foreach (Unit lUnit in Units)
       {
         if ((null != lUnit) && lUnit.removeIfVirtual)
         {
-          lLlt.Add(lUnit);
+          lLst.Add(lUnit);
         }
       }
 
       if (null != parCfg)
       {
-        foreach (Unit lUnit in lLlt)
+        foreach (Unit lUnit in lLst)
         {
           parCfg.UnitRemove(lUnit);
         }
