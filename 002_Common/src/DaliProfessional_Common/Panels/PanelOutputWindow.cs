@@ -23,7 +23,7 @@ namespace DaliProfessional_Common.Panels
 
         public Common.MessageListenerHelper messageListener = null;
 
-        #region ttt
+        #region Constructor
         public PanelOutputWindow()
         {
             InitializeComponent();
