@@ -1502,10 +1502,10 @@ namespace DaliProfessional.DaliProfessional.Controls
 
         /// <summary>
         /// Rebuilds the tab pages when the tested type changes between types, or from or to None.
-        /// It also resets the event labels when the unit changes. xparOldUnit and parOldType must
+        /// It also resets the event labels when the unit changes. parOldUnit and parOldType must
         /// be the values from before the change.
         /// </summary>
-        public void InitDisplay(Unit xparOldUnit, DataType parOldType, Unit parNewUnit, DataType parNewType)
+        public void InitDisplay(Unit parOldUnit, DataType parOldType, Unit parNewUnit, DataType parNewType)
         {
             try
             {
@@ -1530,7 +1530,7 @@ namespace DaliProfessional.DaliProfessional.Controls
                         }
                     }
                 }
-                resetUnit = xparOldUnit != parNewUnit;
+                resetUnit = parOldUnit != parNewUnit;
 
                 if (resetTabs)
                 {
