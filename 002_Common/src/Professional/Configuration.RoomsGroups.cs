@@ -441,9 +441,8 @@ namespace Professional
             if (parRoom2Copy != null)
             {
                 srcRoomsForCopy.Add(parRoom2Copy);
-                foreach (Room loopRoom in parRoom2Copy.condRoomLst)
+                foreach (Room curRoom in parRoom2Copy.condRoomLst)
                 {
-                    Room curRoom = loopRoom;
                     srcRoomsForCopy.Add(curRoom);
                 }
             }
@@ -458,10 +457,9 @@ namespace Professional
                 roomSrc2DstLst.Clear();
                 couplersDst2SrcLst.Clear();
 
-                foreach (Room loopRoom in srcRoomsForCopy)
+                foreach (Room src2Copy in srcRoomsForCopy)
                 {
 
-                    Room src5Copy = loopRoom;
 
                     // process room in room copy
                     
@@ -474,7 +472,7 @@ namespace Professional
                     
                     // Passing an empty second base name sends NameCopyCreate to the "Copy#n" form,
                     // counting up from i until the name is free.
-                    curName = NameCopyCreate(DataType.Room, src5Copy.Name, "", i);
+                    curName = NameCopyCreate(DataType.Room, src2Copy.Name, "", i);
                     // RoomAdd with no parent gives the new room a fresh condition and puts it in
                     // CondList. The copy of the source condition replaces it further down.
                     copiedRoom = RoomAdd(curName, null, "");
@@ -488,28 +486,27 @@ namespace Professional
                     if (copiedRoom != null)
                     {
                         // fist add to dictionary for search
-                        if (!roomSrc2DstLst.ContainsKey(src5Copy))
+                        if (!roomSrc2DstLst.ContainsKey(src2Copy))
                         {
-                            roomSrc2DstLst.Add(src5Copy, copiedRoom);
+                            roomSrc2DstLst.Add(src2Copy, copiedRoom);
                         }
 
-                        copiedRoom.picture = src5Copy.picture;
+                        copiedRoom.picture = src2Copy.picture;
                         
                         
                         // The new Condition is only a placeholder here. It is filled from the
                         // source condition in the condition step and then assigned to the copied
                         // room.
-                        if (!condDst2SrcLst.ContainsKey(src5Copy.roomCondition))
+                        if (!condDst2SrcLst.ContainsKey(src2Copy.roomCondition))
                         {
-                            condDst2SrcLst.Add(src5Copy.roomCondition, new Condition());
+                            condDst2SrcLst.Add(src2Copy.roomCondition, new Condition());
                         }
                         
                         // Every device placed in the source room gets an empty Unit to receive the
                         // copy. Devices only named by groups, couplers or conditions are added
                         // further down.
-                        foreach (RoomUnit loopRoomUnit in src5Copy.Units)
+                        foreach (RoomUnit rooomUnit in src2Copy.Units)
                         {
-                            RoomUnit rooomUnit= loopRoomUnit;
 
                             if (!balasDst2SrcLst.ContainsKey(rooomUnit.unit))
                             {
@@ -521,7 +518,7 @@ namespace Professional
                         // prepare copy for all SceneInRoom
                         foreach (SceneInRoom loopSceneInRoom in sirList)
                         {
-                            if (loopSceneInRoom.room == src5Copy)
+                            if (loopSceneInRoom.room == src2Copy)
                             {
                                 if (!scIRitemSrc2DstLst.ContainsKey(loopSceneInRoom))
                                 {
@@ -533,15 +530,14 @@ namespace Professional
                         // prepare copy for all Group 
                         foreach (Group loopGrp in  GroupList)
                         {
-                            if (loopGrp.room == src5Copy)
+                            if (loopGrp.room == src2Copy)
                             {
                                 if (!grpItemSrc2DstLst.ContainsKey(loopGrp))
                                 {
                                     grpItemSrc2DstLst.Add(loopGrp, new Group());
                                 
-                                    foreach ( Unit unit in loopGrp.Ballasts)
+                                    foreach ( Unit curBallast in loopGrp.Ballasts)
                                     {
-                                        Unit curBallast = unit;
                                         
                                         if ( !balasDst2SrcLst.ContainsKey( curBallast ))
                                         {
@@ -554,7 +550,7 @@ namespace Professional
                         // prepare copy for all ActionMappings
                         foreach (ActionMapping loopAM in AmList)
                         {
-                            if (loopAM.room == src5Copy)
+                            if (loopAM.room == src2Copy)
                             {
                                 if (!actionMappingDst2SrcLst.ContainsKey(loopAM))
                                 {
@@ -564,18 +560,16 @@ namespace Professional
                                 {
                                     condDst2SrcLst.Add(loopAM.cond, new Condition());
                                 }
-                                foreach (UnitInRoomCoupler loopCoupler in loopAM.Couplers)
+                                foreach (UnitInRoomCoupler curCoupler in loopAM.Couplers)
                                 {
-                                    UnitInRoomCoupler curCoupler = loopCoupler;
                                     if (!balasDst2SrcLst.ContainsKey(curCoupler.coupler))
                                     {
                                         balasDst2SrcLst.Add(curCoupler.coupler, new Unit());
                                     }
                                 }
 
-                                foreach (UnitInRoomAction loopAction in loopAM.Actions)
+                                foreach (UnitInRoomAction curAction in loopAM.Actions)
                                 {
-                                    UnitInRoomAction curAction = loopAction;
 
                                     if (curAction.usedAction != null)
                                     {
@@ -595,9 +589,8 @@ namespace Professional
                        
                         foreach(KeyValuePair<Condition,Condition> loopConds in condDst2SrcLst)
                         {
-                            foreach (ConditionItem loopCond in loopConds.Key.condItems)
+                            foreach (ConditionItem conditionItem in loopConds.Key.condItems)
                             {
-                                ConditionItem conditionItem = loopCond;
 
                                 if (conditionItem.Type == ConditionItem.ConditionType.Switch)
                                 {
@@ -608,7 +601,7 @@ namespace Professional
                                             Unit newUnit = new Unit();
                                             
                                             // for the single room copy we keep our external value otherwise we have to create one new
-                                            if (( srcRoomsForCopy.Count == 1) && (src5Copy.condParent != null ))
+                                            if (( srcRoomsForCopy.Count == 1) && (src2Copy.condParent != null ))
                                             {
                                                 newUnit = conditionItem.Coupler;
                                             }
@@ -671,7 +664,7 @@ namespace Professional
                         
                         // Unit we prepared before to the destination room
                         
-                        foreach (RoomUnit curRoomUnit in src5Copy.Units)
+                        foreach (RoomUnit curRoomUnit in src2Copy.Units)
                         {
                             if (curRoomUnit.unit != null)
                             {
@@ -821,9 +814,8 @@ namespace Professional
                                     curAMdstSrc.Value.RegulationSettings.LightSensorList.Add(balasDst2SrcLst[curUnit]);
                                 }
                             }
-                            foreach (UnitInRoomCoupler loopCoupler in curAMdstSrc.Key.Couplers)
+                            foreach (UnitInRoomCoupler curCoupler in curAMdstSrc.Key.Couplers)
                             {
-                                UnitInRoomCoupler curCoupler = loopCoupler;
                                 if (balasDst2SrcLst.ContainsKey(curCoupler.coupler))
                                 {
                                     UnitInRoomCoupler inRoomCoupler = new UnitInRoomCoupler();
@@ -840,9 +832,8 @@ namespace Professional
                                 }
                             }
 
-                            foreach (UnitInRoomAction loopAction in curAMdstSrc.Key.Actions)
+                            foreach (UnitInRoomAction curAction in curAMdstSrc.Key.Actions)
                             {
-                                UnitInRoomAction curAction = loopAction;
                                 // A null usedAction is never a key, because actions were collected
                                 // only when non-null, so such entries are skipped.
                                 if (curAction.usedAction != null && actionDst2SrcLst.ContainsKey(curAction.usedAction))
@@ -856,9 +847,9 @@ namespace Professional
 
                             amList.Add(curAMdstSrc.Value);
                         }
-                        if (src5Copy.roomCondition != null)
+                        if (src2Copy.roomCondition != null)
                         {
-                            if (condDst2SrcLst.ContainsKey(src5Copy.roomCondition))
+                            if (condDst2SrcLst.ContainsKey(src2Copy.roomCondition))
                         {
                                 // The fresh condition that RoomAdd registered is removed so that
                                 // only the copied condition stays in condList.
@@ -867,7 +858,7 @@ namespace Professional
                                     condList.Remove(copiedRoom.roomCondition);
                                 }
 
-                                copiedRoom.roomCondition = condDst2SrcLst[src5Copy.roomCondition];
+                                copiedRoom.roomCondition = condDst2SrcLst[src2Copy.roomCondition];
                             }
                         }
 
@@ -876,9 +867,8 @@ namespace Professional
                 }
                 // now all room neasted
 
-                foreach (Room loopRoom in srcRoomsForCopy)
+                foreach (Room curRoom in srcRoomsForCopy)
                 {
-                    Room curRoom = loopRoom;
 
                     if (curRoom.condParent != null)
                     {
@@ -902,9 +892,8 @@ namespace Professional
                             }
                         }
                     }
-                    foreach (Room loopCurRoom in curRoom.condRoomLst)
+                    foreach (Room condRoom in curRoom.condRoomLst)
                     {
-                        Room condRoom = loopCurRoom;
                         // Child links are copied only where both ends were copied in this pass.
                         if (roomSrc2DstLst.ContainsKey(curRoom) && roomSrc2DstLst.ContainsKey(condRoom))
                         {

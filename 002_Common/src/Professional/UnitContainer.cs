@@ -96,23 +96,20 @@ namespace Professional
     /// </summary>
     public void Cleanup(Configuration parCfg)
     {
-      List<Unit> lLlt = new List<Unit>();
-      Unit lUnit;
+      List<Unit> lLst = new List<Unit>();
 
-      foreach (Unit obj in Units)
+      foreach (Unit lUnit in Units)
       {
-        lUnit = obj as Unit;
         if ((null != lUnit) && lUnit.removeIfVirtual)
         {
-          lLlt.Add(lUnit);
+          lLst.Add(lUnit);
         }
       }
 
       if (null != parCfg)
       {
-        foreach (Unit lTmpUnit in lLlt)
+        foreach (Unit lUnit in lLst)
         {
-          lUnit = lTmpUnit as Unit;
           parCfg.UnitRemove(lUnit);
         }
       }

@@ -1502,10 +1502,10 @@ namespace DaliProfessional.DaliProfessional.Controls
 
         /// <summary>
         /// Rebuilds the tab pages when the tested type changes between types, or from or to None.
-        /// It also resets the event labels when the unit changes. xparOldUnit and parOldType must
+        /// It also resets the event labels when the unit changes. parOldUnit and parOldType must
         /// be the values from before the change.
         /// </summary>
-        public void InitDisplay(Unit xparOldUnit, DataType parOldType, Unit parNewUnit, DataType parNewType)
+        public void InitDisplay(Unit parOldUnit, DataType parOldType, Unit parNewUnit, DataType parNewType)
         {
             try
             {
@@ -1530,7 +1530,7 @@ namespace DaliProfessional.DaliProfessional.Controls
                         }
                     }
                 }
-                resetUnit = xparOldUnit != parNewUnit;
+                resetUnit = parOldUnit != parNewUnit;
 
                 if (resetTabs)
                 {
@@ -1826,8 +1826,8 @@ namespace DaliProfessional.DaliProfessional.Controls
                         cellValues[(int)ColumnsLightSensor.Value] = Resource.GetString("IDS_None");
                         // The range starts inverted, max 0 and min 100, so the first reading sets
                         // both.
-                        cellValues[(int)ColumnsLightSensor.ValueMax] = (double)0.0;
-                        cellValues[(int)ColumnsLightSensor.ValueMin] = (double)100.0;
+                        cellValues[(int)ColumnsLightSensor.ValueMax] = 0.0;
+                        cellValues[(int)ColumnsLightSensor.ValueMin] = 100.0;
 
                         cellValues[(int)ColumnsLightSensor.IconFound] = Resource.GetBitmap("Ledred16", "LibrarySyrovio"); ;
                         cellValues[(int)ColumnsLightSensor.IconLightLevel] = Resource.GetBitmap("Ledred16", "LibrarySyrovio");
