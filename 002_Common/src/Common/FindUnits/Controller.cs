@@ -216,7 +216,7 @@ namespace Common.FindUnits
 			}
 		}
 
-		public bool PortsRinishedReading
+		public bool PortsFinishedReading
 		{
 			get
 			{
@@ -769,7 +769,7 @@ namespace Common.FindUnits
 					retval = this.DelegateStepChecked(type, obj);
 					// This runs once, when the last port completes. Units unassigned for duplicate
 					// serials are matched again by random address before SearchDone is sent.
-					if (this.PortsRinishedReading)
+					if (this.PortsFinishedReading)
 					{
 						hasCollectedDoubleSerainmber = CheckForDoubleSerial();
 						if (hasCollectedDoubleSerainmber)
