@@ -764,20 +764,20 @@ namespace Common.FindUnits
 					break;
 
 				case DelegateType.PortCompleted:
-					bool hasCollectedDoubleSerainmber = false;
+					bool hasCollectedDoubleSerialNumber = false;
 					// durchhangeln bis zum Aufrufer
 					retval = this.DelegateStepChecked(type, obj);
 					// This runs once, when the last port completes. Units unassigned for duplicate
 					// serials are matched again by random address before SearchDone is sent.
 					if (this.PortsFinishedReading)
 					{
-						hasCollectedDoubleSerainmber = CheckForDoubleSerial();
-						if (hasCollectedDoubleSerainmber)
+						hasCollectedDoubleSerialNumber = CheckForDoubleSerial();
+						if (hasCollectedDoubleSerialNumber)
 						{
 							FindUsingRandomAddress();
 						}
 
-						retval = this.DelegateStepChecked(DelegateType.SearchDone, hasCollectedDoubleSerainmber);
+						retval = this.DelegateStepChecked(DelegateType.SearchDone, hasCollectedDoubleSerialNumber);
 						this.Finish();
 					}
 					break;
