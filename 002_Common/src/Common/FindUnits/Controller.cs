@@ -14,35 +14,35 @@ namespace Common.FindUnits
 
 		/// <summary>
 		/// A lock-free add and remove: the delegate is rebuilt and swapped in with CompareExchange,
-		/// and the loop retries if another thread changed cg in between.
+		/// and the loop retries if another thread changed delegateStep in between.
 		/// </summary>
 		public event Step DelegateStep
 		{
 			add
 			{
-				Step oldStep = cg;
+				Step oldStep = delegateStep;
 				Step currentStep;
 				do
 				{
 					currentStep = oldStep;
 					Step newStep = (Step)Delegate.Combine(currentStep, value);
-					oldStep = System.Threading.Interlocked.CompareExchange<Step>(ref cg, newStep, currentStep);
+					oldStep = System.Threading.Interlocked.CompareExchange<Step>(ref delegateStep, newStep, currentStep);
 				} while (oldStep != currentStep);
 			}
 
 			remove
 			{
-				Step oldStep = cg;
+				Step oldStep = delegateStep;
 				Step currentStep;
 				do
 				{
 					currentStep = oldStep;
 					Step newStep = (Step)Delegate.Remove(currentStep, value);
-					oldStep = System.Threading.Interlocked.CompareExchange<Step>(ref cg, newStep, currentStep);
+					oldStep = System.Threading.Interlocked.CompareExchange<Step>(ref delegateStep, newStep, currentStep);
 				} while (oldStep != currentStep);
 			}
 		}
-		private Step cg = null;
+		private Step delegateStep = null;
 
 		public Professional.Configuration config = null;
 
@@ -548,14 +548,14 @@ namespace Common.FindUnits
 		}
 
 		/// <summary>
-		/// Reads cg once per call. A null cg means no subscribers, and the step continues.
+		/// Reads delegateStep once per call. A null delegateStep means no subscribers, and the step continues.
 		/// </summary>
 		private ResultType DelegateStepChecked(DelegateType type, object data)
 		{
 			ResultType retval = ResultType.Continue;
-			if (null != this.cg)
+			if (null != this.delegateStep)
 			{
-				retval = this.cg(type, data);
+				retval = this.delegateStep(type, data);
 			}
 			return retval;
 		}
