@@ -2440,16 +2440,16 @@ namespace Common.Global
             }
             catch { }
         }
-        public static bool Connect2SyrovioProfessional(ToolWindowManager parTwManager, bool connectViaLan, IPAddress xparIp)
+        public static bool Connect2SyrovioProfessional(ToolWindowManager parTwManager, bool connectViaLan, IPAddress parIp)
         {
-            return Connect2SyrovioProfessional(parTwManager, connectViaLan, xparIp, data.ipPort);
+            return Connect2SyrovioProfessional(parTwManager, connectViaLan, parIp, data.ipPort);
         }
         /// <summary>
         /// If already online, nothing is done and true is returned. With one found device it is
         /// used directly, and with several the user picks one. An index of -1 from the dialog
         /// cancels.
         /// </summary>
-        public static bool Connect2SyrovioProfessional(ToolWindowManager parTwManager, bool connectViaLan, IPAddress xparIp, int parIpPort)
+        public static bool Connect2SyrovioProfessional(ToolWindowManager parTwManager, bool connectViaLan, IPAddress parIp, int parIpPort)
         {
             bool ok = false;
             List<Adapter_BaseScan> tmpList = new List<Adapter_BaseScan>();
@@ -2472,11 +2472,11 @@ namespace Common.Global
                     {
                         // Over LAN nothing is scanned. A single entry is built from the given
                         // address and port, so no dialog appears.
-                        if (xparIp != null)
+                        if (parIp != null)
                         {
                             Adapter_BaseScan foundProfessional = new Adapter_BaseScan();
 
-                            foundProfessional.connectData = new LanDevice(xparIp.ToString(), parIpPort);
+                            foundProfessional.connectData = new LanDevice(parIp.ToString(), parIpPort);
 
                             foundProfessional.name = string.Empty;
                             foundProfessional.serial = string.Empty;
