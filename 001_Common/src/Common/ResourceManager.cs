@@ -101,14 +101,14 @@ namespace Common
             // has that key, the input text comes back unchanged.
             if (inverse.ContainsKey(text))
             {
-                string hm = inverse[text];
-                if (texts.ContainsKey(culture.ThreeLetterISOLanguageName) && texts[culture.ThreeLetterISOLanguageName].ContainsKey(hm))
+                string key = inverse[text];
+                if (texts.ContainsKey(culture.ThreeLetterISOLanguageName) && texts[culture.ThreeLetterISOLanguageName].ContainsKey(key))
                 {
-                    ret = texts[culture.ThreeLetterISOLanguageName][hm].Replace(@"\r\n", "\r\n");
+                    ret = texts[culture.ThreeLetterISOLanguageName][key].Replace(@"\r\n", "\r\n");
                 }
-                else if (texts.ContainsKey(defaultLanguage) && texts[defaultLanguage].ContainsKey(hm))
+                else if (texts.ContainsKey(defaultLanguage) && texts[defaultLanguage].ContainsKey(key))
                 {
-                    ret = texts[defaultLanguage][hm].Replace(@"\r\n", "\r\n");
+                    ret = texts[defaultLanguage][key].Replace(@"\r\n", "\r\n");
                 }
             }
             return ret;
