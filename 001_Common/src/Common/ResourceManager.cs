@@ -22,7 +22,7 @@ namespace Common
         {
             // Only the id "ResText" switches to the dictionary lookup and runs the loaders. Any
             // other id uses the base resource lookup.
-            this.specialFeature = "ResText" == parId;
+            this.specialFeature = SYROVIO.LMS.Localization.Const.ResText == parId;
             if (this.specialFeature)
             {
                 this.Factory();
@@ -32,7 +32,7 @@ namespace Common
         public ResourceManager(string resource, Assembly assembly, string parId)
             : base(resource, assembly)
         {
-            this.specialFeature = "ResText" == parId;
+            this.specialFeature = SYROVIO.LMS.Localization.Const.ResText == parId;
             if (this.specialFeature)
             {
                 this.Factory();
