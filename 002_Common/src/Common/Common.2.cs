@@ -69,20 +69,20 @@ namespace Common
 
             // Calculate the setPoint kurve parameters
 
-            double tempX;
+            double ambientIntensity;
             // Both arc powers are converted to the 255 % scale before the line is fitted, so the
             // fit is linear in light output and not in DALI arc power.
             double setPoint_ArcPower255Prozent = DaliUtil.DimmkurveDaliTo255Percent(setPoint_ArcPower);
             double lowLight_ArcPower255Prozent = DaliUtil.DimmkurveDaliTo255Percent(lowLight_ArcPower);
 
             // Intensity overlaping from ambient
-            tempX = lowLight_Sensor - lowLight_ArcPower255Prozent * (setPoint_Sensor - lowLight_Sensor) / (setPoint_ArcPower255Prozent - lowLight_ArcPower255Prozent);
+            ambientIntensity = lowLight_Sensor - lowLight_ArcPower255Prozent * (setPoint_Sensor - lowLight_Sensor) / (setPoint_ArcPower255Prozent - lowLight_ArcPower255Prozent);
 
             // Parameter A for setPoint
-            result_Sensor = (ushort)(setPoint_Sensor - tempX + tempX / geometriefaktor);
+            result_Sensor = (ushort)(setPoint_Sensor - ambientIntensity + ambientIntensity / geometriefaktor);
 
             // Parameter  for setPoint
-            result_ArcPower255Prozent = (ushort)(Math.Round(setPoint_ArcPower255Prozent * result_Sensor / (setPoint_Sensor - tempX), 0));
+            result_ArcPower255Prozent = (ushort)(Math.Round(setPoint_ArcPower255Prozent * result_Sensor / (setPoint_Sensor - ambientIntensity), 0));
 
             return true;
         }
