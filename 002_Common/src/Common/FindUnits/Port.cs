@@ -121,9 +121,9 @@ namespace Common.FindUnits
                // the same route through messageMap.
                EventMsg.Invoke(parMsg, new EventArgs());
             }
-            catch (Exception generation)
+            catch (Exception ex)
             {
-               ProtocolCenter.Add(Common.Interfaces.LogbookTypes.RaiseCategory.ERROR, Common.Interfaces.LogbookTypes.Logging.FILE, generation);
+               ProtocolCenter.Add(Common.Interfaces.LogbookTypes.RaiseCategory.ERROR, Common.Interfaces.LogbookTypes.Logging.FILE, ex);
             }
          }
          catch (Exception exc)
