@@ -18,8 +18,8 @@ namespace Common
         public bool IsEndShown()
         {
             bool result = false;
-            bool vertScrlAction = false;
-            Windows.ScrollInfo info = Windows.GetScrollInfo(this, vertScrlAction);
+            bool horizontal = false;
+            Windows.ScrollInfo info = Windows.GetScrollInfo(this, horizontal);
             int deltaScroll = (int)(info.nPos + info.nPage - info.nMax);            
             result = (deltaScroll > -3);
             return result;
