@@ -260,27 +260,27 @@ namespace Common.Global
         {
             add
             {
-                EventHandler loggingEventHandeler = EventMsgHandler;
-                EventHandler currentEventHande;
+                EventHandler oldEventHandler = EventMsgHandler;
+                EventHandler currentEventHandler;
                 do
                 {
-                    currentEventHande = loggingEventHandeler;
-                    EventHandler newEventHandeler = (EventHandler)Delegate.Combine(currentEventHande, value);
-                    loggingEventHandeler = System.Threading.Interlocked.CompareExchange<EventHandler>(ref EventMsgHandler, newEventHandeler, currentEventHande);
-                } while (loggingEventHandeler != currentEventHande);
+                    currentEventHandler = oldEventHandler;
+                    EventHandler newEventHandler = (EventHandler)Delegate.Combine(currentEventHandler, value);
+                    oldEventHandler = System.Threading.Interlocked.CompareExchange<EventHandler>(ref EventMsgHandler, newEventHandler, currentEventHandler);
+                } while (oldEventHandler != currentEventHandler);
 
             }
             // Lock-free unsubscribe with the same compare-and-retry loop as add.
             remove
             {
-                EventHandler loggingEventHandeler = EventMsgHandler;
-                EventHandler currentEventHande;
+                EventHandler oldEventHandler = EventMsgHandler;
+                EventHandler currentEventHandler;
                 do
                 {
-                    currentEventHande = loggingEventHandeler;
-                    EventHandler newEventHandeler = (EventHandler)Delegate.Remove(currentEventHande, value);
-                    loggingEventHandeler = System.Threading.Interlocked.CompareExchange<EventHandler>(ref EventMsgHandler, newEventHandeler, currentEventHande);
-                } while (loggingEventHandeler != currentEventHande);
+                    currentEventHandler = oldEventHandler;
+                    EventHandler newEventHandler = (EventHandler)Delegate.Remove(currentEventHandler, value);
+                    oldEventHandler = System.Threading.Interlocked.CompareExchange<EventHandler>(ref EventMsgHandler, newEventHandler, currentEventHandler);
+                } while (oldEventHandler != currentEventHandler);
             }
 
         }
@@ -289,26 +289,26 @@ namespace Common.Global
         {
             add
             {
-                EventHandler loggingEventHandeler = ProfessionalCmdInputHandler;
-                EventHandler currentEventHande;
+                EventHandler oldEventHandler = ProfessionalCmdInputHandler;
+                EventHandler currentEventHandler;
                 do
                 {
-                    currentEventHande = loggingEventHandeler;
-                    EventHandler newEventHandeler = (EventHandler)Delegate.Combine(currentEventHande, value);
-                    loggingEventHandeler = System.Threading.Interlocked.CompareExchange<EventHandler>(ref ProfessionalCmdInputHandler, newEventHandeler, currentEventHande);
-                } while (loggingEventHandeler != currentEventHande);
+                    currentEventHandler = oldEventHandler;
+                    EventHandler newEventHandler = (EventHandler)Delegate.Combine(currentEventHandler, value);
+                    oldEventHandler = System.Threading.Interlocked.CompareExchange<EventHandler>(ref ProfessionalCmdInputHandler, newEventHandler, currentEventHandler);
+                } while (oldEventHandler != currentEventHandler);
 
             }
             remove
             {
-                EventHandler loggingEventHandeler = ProfessionalCmdInputHandler;
-                EventHandler currentEventHande;
+                EventHandler oldEventHandler = ProfessionalCmdInputHandler;
+                EventHandler currentEventHandler;
                 do
                 {
-                    currentEventHande = loggingEventHandeler;
-                    EventHandler newEventHandeler = (EventHandler)Delegate.Remove(currentEventHande, value);
-                    loggingEventHandeler = System.Threading.Interlocked.CompareExchange<EventHandler>(ref ProfessionalCmdInputHandler, newEventHandeler, currentEventHande);
-                } while (loggingEventHandeler != currentEventHande);
+                    currentEventHandler = oldEventHandler;
+                    EventHandler newEventHandler = (EventHandler)Delegate.Remove(currentEventHandler, value);
+                    oldEventHandler = System.Threading.Interlocked.CompareExchange<EventHandler>(ref ProfessionalCmdInputHandler, newEventHandler, currentEventHandler);
+                } while (oldEventHandler != currentEventHandler);
             }
         }
 
