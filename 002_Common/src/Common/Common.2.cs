@@ -1045,10 +1045,8 @@ namespace Common
             StringBuilder sb = new StringBuilder("");
             if (parStr != null)
             {
-                char c;
-                foreach(char d in parStr)
+                foreach(char c in parStr)
                 {
-                    c=  d;
                     if (Char.IsLetterOrDigit(c) || c == '_' || c == '$')
                     {
                         sb.Append(c);

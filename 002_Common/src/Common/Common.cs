@@ -1256,11 +1256,8 @@ namespace Common
 
             if (container != null && container.Count != 0)
             {
-                Element temp;
-
-                foreach (Element temp_loopVariable in container)
+                foreach (Element temp in container)
                 {
-                    temp = temp_loopVariable;
                     if (temp != null)
                     {
                         // Unless storeContainerInXml is set, a child with a valid guid is stored
@@ -1286,9 +1283,8 @@ namespace Common
                     writer.Xml.WriteEndElement();
                 }
 
-                foreach (Element temp_loopVariable in container)
+                foreach (Element temp in container)
                 {
-                    temp = temp_loopVariable;
                     if (temp != null)
                     {
                         // This condition is the exact negation of the link test above, so each
