@@ -1793,8 +1793,6 @@ namespace Common.Global
         {
             List<Group> grpList = new List<Group>();
             List<ActionMapping> amList = new List<ActionMapping>();
-            ActionMapping tmpAm;
-            UnitInRoomGroup tmpGroup;
 
             // The caller's lists are cleared and filled as the result, so they must not be null.
             parGrpListFnd.Clear();
@@ -1811,35 +1809,31 @@ namespace Common.Global
             {
                 foreach (ActionMapping am in amList)
                 {
-                    tmpAm = am;
-                    foreach (UnitInRoomGroup g in tmpAm.Groups)
+                    foreach (UnitInRoomGroup g in am.Groups)
                     {
-                        tmpGroup = g;
-                        if (tmpGroup.grp != null)
+                        if (g.grp != null)
                         {
-                            if ((!grpList.Contains(tmpGroup.grp)) && (!parGrpListFnd.Contains(tmpGroup.grp)))
+                            if ((!grpList.Contains(g.grp)) && (!parGrpListFnd.Contains(g.grp)))
                             {
-                                grpList.Add(tmpGroup.grp);
+                                grpList.Add(g.grp);
                             }
                         }
                     }
-                    if (!parAmListFnd.Contains(tmpAm))
+                    if (!parAmListFnd.Contains(am))
                     {
-                        parAmListFnd.Add(tmpAm);
+                        parAmListFnd.Add(am);
                     }
                 }
                 amList.Clear();
                 foreach (ActionMapping am in Cfg.AmList)
                 {
-                    tmpAm = am;
-                    foreach (UnitInRoomGroup g in tmpAm.Groups)
+                    foreach (UnitInRoomGroup g in am.Groups)
                     {
-                        tmpGroup = g;
-                        if (tmpGroup.grp != null)
+                        if (g.grp != null)
                         {
-                            if (grpList.Contains(tmpGroup.grp) && (!amList.Contains(tmpAm)) && (!parAmListFnd.Contains(tmpAm)))
+                            if (grpList.Contains(g.grp) && (!amList.Contains(am)) && (!parAmListFnd.Contains(am)))
                             {
-                                amList.Add(tmpAm);
+                                amList.Add(am);
                             }
                         }
                     }
@@ -1863,34 +1857,28 @@ namespace Common.Global
             List<Unit> coupList = new List<Unit>();
             RoomUnit ru = null;
             Room room = null;
-            Group tmpGroup;
-            Unit tmpUnit;
-            ActionMapping tmpAm;
 
             foreach (Group g in parGrpList)
             {
-                tmpGroup = g;
                 if (room == null)
                 {
-                    room = tmpGroup.room;
+                    room = g.room;
                 }
-                foreach (Unit u in tmpGroup.Ballasts)
+                foreach (Unit u in g.Ballasts)
                 {
-                    tmpUnit = u;
-                    if ((tmpUnit != null) && (!coupList.Contains(tmpUnit)))
+                    if ((u != null) && (!coupList.Contains(u)))
                     {
-                        coupList.Add(tmpUnit);
+                        coupList.Add(u);
                     }
                 }
             }
             foreach (ActionMapping a in parAmList)
             {
-                tmpAm = a;
                 if (room == null)
                 {
-                    room = tmpAm.room;
+                    room = a.room;
                 }
-                foreach (UnitInRoomCoupler r in tmpAm.Couplers)
+                foreach (UnitInRoomCoupler r in a.Couplers)
                 {
                     if ((r != null) && (r.coupler != null) && (!coupList.Contains(r.coupler)))
                     {
@@ -1905,8 +1893,7 @@ namespace Common.Global
                 // then cleaned so that units used by neither room are dropped.
                 foreach (Unit u in coupList)
                 {
-                    tmpUnit = u;
-                    ru = room.getUnit(tmpUnit);
+                    ru = room.getUnit(u);
                     if (ru != null)
                     {
                         cfg.UnitAdd2Room(ru, parNewRoom);
@@ -1914,13 +1901,11 @@ namespace Common.Global
                 }
                 foreach (Group g in parGrpList)
                 {
-                    tmpGroup = g;
-                    tmpGroup.room = parNewRoom;
+                    g.room = parNewRoom;
                 }
                 foreach (ActionMapping a in parAmList)
                 {
-                    tmpAm = a;
-                    tmpAm.room = parNewRoom;
+                    a.room = parNewRoom;
                 }
                 Cfg.CleanUpRoomUnit(parNewRoom);
                 Cfg.CleanUpRoomUnit(room);
