@@ -20,7 +20,6 @@ namespace Common
             // Controls. Every other child is recursed into.
             foreach (Control control in self.Controls)
             {
-                Type type = control.GetType();
                 if (control is ToolStrip)
                 {
                     SetTextToolStrip(control as ToolStrip);

@@ -580,8 +580,6 @@ namespace Common.FindUnits
 		{
 			try
 			{
-				List<FoundSerials> updateVektor = new List<FoundSerials>();
-
 				Dictionary<byte, List<FoundUnit>> units = null;
 				if (this.Units.ContainsKey(unitType))
 				{
