@@ -229,7 +229,7 @@ namespace Common
 
         #region Constants For ToolTip - UI
 
-        public const int ToolTip_Delay = (int)32000;	//30 Sec!
+        public const int ToolTip_Delay = 32000;	//30 Sec!
 
         #endregion
 
@@ -2359,12 +2359,12 @@ namespace Common
         /// </summary>
         public static int Address_Invalid = -1;
         public static int Address_Min = 0;
-        public static int Address_Max = (int)63;
+        public static int Address_Max = 63;
         /// <summary>
         /// The full byte range, which covers broadcast and group address bytes as well as short
         /// addresses.
         /// </summary>
-        public static int Address_Max_Range = (int)255;
+        public static int Address_Max_Range = 255;
 
         public static int Ballast_Max = 64;
 
@@ -2426,9 +2426,9 @@ namespace Common
         /// <summary>
         /// The mask is the OR of the LED and buzzer bits: 0x1 | 0x2 = 0x3.
         /// </summary>
-        public static int EBusGatewayDisplayModeMask = (int)0x0003;
-        public static int EBusGatewayDisplayModeLed = (int)0x0001;
-        public static int EBusGatewayDisplayModeBuzzer = (int)0x0002;
+        public static int EBusGatewayDisplayModeMask = 0x0003;
+        public static int EBusGatewayDisplayModeLed = 0x0001;
+        public static int EBusGatewayDisplayModeBuzzer = 0x0002;
 
         #endregion
 
