@@ -46,7 +46,7 @@ namespace Common
                         }
                         else if (item is ToolStripDropDownButton)
                         {
-                            RecurseThroughText((ToolStripDropDownItem)(item as ToolStripDropDownButton));
+                            RecurseThroughText(item as ToolStripDropDownButton);
                         }
                     }
                 }
