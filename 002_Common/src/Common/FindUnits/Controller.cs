@@ -14,35 +14,35 @@ namespace Common.FindUnits
 
 		/// <summary>
 		/// A lock-free add and remove: the delegate is rebuilt and swapped in with CompareExchange,
-		/// and the loop retries if another thread changed cg in between.
+		/// and the loop retries if another thread changed delegateStep in between.
 		/// </summary>
 		public event Step DelegateStep
 		{
 			add
 			{
-				Step oldStep = cg;
+				Step oldStep = delegateStep;
 				Step currentStep;
 				do
 				{
 					currentStep = oldStep;
 					Step newStep = (Step)Delegate.Combine(currentStep, value);
-					oldStep = System.Threading.Interlocked.CompareExchange<Step>(ref cg, newStep, currentStep);
+					oldStep = System.Threading.Interlocked.CompareExchange<Step>(ref delegateStep, newStep, currentStep);
 				} while (oldStep != currentStep);
 			}
 
 			remove
 			{
-				Step oldStep = cg;
+				Step oldStep = delegateStep;
 				Step currentStep;
 				do
 				{
 					currentStep = oldStep;
 					Step newStep = (Step)Delegate.Remove(currentStep, value);
-					oldStep = System.Threading.Interlocked.CompareExchange<Step>(ref cg, newStep, currentStep);
+					oldStep = System.Threading.Interlocked.CompareExchange<Step>(ref delegateStep, newStep, currentStep);
 				} while (oldStep != currentStep);
 			}
 		}
-		private Step cg = null;
+		private Step delegateStep = null;
 
 		public Professional.Configuration config = null;
 
@@ -216,7 +216,7 @@ namespace Common.FindUnits
 			}
 		}
 
-		public bool PortsRinishedReading
+		public bool PortsFinishedReading
 		{
 			get
 			{
@@ -548,14 +548,14 @@ namespace Common.FindUnits
 		}
 
 		/// <summary>
-		/// Reads cg once per call. A null cg means no subscribers, and the step continues.
+		/// Reads delegateStep once per call. A null delegateStep means no subscribers, and the step continues.
 		/// </summary>
 		private ResultType DelegateStepChecked(DelegateType type, object data)
 		{
 			ResultType retval = ResultType.Continue;
-			if (null != this.cg)
+			if (null != this.delegateStep)
 			{
-				retval = this.cg(type, data);
+				retval = this.delegateStep(type, data);
 			}
 			return retval;
 		}
@@ -580,8 +580,6 @@ namespace Common.FindUnits
 		{
 			try
 			{
-				List<FoundSerials> updateVektor = new List<FoundSerials>();
-
 				Dictionary<byte, List<FoundUnit>> units = null;
 				if (this.Units.ContainsKey(unitType))
 				{
@@ -764,20 +762,20 @@ namespace Common.FindUnits
 					break;
 
 				case DelegateType.PortCompleted:
-					bool hasCollectedDoubleSerainmber = false;
+					bool hasCollectedDoubleSerialNumber = false;
 					// durchhangeln bis zum Aufrufer
 					retval = this.DelegateStepChecked(type, obj);
 					// This runs once, when the last port completes. Units unassigned for duplicate
 					// serials are matched again by random address before SearchDone is sent.
-					if (this.PortsRinishedReading)
+					if (this.PortsFinishedReading)
 					{
-						hasCollectedDoubleSerainmber = CheckForDoubleSerial();
-						if (hasCollectedDoubleSerainmber)
+						hasCollectedDoubleSerialNumber = CheckForDoubleSerial();
+						if (hasCollectedDoubleSerialNumber)
 						{
 							FindUsingRandomAddress();
 						}
 
-						retval = this.DelegateStepChecked(DelegateType.SearchDone, hasCollectedDoubleSerainmber);
+						retval = this.DelegateStepChecked(DelegateType.SearchDone, hasCollectedDoubleSerialNumber);
 						this.Finish();
 					}
 					break;
