@@ -24,7 +24,7 @@ namespace Common
         /// one decimal place.
         /// </summary>
         public static double Reduction_Max = 99.0;
-        public static double Reduction_Min = 20.0; // Siehe auch Ticket #337;
+        public static double Reduction_Min = 20.0;
         /// <summary>
         /// The per-gear reduction limit has a wider range, 1.0..99.0, than
         /// Reduction_Min..Reduction_Max.
