@@ -75,7 +75,7 @@ namespace DaliProfessional.Tests
 		}
 
 		[Fact]
-		public void J31_UsbConnectFindsNoControllerAndStaysOffline()
+		public void UsbConnectFindsNoControllerAndStaysOffline()
 		{
 			Assert.Empty(Adapter_Base.ScanDevices(AdapterDevice.Professional));
 			Assert.False(Common.Global.data.Connect2SyrovioProfessional(null, false, null));
@@ -84,7 +84,7 @@ namespace DaliProfessional.Tests
 		}
 
 		[Fact]
-		public void J32_LanConnectShowsTheAddressAndEnablesTheControllerButtons()
+		public void LanConnectShowsTheAddressAndEnablesTheControllerButtons()
 		{
 			frmMain main = Start();
 			try
@@ -102,7 +102,7 @@ namespace DaliProfessional.Tests
 		}
 
 		[Fact]
-		public void J32_LostConnectionTakesTheAddressOutOfTheTitle()
+		public void LostConnectionTakesTheAddressOutOfTheTitle()
 		{
 			frmMain main = Start();
 			try
@@ -121,7 +121,7 @@ namespace DaliProfessional.Tests
 		}
 
 		[Fact]
-		public void J33_NextStartConnectsToTheLastLanController()
+		public void NextStartConnectsToTheLastLanController()
 		{
 			frmMain first = Start();
 			Assert.True(ConnectLan());
@@ -146,7 +146,7 @@ namespace DaliProfessional.Tests
 		}
 
 		[Fact]
-		public void J34_DisconnectReturnsTheButtonsToOffline()
+		public void DisconnectReturnsTheButtonsToOffline()
 		{
 			frmMain main = Start();
 			try
@@ -167,7 +167,7 @@ namespace DaliProfessional.Tests
 		}
 
 		[Fact]
-		public void J39_LoadFromTheControllerShowsTheStoredNameInTheTitle()
+		public void LoadFromTheControllerShowsTheStoredNameInTheTitle()
 		{
 			frmMain main = Start();
 			try
@@ -233,7 +233,7 @@ namespace DaliProfessional.Tests
 		}
 
 		[Fact]
-		public void J44_ClockButtonFollowsTheVersionReadAfterConnecting()
+		public void ClockButtonFollowsTheVersionReadAfterConnecting()
 		{
 			frmMain main = Start();
 			try
@@ -250,7 +250,7 @@ namespace DaliProfessional.Tests
 		}
 
 		[Fact]
-		public void J35_ShortCircuitReportedOnPortBShowsInTheControllerState()
+		public void ShortCircuitReportedOnPortBShowsInTheControllerState()
 		{
 			Assert.True(ConnectLan());
 			DaliPort portB = (DaliPort)Common.Global.data.DaliUnit.daliPortContainer.GetElement(1);
@@ -268,7 +268,7 @@ namespace DaliProfessional.Tests
 		}
 
 		[Fact]
-		public void J35_SupplySwitchedOffOnPortBShowsInTheStateAndTheUploadIsRefused()
+		public void SupplySwitchedOffOnPortBShowsInTheStateAndTheUploadIsRefused()
 		{
 			Assert.True(ConnectLan());
 			DaliPort portB = (DaliPort)Common.Global.data.DaliUnit.daliPortContainer.GetElement(1);
@@ -289,7 +289,7 @@ namespace DaliProfessional.Tests
 		}
 
 		[Fact]
-		public void J36_RenamedControllerShowsTheNameAfterReconnect()
+		public void RenamedControllerShowsTheNameAfterReconnect()
 		{
 			Assert.True(ConnectLan());
 			Common.Global.data.DaliUnit.adapter.WriteDeviceTitel("Hall 7", true);
@@ -302,7 +302,7 @@ namespace DaliProfessional.Tests
 		}
 
 		[Fact]
-		public void J37_LanSettingsWrittenToTheControllerAreReadBack()
+		public void LanSettingsWrittenToTheControllerAreReadBack()
 		{
 			Assert.True(ConnectLan());
 			DaliUnit_BaseExtended unit = Common.Global.data.DaliUnit;

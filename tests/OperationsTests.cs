@@ -141,7 +141,7 @@ namespace DaliProfessional.Tests
 		}
 
 		[Fact]
-		public void J38_UploadStoresTheProjectOnTheController()
+		public void UploadStoresTheProjectOnTheController()
 		{
 			NewProject();
 			Upload();
@@ -153,7 +153,7 @@ namespace DaliProfessional.Tests
 		}
 
 		[Fact]
-		public void J39_ProjectLoadedFromTheControllerIsTheUploadedOne()
+		public void ProjectLoadedFromTheControllerIsTheUploadedOne()
 		{
 			NewProject();
 			Upload();
@@ -181,7 +181,7 @@ namespace DaliProfessional.Tests
 		}
 
 		[Fact]
-		public void J43_LampFailureOfAProjectBallastIsReportedThenResolved()
+		public void LampFailureOfAProjectBallastIsReportedThenResolved()
 		{
 			NewProject();
 			Assert.True(controller.Command("fail A1"));
@@ -207,7 +207,7 @@ namespace DaliProfessional.Tests
 		}
 
 		[Fact]
-		public void J44_ClockSetInTheDialogIsTheControllerClock()
+		public void ClockSetInTheDialogIsTheControllerClock()
 		{
 			using (Common.Forms.frmDateTime frm = new Common.Forms.frmDateTime())
 			{
@@ -242,7 +242,7 @@ namespace DaliProfessional.Tests
 		}
 
 		[Fact]
-		public void J45_PasswordSetOnTheControllerGuardsTheUpload()
+		public void PasswordSetOnTheControllerGuardsTheUpload()
 		{
 			using (Common.Forms.PasswordForm frm = new Common.Forms.PasswordForm())
 			{
@@ -288,7 +288,7 @@ namespace DaliProfessional.Tests
 		}
 
 		[Fact]
-		public void J42_CheckListsTheBallastMissingOnTheBus()
+		public void CheckListsTheBallastMissingOnTheBus()
 		{
 			NewProject();
 			Unit missing = new Unit();
@@ -344,7 +344,7 @@ namespace DaliProfessional.Tests
 		}
 
 		[Fact]
-		public void J40_ProjectCreatedFromTheInstallationHoldsTheFoundUnits()
+		public void ProjectCreatedFromTheInstallationHoldsTheFoundUnits()
 		{
 			Assert.True(Common.Global.data.Check(true, true));
 			Common.Global.data.Clear(true, Configuration.ConfigType.Professional_v1);
@@ -361,7 +361,7 @@ namespace DaliProfessional.Tests
 		}
 
 		[Fact]
-		public void J41_MergeKeepsTheProjectUnitsFoundOnTheBusAndAddsTheOthers()
+		public void MergeKeepsTheProjectUnitsFoundOnTheBusAndAddsTheOthers()
 		{
 			NewProject();
 			Unit lamp = Common.Global.data.Cfg.UnitGet("Lamp 1");
@@ -376,7 +376,7 @@ namespace DaliProfessional.Tests
 		}
 
 		[Fact]
-		public void J46_RegulationDialogReadsTheReferenceBallastAndTheLightSensor()
+		public void RegulationDialogReadsTheReferenceBallastAndTheLightSensor()
 		{
 			ActionMapping fn = NewProject();
 			Unit sensor = new Unit();
