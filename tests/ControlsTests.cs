@@ -37,7 +37,7 @@ namespace DaliProfessional.Tests
 			return box;
 		}
 
-		// J24: the graph editor (grid, connect from inside a box, as PanelGraph sets it up)
+		// the graph editor (grid, connect from inside a box, as PanelGraph sets it up)
 		[Fact]
 		public void GraphBoxesAreHitAndConnectedByMouse()
 		{
@@ -98,7 +98,7 @@ namespace DaliProfessional.Tests
 			}
 		}
 
-		// J25: room picture markers are moved by mouse and the new place is reported (PanelPicture)
+		// room picture markers are moved by mouse and the new place is reported (PanelPicture)
 		[Fact]
 		public void MarkerIsMovedByMouseAndReported()
 		{
@@ -175,7 +175,7 @@ namespace DaliProfessional.Tests
 			return null;
 		}
 
-		// J26: a level typed into the property grid goes through the check; a rejected one is not set and the row shows the old value
+		// a level typed into the property grid goes through the check; a rejected one is not set and the row shows the old value
 		[Fact]
 		public void PropertyRowRejectsInvalidLevel()
 		{
@@ -250,7 +250,7 @@ namespace DaliProfessional.Tests
 			public bool OnComponentChanging() { return true; }
 		}
 
-		// J26: the level, start time and weekday editors of the Properties grid open showing all their controls; the wait time editor gives back the chosen value
+		// the level, start time and weekday editors of the Properties grid open showing all their controls; the wait time editor gives back the chosen value
 		[Fact]
 		public void PropertyEditorsShowTheirControls()
 		{
@@ -266,7 +266,7 @@ namespace DaliProfessional.Tests
 			Assert.Equal(67.0, Assert.IsType<double>(new PropertyGridEx.UIWaitTimeEditor().EditValue(wait, wait, 100.0)));
 		}
 
-		// J52: a byte field showing "Ports!" (the ports answered differently) keeps it when the user enters and leaves it without typing
+		// a byte field showing "Ports!" (the ports answered differently) keeps it when the user enters and leaves it without typing
 		[Fact]
 		public void ByteFieldShowingPortsKeepsItWhenLeftWithoutTyping()
 		{

@@ -277,7 +277,7 @@ namespace DaliProfessional.Tests
 			return u;
 		}
 
-		// J18: a room selected in the tree becomes the current room and is shown in the graph; a ballast goes to the properties
+		// a room selected in the tree becomes the current room and is shown in the graph; a ballast goes to the properties
 		[Fact]
 		public void SelectingRoomAndBallastInTree()
 		{
@@ -293,7 +293,7 @@ namespace DaliProfessional.Tests
 			Assert.Contains("(Lamp 1)", Find<PropertyControl>(Panel<PanelProperty2>()).Text);
 		}
 	
-		// J19: "+" on the Rooms node adds a room with a generated name
+		// "+" on the Rooms node adds a room with a generated name
 		[Fact]
 		public void AddRoomFromRoomsNode()
 		{
@@ -308,7 +308,7 @@ namespace DaliProfessional.Tests
 			Assert.True(Common.Global.data.Changed);
 		}
 
-		// J20: Copy on a room asks for the number of copies (frmCopy) and adds that many rooms
+		// Copy on a room asks for the number of copies (frmCopy) and adds that many rooms
 		[Fact]
 		public void CopyRoomTwice()
 		{
@@ -324,7 +324,7 @@ namespace DaliProfessional.Tests
 			Assert.EndsWith("(3)", Node(DataType.Rooms).Text);
 		}
 
-		// J21: Delete on a room (confirmed) removes it with its groups
+		// Delete on a room (confirmed) removes it with its groups
 		[Fact]
 		public void DeleteRoomWithItsGroup()
 		{
@@ -345,7 +345,7 @@ namespace DaliProfessional.Tests
 			Assert.EndsWith("(0)", Node(DataType.Rooms).Text);
 		}
 	
-		// J22: "+" on Ballasts opens the add dialog (count 3); on Couplers it offers the described devices
+		// "+" on Ballasts opens the add dialog (count 3); on Couplers it offers the described devices
 		[Fact]
 		public void AddThreeBallastsAndASensorCoupler()
 		{
@@ -378,7 +378,7 @@ namespace DaliProfessional.Tests
 			Assert.Equal(new[] { DataType.PirSensor, DataType.BrightnessSensor }, Common.Global.data.Cfg.UnitList.Units.Where(u => u.IsCoupler()).Select(u => u.type).ToArray());
 		}
 
-		// J22: a name typed into the add dialog stays when the count is raised afterwards
+		// a name typed into the add dialog stays when the count is raised afterwards
 		[Fact]
 		public void TypedBallastNameStaysWhenTheCountChanges()
 		{
@@ -396,7 +396,7 @@ namespace DaliProfessional.Tests
 			Assert.Contains("Desk lamp", names);
 		}
 
-		// J23: Delete on a unit (confirmed) removes it from the tree and from its group
+		// Delete on a unit (confirmed) removes it from the tree and from its group
 		[Fact]
 		public void DeleteBallastFromTreeAndGroup()
 		{
@@ -417,7 +417,7 @@ namespace DaliProfessional.Tests
 			Assert.DoesNotContain(room.Units, ru => ru.unit == lamp1);
 		}
 	
-		// J24: units dragged from the tree onto the graph make a group and a function; a line connects them; all of it is saved
+		// units dragged from the tree onto the graph make a group and a function; a line connects them; all of it is saved
 		[Fact]
 		public void GraphGroupAndFunctionByDragDropAndConnect()
 		{
@@ -477,7 +477,7 @@ namespace DaliProfessional.Tests
 			Assert.Contains(Assert.Single(Common.Global.data.Cfg.AmList).Groups, g => g.grp == group);
 		}
 
-		// J25: a picture chosen in the room's properties is the background of the picture panel, with a marker per unit
+		// a picture chosen in the room's properties is the background of the picture panel, with a marker per unit
 		[Fact]
 		public void RoomPictureWithMarkers()
 		{
@@ -517,7 +517,7 @@ namespace DaliProfessional.Tests
 			Assert.True(Common.Global.data.Changed);
 		}
 
-		// J26: a ballast renamed and its maximum level set in the Properties panel: the tree and the saved file follow
+		// a ballast renamed and its maximum level set in the Properties panel: the tree and the saved file follow
 		[Fact]
 		public void RenameBallastAndSetLevelInProperties()
 		{
@@ -540,7 +540,7 @@ namespace DaliProfessional.Tests
 			Assert.Equal(200, read.maxLevel);
 		}
 
-		// J27: a scene added in the scene panel for a function gets the level set for its ballast, and keeps it in the file
+		// a scene added in the scene panel for a function gets the level set for its ballast, and keeps it in the file
 		[Fact]
 		public void SceneAddedAndLevelSet()
 		{
@@ -577,7 +577,7 @@ namespace DaliProfessional.Tests
 			Assert.Equal(50, Assert.Single(Common.Global.data.Cfg.SirList).levels.Values.Single().level);
 		}
 
-		// J27: a level typed into the scene panel's number box goes to the selected ballast, also when the panel has
+		// a level typed into the scene panel's number box goes to the selected ballast, also when the panel has
 		// just shown that ballast's level again (without event) and so left the number box as it was
 		[Fact]
 		public void SceneLevelTypedInTheNumberBox()
@@ -621,7 +621,7 @@ namespace DaliProfessional.Tests
 			Assert.Equal(typed, scene.levels[lamp].level);
 		}
 
-		// J10, J8: File > Open of a file that isn't a project, or has the project's crypt header but can't be read:
+		// File > Open of a file that isn't a project, or has the project's crypt header but can't be read:
 		// the "file read" error once and the empty project on screen
 		[Fact]
 		public void OpeningAFileThatIsNotAProject()
@@ -662,7 +662,7 @@ namespace DaliProfessional.Tests
 			Assert.StartsWith("Config ", Find<TreeView>(xml).Nodes[0].Text);
 		}
 
-		// J28: the resource panel counts the ballasts per port (Used) and what is left (Available)
+		// the resource panel counts the ballasts per port (Used) and what is left (Available)
 		[Fact]
 		public void ResourceUsagePerPort()
 		{
@@ -689,7 +689,7 @@ namespace DaliProfessional.Tests
 			Assert.Equal((Const.Address_Max + 1 - 3).ToString(), grid.Rows[0].Cells[1].Value.ToString());
 		}
 
-		// J29: Create in the report panel lists the project's ballasts; Save writes that report
+		// Create in the report panel lists the project's ballasts; Save writes that report
 		[Fact]
 		public void ReportCreatedAndSaved()
 		{
@@ -713,7 +713,7 @@ namespace DaliProfessional.Tests
 			Assert.Contains("Office", html);
 		}
 
-		// J30: clearing the DALI assignment is a dev feature: hidden as shipped; the button's chain unassigns all units
+		// clearing the DALI assignment is a dev feature: hidden as shipped; the button's chain unassigns all units
 		[Fact]
 		public void ClearAssignmentHiddenAsShipped()
 		{

@@ -182,7 +182,7 @@ namespace DaliProfessional.Tests
 			Assert.Equal(3, cfg.OelData.inputDeviceChannelConfigContainer.Count);
 		}
 
-		// J26/J46: the reference ballast chosen for regulation stays when it is still an enabled ballast of the function
+		// the reference ballast chosen for regulation stays when it is still an enabled ballast of the function
 		[Fact]
 		public void ChosenReferenceBallastIsKept()
 		{

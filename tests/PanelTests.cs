@@ -268,7 +268,7 @@ namespace DaliProfessional.Tests
 		}
 
 		/// <summary>
-		/// Issue 11: every form and panel the main window creates gets its resources.
+		/// Every form and panel the main window creates gets its resources.
 		/// </summary>
 		[Fact]
 		public void FormsAndPanelsOfTheMainWindowFindTheirResources()

@@ -82,7 +82,7 @@ namespace DaliProfessional.Tests
 			return ProtocolCenter.protocolContainer.OfType<ProtocolItem>().Where(p => p.protocolType == Common.Interfaces.LogbookTypes.RaiseCategory.ERROR && (p.textAdditional ?? "").Contains(fileName)).ToList();
 		}
 
-		// J9, J10, J11: new project with rooms and units, save, close, open: the same project again
+		// new project with rooms and units, save, close, open: the same project again
 		[Fact]
 		public void SavedProjectOpensWithTheSameRoomsAndUnits()
 		{
@@ -100,7 +100,7 @@ namespace DaliProfessional.Tests
 			Assert.Equal("Office", data.Cfg.Name);
 		}
 
-		// J12: the project saved last is named in the settings and opened at the next start
+		// the project saved last is named in the settings and opened at the next start
 		[Fact]
 		public void LastProjectOfTheSettingsOpensAtStart()
 		{
@@ -131,7 +131,7 @@ namespace DaliProfessional.Tests
 			Assert.Equal(saved, Content());
 		}
 
-		// J12, J15: a plain *.Debug.Xml project is read by the plain retry, without an error
+		// a plain *.Debug.Xml project is read by the plain retry, without an error
 		[Fact]
 		public void PlainDebugProjectOpensThroughThePlainPath()
 		{
@@ -148,7 +148,7 @@ namespace DaliProfessional.Tests
 			Assert.Empty(Errors(file));
 		}
 
-		// J10: a damaged project gives the "file read" error and an empty project, no exception
+		// a damaged project gives the "file read" error and an empty project, no exception
 		[Fact]
 		public void DamagedProjectGivesTheFileReadError()
 		{
