@@ -185,7 +185,7 @@ namespace DaliProfessional.Tests
 				Common.Global.data.LoadConfigurationInfoFromController();
 				lock (Common.Global.data.flashDataQueueLocker)
 				{
-					Common.Global.data.flashDataQueue.Enqueue((int)2);
+					Common.Global.data.flashDataQueue.Enqueue(2);
 					Monitor.PulseAll(Common.Global.data.flashDataQueueLocker);
 				}
 				Assert.True(WaitFor(() => main.Text.EndsWith(" - /tmp/Office.osrdpc"), 30000));

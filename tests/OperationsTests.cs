@@ -170,7 +170,7 @@ namespace DaliProfessional.Tests
 			}
 			lock (Common.Global.data.flashDataQueueLocker)
 			{
-				Common.Global.data.flashDataQueue.Enqueue((int)2);
+				Common.Global.data.flashDataQueue.Enqueue(2);
 				Monitor.PulseAll(Common.Global.data.flashDataQueueLocker);
 			}
 
