@@ -248,8 +248,7 @@ namespace DaliProfessional.Tests
 			{
 				frm.PwdMode = Common.Forms.PasswordForm.pwMode.New;
 				frm.Show();
-				Common.Controls.PasswordControl newPassword = (Common.Controls.PasswordControl)frm.Controls.Find("passwordControl_New", true)[0];
-				newPassword.Password.Text = "1234";
+				((Common.Controls.PasswordControl)frm.Controls.Find("passwordControl_New", true)[0]).Password.Text = "1234";
 				((Common.Controls.PasswordControl)frm.Controls.Find("passwordControl_Repeat", true)[0]).Password.Text = "1234";
 				((System.Windows.Forms.Button)frm.Controls.Find("button_Ok", true)[0]).PerformClick();
 				Assert.Equal(System.Windows.Forms.DialogResult.OK, frm.DialogResult);
