@@ -67,11 +67,11 @@ namespace DaliProfessional.Tests
 		}
 
 		// as frmMain_Load: the crypted project first, then the plain one
-		private static bool OpenAtStart(string fn)
+		private static bool OpenAtStart(string fileName)
 		{
-			if (data.LoadConfiguration_Professional_v1(fn, null, true, true) || data.LoadConfiguration_Professional_v1(fn, null, false, true))
+			if (data.LoadConfiguration_Professional_v1(fileName, null, true, true) || data.LoadConfiguration_Professional_v1(fileName, null, false, true))
 			{
-				data.CurrentfileNameConfig = fn;
+				data.CurrentfileNameConfig = fileName;
 				return true;
 			}
 			return false;
