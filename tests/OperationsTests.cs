@@ -141,7 +141,7 @@ namespace DaliProfessional.Tests
 		}
 
 		[Fact]
-		public void J38_UploadStoresTheProjectOnTheController()
+		public void UploadStoresTheProjectOnTheController()
 		{
 			NewProject();
 			Upload();
@@ -153,7 +153,7 @@ namespace DaliProfessional.Tests
 		}
 
 		[Fact]
-		public void J39_ProjectLoadedFromTheControllerIsTheUploadedOne()
+		public void ProjectLoadedFromTheControllerIsTheUploadedOne()
 		{
 			NewProject();
 			Upload();
@@ -170,7 +170,7 @@ namespace DaliProfessional.Tests
 			}
 			lock (Common.Global.data.flashDataQueueLocker)
 			{
-				Common.Global.data.flashDataQueue.Enqueue((int)2);
+				Common.Global.data.flashDataQueue.Enqueue(2);
 				Monitor.PulseAll(Common.Global.data.flashDataQueueLocker);
 			}
 
@@ -181,7 +181,7 @@ namespace DaliProfessional.Tests
 		}
 
 		[Fact]
-		public void J43_LampFailureOfAProjectBallastIsReportedThenResolved()
+		public void LampFailureOfAProjectBallastIsReportedThenResolved()
 		{
 			NewProject();
 			Assert.True(controller.Command("fail A1"));
@@ -207,7 +207,7 @@ namespace DaliProfessional.Tests
 		}
 
 		[Fact]
-		public void J44_ClockSetInTheDialogIsTheControllerClock()
+		public void ClockSetInTheDialogIsTheControllerClock()
 		{
 			using (Common.Forms.frmDateTime frm = new Common.Forms.frmDateTime())
 			{
@@ -242,14 +242,13 @@ namespace DaliProfessional.Tests
 		}
 
 		[Fact]
-		public void J45_PasswordSetOnTheControllerGuardsTheUpload()
+		public void PasswordSetOnTheControllerGuardsTheUpload()
 		{
 			using (Common.Forms.PasswordForm frm = new Common.Forms.PasswordForm())
 			{
 				frm.PwdMode = Common.Forms.PasswordForm.pwMode.New;
 				frm.Show();
-				Common.Controls.PasswordControl newPassword = (Common.Controls.PasswordControl)frm.Controls.Find("passwordControl_New", true)[0];
-				newPassword.Password.Text = "1234";
+				((Common.Controls.PasswordControl)frm.Controls.Find("passwordControl_New", true)[0]).Password.Text = "1234";
 				((Common.Controls.PasswordControl)frm.Controls.Find("passwordControl_Repeat", true)[0]).Password.Text = "1234";
 				((System.Windows.Forms.Button)frm.Controls.Find("button_Ok", true)[0]).PerformClick();
 				Assert.Equal(System.Windows.Forms.DialogResult.OK, frm.DialogResult);
@@ -288,7 +287,7 @@ namespace DaliProfessional.Tests
 		}
 
 		[Fact]
-		public void J42_CheckListsTheBallastMissingOnTheBus()
+		public void CheckListsTheBallastMissingOnTheBus()
 		{
 			NewProject();
 			Unit missing = new Unit();
@@ -344,7 +343,7 @@ namespace DaliProfessional.Tests
 		}
 
 		[Fact]
-		public void J40_ProjectCreatedFromTheInstallationHoldsTheFoundUnits()
+		public void ProjectCreatedFromTheInstallationHoldsTheFoundUnits()
 		{
 			Assert.True(Common.Global.data.Check(true, true));
 			Common.Global.data.Clear(true, Configuration.ConfigType.Professional_v1);
@@ -361,7 +360,7 @@ namespace DaliProfessional.Tests
 		}
 
 		[Fact]
-		public void J41_MergeKeepsTheProjectUnitsFoundOnTheBusAndAddsTheOthers()
+		public void MergeKeepsTheProjectUnitsFoundOnTheBusAndAddsTheOthers()
 		{
 			NewProject();
 			Unit lamp = Common.Global.data.Cfg.UnitGet("Lamp 1");
@@ -376,7 +375,7 @@ namespace DaliProfessional.Tests
 		}
 
 		[Fact]
-		public void J46_RegulationDialogReadsTheReferenceBallastAndTheLightSensor()
+		public void RegulationDialogReadsTheReferenceBallastAndTheLightSensor()
 		{
 			ActionMapping fn = NewProject();
 			Unit sensor = new Unit();
