@@ -544,18 +544,8 @@ namespace DaliProfessional.Tests
 		[Fact]
 		public void SceneAddedAndLevelSet()
 		{
-			Room room = Common.Global.data.RoomAdd("Office", null, true);
-			Unit lamp = AddUnit(DataType.Ballast, "Lamp 1", 0, 0);
-			Group group = Common.Global.data.GroupAdd2Room("", room, Modes.None, lamp, true);
-			ActionMapping fn = null;
-			Common.Global.data.CouplerAdd2Room(ref fn, AddUnit(DataType.PushButton, "Button", 0, 10), room, true);
-			fn.AddGroup(group, true);
-			Settle();
-			Click(Node(room));
-			SceneControl scenes = Find<SceneControl>(Panel<PanelScene>());
-			// the function chosen in the panel's own combo (after "none")
-			((ComboBox)scenes.Controls.Find("comboBox_Function", true).Single()).SelectedIndex = 1;
-			Settle();
+			Unit lamp;
+			SceneControl scenes = ScenePanelOfAFunction(out lamp);
 			Assert.True(MenuButton(scenes, "Handler_Scene_Add").Enabled);
 			SliderEdit brightness = Find<SliderEdit>(scenes);
 			Assert.True(scenes.RectangleToClient(brightness.RectangleToScreen(brightness.ClientRectangle)).Bottom <= scenes.ClientSize.Height);
@@ -577,13 +567,12 @@ namespace DaliProfessional.Tests
 			Assert.Equal(50, Assert.Single(Common.Global.data.Cfg.SirList).levels.Values.Single().level);
 		}
 
-		// a level typed into the scene panel's number box goes to the selected ballast, also when the panel has
-		// just shown that ballast's level again (without event) and so left the number box as it was
-		[Fact]
-		public void SceneLevelTypedInTheNumberBox()
+		// a room with a ballast in a group of a push-button function; the room is selected in the tree and the
+		// function chosen in the scene panel's own combo (after "none")
+		SceneControl ScenePanelOfAFunction(out Unit lamp)
 		{
 			Room room = Common.Global.data.RoomAdd("Office", null, true);
-			Unit lamp = AddUnit(DataType.Ballast, "Lamp 1", 0, 0);
+			lamp = AddUnit(DataType.Ballast, "Lamp 1", 0, 0);
 			Group group = Common.Global.data.GroupAdd2Room("", room, Modes.None, lamp, true);
 			ActionMapping fn = null;
 			Common.Global.data.CouplerAdd2Room(ref fn, AddUnit(DataType.PushButton, "Button", 0, 10), room, true);
@@ -593,6 +582,16 @@ namespace DaliProfessional.Tests
 			SceneControl scenes = Find<SceneControl>(Panel<PanelScene>());
 			((ComboBox)scenes.Controls.Find("comboBox_Function", true).Single()).SelectedIndex = 1;
 			Settle();
+			return scenes;
+		}
+
+		// a level typed into the scene panel's number box goes to the selected ballast, also when the panel has
+		// just shown that ballast's level again (without event) and so left the number box as it was
+		[Fact]
+		public void SceneLevelTypedInTheNumberBox()
+		{
+			Unit lamp;
+			SceneControl scenes = ScenePanelOfAFunction(out lamp);
 			MenuButton(scenes, "Handler_Scene_Add").PerformClick();
 			Settle();
 			SceneInRoom scene = Assert.Single(Common.Global.data.Cfg.SirList);
