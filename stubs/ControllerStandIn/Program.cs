@@ -805,7 +805,7 @@ namespace ControllerStandIn
 	/// are kept here as every device takes them. A coupler (input device, three-byte frames)
 	/// answers version, channel count, memory bank 0 (GTIN, version, serial) and per channel the
 	/// plug-and-play type, resolution, configuration id and feature, and input value. A ballast
-	/// answers its lamp state (QUERY LAMP FAILURE), keeps its groups (ADD TO / REMOVE FROM GROUP)
+	/// answers its lamp state (QUERY STATUS, QUERY LAMP FAILURE), keeps its groups (ADD TO / REMOVE FROM GROUP)
 	/// and takes a group's direct level and OFF into the simulator's arc level, and, if it is a
 	/// colour ballast, the device type 8 commands of colour temperature.
 	/// </summary>
@@ -943,6 +943,9 @@ namespace ControllerStandIn
 					// OFF
 					arcLevel.SetValue(simulator, (byte)0);
 					return answer;
+				case 0x90:
+					// QUERY STATUS: the simulator's status, with bit 1 while the lamp is failed
+					return answer == null ? null : Value(lampFailure ? answer.value | 0x02 : answer.value & ~0x02);
 				case 0x92:
 					return lampFailure ? Value(0xff) : null;
 				case 0x98:
