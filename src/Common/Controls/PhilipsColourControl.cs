@@ -457,14 +457,14 @@ namespace Common.Controls
 
 			try
 			{
-				sceneNr = byte.Parse(this.combo_Scene.Text);
+				sceneNr = byte.Parse(this.combo_Scene2.Text);
 				sceneNr = (sceneNr > 15) ? (byte)15 : sceneNr;
 			}
 			catch
 			{
 				sceneNr = 0;
 			}
-			this.combo_Scene.Text = sceneNr.ToString();
+			this.combo_Scene2.Text = sceneNr.ToString();
 
 			DaliSequence sequence = new DaliSequence(new DaliSequenceResultEventHandler(this.DaliSequenceResult));
 			sequence.AddTwoByteCommand(this.selector.HighByteEins, (byte)(16 + sceneNr), null);
