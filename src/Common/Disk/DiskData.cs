@@ -28,8 +28,9 @@ namespace Common.Disk
         private const int packageHeaderSize = 7;
         private const int packageDataSize = 0x36;
         /// <summary>
-        /// V1 layout: 1 version byte at address 0, then entries of a 7-byte header (version, type,
-        /// 32-bit little-endian size, CRC) and their data, closed by a header of type 1.
+        /// V1 layout: from address 0, entries of a 7-byte header (version, type, 32-bit
+        /// little-endian size, CRC) and their data, closed by a header of type 1. The version byte
+        /// at address 0 is that of the first header.
         /// </summary>
         private const int diskDataVersionV1 = 1;
         private const int diskInfoHeaderSizeV1 = 7;
@@ -298,7 +299,7 @@ namespace Common.Disk
         }
 
         /// <summary>
-        /// Walks the entry headers from address 1 until it finds parType, and checks its CRC. Null
+        /// Walks the entry headers from address 0 until it finds parType, and checks its CRC. Null
         /// is returned unless the end header is reached, so a match found earlier is also
         /// discarded.
         /// </summary>
@@ -344,8 +345,8 @@ namespace Common.Disk
                 }
                 if (reading)
                 {
-                    // The version byte was read at address 0 and parCallProgress now points past
-                    // it, so the header walk starts at address 1 through that value.
+                    // The version byte read at address 0 is the first byte of the first header,
+                    // so the header walk starts again at address 0.
                     parAddress = 0;
                     parCallProgress = 0;
                     while (reading)

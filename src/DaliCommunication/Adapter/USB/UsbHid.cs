@@ -719,9 +719,10 @@ namespace DaliCommunication.Adapter.USB
 			{
 				if (inBuffer.Count > 0)
 				{
-					// The queue is filled with byte arrays by ThreadIn, so this cast requires that
-					// nothing else was queued.
-					UsbInItem retValue = (UsbInItem)inBuffer.Dequeue();
+					// The queue is filled with byte arrays by ThreadIn; the report is handed back
+					// in a UsbInItem.
+					UsbInItem retValue = new UsbInItem();
+					retValue.data = (byte[])inBuffer.Dequeue();
 					return retValue;
 				}
 			}
