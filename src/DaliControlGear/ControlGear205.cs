@@ -762,12 +762,6 @@ namespace DaliControlGear
                             // already hold the value that was sent.
                             p205_DimmingCurve.SetValidByteWithChangeLog(daliItem.time, daliItem, controlGear.dtr);
                             break;
-                        case DaliCommunication.TypeCmdNr.Cmd_249:
-                            p205_ReferenceRunning.SetValidByteWithChangeLog(daliItem.time, daliItem, controlGear.dtr);
-                            break;
-                        case DaliCommunication.TypeCmdNr.Cmd_250:
-                            p205_ReferenceMeasurementFailed.SetValidByteWithChangeLog(daliItem.time, daliItem, controlGear.dtr);
-                            break;
                         default:
                             break;
                     }

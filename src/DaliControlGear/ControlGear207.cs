@@ -697,12 +697,6 @@ namespace DaliControlGear
                         case TypeCmdNr.Cmd_227:
                             p207_DimmingCurve.SetValidByteWithChangeLog(daliItem.time, daliItem, controlGear.dtr);
                             break;
-                        case TypeCmdNr.Cmd_241:
-                            p207_FailureStatus.SetValidByteWithChangeLog(daliItem.time, daliItem, controlGear.dtr);
-                            break;
-                        case TypeCmdNr.Cmd_254:
-                            p207_MinFastFadeTime.SetValidByteWithChangeLog(daliItem.time, daliItem, controlGear.dtr);
-                            break;
                     }
                     break;
 
