@@ -387,6 +387,17 @@ namespace DaliProfessional.Tests
 			Common.Global.data.UnitAdd(sensor, false);
 			fn.RegulationSettings.ReferenceBallast = Common.Global.data.Cfg.UnitGet("Lamp 0");
 			fn.RegulationSettings.LightSensorList.Add(sensor);
+			// the lights' group also holds a ballast on each other port, so the dialog's restore goes to every port
+			for (int p = 1; p < 4; p++)
+			{
+				Unit lamp = new Unit();
+				lamp.type = DataType.Ballast;
+				lamp.Name = "Lamp " + p + "/1";
+				lamp.Port = p;
+				lamp.Address = 1;
+				Common.Global.data.UnitAdd(lamp, false);
+				Common.Global.data.BallastAdd2Group(lamp, fn.Groups[0].grp, false);
+			}
 
 			// action type Regulation for the switching-on items
 			foreach (UnitInRoomAction a in fn.Actions)
@@ -441,6 +452,19 @@ namespace DaliProfessional.Tests
 				// the simulator's 254 (the dialog leaves a reference level of 170 or more as it is)
 				Assert.Equal(100 + 3 * 254, arf.LastAverageValue);
 				Assert.True(arf.ReferenceBallast.level.Valid);
+
+				// Cancel sends back the configuration read at the start. A controller's spy frames let the mirror record the
+				// dialog's doubled STORE DTR AS FADE TIME (7); the stand-in's carry no gap to pair them, so it is set here.
+				foreach (DaliControlGear.ControlGear g in gear) g.fadeTime.ValidWert = 7;
+				System.Windows.Forms.Button cancel = (System.Windows.Forms.Button)arf.Controls.Find("button_Cancel", true)[0];
+				// the restore's result comes on the connection's thread while the click waits; a watchdog ends a wait that hangs
+				Thread ui = Thread.CurrentThread;
+				using (new Timer(_ => ui.Interrupt(), null, 20000, Timeout.Infinite))
+				{
+					cancel.PerformClick();
+				}
+				// the dialog empties its gear list once the restore is done
+				Assert.Equal(0, gear.Count);
 			}
 			Common.Global.data.StartEventListPlayer();
 		}

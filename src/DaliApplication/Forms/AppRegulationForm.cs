@@ -572,9 +572,10 @@ namespace DaliApplication.Forms
 
 		/// <summary>
 		/// Replays the configuration captured at start and blocks the calling (UI) thread in 50 ms
-		/// steps until DlgConfigRestored sets restoreFinished. The send callback therefore must not
-		/// need the UI thread to run, or the wait never ends. When nothing was captured, or the
-		/// send is not started, restoreFinished is set directly so the loop exits at once.
+		/// steps until DlgConfigRestored sets restoreFinished. The send callback comes on the
+		/// connection's thread and sets the flag before its status update, which waits for the UI
+		/// thread, so the wait ends first. When nothing was captured, or the send is not started,
+		/// restoreFinished is set directly so the loop exits at once.
 		/// </summary>
 		private void ConfigRestore()
 		{
@@ -613,8 +614,8 @@ namespace DaliApplication.Forms
 		{
 			try
 			{
-				StatusLabel("");
 				restoreFinished = true;
+				StatusLabel("");
 			}
 			catch
 			{ }
