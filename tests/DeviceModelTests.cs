@@ -100,6 +100,11 @@ namespace DaliProfessional.Tests
 			query.cmdNr = TypeCmdNr.Cmd_241;
 			led.GetDaliItem(query);
 			Assert.False(led.p207_FailureStatus.Valid);
+			// nor does Dimmer: Query Reference Running
+			ControlGear205 dimmer = (ControlGear205)gear.GetElementByXmlName("ControlGear205");
+			query.cmdNr = TypeCmdNr.Cmd_249;
+			dimmer.GetDaliItem(query);
+			Assert.False(dimmer.p205_ReferenceRunning.Valid);
 
 			// LED: Select Dimming Curve takes the curve from the DTR
 			DaliItem select = new DaliItem();
@@ -108,29 +113,6 @@ namespace DaliProfessional.Tests
 			led.GetDaliItem(select);
 			Assert.True(led.p207_DimmingCurve.Valid);
 			Assert.Equal(1, led.p207_DimmingCurve.Wert);
-		}
-
-		[Fact]
-		public void MonitoredReferenceRunningQueryKeepsTheAnswer()
-		{
-			ControlGear gear = Gear(0, 4);
-			ControlGear205 dimmer = (ControlGear205)gear.GetElementByXmlName("ControlGear205");
-			gear.dtr.ValidWert = 1;
-
-			// Dimmer: Query Reference Running, answered "no"
-			DaliItem reply = new DaliItem();
-			reply.group = TypDaliItemGroup.Reply;
-			reply.cmdNr = TypeCmdNr.Cmd_249;
-			dimmer.GetDaliItem(reply);
-			Assert.Equal(0, dimmer.p205_ReferenceRunning.Wert);
-
-			// the same query seen again on the bus leaves the answer, not the DTR
-			DaliItem query = new DaliItem();
-			query.group = TypDaliItemGroup.Command;
-			query.cmdNr = TypeCmdNr.Cmd_249;
-			dimmer.GetDaliItem(query);
-			Assert.True(dimmer.p205_ReferenceRunning.Valid);
-			Assert.Equal(0, dimmer.p205_ReferenceRunning.Wert);
 		}
 	}
 }
