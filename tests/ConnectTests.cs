@@ -40,7 +40,7 @@ namespace DaliProfessional.Tests
 			while (!condition() && DateTime.Now < end)
 			{
 				Application.DoEvents();
-				Thread.Sleep(50);
+				Thread.Sleep(10);
 			}
 			return condition();
 		}
@@ -54,10 +54,13 @@ namespace DaliProfessional.Tests
 			return main;
 		}
 
-		// as the user closes it, which stops the program's worker threads
+		// as the user closes it, which stops the program's worker threads; first the UI thread runs the
+		// queued data events, as its message loop does, so no worker is left in an Invoke on the closed form
 		private static void Close(frmMain main)
 		{
 			Common.Global.data.Changed = false;
+			int quiet = 0;
+			WaitFor(() => (quiet = (Common.Global.data.eventMsgQueue.Count == 0) ? quiet + 1 : 0) >= 5, 15000);
 			main.Close();
 		}
 
@@ -110,9 +113,10 @@ namespace DaliProfessional.Tests
 				Assert.True(ConnectLan());
 				Assert.True(WaitFor(() => main.Text.Contains("127.0.0.1"), 5000));
 
+				// found by the next ping (every 10 s) that gets no answer within 5 s
 				controller.Stop();
-				Assert.True(WaitFor(() => Enabled(main, "btn_Connect"), 15000));
-				Assert.True(WaitFor(() => !main.Text.Contains("127.0.0.1"), 15000));
+				Assert.True(WaitFor(() => Enabled(main, "btn_Connect"), 30000));
+				Assert.True(WaitFor(() => !main.Text.Contains("127.0.0.1"), 30000));
 			}
 			finally
 			{
