@@ -289,7 +289,8 @@ namespace DaliProfessional.Tests
 
 			Assert.True(controller.Command("on B"));
 			Assert.True(WaitFor(() => portB.daliSupply.Wert == TypeDaliEventType.SupplyOn && portB.daliVoltage.Wert, 5000));
-			Assert.True(Common.Global.data.Check(true, true));
+			// the other ports' states may still be on their way from connecting
+			Assert.True(WaitFor(() => Common.Global.data.Check(true, true), 5000));
 		}
 
 		[Fact]

@@ -209,7 +209,8 @@ namespace DaliProfessional.Tests
 				Button query = Find<Button>(panel, "btn_QueryMinMired");
 				Assert.True(query.Visible);
 				Click(query);
-				Assert.True(WaitFor(() => Field<object>(maxT, "state").ToString() == "Value", 3000));
+				// each reply (high byte, then low byte) sets the state before its Invoke shows the value
+				Assert.True(WaitFor(() => Field<object>(maxT, "state").ToString() == "Value" && Field<TextBox>(maxT, "text").Text == "5000 K", 3000));
 				Assert.Equal("5000 K", Field<TextBox>(maxT, "text").Text);
 			}
 		}
